@@ -1,0 +1,7 @@
+using Model;
+
+class ActivityChallenge : ActivityBase
+{
+    public ChallengeData.ChallengeInfo info;
+    public int index;
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class ActivityDecorationController : MonoBehaviour
+{
+	public void Refresh(bool isDisappear)
+	{
+		gameObject.SetActive(isDisappear);
+	}
+}

@@ -1,0 +1,25 @@
+using UnityEngine;
+using UnityEngine.UI;
+//资产转移view
+public class AssetTransferView : BaseView {
+	public Button closeBtn;
+	public Button okBtn;
+	public Button transferBtn;
+	public Text[] rules;
+	// Use this for initialization
+	protected override void Init () {
+		closeBtn.onClick.AddListener (CloseWindow);
+	
+		ShowRule ();
+	}
+
+	protected override void CloseWindow () {
+
+	}
+	private void ShowRule(){
+		GameObject t = new GameObject ("ruleText",typeof(RectTransform));
+		t.transform.SetParent(transform,false);
+
+
+	}
+}

@@ -1,0 +1,9 @@
+using TaskSystem;
+using UnityEngine;
+
+public class BigSlotBase : SlotBase
+{
+    public BigSlotBase()
+    {
+    }
+}

@@ -1,0 +1,5 @@
+namespace Handlers
+{
+    public delegate void Clear();
+    public delegate void ScheduleHandler();
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class IOSAppId : MonoBehaviour {
+	
+	public string appId = string.Empty;
+}

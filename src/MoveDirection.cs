@@ -1,0 +1,6 @@
+public enum MoveDirection
+{
+    none = 0,
+    Right = 1,
+    Left = -1,
+}

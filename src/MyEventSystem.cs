@@ -1,0 +1,44 @@
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+public class MyEventSystem : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
+{
+    public Image buttonImage;
+    public Image iconImage;
+	void Start ()
+    {
+	
+	}
+
+    void Update ()
+    {
+	
+	}
+
+    public void  OnPointerDown ( PointerEventData eventData )
+    {
+        Color tempColor = new Color32(200, 200, 200, 255);
+        if (buttonImage != null)
+        {
+            buttonImage.color = tempColor;
+        }
+        if (iconImage != null)
+        {
+            iconImage.color = tempColor;
+        }
+    }
+
+    public void OnPointerUp(PointerEventData eventData)
+    {
+        Color tempColor = new Color32(255, 255, 255, 255);
+        if (buttonImage != null)
+        {
+            buttonImage.color = tempColor;
+        }
+        if (iconImage != null)
+        {
+            iconImage.color = tempColor;
+        }
+    }
+}

@@ -1,0 +1,5 @@
+public enum PayMethod
+{
+    fortumo = 0,
+    paypal = 1,
+}

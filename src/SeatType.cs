@@ -1,0 +1,5 @@
+public enum SeatType
+{
+    kSeatTypeNormal = 0,
+    kSeatTypeInvite = 1,
+}

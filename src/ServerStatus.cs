@@ -1,0 +1,6 @@
+public enum ServerStatus
+{
+    Formal = 0,
+    Local = 1,
+    Test = 2,
+}

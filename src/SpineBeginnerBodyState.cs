@@ -1,0 +1,6 @@
+public enum SpineBeginnerBodyState
+{
+    Idle = 0,
+    Running = 1,
+    Jumping = 2,
+}

@@ -1,0 +1,36 @@
+using UnityEngine;
+public class TimeText : MonoBehaviour {
+    private long timeStamp;                 // 时间戳
+    private UnityEngine.UI.Text timeText;
+	// Use this for initialization
+	void Start () {
+        timeText = gameObject.GetComponent<UnityEngine.UI.Text>();
+        RefreshText();
+	}
+	
+    private void RefreshText() {
+        if (timeText != null) {
+            timeStamp = ApplicationManager.GetTimeStamp();
+
+            timeText.text = LocalizeTime.TimeFormatHM(timeStamp);
+
+            Singleton<ScheduledDispatcher>.Instance.Dispatch(this, Config.MINUTE_AS_SEC - timeStamp %  Config.MINUTE_AS_SEC, 
+                new Handlers.ScheduleHandler(() =>
+                {
+                    RefreshText();
+                    return;
+                }
+                ));
+
+        }
+    }
+	// Update is called once per frame
+	void Update () {
+	
+	}
+
+    void OnDestroy()
+    {
+        Singleton<ScheduledDispatcher>.Instance.Discard(this);
+    }
+}

@@ -1,0 +1,7 @@
+public enum TokenState
+{
+    Null = 0,
+    Error = 1,
+    Normal = 2,
+    Requesting = 3,
+}

@@ -1,0 +1,102 @@
+using UnityEngine;
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Xml.Linq;
+using System.Linq;
+
+
+
+public class VersionUpdateManager : Singleton<VersionUpdateManager>
+{
+    public const string versionUpdatePrefsKey = "VersionUpdateTime";
+    public VersionUpdateResult result = new VersionUpdateResult();
+
+    public string fileName;
+
+    public void RequestVersionUpdateXml()
+    {
+    }
+
+    public void ShowUpdateVersionDlg()
+    {
+        string updateMsg = string.Format(LocalizeString.LocalizeStringKey("update_msg"),Application.productName);
+
+        Singleton<BoxMangager>.Instance.CreateConfirmBox(
+            updateMsg, null, false, PopupType.VersionDownload, (string tag, ButtonIndex index) =>
+            {
+                if(index == ButtonIndex.Right)
+                {
+                    string url = GetDownloadUrl();
+                    string downloadingMsg = LocalizeString.LocalizeStringKey("update_downloading");
+                    string downloadedMsg = LocalizeString.LocalizeStringKey("update_downloaded2");
+                    Singleton<VersionUpdatePlugin>.Instance.StartDownload(url, fileName, downloadingMsg, downloadedMsg);
+                }
+            });
+    }
+
+    public string GetDownloadUrl()
+    {
+        string downloadPath = result.Url;
+        if (string.IsNullOrEmpty(downloadPath))
+        {
+            return string.Empty;
+        }
+        if (downloadPath.StartsWith("http"))
+        {
+            fileName = downloadPath.Substring(downloadPath.LastIndexOf("/")+1);
+            return downloadPath;
+        }
+        else if (downloadPath.StartsWith("/"))
+        {
+            fileName = downloadPath.Substring(downloadPath.LastIndexOf("/")+1);
+            return "http://" + VersionUpdateUrl.host + downloadPath;
+        }
+        else
+        {
+            fileName = downloadPath;
+            return "http://" + VersionUpdateUrl.host + "/" + PathDefault.loginPath +
+                "/" + VersionUpdateUrl.countryPath + "/" + downloadPath;
+        }
+    }
+
+    private void ParseXml( string resultXml )
+    {
+        if( resultXml.Equals( string.Empty ) )
+        {
+            return;
+        }
+        result = new VersionUpdateResult();
+
+        XElement xml = XElement.Parse(resultXml);
+        IEnumerable<XElement> subElements = xml.Elements().Select( el => el );
+        foreach( XElement subElement in subElements )
+        {
+            if( subElement.Name == "LastVersion" )
+            {
+                IEnumerable<XElement> subElements2 = subElement.Elements().Select( el => el );
+                foreach( XElement subElement2 in subElements2 )
+                {
+                    switch( subElement2.Name.ToString() )
+                    {
+                        case "VersionCode":
+                            result.VersionCode = int.Parse( subElement2.Value );
+                            break;
+                        case "VersionName":
+                            result.VersionName = subElement2.Value;
+                            break;
+                        case "Url":
+                            result.Url = subElement2.Value;
+                            break;
+                        case "Desc":
+                            result.Desc = subElement2.Value;
+                            break;
+                        default:
+                            break;
+                    }
+
+                }
+            }
+        }
+    }
+}

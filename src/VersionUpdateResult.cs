@@ -1,0 +1,7 @@
+public struct VersionUpdateResult
+{
+    public int VersionCode;
+    public string VersionName;
+    public string Url;
+    public string Desc;
+}

@@ -1,0 +1,5 @@
+public enum ViewEvent
+{
+    Open = 0,
+    Close = 1,
+}

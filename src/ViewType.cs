@@ -1,0 +1,5 @@
+public enum ViewType
+{
+    RaiseView = 0,
+    StoreView = 1,
+}

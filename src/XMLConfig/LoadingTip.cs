@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace XMLConfig
+{
+    public class LoadingTip : Prop
+    {
+        public LoadingTip()
+        {
+        }
+    }
+}
