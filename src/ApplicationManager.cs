@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System;
-using MiniJSON;
 
 public class ApplicationManager : MonoBehaviorSingleton<ApplicationManager>
 {

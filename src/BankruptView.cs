@@ -1,4 +1,3 @@
-using LocalizationResult;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,7 +1,6 @@
 using System;
 using Model;
 using UnityEngine;
-using Protocol;
 
 public class BankuptManager : Singleton<BankuptManager>{
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Model;
-using Protocol;
 public class BannedChatManager : Singleton<BannedChatManager>
 {
     Dictionary<byte, BannedChatModel> list;

@@ -1,7 +1,5 @@
 using Config;
-using LocalizationResult;
 using Model;
-using Protocol;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

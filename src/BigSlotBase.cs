@@ -1,4 +1,3 @@
-using TaskSystem;
 using UnityEngine;
 
 public class BigSlotBase : SlotBase

@@ -8,7 +8,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using Model;
-using DG.Tweening;
 
 public class DealerTip
 {

@@ -8,8 +8,6 @@
  */
 using UnityEngine;
 using Model;
-using SimpleJSON;
-using DG.Tweening;
 
 public class DealerTipManager : Singleton<DealerTipManager>
 {

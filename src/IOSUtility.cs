@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using com.renlador.pokerroom;
 
 public class IOSUtility : Singleton<IOSUtility>
 {

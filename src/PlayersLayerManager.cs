@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using Model;
-using Events;
-using Protocol;
 
 public class PlayersLayerManager : LayerController {
 

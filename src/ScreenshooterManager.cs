@@ -2,8 +2,6 @@ using System;
 using Model;
 using UnityEngine;
 using ConfirmationBox;
-using Protocol;
-using Util.UI;
 
 
 /// <summary>

@@ -4,7 +4,6 @@
  */
 using UnityEngine;
 using System.Collections.Generic;
-using DG.Tweening;
 
 public class SelfWinEffect : MonoBehaviour {
 	public GameObject otherEffect;

@@ -3,7 +3,6 @@
  * destroyed, the "sitdowneffect" asset is unloaded if the AssetManager still exists.
  */
 using UnityEngine;
-using DG.Tweening;
 
 public class SitdownEffect : MonoBehaviour {
 

@@ -3,7 +3,6 @@
  * destroyed, the "vipsitdowneffect" asset is unloaded if the AssetManager still exists.
  */
 using UnityEngine;
-using DG.Tweening;
 
 public class VIPSitdownEffect : MonoBehaviour {
 	// Use this for initialization

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Xml.Linq;
 using System.Linq;
 
-using ThirdParty;
 
 
 public class VerifyReceiptData

@@ -1,0 +1,4 @@
+public enum BigSlotState
+{
+    BigSlot_normal = 0,
+}

@@ -1,0 +1,8 @@
+namespace Config
+{
+    public enum JackPotType
+    {
+        kCancel = 0,
+        kLoop = 1,
+    }
+}
