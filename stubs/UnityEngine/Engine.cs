@@ -396,12 +396,18 @@ namespace UnityEngine
 
         static void CopyFields(Object from, Object to, Dictionary<Object, Object> map)
         {
-            for (Type t = from.GetType(); t != null && t != typeof(MonoBehaviour) && t != typeof(Component); t = t.BaseType)
+            for (Type t = from.GetType(); t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
             {
+                bool engine = t.Assembly == typeof(Object).Assembly;
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (f.IsNotSerialized || f.IsInitOnly || !(f.IsPublic || f.IsDefined(typeof(SerializeField), false)))
+                    if (f.Attributes.HasFlag(FieldAttributes.NotSerialized) || (f.IsInitOnly && !engine) || !(engine || f.IsPublic || f.IsDefined(typeof(SerializeField), false)))
                     {
+                        continue;
+                    }
+                    if (typeof(UnityEngine.Events.UnityEventBase).IsAssignableFrom(f.FieldType))
+                    {
+                        f.SetValue(to, Activator.CreateInstance(f.GetValue(from).GetType()));
                         continue;
                     }
                     f.SetValue(to, Remap(f.GetValue(from), map));
