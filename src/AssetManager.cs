@@ -60,24 +60,21 @@ public class AssetLoadRequest
 
 	public void CallAssetLoadComplateds()
 	{
-		if(requesters.Count > 0){
-			foreach(Requester item in requesters){
-				if(item.requester != null && item.callBack != null){
-					isUsing = true;
-					item.callBack(this);
-					isUsing = false;
-				}
-				
+		foreach(Requester item in requesters){
+			if(item.requester != null && item.callBack != null){
+				isUsing = true;
+				item.callBack(this);
+				isUsing = false;
 			}
-		}else{
-			foreach(AssetManager.AssetLoadComplated item in assetLoadComplateds)
+			
+		}
+		foreach(AssetManager.AssetLoadComplated item in assetLoadComplateds)
+		{
+			if(item != null && !requesters.Exists(r => r.callBack == item))
 			{
-				if(item != null)
-				{
-					isUsing = true;
-					item(this);
-					isUsing = false;
-				}
+				isUsing = true;
+				item(this);
+				isUsing = false;
 			}
 		}
 

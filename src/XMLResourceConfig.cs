@@ -63,7 +63,7 @@ public class XMLResourceConfig : Singleton<XMLResourceConfig>
     {
         XMLConfig.VIPCard card = null;
 
-        foreach (XMLConfig.VIPCard el in vipExperience)
+        foreach (XMLConfig.VIPCard el in Singleton<VIPManager>.Instance.vipList)
         {
             if (el.id == Id)
             {

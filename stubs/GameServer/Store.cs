@@ -16,6 +16,10 @@ namespace GameServer
         public uint Exp;
         public byte Vip;
         public byte Gender;
+        public int IsPay;
+        public int PicCustom;
+        public int NicknameCustom;
+        public int Step;
     }
 
     public partial class Server

@@ -1,0 +1,6 @@
+public class FAQData
+{
+    public byte id;
+    public string title;
+    public string context;
+}
