@@ -1,3 +1,5 @@
+using UnityEngine;
+using System.IO;
 using System.Xml.Linq;
 using System.Linq;
 using XMLConfig;
@@ -50,5 +52,6 @@ public class LoadingManager : Singleton<LoadingManager>
             }
             Singleton<XMLResourceConfig>.Instance.loadingTips.Add(tip.desc);
         }
+        File.WriteAllLines(Path.Combine(Application.persistentDataPath, Path.GetFileName(GameCache.tipsConfigURL)), Singleton<XMLResourceConfig>.Instance.loadingTips);
     }
 }

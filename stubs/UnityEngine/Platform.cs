@@ -155,7 +155,7 @@ namespace UnityEngine
         /// <summary>The folder of PlayerPrefs and saved files: UNITY_PERSISTENT_DATA_PATH, else a folder in the temp folder.</summary>
         public static string persistentDataPath
         {
-            get { return Environment.GetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH") ?? Path.Combine(Path.GetTempPath(), "TexasHoldem"); }
+            get { return Directory.CreateDirectory(Environment.GetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH") ?? Path.Combine(Path.GetTempPath(), "TexasHoldem")).FullName; }
         }
 
         public static string productName
