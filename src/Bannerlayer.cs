@@ -1,6 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Model.ChallengeData;
+using ChallengeInfo = Model.ChallengeData.ChallengeInfo;
 
 [RequireComponent(typeof(BannerlayerMove))]
 public class Bannerlayer : MonoBehaviour
@@ -195,10 +195,10 @@ public class Bannerlayer : MonoBehaviour
 		{
 			if(Input.GetTouch(0).phase == TouchPhase.Began)
 			{
-				touchPosition = Input.GetTouch(0).deltaPosition;
+				touchPosition = Input.GetTouch(0).position;
 			}else if(Input.GetTouch(0).phase == TouchPhase.Ended)
 			{
-				if(touchPosition.y > 1.0f)
+				if(Input.GetTouch(0).position.y - touchPosition.y > 1.0f)
 				{
 					Destroy(this.gameObject);
 				}

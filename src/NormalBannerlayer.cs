@@ -48,10 +48,10 @@ public class NormalBannerlayer : MonoBehaviour
 		{
 			if(Input.GetTouch(0).phase == TouchPhase.Began)
 			{
-				touchPosition = Input.GetTouch(0).deltaPosition;
+				touchPosition = Input.GetTouch(0).position;
 			}else if(Input.GetTouch(0).phase == TouchPhase.Ended)
 			{
-				if(touchPosition.y > 1.0f)
+				if(Input.GetTouch(0).position.y - touchPosition.y > 1.0f)
 				{
 					Destroy(this.gameObject);
 				}

@@ -1,5 +1,6 @@
 using UnityEngine;
 public class TimeText : MonoBehaviour {
+    const long MINUTE_AS_SEC = 60;
     private long timeStamp;                 // 时间戳
     private UnityEngine.UI.Text timeText;
 	// Use this for initialization
@@ -14,7 +15,7 @@ public class TimeText : MonoBehaviour {
 
             timeText.text = LocalizeTime.TimeFormatHM(timeStamp);
 
-            Singleton<ScheduledDispatcher>.Instance.Dispatch(this, Config.MINUTE_AS_SEC - timeStamp %  Config.MINUTE_AS_SEC, 
+            Singleton<ScheduledDispatcher>.Instance.Dispatch(this, MINUTE_AS_SEC - timeStamp %  MINUTE_AS_SEC, 
                 new Handlers.ScheduleHandler(() =>
                 {
                     RefreshText();

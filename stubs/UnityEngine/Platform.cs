@@ -127,21 +127,33 @@ namespace UnityEngine
 
     public static class Input
     {
+        static Touch[] current = new Touch[0];
+
         public static bool multiTouchEnabled { get; set; }
+
+        /// <summary>The host's touches, as the frames that follow see them (none by default).</summary>
+        public static void SetTouches(params Touch[] touches)
+        {
+            current = touches;
+        }
 
         public static int touchCount
         {
-            get { return 0; }
+            get { return current.Length; }
         }
 
         public static Touch[] touches
         {
-            get { return new Touch[0]; }
+            get { return (Touch[])current.Clone(); }
         }
 
         public static Touch GetTouch(int index)
         {
-            throw new ArgumentOutOfRangeException("index", "Index out of bounds.");
+            if (index < 0 || index >= current.Length)
+            {
+                throw new ArgumentOutOfRangeException("index", "Index out of bounds.");
+            }
+            return current[index];
         }
     }
 

@@ -120,6 +120,7 @@ namespace UnityEngine.UI
     {
         public virtual Color color { get; set; } = Color.white;
         public virtual Material material { get; set; }
+        public bool raycastTarget { get; set; } = true;
 
         public void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale)
         {

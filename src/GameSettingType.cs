@@ -1,0 +1,7 @@
+/// <summary>The player's settings that GameCache keeps.</summary>
+public enum GameSettingType
+{
+    Volume,
+    BigSlotBgMusic,
+    BigSlotSFXMusic,
+}
