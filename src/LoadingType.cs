@@ -1,0 +1,5 @@
+public enum LoadingType
+{
+    Room,
+    Competition,
+}
