@@ -127,6 +127,7 @@ public class ActivityManager : Singleton<ActivityManager>
     {
         commonActivitys.Clear();
         specialActivitys.Clear();
+        allVisibleActivitys.Clear();
         foreach (IDictionary data in dataList)
         {
             ActivityBase m = new ActivityBase();
@@ -202,7 +203,7 @@ public class ActivityManager : Singleton<ActivityManager>
                     Singleton<GuessCardsManager>.Instance.GuessCardsNewVersion = (int)double.Parse((string)data["version"]);
                     if (Singleton<GuessCardsManager>.Instance.abm.LeftTime <= 0L)
                     {
-                        Singleton<GuessCardsManager>.Instance.abm.LeftTime = m.endDate - m.startDate;
+                        Singleton<GuessCardsManager>.Instance.abm.LeftTime = m.endDate - ServerTime;
                         Singleton<GuessCardsManager>.Instance.abm.countdownEndDlegate += Singleton<GuessCardsManager>.Instance.ActivityEnd;
                     }
                 }

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Model.ChallengeData;
 
 [RequireComponent(typeof(BannerlayerMove))]
 public class Bannerlayer : MonoBehaviour

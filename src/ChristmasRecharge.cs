@@ -120,6 +120,7 @@ public class ChristmasRecharge : MonoBehaviour
 
     void OnDestroy()
     {
+        Singleton<ScheduledDispatcher>.Instance.Discard(Singleton<ChristmasRechargeManager>.Instance.abm);
         Singleton<ChristmasRechargeManager>.Instance.abm.LeftTime = 0;
     }
 

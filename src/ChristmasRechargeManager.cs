@@ -5,7 +5,7 @@ using System;
 /// <summary>
 /// 圣诞充值
 /// </summary>
-public class ChristmasRechargeManager : Singleton<ChristmasActivityManager>
+public class ChristmasRechargeManager : Singleton<ChristmasRechargeManager>
 {
     public int isRecharged = 0;//Recharged表示领取过圣诞大礼，不再提示
     public ActivityBaseManager abm = new ActivityBaseManager(); //用于同步服务器时间

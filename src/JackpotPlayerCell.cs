@@ -35,7 +35,7 @@ public class JackpotPlayerCell : MonoBehaviour {
         byte utype = byte.Parse(info.utype);
         uint uid = uint.Parse(info.uid);
         string username = info.username;
-        photo.GetComponent<LoadPhoto>().RefreshPlayerPhoto(utype,uid,username);
+        photo.GetComponent<LoadPhoto>().GetIconFromWWW(utype,uid,username);
 
         LoadPokers();
 	}
