@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.Reflection;
 using UnityEngine;
 
 /// <summary>
@@ -31,7 +33,7 @@ public class PopupsManager : Singleton<PopupsManager>
         }
         if (!info.IsApplyScene(currentScene))
         {
-            Object.Destroy(member);
+            UnityEngine.Object.Destroy(member);
             if (info == current)
             {
                 current = null;
@@ -50,7 +52,7 @@ public class PopupsManager : Singleton<PopupsManager>
         }
         popup.info = info;
         popups.Add(popup);
-        PopupCanvas canvas = Object.FindObjectOfType<PopupCanvas>();
+        PopupCanvas canvas = UnityEngine.Object.FindObjectOfType<PopupCanvas>();
         if (canvas != null)
         {
             member.transform.SetParent(canvas.transform, false);
@@ -69,7 +71,7 @@ public class PopupsManager : Singleton<PopupsManager>
         {
             Closed(popup);
         }
-        Object.Destroy(gameObject);
+        UnityEngine.Object.Destroy(gameObject);
     }
 
     public void Remove(string name)
@@ -108,7 +110,7 @@ public class PopupsManager : Singleton<PopupsManager>
         }
         if (popups.Count == 0)
         {
-            PopupCanvas canvas = Object.FindObjectOfType<PopupCanvas>();
+            PopupCanvas canvas = UnityEngine.Object.FindObjectOfType<PopupCanvas>();
             if (canvas != null)
             {
                 canvas.ShowMask(false);
@@ -157,14 +159,54 @@ public class PopupsManager : Singleton<PopupsManager>
         }
     }
 
+    /// <summary>The builder of each type: a static method, or a method of a singleton manager, taking the PopupInfo.</summary>
+    static readonly Dictionary<PopupType, string> builders = new Dictionary<PopupType, string>
+    {
+        { PopupType.Setting, "SettingView.ShowSettingView" },
+        { PopupType.DevolveChipView, "SettingView.ShowDevolveChip" },
+        { PopupType.TutorialAndBasicRuleView, "SettingView.ShowTutorialAndBasicRuleView" },
+        { PopupType.TutorialAndBasicRuleView_Rule, "SettingView.ShowTutorialAndBasicRuleView_Rule" },
+        { PopupType.SettingHandsView, "SettingView.ShowHandsView" },
+        { PopupType.BigSlotRankingPointTable, "BigSlotRankingActivityRule.BigSlotRankingPointTable" },
+        { PopupType.ChampionshipSignupView, "ChampionshipCellView.ShowChampionshipSignupView" },
+        { PopupType.WeeklyChampionshipSignupView, "WeeklyChampionshipView.ShowWeeklyChampionshipSignupView" },
+        { PopupType.OtherPlayerInfoView, "PlayerInfoManager.ShowPlayerInfoView" },
+        { PopupType.SelfInfoView, "PlayerInfoManager.ShowSelfInfoView" },
+        { PopupType.ReportView, "PlayerInfoManager.ShowReportView" },
+        { PopupType.SlotMachineRanking, "SlotMachineRankingManager.ShowSlotMachineRankingView" },
+        { PopupType.ChristmasRechargeAward, "ChristmasRechargeManager.ShowChristmasRechargeAwardView" },
+        { PopupType.ChristmasRechargeRule, "ChristmasRecharge.ChristmasRechargeRule" },
+        { PopupType.ChristmasActivityBigAward, "ChristmasActivityManager.ShowChristmasActivityBigAwardView" },
+        { PopupType.ChristmasActivitySmallAward, "ChristmasActivityManager.ShowChristmasActivitySmallAwardView" },
+        { PopupType.ChristmasActivityRules, "ChristmasActivity.ChristmasActivityRule" },
+        { PopupType.FeedbackView, "FeedbackManage.ShowFeedbackView" },
+        { PopupType.Bankrupt, "BankuptManager.ShowBankruptView" },
+        { PopupType.LevelUpView, "LevelManager.ShowLevelUpView" },
+        { PopupType.CommonActivity, "ActivityManager.ShowCommonActivitys" },
+        { PopupType.HavntActivityTip, "ActivityManager.havntActivity" },
+        { PopupType.Message, "MessageManager.ShowMessageView" },
+        { PopupType.JackpotView, "JackpotManager.ShowJackpotView" },
+    };
+
     /// <summary>Starts the builder of the type; false if the type has none.</summary>
     bool Open(PopupInfo info)
     {
-        switch (info.type)
+        string builder;
+        MethodInfo method = null;
+        Type owner = null;
+        if (builders.TryGetValue(info.type, out builder))
         {
-            default:
-                Log.PrintLogWarring("no popup builder for " + info.type);
-                return false;
+            string[] parts = builder.Split('.');
+            owner = Type.GetType(parts[0]);
+            method = owner == null ? null : owner.GetMethod(parts[1], BindingFlags.Public | BindingFlags.Static | BindingFlags.Instance, null, new[] { typeof(PopupInfo) }, null);
         }
+        if (method == null)
+        {
+            Log.PrintLogWarring("no popup builder for " + info.type);
+            return false;
+        }
+        object target = method.IsStatic ? null : owner.GetProperty("Instance", BindingFlags.Public | BindingFlags.Static | BindingFlags.FlattenHierarchy).GetValue(null);
+        method.Invoke(target, new object[] { info });
+        return true;
     }
 }

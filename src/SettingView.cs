@@ -113,6 +113,19 @@ public class SettingView : BaseView {
         Singleton<PopupsManager>.Instance.Remove(this.gameObject);
     }
 
+    public static void ShowSettingView(PopupInfo info) {
+        MonoBehaviorSingleton<AssetManager>.Instance.GetAssetBundle<GameObject>(SettingView.prefAssetName, SettingView.prefAssetBundleName, (requester) => {
+            if (requester != null) {
+                var res = requester.GetObject(SettingView.prefAssetName);
+                if (res != null) {
+                    GameObject obj = GameObject.Instantiate(res) as GameObject;
+                    Setting.settingState = true;
+                    Singleton<PopupsManager>.Instance.Add(obj, info);
+                }
+            }
+        });
+    }
+
     public void DevolveChipOnClick() {
         Singleton<PopupsManager>.Instance.Remove(gameObject);
         var info = new PopupInfo();

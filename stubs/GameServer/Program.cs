@@ -14,7 +14,7 @@ namespace GameServer
             Server server = new Server(httpPort, socketPort);
             server.Start();
             Console.WriteLine("Stand-in server: http://127.0.0.1:" + httpPort + "/, game socket 127.0.0.1:" + socketPort);
-            Thread.Sleep(Timeout.Infinite);
+            Thread.Sleep(System.Threading.Timeout.Infinite);
         }
     }
 }
