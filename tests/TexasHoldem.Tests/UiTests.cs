@@ -176,5 +176,47 @@ namespace TexasHoldem.Tests
             Object.Destroy(clock);
             Object.Destroy(cell);
         }
+
+        static string ShownBanner(GameObject parent)
+        {
+            Text[] texts = parent.GetComponentsInChildren<Text>().Where(t => t.name == "ContentText").ToArray();
+            return texts.Length == 1 ? texts[0].text : texts.Length + " banners";
+        }
+
+        static void SwipeUp()
+        {
+            Input.SetTouches(new Touch { phase = TouchPhase.Began, position = new Vector2(0, 100) });
+            Engine.Step();
+            Input.SetTouches(new Touch { phase = TouchPhase.Ended, position = new Vector2(0, 300) });
+            Engine.Step();
+            Input.SetTouches();
+        }
+
+        [Fact]
+        public void BannersShowOneAtATimeByPriorityAndGoAfterTheirTimeOrASwipeUp()
+        {
+            GameServer.Server s = Game.Server;
+            GameObject parent = new GameObject("BannerLayerParent", typeof(RectTransform));
+            new GameObject("Target", typeof(RectTransform)).transform.SetParent(parent.transform, false);
+            BannerManager banners = Singleton<BannerManager>.Instance;
+            banners.bannerLayerParent = parent;
+
+            banners.ShowNormalBannerText("first");
+            Game.RunUntil(() => ShownBanner(parent) == "first");
+            Banner other = new Banner(BannerType.kBannerTypeWillBegin, BannerPriority.kBannerPriorityOther, BannerIconType.kBannerIconTypeCompetitionWillBegin500k);
+            other.message = "other";
+            other.moveInTime = other.showTime = other.moveOutTime = 0.2f;
+            banners.ShowBanner(other);
+            banners.ShowNormalBannerText("second");
+            Engine.Run(0.3f);
+            Assert.Equal("first", ShownBanner(parent));
+
+            SwipeUp();
+            Game.RunUntil(() => ShownBanner(parent) == "second");
+            SwipeUp();
+            Game.RunUntil(() => ShownBanner(parent) == "other");
+            Game.RunUntil(() => ShownBanner(parent) == "0 banners", 3f);
+            Object.Destroy(parent);
+        }
     }
 }
