@@ -54,7 +54,7 @@ public static class LocalizeString
         { "broadcast_championship_start_enter21", "The {0} tournament starts in {1} minutes." },
         { "broadcast_championship_start_enter3", "The {0} tournament starts in {1} minutes." },
         { "broadcast_championship_start_enter31", "The {0} tournament starts in {1} minutes." },
-        { "broadcast_championship_winner", "{0} won {1} in the {2} tournament!" },
+        { "broadcast_championship_winner", "{0} won {2} in the {1} tournament!" },
         { "broadcast_jackpot_my", "You won the jackpot: {0} with {1}!" },
         { "broadcast_jackpot_others", "{0} won the jackpot: {1}!" },
         { "broadcast_slot", "{0} won {1} on the slot machine!" },
