@@ -206,7 +206,7 @@ public class SlotView : SlotBase
             HidePotLevelView();
             if (Singleton<RoomDataCenter>.Instance.blind.smallBlind >= 20u)
             {
-                if (Singleton<Player>.Instance.isSitdown)
+                if (Singleton<Player>.Instance.IsSitdown)
                 {
                     if (current_autoTimes == 0)
                     {
@@ -355,7 +355,7 @@ public class SlotView : SlotBase
         {
             if (Singleton<Player>.Instance.GameChips >= Singleton<SlotManager>.Instance.GetSlotLevelValue(Singleton<SlotManager>.Instance.slotLevel))
             {
-                if (Singleton<Player>.Instance.isSitdown)
+                if (Singleton<Player>.Instance.IsSitdown)
                 {
                     StartCoroutine(DelayRoker());
                 }
@@ -551,7 +551,7 @@ public class SlotView : SlotBase
         HidePotLevelView();
         if (Singleton<RoomDataCenter>.Instance.blind.smallBlind >= 20u)
         {
-            if (Singleton<Player>.Instance.isSitdown)
+            if (Singleton<Player>.Instance.IsSitdown)
             {
                 if (current_autoTimes==0)
                 {
@@ -599,7 +599,7 @@ public class SlotView : SlotBase
         {
             if (Singleton<RoomDataCenter>.Instance.blind.smallBlind >= 20u)
             {
-                if (Singleton<Player>.Instance.isSitdown)
+                if (Singleton<Player>.Instance.IsSitdown)
                 {
                     if (Singleton<Player>.Instance.GameChips >= Singleton<SlotManager>.Instance.GetSlotLevelValue(Singleton<SlotManager>.Instance.slotLevel)* 10u)
                     {

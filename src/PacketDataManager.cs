@@ -1,0 +1,71 @@
+using System;
+using System.Collections.Generic;
+using Model;
+
+/// <summary>
+/// Decodes each packet from the game socket with the Model decoder of its cmd and hands the
+/// decoded object to DataCenter and to every subscriber. A cmd without a decoder hands on its header.
+/// </summary>
+public class PacketDataManager : Singleton<PacketDataManager>
+{
+    public delegate void SocketDataDecodeCompleteDelegate(ushort cmd, object objectStruct);
+
+    public SocketDataDecodeCompleteDelegate SocketDataDecodeCompleteMethod;
+
+    static readonly Dictionary<ushort, Func<ByteBuffer, object>> decoders = new Dictionary<ushort, Func<ByteBuffer, object>>
+    {
+        { 0x4000, SocketError.DecodeSocketError },
+        { 0x6002, LevelDataInfo.DecodeLevelDataInfo },
+        { 0x6004, LoginSocketServerSucceseInfo.DecodeLogin },
+        { 0x6008, RoomListInfo.DecodeRoomListNew },
+        { 16398, PlayerChipInInfo.DecodePlayerChipInInfo },
+        { 16399, BoardActionInfo.DecodeBoardActionInfo },
+        { 16424, SendChipInfo.DecodeSendChipInfo },
+        { 16426, PopPlayersInfo.DecodePopPlayersInfo },
+        { 16428, LevelUpInfo.DecodeLevelUpInfo },
+        { 16455, ShowHandCardInfo.DecodeShowHandCardInfo },
+        { 16484, ActivityAwardInfo.DecodeActivityAwardInfo },
+        { 16514, DealerTipInfo.DecodeDealerTipInfo },
+        { 16596, ChristmasActivityInfo.DecodeChristmasActivityInfo },
+        { 16597, ChristmasActivityInfo.DecodeChristmasActivityAward },
+        { 0x40A1, BigSlotResultInfo.DecodeBigSlotResultInfo },
+        { 0x40A2, BigSlotIniResultInfo.DecodeBigSlotIniResultInfo },
+        { 0x40A6, BigSlotRankBroadcastInfo.DecodeBigSlotRankBroadcastInfo },
+        { 0x40AB, BigSlotRankInfo.DecodeBigSlotRankInfo },
+        { SocketMessageCode.ReturnTurnSlot, SlotResultInfo.DecodeSlotResultInfo },
+        { SocketMessageCode.ReturnSlotPot, SynSlotPotInfo.DecodeSynSlotPotInfo },
+        { SocketMessageCode.ReturnSlotWinMessage, SlotWinMssageInfo.DecodeSlotWinMssageInfo },
+        { SocketCMD.SC_SLOT_WIN_INFO, SlotWinMssageInfo.DecodeSlotWinMssageInfo },
+        { SocketCMD.SC_CHAT_STOP, BannedChatModel.DecodeBannedChatModel },
+        { SocketCMD.SC_BANKUPT_INFO, BankuptInfo.DecodeBankuptInfo },
+        { DefineFactory.SERVER_NEW_TIP_INFO_NOTICE, MessageInfo.DecodeMessageInfo },
+        { DefineFactory.SERVER_GET_MAINTAIN_INFO_RES, ServerMaintainInfo.DecodeServerMaintainInfo },
+        { DefineFactory.SERVER_ONLINE_AWARD_ANS, OnlineAwardInfo.DecodeOnlineAwardInfo },
+        { DefineFactory.SERVER_ONLINE_AWARD_TIME_MSG, OnlineTimeInfo.DecodeOnlineTimeInfo },
+        { DefineFactory.SERVER_ONLINE_OR_NEXT_DAY_RES, OnlineTimeInfo.DecodeOnlineTimeInfo },
+    };
+
+    /// <summary>Decodes one whole packet (header and body) read off the socket.</summary>
+    public void DecodePacket(ByteBuffer buffer)
+    {
+        int start = buffer.readIndex;
+        ushort cmd = SocketDecode.DecodeHeader(buffer).cmd;
+        buffer.readIndex = start;
+
+        Func<ByteBuffer, object> decoder;
+        object objectStruct;
+        if (decoders.TryGetValue(cmd, out decoder))
+        {
+            objectStruct = decoder(buffer);
+        }
+        else
+        {
+            objectStruct = SocketDecode.DecodeHeader(buffer);
+        }
+
+        if (SocketDataDecodeCompleteMethod != null)
+        {
+            SocketDataDecodeCompleteMethod(cmd, objectStruct);
+        }
+    }
+}
