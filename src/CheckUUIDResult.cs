@@ -1,0 +1,7 @@
+public class CheckUUIDResult
+{
+    public string returnNo;
+    public string returnMsg;
+    public string uid;
+    public int errorCode;
+}

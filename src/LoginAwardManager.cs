@@ -1,0 +1,8 @@
+public class LoginAwardManager : Singleton<LoginAwardManager>
+{
+    public object awardInfo;
+
+    public static void Test()
+    {
+    }
+}
