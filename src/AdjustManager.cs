@@ -16,7 +16,7 @@ public class AdjustManager : Singleton<AdjustManager>
         this.adjust = adjust;
         this.adjust.appToken = AdjustConfigs.appToken;
         this.adjust.environment = AdjustEnvironment.Production;
-        if(DevelopmentManager.server != ServerStatus.Online)
+        if(DevelopmentManager.server != ServerStatus.Formal)
         {
             this.adjust.environment = AdjustEnvironment.Sandbox;
         }

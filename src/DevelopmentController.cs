@@ -80,6 +80,7 @@ public class DevelopmentController : MonoBehaviour
             DevelopmentManager.server = ServerStatus.Formal;
 
             DevelopmentManager.ErrorPopup = false;
+            PlayerPrefs.SetInt(keyError, 0);
         }
         else if(developmentString == "BeginEnd_4_3_2_1_BeginEnd")
         {

@@ -133,12 +133,14 @@ public class TaskManager : MonoBehaviorSingleton<TaskManager>
         if( leftTaskPercent > 100 )//不能超过最大进度
         {
             Debug.LogWarning( task.name + " percent " + task.percent + " is error!" );
+            leftTaskPercent -= task.percent;
             return;
         }
 
         if( IsTaskNameInTasks( task.name ) )
         {
             Debug.LogWarning( task.name + " is in tasks!" );
+            leftTaskPercent -= task.percent;
             return;
         }
         Log.PrintLog("add task:" + task.name);
