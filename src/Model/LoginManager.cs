@@ -383,6 +383,8 @@ public class LoginManager : MonoBehaviorSingleton<LoginManager>
     {
         Singleton<Player>.Instance.isLogout = false;
         this.loginResult = loginResult;
+        Singleton<Player>.Instance.UserId = uint.Parse(loginResult.uid);
+        Singleton<Player>.Instance.Token = loginResult.token;
 
         if (phpLogin != null)
         {

@@ -20,7 +20,7 @@ namespace UnityEngine
         internal static readonly Stopwatch clock = Stopwatch.StartNew();
         internal static float lastFrame;
 
-        /// <summary>Runs one frame: Start, FixedUpdate, Update, coroutines, Invoke, LateUpdate, then the destroys due.</summary>
+        /// <summary>Runs one frame: Start, FixedUpdate, Update, coroutines, Invoke, LateUpdate, OnGUI, then the destroys due.</summary>
         public static void Step()
         {
             float now = (float)clock.Elapsed.TotalSeconds;
@@ -60,6 +60,8 @@ namespace UnityEngine
                 }
             }
             Call("LateUpdate");
+            GUILayout.labels.Clear();
+            Call("OnGUI");
             foreach (KeyValuePair<Object, float> d in pendingDestroys.Where(d => d.Value <= Time.time).ToList())
             {
                 pendingDestroys.Remove(d);
@@ -76,6 +78,12 @@ namespace UnityEngine
                     mb.Message(message);
                 }
             }
+        }
+
+        /// <summary>The labels that OnGUI drew in the last frame.</summary>
+        public static IList<string> Labels
+        {
+            get { return GUILayout.labels.AsReadOnly(); }
         }
 
         /// <summary>Runs frames until the condition holds or the seconds run out; true if it held.</summary>

@@ -175,6 +175,16 @@ namespace UnityEngine
         {
             get { return (int)(GC.GetGCMemoryInfo().TotalAvailableMemoryBytes / (1024 * 1024)); }
         }
+
+        /// <summary>An id of this machine and user, the same at every start.</summary>
+        public static string deviceUniqueIdentifier
+        {
+            get
+            {
+                byte[] hash = System.Security.Cryptography.SHA1.HashData(System.Text.Encoding.UTF8.GetBytes(Environment.MachineName + "/" + Environment.UserName));
+                return Convert.ToHexString(hash).ToLowerInvariant();
+            }
+        }
     }
 
     public sealed class Screen
@@ -189,8 +199,11 @@ namespace UnityEngine
 
     public class GUILayout
     {
+        internal static readonly List<string> labels = new List<string>();
+
         public static void Label(string text)
         {
+            labels.Add(text);
         }
     }
 
