@@ -181,7 +181,7 @@ public class FeedbackCell : BaseView
     {
         stateTextObject.SetActive(false);
         replyBtn.gameObject.SetActive(true);
-        MonoBehaviorSingleton<AssetManager>.Instance.GetAssetBundle("FeedbackSubCell", "feedback", (AssetLoadRequest requester) =>
+        MonoBehaviorSingleton<AssetManager>.Instance.GetAssetBundle<GameObject>("FeedbackSubCell", "feedback", (AssetLoadRequest requester) =>
         {
             if (requester != null)
             {

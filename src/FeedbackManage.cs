@@ -65,6 +65,11 @@ public class FeedbackManage : Singleton<FeedbackManage>
 
     public List<FAQData> faqDatas = new List<FAQData>();
 
+    public FeedbackManage()
+    {
+        MonoBehaviorSingleton<AMFManager>.Instance.AmfCallbackDelegate += AmfCallbackMethod;
+    }
+
     //callback
     public void AmfCallbackMethod(string className, string methodName, object data)
     {
@@ -151,7 +156,7 @@ public class FeedbackManage : Singleton<FeedbackManage>
 
     public void ShowFeedbackView(PopupInfo info)
     {
-        MonoBehaviorSingleton<AssetManager>.Instance.GetAssetBundle("FeedbackView", "feedback", (AssetLoadRequest requester) =>
+        MonoBehaviorSingleton<AssetManager>.Instance.GetAssetBundle<GameObject>("FeedbackView", "feedback", (AssetLoadRequest requester) =>
         {
             if (requester != null)
             {

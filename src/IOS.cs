@@ -116,7 +116,14 @@ public class IOS : MonoBehaviour
         {
             if (wwworiginal.error == null)
             {
-                Singleton<FeedbackManage>.Instance.SelectedImgTexture = wwworiginal.texture;
+                if (Singleton<FeedbackManage>.Instance.isReplyAddPicture)
+                {
+                    Singleton<FeedbackManage>.Instance.ReplySelectedImgTexture = wwworiginal.texture;
+                }
+                else
+                {
+                    Singleton<FeedbackManage>.Instance.SelectedImgTexture = wwworiginal.texture;
+                }
             }
         }
 

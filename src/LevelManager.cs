@@ -160,7 +160,7 @@ public class LevelManager : Singleton<LevelManager> {
         }
 
         uint totalExp = expValue;
-        uint level = (uint)1;
+        uint level = info.levels.Count > 0 ? ((LevelDataInfo.LevelInfo)info.levels[info.levels.Count - 1]).level : (uint)1;
         for (int i = 0; i < info.levels.Count; i++)
         {
             LevelDataInfo.LevelInfo levelInfo = (LevelDataInfo.LevelInfo)info.levels[i];

@@ -268,6 +268,10 @@ public class WeeklyChampionshipView : MonoBehaviour
             {
                 GameObjectUtility.ReplaceTextContentLocalize(gameObject, "CountdownDay/Days", "countdown_dayss");
             }
+            else
+            {
+                GameObjectUtility.ReplaceTextContentLocalize(gameObject, "CountdownDay/Days", "countdown_day");
+            }
         }
         else
         {

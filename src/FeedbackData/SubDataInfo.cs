@@ -22,15 +22,15 @@ namespace FeedbackData
 
         public string subId
         {
-            get { return _id; }
-            set { _id = value; }
+            get { return _parentId; }
+            set { _parentId = value; }
         }
         private string _parentId;
 
         public string id
         {
-            get { return _parentId; }
-            set { _parentId = value; }
+            get { return _id; }
+            set { _id = value; }
         }
         private string _picture;
 

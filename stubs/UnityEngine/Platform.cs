@@ -158,6 +158,12 @@ namespace UnityEngine
             get { return Environment.GetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH") ?? Path.Combine(Path.GetTempPath(), "TexasHoldem"); }
         }
 
+        /// <summary>No browser or mail client here: the URL is written to standard output.</summary>
+        public static void OpenURL(string url)
+        {
+            Console.WriteLine("OpenURL: " + url);
+        }
+
         public static string productName
         {
             get { return "TexasHoldem"; }
