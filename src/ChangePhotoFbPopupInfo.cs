@@ -9,5 +9,6 @@ public class ChangePhotoFbPopupInfo : PopupInfo
     {
         this.sureCallback = sureCallback;
         type = PopupType.ChangePhotoFbTip;
+        isQueue = false;
     }
 }

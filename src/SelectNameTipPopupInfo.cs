@@ -11,5 +11,6 @@ public class SelectNameTipPopupInfo : PopupInfo
         this.gender = gender;
         this.city = city;
         type = PopupType.SelectNickNameTip;
+        isQueue = false;
     }
 }

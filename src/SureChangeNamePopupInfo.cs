@@ -13,5 +13,6 @@ public class SureChangeNamePopupInfo : PopupInfo
         this.gender = gender;
         this.city = city;
         type = PopupType.SureChangeNameTip;
+        isQueue = false;
     }
 }
