@@ -27,6 +27,12 @@ public class PersonInfoChangeManager : Singleton<PersonInfoChangeManager>
         MonoBehaviorSingleton<AMFManager>.Instance.UploadPlayerInfo(nickName, gender, city);
     }
 
+    static bool Succeeded(object data)
+    {
+        IDictionary reply = data as IDictionary;
+        return reply != null && System.Convert.ToInt32(reply["returnNo"]) == 0;
+    }
+
     void AmfCallbackMethod(string className, string methodName, object data)
     {
         if (className != AMFKeys.AMF_CLASS_TEXASUSER)
@@ -35,8 +41,7 @@ public class PersonInfoChangeManager : Singleton<PersonInfoChangeManager>
         }
         if (methodName == AMFKeys.AMF_METHOD_TEXASUSER_UPDATEUSERINFO)
         {
-            IDictionary result = data as IDictionary;
-            if (result != null && "1".Equals(result["result"] + string.Empty))
+            if (Succeeded(data))
             {
                 Singleton<Player>.Instance.NickName = newNickName;
                 Singleton<Player>.Instance.playerInfo.nickName = newNickName;
@@ -49,8 +54,7 @@ public class PersonInfoChangeManager : Singleton<PersonInfoChangeManager>
         }
         else if (methodName == AMFKeys.AMF_METHOD_TEXASUSER_UPLAODUSERPIC)
         {
-            IDictionary result = data as IDictionary;
-            if (result != null && "1".Equals(result["result"] + string.Empty))
+            if (Succeeded(data))
             {
                 // 上传的头像：用户类型加上上传标记
                 Singleton<Player>.Instance.playerInfo.userType = (byte)(Singleton<Player>.Instance.playerInfo.userType | 0x80);

@@ -1,5 +1,5 @@
 // Stand-in for the game's servers: championships and rankings, levels, the online reward, system
-// messages, friends, feedback, step reports and profile changes.
+// messages, friends, feedback and profile changes.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -26,8 +26,6 @@ namespace GameServer
         public readonly Dictionary<uint, List<Hashtable>> messages = new Dictionary<uint, List<Hashtable>>();
         /// <summary>Feedback threads: the thread's fields, with "replies" holding the replies.</summary>
         public readonly List<Hashtable> feedbacks = new List<Hashtable>();
-        /// <summary>The step reports received, in order, per player.</summary>
-        public readonly Dictionary<uint, List<string>> steps = new Dictionary<uint, List<string>>();
         /// <summary>Uploaded profile pictures (the normal size) per player.</summary>
         public readonly Dictionary<uint, byte[]> profilePictures = new Dictionary<uint, byte[]>();
         /// <summary>Level table: the total exp under which each level holds.</summary>
@@ -40,24 +38,12 @@ namespace GameServer
             get { return DateTimeOffset.UtcNow.ToUnixTimeSeconds(); }
         }
 
-        PlayerRecord PlayerOfToken(object token)
-        {
-            return players.Values.FirstOrDefault(p => p.Token == token as string);
-        }
-
         Client ClientOf(uint userId)
         {
             lock (clients)
             {
                 return clients.FirstOrDefault(c => c.UserId == userId);
             }
-        }
-
-        static Hashtable Result(int result)
-        {
-            Hashtable h = new Hashtable();
-            h["result"] = result.ToString();
-            return h;
         }
 
         void RegisterRanks()
@@ -172,101 +158,66 @@ namespace GameServer
                 }
             };
 
-            amf["TexasPoker.championshipList"] = args =>
+            amf["TexasPoker.championshipList"] = args => ForPlayer(args, p =>
             {
                 int start = Convert.ToInt32(args[1]);
                 int length = Convert.ToInt32(args[2]);
                 return new ArrayList(WeeklyResults().Skip(start).Take(length).ToList());
-            };
-            amf["TexasPoker.championshipListCount"] = args => WeeklyResults().Count.ToString();
-            amf["TexasPoker.weeklyChampionshipList"] = args => new ArrayList(WeeklyResults());
-            amf["TexasPoker.championshipRank"] = args =>
+            });
+            amf["TexasPoker.championshipListCount"] = args => ForPlayer(args, p => WeeklyResults().Count.ToString());
+            amf["TexasPoker.weeklyChampionshipList"] = args => ForPlayer(args, p => new ArrayList(WeeklyResults()));
+            amf["TexasPoker.championshipRank"] = args => ForPlayer(args, p =>
             {
-                PlayerRecord p = PlayerOfToken(args[0]);
-                Hashtable reply = new Hashtable();
                 ArrayList top = new ArrayList();
                 for (int i = 0; i < 12; i++)
                 {
-                    Hashtable row = RankRow(20001 + (uint)i, "Player" + (i + 1), 12 - i);
-                    row["is_weekly"] = "1";
-                    top.Add(row);
+                    top.Add(RankRow(20001 + (uint)i, "Player" + (i + 1), 12 - i));
                 }
-                Hashtable user = RankRow(p == null ? 0 : p.UserId, p == null ? "" : p.NickName, 1);
+                Hashtable user = RankRow(p.UserId, p.NickName, 1);
                 user["play_times"] = "3";
                 user["last_rank"] = "2";
                 user["last_gametime"] = (Now - 86400).ToString();
                 user["gamemoney"] = "0";
                 user["gamegold"] = "0";
-                reply["user"] = user;
-                reply["top"] = top;
-                return reply;
-            };
-            amf["TexasUser.getMessage"] = args =>
+                Hashtable data = new Hashtable();
+                data["user"] = user;
+                data["top"] = top;
+                return data;
+            });
+            amf["TexasUser.getMessage"] = args => ForPlayer(args, p => new ArrayList(MessagesOf(p.UserId)));
+            amf["TexasUser.uploadProfilePicture2"] = args => ForPlayer(args, p =>
             {
-                PlayerRecord p = PlayerOfToken(args[0]);
-                return p == null ? new ArrayList() : new ArrayList(MessagesOf(p.UserId));
-            };
-            amf["TexasPoker.stepChange"] = args =>
+                profilePictures[p.UserId] = args[1] as byte[];
+                p.PicCustom = 1;
+                return null;
+            });
+            amf["TexasUser.updateUserInfo"] = args => ForPlayer(args, p =>
             {
-                PlayerRecord p = PlayerOfToken(args[0]);
-                if (p == null)
-                {
-                    return Result(0);
-                }
-                if (!steps.ContainsKey(p.UserId))
-                {
-                    steps[p.UserId] = new List<string>();
-                }
-                steps[p.UserId].Add(Convert.ToString(args[1]));
-                return Result(1);
-            };
-            amf["TexasUser.uploadProfilePicture2"] = args =>
+                p.NickName = Convert.ToString(args[1]);
+                p.Gender = byte.Parse(Convert.ToString(args[2]));
+                p.NicknameCustom = 1;
+                return null;
+            });
+            amf["TexasFeedback.addFeedback"] = args => ForPlayer(args, p => AddFeedback(p, args, null));
+            amf["TexasFeedback.addFeedbackWithPicture"] = args => ForPlayer(args, p => AddFeedback(p, args, args[3] as string));
+            amf["TexasFeedback.replyFeedback"] = args => ForPlayer(args, p => ReplyFeedback(args, null));
+            amf["TexasFeedback.replyFeedbackWithPicture"] = args => ForPlayer(args, p => ReplyFeedback(args, args[3] as string));
+            amf["TexasFeedback.feedbackList"] = args => ForPlayer(args, p =>
             {
-                PlayerRecord p = PlayerOfToken(args[0]);
-                if (p == null || !(args[1] is byte[]))
-                {
-                    return Result(0);
-                }
-                profilePictures[p.UserId] = (byte[])args[1];
-                return Result(1);
-            };
-            amf["TexasUser.updateUserInfo"] = args =>
-            {
-                PlayerRecord p = PlayerOfToken(args[0]);
-                string nickName = args[1] as string;
-                if (p == null || string.IsNullOrEmpty(nickName))
-                {
-                    return Result(0);
-                }
-                p.NickName = nickName;
-                byte gender;
-                if (byte.TryParse(args[2] as string, out gender))
-                {
-                    p.Gender = gender;
-                }
-                return Result(1);
-            };
-            amf["TexasFeedback.addFeedback"] = args => AddFeedback(args, null);
-            amf["TexasFeedback.addFeedbackWithPicture"] = args => AddFeedback(args, args.Count > 3 ? args[3] as string : null);
-            amf["TexasFeedback.replyFeedback"] = args => ReplyFeedback(args, null);
-            amf["TexasFeedback.replyFeedbackWithPicture"] = args => ReplyFeedback(args, args.Count > 3 ? args[3] as string : null);
-            amf["TexasFeedback.feedbackList"] = args =>
-            {
-                PlayerRecord p = PlayerOfToken(args[0]);
                 ArrayList list = new ArrayList();
-                foreach (Hashtable f in feedbacks.Where(f => p != null && (string)f["uid"] == p.UserId.ToString()))
+                foreach (Hashtable f in feedbacks.Where(f => (string)f["uid"] == p.UserId.ToString()))
                 {
                     Hashtable row = (Hashtable)f.Clone();
                     row.Remove("replies");
                     list.Add(row);
                 }
                 return list;
-            };
-            amf["TexasFeedback.feedbackDetail"] = args =>
+            });
+            amf["TexasFeedback.feedbackDetail"] = args => ForPlayer(args, p =>
             {
                 Hashtable f = feedbacks.FirstOrDefault(x => (string)x["id"] == Convert.ToString(args[1]));
                 return f == null ? new ArrayList() : new ArrayList((ArrayList)f["replies"]);
-            };
+            });
         }
 
         List<Hashtable> MessagesOf(uint userId)
@@ -344,13 +295,8 @@ namespace GameServer
             return list;
         }
 
-        object AddFeedback(ArrayList args, string picture)
+        object AddFeedback(PlayerRecord p, ArrayList args, string picture)
         {
-            PlayerRecord p = PlayerOfToken(args[0]);
-            if (p == null)
-            {
-                return Result(0);
-            }
             Hashtable f = new Hashtable();
             f["id"] = (nextFeedbackId++).ToString();
             f["uid"] = p.UserId.ToString();
@@ -365,16 +311,12 @@ namespace GameServer
             f["picture"] = picture ?? "";
             f["replies"] = new ArrayList();
             feedbacks.Add(f);
-            return Result(1);
+            return null;
         }
 
         object ReplyFeedback(ArrayList args, string picture)
         {
-            Hashtable f = feedbacks.FirstOrDefault(x => (string)x["id"] == Convert.ToString(args[1]));
-            if (f == null)
-            {
-                return Result(0);
-            }
+            Hashtable f = feedbacks.First(x => (string)x["id"] == Convert.ToString(args[1]));
             ArrayList replies = (ArrayList)f["replies"];
             Hashtable r = new Hashtable();
             r["id"] = (replies.Count + 1).ToString();
@@ -384,7 +326,7 @@ namespace GameServer
             r["picture"] = picture ?? "";
             r["type"] = "1";
             replies.Add(r);
-            return Result(1);
+            return null;
         }
 
         /// <summary>Sends a championship's countdown (minutes left) to every client.</summary>
