@@ -314,6 +314,25 @@ public static class LocalizeString
         { "version_update_msg", "A new version is available." },
         { "victories", "Victories" },
         { "Winner", "Winner" },
+        // Championships, messages, feedback and the profile (issue 10)
+        { "countdown_day", "day" },
+        { "countdown_days", "days" },
+        { "countdown_dayss", "days" },
+        { "faq_send_success", "Your feedback has been sent." },
+        { "faq_title_not_empty", "Please enter a title." },
+        { "account_feedback_receipt", "Purchase receipt problem" },
+        { "givemoney_give", "{0} gave you {1} chips." },
+        { "msg_send", "{0} sent you a gift ({1})." },
+        { "msg_purchase_success_chips", "Purchase complete: {0} chips." },
+        { "msg_purchase_success_coins", "Purchase complete: {0} coins." },
+        { "change_name_sure", "Change your name to {0}?" },
+        { "change_name_sure_again", "You have changed your name before. Change it to {0}?" },
+        { "change_name_select", "Use your Facebook name {0}?" },
+        { "change_name_fail", "The name could not be changed." },
+        { "change_photo_fb_tip", "Your Facebook picture will be replaced. Choose a picture?" },
+        { "change_photo_tip", "Choose a new picture?" },
+        { "change_photo_fb_sure", "Use this picture instead of your Facebook picture?" },
+        { "change_photo_sure", "Use this picture?" },
     };
 
     public static string LocalizeStringKey(string msgKeyStr)
