@@ -28,8 +28,6 @@ namespace GameServer
         public readonly List<Hashtable> feedbacks = new List<Hashtable>();
         /// <summary>Uploaded profile pictures (the normal size) per player.</summary>
         public readonly Dictionary<uint, byte[]> profilePictures = new Dictionary<uint, byte[]>();
-        /// <summary>Level table: the total exp under which each level holds.</summary>
-        public readonly uint[] levelExps = { 100, 300, 700, 1500, 3000 };
         int nextMessageId = 1;
         int nextFeedbackId = 1;
 
@@ -105,18 +103,6 @@ namespace GameServer
                 reply.WriteUshort((ushort)ch.FieldId);
                 reply.WriteUint((uint)ch.Registered.Count);
                 c.Send(0x7144, reply);
-            };
-            // level table request
-            socket[20482] = (c, body) =>
-            {
-                ByteBuffer reply = new ByteBuffer();
-                reply.WriteByte((byte)levelExps.Length);
-                for (int i = 0; i < levelExps.Length; i++)
-                {
-                    reply.WriteByte((byte)(i + 1));
-                    reply.WriteUint(levelExps[i]);
-                }
-                c.Send(24578, reply);
             };
             // the online reward asked for: chips, then the next stage's time
             socket[0x7110] = (c, body) =>
@@ -365,9 +351,9 @@ namespace GameServer
         public void AddExp(uint userId, uint exp)
         {
             PlayerRecord p = players[userId];
-            int before = LevelOf(p.Exp);
+            int before = Level(p.Exp);
             p.Exp += exp;
-            int after = LevelOf(p.Exp);
+            int after = Level(p.Exp);
             if (after <= before)
             {
                 return;
@@ -385,18 +371,6 @@ namespace GameServer
             body.WriteUlong(p.Chips);
             body.WriteUint((uint)p.Coins);
             Broadcast(16428, body, c => c.UserId == userId);
-        }
-
-        int LevelOf(uint exp)
-        {
-            for (int i = 0; i < levelExps.Length; i++)
-            {
-                if (exp < levelExps[i])
-                {
-                    return i + 1;
-                }
-            }
-            return levelExps.Length;
         }
 
         /// <summary>Starts the online reward's countdown of the player (seconds), or, with 0, says it is over for the day.</summary>
