@@ -7,27 +7,6 @@ using Model;
 /// </summary>
 public class ChampionshipManager : Singleton<ChampionshipManager>
 {
-    /// <summary>
-    /// 比赛涨盲
-    /// </summary>
-    public class ChampionshipBlindChangeInfo
-    {
-        public SocketHeader header;
-        public uint smallBlind;
-        public uint bigBlind;
-
-        public static ChampionshipBlindChangeInfo DecodeChampionshipBlindChangeInfo(ByteBuffer buffer)
-        {
-            ChampionshipBlindChangeInfo info = new ChampionshipBlindChangeInfo();
-            info.header = SocketDecode.DecodeHeader(buffer);
-            int start = buffer.readIndex;
-            info.smallBlind = buffer.ReadUint();
-            info.bigBlind = buffer.ReadUint();
-            buffer.readIndex = start + info.header.bodyLen;
-            return info;
-        }
-    }
-
     public Config.RoomType roomType;
     public int roomId;
     public byte championshipType;
