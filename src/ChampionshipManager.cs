@@ -45,7 +45,7 @@ public class ChampionshipManager : Singleton<ChampionshipManager>
     {
         ByteBuffer body = new ByteBuffer();
         body.WriteByte((byte)type);
-        MonoBehaviorSingleton<SocketManager>.Instance.SendPacket(CreatePacket(0x7140, body));
+        MonoBehaviorSingleton<SocketManager>.Instance.SendPacket(CreatePacket(0x71A0, body));
     }
 
     /// <summary>
@@ -55,7 +55,7 @@ public class ChampionshipManager : Singleton<ChampionshipManager>
     {
         ByteBuffer body = new ByteBuffer();
         body.WriteUint(fieldId);
-        MonoBehaviorSingleton<SocketManager>.Instance.SendPacket(CreatePacket(0x7143, body));
+        MonoBehaviorSingleton<SocketManager>.Instance.SendPacket(CreatePacket(0x71A3, body));
     }
 
     static Packet CreatePacket(int cmd, ByteBuffer body)
@@ -163,7 +163,7 @@ public class ChampionshipManager : Singleton<ChampionshipManager>
     {
         switch (cmd)
         {
-            case 0x7141: // 锦标赛列表
+            case 0x71A1: // 锦标赛列表
                 {
                     ChampionshipListInfo info = (ChampionshipListInfo)objectStruct;
                     if (info.listType == 2)
@@ -180,10 +180,10 @@ public class ChampionshipManager : Singleton<ChampionshipManager>
                     }
                 }
                 break;
-            case 0x7142: // 锦标赛附加数据
+            case 0x71A2: // 锦标赛附加数据
                 extraDataList = (ChampionshipExtraDataList)objectStruct;
                 break;
-            case 0x7144: // 报名成功
+            case 0x71A4: // 报名成功
                 {
                     championshipApplyInfo = (ChampionshipApplyInfo)objectStruct;
                     foreach (ChampionshipListInfo list in new ChampionshipListInfo[] { dailyChampionship, weeklyChampionship })
@@ -207,23 +207,23 @@ public class ChampionshipManager : Singleton<ChampionshipManager>
                     }
                 }
                 break;
-            case 0x7145: // 锦标赛名次
+            case 0x71A5: // 锦标赛名次
                 championshipRankingInfo = (ChampionshipRankingInfo)objectStruct;
                 ChampionshipRank();
                 break;
-            case 0x7146: // 坐满即玩名次
+            case 0x71A6: // 坐满即玩名次
                 sitAndGoRankingInfo = (SitAndGoRankingInfo)objectStruct;
                 SitAndGoRanking();
                 break;
-            case 0x7147: // 超时
+            case 0x71A7: // 超时
                 timeoutActionInfo = (TimeoutActionInfo)objectStruct;
                 ShowTimeoutView();
                 break;
-            case 0x7148: // 涨盲
+            case 0x71A8: // 涨盲
                 blindChangeInfo = (ChampionshipBlindChangeInfo)objectStruct;
                 Singleton<BannerManager>.Instance.ShowBlindChange(blindChangeInfo.smallBlind, blindChangeInfo.bigBlind);
                 break;
-            case 0x7149: // 比赛中排名
+            case 0x71A9: // 比赛中排名
                 {
                     championshipRankingUpdateInfo = (ChampionshipRankingUpdateInfo)objectStruct;
                     ChampionshipBeginTipsView tips = UnityEngine.Object.FindObjectOfType<ChampionshipBeginTipsView>();

@@ -8,7 +8,7 @@ public class MessageCode
     /// </summary>
     public static Packet RequestDeletSystemMsg(ArrayList ids)
     {
-        ByteBuffer header = Model.SocketCode.PacketHeader(0x7150);
+        ByteBuffer header = Model.SocketCode.PacketHeader(0x71B0);
         ByteBuffer body = new ByteBuffer();
         body.WriteByte((byte)ids.Count);
         foreach (uint id in ids)

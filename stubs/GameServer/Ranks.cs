@@ -55,7 +55,7 @@ namespace GameServer
             weeklyChampionships.Add(new Championship { FieldId = 201, FieldType = 10, StartTime = now + 2 * 86400 + 3600, Fee = 10000 });
 
             // championship list request: byte type (1 daily, 2 weekly)
-            socket[0x7140] = (c, body) =>
+            socket[0x71A0] = (c, body) =>
             {
                 byte type = body.ReadByte();
                 List<Championship> list = type == 2 ? weeklyChampionships : dailyChampionships;
@@ -68,7 +68,7 @@ namespace GameServer
                         extra.WriteUint(ch.FieldId);
                         extra.WriteByte((byte)ch.Fast);
                     }
-                    c.Send(0x7142, extra);
+                    c.Send(0x71A2, extra);
                 }
                 ByteBuffer reply = new ByteBuffer();
                 reply.WriteByte(type);
@@ -83,10 +83,10 @@ namespace GameServer
                     reply.WriteUint((uint)ch.Registered.Count);
                     reply.WriteByte(ch.Registered.Contains(c.UserId) ? (byte)1 : (byte)0);
                 }
-                c.Send(0x7141, reply);
+                c.Send(0x71A1, reply);
             };
             // sign-up: uint field id; the fee is taken from the chips
-            socket[0x7143] = (c, body) =>
+            socket[0x71A3] = (c, body) =>
             {
                 uint fieldId = body.ReadUint();
                 Championship ch = dailyChampionships.Concat(weeklyChampionships).FirstOrDefault(x => x.FieldId == fieldId);
@@ -102,7 +102,7 @@ namespace GameServer
                 ByteBuffer reply = new ByteBuffer();
                 reply.WriteUshort((ushort)ch.FieldId);
                 reply.WriteUint((uint)ch.Registered.Count);
-                c.Send(0x7144, reply);
+                c.Send(0x71A4, reply);
             };
             // the online reward asked for: chips, then the next stage's time
             socket[0x7110] = (c, body) =>
@@ -121,7 +121,7 @@ namespace GameServer
                 c.Send(0x7113, reply);
             };
             // delete system messages: byte count, uint ids
-            socket[0x7150] = (c, body) =>
+            socket[0x71B0] = (c, body) =>
             {
                 List<Hashtable> list = MessagesOf(c.UserId);
                 int count = body.ReadByte();
@@ -344,7 +344,7 @@ namespace GameServer
             ByteBuffer body = new ByteBuffer();
             body.WriteUint(ranking);
             body.WriteUint(leftPlayers);
-            Broadcast(0x7149, body, c => c.UserId == userId);
+            Broadcast(0x71A9, body, c => c.UserId == userId);
         }
 
         /// <summary>Adds exp; on reaching a new level, sends the level-up with its award.</summary>
