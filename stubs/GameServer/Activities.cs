@@ -1,0 +1,302 @@
+// Stand-in for the game's servers: the hall activities (the activity list, the Christmas activity and
+// recharge, the challenge, the guess-cards ranking) and the jackpot, over AMF and the game socket.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Text;
+
+namespace GameServer
+{
+    public partial class Server
+    {
+        /// <summary>The open activities as TexasActivity.mobiActivityStatus lists them (OpenActivity adds one).</summary>
+        public readonly List<Hashtable> activities = new List<Hashtable>();
+
+        /// <summary>The guess-cards daily ranking rows (uid, name, fid, type, bonus) and the bet limit.</summary>
+        public readonly ArrayList guessCardsRanking = new ArrayList();
+        public ulong guessCardsMaxBuyin = 5000000;
+
+        /// <summary>The jackpot: its pot, its winners (newest first, as queryDaJiaLe lists them) and the championship room where it is on.</summary>
+        public uint jackpotPot = 500000;
+        public readonly List<Hashtable> jackpotWinners = new List<Hashtable>();
+        public uint jackpotRoomId;
+        public const uint JackpotCost = 1000;
+
+        /// <summary>The challenge (four kings): its window and its five values (the fourth is the prize left).</summary>
+        public ulong challengeStart;
+        public ulong challengeEnd;
+        public readonly uint[] challengeValues = { 0, 4, 0, 50000, 0 };
+
+        readonly Dictionary<uint, byte[]> jackpotFlags = new Dictionary<uint, byte[]>();
+        readonly Dictionary<uint, ushort[]> christmasAwards = new Dictionary<uint, ushort[]>();
+
+        public static long Now
+        {
+            get { return DateTimeOffset.UtcNow.ToUnixTimeSeconds(); }
+        }
+
+        /// <summary>Opens an activity until the seconds have passed, with the fields its page reads.</summary>
+        public Hashtable OpenActivity(int id, long seconds)
+        {
+            Hashtable a = new Hashtable();
+            a["id"] = (double)id;
+            a["start_time"] = (Now - 86400).ToString();
+            a["end_time"] = (Now + seconds).ToString();
+            switch (id)
+            {
+                case 3:
+                    a["min"] = 10.0;
+                    a["max"] = 50.0;
+                    a["type"] = 1;
+                    a["start_at"] = "100000";
+                    break;
+                case 7:
+                    a["chest_id"] = "1";
+                    a["start_at"] = "20000";
+                    break;
+                case 28:
+                    a["recharge_times"] = "3";
+                    break;
+                case 29:
+                    ArrayList awards = new ArrayList();
+                    awards.Add(Row("rank_high", "1", "rank_low", "1", "award", "100"));
+                    awards.Add(Row("rank_high", "10", "rank_low", "2", "award", "50"));
+                    a["awards"] = awards;
+                    break;
+                case 31:
+                    a["version"] = "1";
+                    break;
+                case 1000:
+                    challengeStart = (ulong)(Now - 60);
+                    challengeEnd = (ulong)(Now + seconds);
+                    break;
+            }
+            lock (this)
+            {
+                activities.Add(a);
+            }
+            return a;
+        }
+
+        /// <summary>Ends an activity: it leaves the list and every client hears 16494.</summary>
+        public void EndActivity(int id)
+        {
+            lock (this)
+            {
+                activities.RemoveAll(a => Convert.ToInt32(a["id"]) == id);
+            }
+            ByteBuffer body = new ByteBuffer();
+            body.WriteUint((uint)id);
+            Broadcast(16494, body, c => true);
+        }
+
+        /// <summary>A paid order's result (16484): its JSON as the recharge managers read it.</summary>
+        public void RechargeResult(uint userId, string json)
+        {
+            byte[] data = Encoding.UTF8.GetBytes(json);
+            ByteBuffer body = new ByteBuffer();
+            body.WriteUint((uint)data.Length);
+            body.WriteBytes(data);
+            Broadcast(16484, body, c => c.UserId == userId);
+        }
+
+        /// <summary>Gives the player a Christmas award (type 1 small, 2 big) that the next 4220 brings (16597).</summary>
+        public void ChristmasAward(uint userId, byte type, ushort giftId)
+        {
+            lock (this)
+            {
+                christmasAwards[userId] = new ushort[] { type, giftId };
+            }
+        }
+
+        /// <summary>The challenge's progress (16598): its value, the prize won and the new balance.</summary>
+        public void ChallengeProgress(uint userId, uint value, uint award)
+        {
+            ByteBuffer body = new ByteBuffer();
+            lock (this)
+            {
+                PlayerRecord p = players[userId];
+                p.Chips += award;
+                challengeValues[0] = value;
+                challengeValues[3] = challengeValues[3] > award ? challengeValues[3] - award : 0;
+                body.WriteByte(1);
+                body.WriteUint(value);
+                body.WriteUint(award);
+                body.WriteUlong(p.Chips);
+            }
+            Broadcast(16598, body, c => c.UserId == userId);
+        }
+
+        /// <summary>The challenge starts (16600) for every client.</summary>
+        public void ChallengeStart()
+        {
+            ByteBuffer body = new ByteBuffer();
+            body.WriteByte(1);
+            Broadcast(16600, body, c => true);
+        }
+
+        /// <summary>Adds a jackpot winner row as queryDaJiaLe sends it.</summary>
+        public void AddJackpotWinner(PlayerRecord p, ulong money, string wincards)
+        {
+            lock (this)
+            {
+                jackpotWinners.Insert(0, Row("count", "1", "utype", "1", "gamemoney", money.ToString(), "id", (jackpotWinners.Count + 1).ToString(),
+                    "nickname", p.NickName, "time", Now.ToString(), "uid", p.UserId.ToString(), "username", p.FacebookId ?? "",
+                    "wincards", wincards, "timestamp", Now.ToString()));
+            }
+        }
+
+        static Hashtable Row(params object[] kv)
+        {
+            Hashtable row = new Hashtable();
+            for (int i = 0; i < kv.Length; i += 2)
+            {
+                row[kv[i]] = kv[i + 1];
+            }
+            return row;
+        }
+
+        static Hashtable Reply(object data)
+        {
+            Hashtable reply = new Hashtable();
+            reply["ret"] = 0;
+            reply["data"] = data;
+            return reply;
+        }
+
+        PlayerRecord PlayerOf(ArrayList args)
+        {
+            string token = args.Count > 0 ? args[0] as string : null;
+            foreach (PlayerRecord p in players.Values)
+            {
+                if (p.Token == token)
+                {
+                    return p;
+                }
+            }
+            return null;
+        }
+
+        void RegisterActivities()
+        {
+            amf["TexasActivity.mobiActivityStatus"] = args =>
+            {
+                ArrayList list = new ArrayList();
+                foreach (Hashtable a in activities)
+                {
+                    list.Add(a.Clone());
+                }
+                Hashtable data = new Hashtable();
+                data["time"] = (double)Now;
+                data["activtiys"] = list;
+                return Reply(data);
+            };
+            amf["TexasActivity.getOrderOneFreeActivityStatus"] = args =>
+            {
+                return Reply(Row("order_one_free_active", 0, "order_one_free_active_times", 0));
+            };
+            amf["TexasActivity.guessCardsRank"] = args =>
+            {
+                PlayerRecord me = PlayerOf(args);
+                double best = 0;
+                foreach (Hashtable row in guessCardsRanking)
+                {
+                    if (me != null && Convert.ToUInt32(row["uid"]) == me.UserId)
+                    {
+                        best = Math.Max(best, Convert.ToDouble(row["bonus"]));
+                    }
+                }
+                return Reply(Row("list", new ArrayList(guessCardsRanking), "max_bonus", best, "max_buyin", (double)guessCardsMaxBuyin));
+            };
+            amf["TexasPoker.queryDaJiaLeCount"] = args =>
+            {
+                return Reply(Row("all_count", jackpotWinners.Count.ToString(), "friend_count", "0"));
+            };
+            amf["TexasPoker.queryDaJiaLe"] = args =>
+            {
+                int start = int.Parse(Convert.ToString(args[2]));
+                int length = int.Parse(Convert.ToString(args[3]));
+                ArrayList list = new ArrayList();
+                for (int i = start; i < start + length && i < jackpotWinners.Count; i++)
+                {
+                    list.Add(jackpotWinners[i].Clone());
+                }
+                return Reply(list);
+            };
+
+            socket[4220] = (client, body) =>
+            {
+                ByteBuffer info = new ByteBuffer();
+                info.WriteUint(27);
+                info.WriteUlong((ulong)(Now - 86400));
+                info.WriteUlong((ulong)(Now + 86400));
+                info.WriteUshort(0);
+                info.WriteByte(3);
+                for (byte i = 0; i < 3; i++)
+                {
+                    info.WriteByte((byte)(i == 0 ? 100 : 30 * i));
+                    info.WriteByte(0);
+                    info.WriteByte((byte)(i + 1));
+                }
+                info.WriteUshort(1);
+                client.Send(16596, info);
+                ushort[] award;
+                if (christmasAwards.TryGetValue(client.UserId, out award))
+                {
+                    christmasAwards.Remove(client.UserId);
+                    ByteBuffer a = new ByteBuffer();
+                    a.WriteByte((byte)award[0]);
+                    a.WriteUshort(award[1]);
+                    client.Send(16597, a);
+                }
+            };
+            socket[4221] = (client, body) =>
+            {
+                ByteBuffer data = new ByteBuffer();
+                bool open = challengeEnd > (ulong)Now;
+                data.WriteUshort((ushort)(open ? 1 : 0));
+                data.WriteUlong((ulong)Now);
+                if (open)
+                {
+                    data.WriteByte(1);
+                    data.WriteUshort(36);
+                    data.WriteUlong(challengeStart);
+                    data.WriteUlong(challengeEnd);
+                    foreach (uint v in challengeValues)
+                    {
+                        data.WriteUint(v);
+                    }
+                }
+                client.Send(16599, data);
+            };
+            socket[JackPotCode.CLIENT_BUY_JACKPOT_REQ] = (client, body) =>
+            {
+                byte type = body.ReadByte();
+                byte[] flags;
+                if (!jackpotFlags.TryGetValue(client.UserId, out flags))
+                {
+                    flags = new byte[2];
+                    jackpotFlags[client.UserId] = flags;
+                }
+                flags[0] = type;
+                PlayerRecord p;
+                if (type == 1 && flags[1] == 0 && players.TryGetValue(client.UserId, out p) && p.Chips >= JackpotCost)
+                {
+                    p.Chips -= JackpotCost;
+                    jackpotPot += JackpotCost;
+                    flags[1] = 1;
+                }
+                ByteBuffer buy = new ByteBuffer();
+                buy.WriteByte(flags[0]);
+                buy.WriteByte(flags[1]);
+                client.Send(16437, buy);
+                ByteBuffer pot = new ByteBuffer();
+                pot.WriteUint(jackpotPot);
+                client.Send(16439, pot);
+                ByteBuffer enabled = new ByteBuffer();
+                enabled.WriteUint(jackpotRoomId);
+                client.Send(16588, enabled);
+            };
+        }
+    }
+}
