@@ -22,10 +22,11 @@ namespace GameServer
         public uint jackpotRoomId;
         public const uint JackpotCost = 1000;
 
-        /// <summary>The challenge (four kings): its window and its five values (the fourth is the prize left).</summary>
+        /// <summary>The challenge (four kings): its window and its five values: the times to make the hand, the hand
+        /// (Config.PokerType), the prize, the prize received (more than 0 once done) and the times made so far.</summary>
         public ulong challengeStart;
         public ulong challengeEnd;
-        public readonly uint[] challengeValues = { 0, 4, 0, 50000, 0 };
+        public readonly uint[] challengeValues = { 4, 3, 50000, 0, 0 };
 
         readonly Dictionary<uint, byte[]> jackpotFlags = new Dictionary<uint, byte[]>();
         readonly Dictionary<uint, ushort[]> christmasAwards = new Dictionary<uint, ushort[]>();
@@ -117,8 +118,8 @@ namespace GameServer
             {
                 PlayerRecord p = players[userId];
                 p.Chips += award;
-                challengeValues[0] = value;
-                challengeValues[3] = challengeValues[3] > award ? challengeValues[3] - award : 0;
+                challengeValues[4] = value;
+                challengeValues[3] += award;
                 body.WriteByte(1);
                 body.WriteUint(value);
                 body.WriteUint(award);
