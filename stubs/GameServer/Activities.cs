@@ -10,7 +10,7 @@ namespace GameServer
     public partial class Server
     {
         /// <summary>The open activities as TexasActivity.mobiActivityStatus lists them (OpenActivity adds one).</summary>
-        public readonly List<Hashtable> activities = new List<Hashtable>();
+        public readonly ArrayList activities = new ArrayList();
 
         /// <summary>The guess-cards daily ranking rows (uid, name, fid, type, bonus) and the bet limit.</summary>
         public readonly ArrayList guessCardsRanking = new ArrayList();
@@ -84,7 +84,13 @@ namespace GameServer
         {
             lock (this)
             {
-                activities.RemoveAll(a => Convert.ToInt32(a["id"]) == id);
+                foreach (Hashtable a in activities.ToArray())
+                {
+                    if (Convert.ToInt32(a["id"]) == id)
+                    {
+                        activities.Remove(a);
+                    }
+                }
             }
             ByteBuffer body = new ByteBuffer();
             body.WriteUint((uint)id);
@@ -160,7 +166,7 @@ namespace GameServer
         static Hashtable Reply(object data)
         {
             Hashtable reply = new Hashtable();
-            reply["ret"] = 0;
+            reply["returnNo"] = 0;
             reply["data"] = data;
             return reply;
         }
