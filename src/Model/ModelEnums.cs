@@ -26,6 +26,7 @@ namespace Model
 
     public enum SlotLevel
     {
+        Slot_Default = 0,
         Slot_Two_hundred = 1,
         Slot_Two_thousand = 2,
         Slot_Twenty_thousand = 3,
