@@ -14,7 +14,7 @@ public class BigSlotRankActivityPointsCell : MonoBehaviour
 
     public void RefreshItem(BigSlotRankItemModel.PointsModel p)
     {
-        rankingTxt.text = p.low == p.high ? p.low.ToString() : p.low + "-" + p.high;
+        rankingTxt.text = p.low == p.high ? p.low.ToString() : System.Math.Min(p.low, p.high) + "-" + System.Math.Max(p.low, p.high);
         pointTxt.text = NumberFormatter.ValueToStringAddCommaMoney((ulong)p.point, false);
     }
 }

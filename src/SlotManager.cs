@@ -50,7 +50,7 @@ public class SlotManager : Singleton<SlotManager>
 	{
 		if (Singleton<RoomDataCenter>.Instance.blind.smallBlind >= 20)
 		{
-			if (Singleton<Player>.Instance.isSitdown)
+			if (Singleton<Player>.Instance.IsSitdown)
 			{
 				if (!Singleton<SlotManager>.Instance.isOpen)
 				{
