@@ -250,8 +250,8 @@ namespace TexasHoldem.Tests
 
             slot.BetType = BigSlotBetType.BigSlot_TwoHundred_thousand;
             slot.SendPlayRequire();
-            Game.RunUntil(() => results.Count == 4);
-            Assert.NotEqual(0, results[3].err);
+            Game.RunUntil(() => slot.resultInfo.err != 0);
+            Assert.Equal(3, results.Count);
 
             GameObject rules = Load("BigRuleView", "bigruleview");
             Engine.Step();
@@ -312,16 +312,16 @@ namespace TexasHoldem.Tests
             GameServer.Server server = Game.Server;
             PopupCanvas canvas = Canvas();
             GameServer.PlayerRecord me = Login(100000);
-            server.slotRankPointsOf[me.UserId] = new long[] { 620, 0, 0, 0 };
+            server.slotRankPointsOf[me.UserId] = new long[] { 100000, 0, 0, 0 };
             SlotMachineRankingManager ranking = Singleton<SlotMachineRankingManager>.Instance;
             MonoBehaviorSingleton<AMFManager>.Instance.SlotMachineRankingInfo();
             Game.RunUntil(() => ranking.awardList.Count == 40);
-            Assert.Equal(620, ranking.userPoint);
+            Assert.Equal(100000, ranking.userPoint);
 
             SlotMachineRankingManager.ShowSlotMachineRankingView();
             Game.RunUntil(() => canvas.GetComponentsInChildren<SlotMachineRankingCell>().Length > 0);
             GameObject popup = canvas.GetComponentInChildren<SlotMachineRankingRules>().gameObject;
-            Assert.Contains(canvas.GetComponentsInChildren<SlotMachineRankingCell>(), c => c.playerNameTxt.text == me.NickName && c.awardTxt.text == "620");
+            Assert.Contains(canvas.GetComponentsInChildren<SlotMachineRankingCell>(), c => c.playerNameTxt.text == me.NickName && c.awardTxt.text == "100,000");
             Game.RunUntil(() => popup.transform.Find("Awards/Content").childCount == 10);
             SlotMachineRankingAwardCell first = popup.transform.Find("Awards/Content").GetChild(0).GetComponent<SlotMachineRankingAwardCell>();
             Assert.Equal("1", Find<Text>(first.gameObject, "Ranking").text);
