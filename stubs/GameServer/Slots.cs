@@ -66,7 +66,7 @@ namespace GameServer
             socket[0x1062] = (client, body) => client.Send(0x40AB, BigSlotRanking());
             amf["TexasActivity.slotMachineActivityInfo"] = SlotRankInfo;
             amf["TexasActivity.slotMachineActivityRank"] = args => SlotRankList(Convert.ToInt32(args[1]), SlotRankPlayer(args));
-            amf["TexasActivity.slotMachineActivityPointAward"] = SlotRankPointAward;
+            amf["TexasActivity.slotMachineActivityPointAward"] = SlotRankClaim;
             amf["TexasActivity.bigSlotMachineActivityRank"] = BigSlotActivityRank;
         }
 
@@ -396,7 +396,7 @@ namespace GameServer
             return result;
         }
 
-        object SlotRankPointAward(ArrayList args)
+        object SlotRankClaim(ArrayList args)
         {
             PlayerRecord p = SlotRankPlayer(args);
             int type = Math.Max(1, Math.Min(4, Convert.ToInt32(args[1]))) - 1;
