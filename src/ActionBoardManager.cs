@@ -1,4 +1,5 @@
 using UnityEngine;
+using Model;
 
 public class ActionBoardManager : Singleton<ActionBoardManager>
 {
@@ -259,10 +260,6 @@ public class ActionBoardManager : Singleton<ActionBoardManager>
         this.HideQuickBet(true);
         if (autoChipinHandler != null) {
             autoChipinHandler(type);
-        }
-		
-        if (type == Config.ChipInType.kChipInTypeAllin) {  // 全下
-            this.chipInValue = this.allInValue;
         }
 
         MonoBehaviorSingleton<SocketManager>.Instance.SendPacket(ActionBoardCode.RequestChipIn(type, this.chipInValue));

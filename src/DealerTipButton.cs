@@ -27,7 +27,7 @@ public class DealerTipButton : MonoBehaviour
 
 	void RoomTypeLimited ()
 	{
-		if (Singleton<RoomManager>.Instance.roomType > RoomType.kRoomType5) {
+		if (Singleton<RoomManager>.Instance.roomType > Config.RoomType.kRoomType5) {
 			gameObject.SetActive (false);
 		}
 	}

@@ -22,7 +22,7 @@ public class FlyPokerManager : LayerController {
     public void CreatFlyPokers(GameBeginInfo info)
     {
         // The bundle name comes from the inherited category field.
-        var requestFlayPoker = MonoBehaviorSingleton<AssetManager>.Instance.GetAssetBundle<GameObject>(
+        MonoBehaviorSingleton<AssetManager>.Instance.GetAssetBundle<GameObject>(
             flyPokerAssetName, category, delegate(AssetLoadRequest obj)
             {
                 if (obj != null && this != null)

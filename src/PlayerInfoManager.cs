@@ -52,7 +52,7 @@ public class PlayerInfoManager : Singleton<PlayerInfoManager> {
 
 	public void ShowPlayerInfoView( PopupInfo info )
 	{
-        var requester = MonoBehaviorSingleton<AssetManager>.Instance.GetAssetBundle<GameObject>(
+        MonoBehaviorSingleton<AssetManager>.Instance.GetAssetBundle<GameObject>(
             playerInfoViewName, playerInfoAssetBundleName,
             delegate(AssetLoadRequest obj)
         {
@@ -89,7 +89,7 @@ public class PlayerInfoManager : Singleton<PlayerInfoManager> {
 	
 	public void ShowSelfInfoView( PopupInfo info )
 	{
-        var requester = MonoBehaviorSingleton<AssetManager>.Instance.GetAssetBundle<GameObject>(
+        MonoBehaviorSingleton<AssetManager>.Instance.GetAssetBundle<GameObject>(
             selfInfoAssetName, myInfoAssetBundleName,
             delegate(AssetLoadRequest obj)
         {
@@ -121,7 +121,7 @@ public class PlayerInfoManager : Singleton<PlayerInfoManager> {
 
     public void ShowReportView(PopupInfo info)
     {
-        var requester = MonoBehaviorSingleton<AssetManager>.Instance.GetAssetBundle<GameObject>(
+        MonoBehaviorSingleton<AssetManager>.Instance.GetAssetBundle<GameObject>(
              reportView, reportBundleName,
             delegate(AssetLoadRequest obj)
         {

@@ -207,19 +207,16 @@ public class PlayersLayerManager : LayerController {
 
     public void PopPlayer(PopPlayersInfo info)
     {
-        while (info.players.Count > 0)
+        foreach (PopPlayer n in info.players)
         {
-            PopPlayer n = info.players[0] as PopPlayer;
             if (Player.Instance.IsMe(n.userId))
             {
                 Player.Instance.GameChips = n.gameChips;
             }
             RemovePlayer(n.userId);
-
-            info.players.RemoveAt(0);
             if (Player.Instance.IsMe(n.userId))
             {
-                if ((byte)RoomManager.Instance.roomType <= (byte)RoomManager.RoomType.kGeneralRoom
+                if ((byte)RoomManager.Instance.roomType <= (byte)Config.RoomType.kGeneralRoom
                     && Player.Instance.GameChips >= RoomDataCenter.Instance.minBuyIn.Value)
                 {
                     BuyInManager.Instance.ShowBuyInView(n.seatNo);
@@ -243,12 +240,12 @@ public class PlayersLayerManager : LayerController {
                 Player.Instance.IsSitdown = false;
                 RoomDataCenter.Instance.handCards.cardFlag = 0;
             }
-            ChatManager.Instance.ShowGameMsg(Events.GameMsgFormat.GameMsgType.kLeaveRoom, view.playerInfo.nickName, 0, 0, string.Empty, null);
+            ChatManager.Instance.ShowGameMsg(GameMsgFormat.GameMsgType.kLeaveRoom, view.playerInfo.nickName, 0, 0, string.Empty, null);
             objects.Remove(playerViewObject);
             UnityEngine.Object.Destroy(playerViewObject);      
-            if ((byte)RoomManager.Instance.roomType >= (byte)RoomManager.RoomType.kFastBeginner
-                && (byte)RoomManager.Instance.roomType <= (byte)RoomManager.RoomType.kFastHighGrade
-                && RoomDataCenter.Instance.fastRoomFlag.Value == (byte)RoomManager.FastRoomFlag.kFastPlayingFlag)
+            if ((byte)RoomManager.Instance.roomType >= (byte)Config.RoomType.kFastBeginner
+                && (byte)RoomManager.Instance.roomType <= (byte)Config.RoomType.kFastHighGrade
+                && RoomDataCenter.Instance.fastRoomFlag.Value == 1)
             {
                 RoomEventSystem.Instance.ShowSitAndGoEffect(view.playerInfo.seatNo);
             }

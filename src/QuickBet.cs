@@ -1,3 +1,4 @@
+using Model;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;

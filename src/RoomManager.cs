@@ -501,7 +501,6 @@ public class RoomManager : Singleton<RoomManager>
         playerStandupHandler = null;
         playerSitHandler = null;
         gameStateChangeHandler = null;
-        popPlayerHandler = null;
         showHandCardHandler = null;
         Singleton<RoomManager>.Instance.havePlayerChipin = false;
         if (MonoBehaviorSingleton<AssetManager>.Instance != null)

@@ -1,10 +1,10 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-public class RoomScrollview : ReusingScrollView
+public class RoomScrollView : ReusingScrollView
 {
     List<Model.Room> rooms;
-    public RoomScrollview()
+    public RoomScrollView()
     {
 
     }

@@ -432,6 +432,7 @@ public class LoginManager : MonoBehaviorSingleton<LoginManager>
                 Singleton<Player>.Instance.GameExp = loginInfo.player.exp;
                 Singleton<Player>.Instance.NickName = loginInfo.player.nickName;
                 Singleton<Player>.Instance.VipFlag = loginInfo.player.vipFlag;
+                Singleton<RoomListManager>.Instance.InitSettingValue();
 
                 Singleton<BannedChatManager>.Instance.ClearList();
 
@@ -467,6 +468,7 @@ public class LoginManager : MonoBehaviorSingleton<LoginManager>
                 Singleton<Player>.Instance.NickName = info.playerInfo.nickName;
                 Singleton<Player>.Instance.GameExp = info.playerInfo.exp;
                 Singleton<Player>.Instance.VipFlag = info.playerInfo.vipFlag;
+                Singleton<RoomListManager>.Instance.InitSettingValue();
 
                 if (info.roomInfo != null && info.roomInfo.cardFlag == 1)
                 {
