@@ -1,5 +1,5 @@
 /// <summary>
-/// 退出房间，收到退出房间后完成
+/// 退出房间：清理房间，请求退出，收到退出房间后完成
 /// </summary>
 public class NormalRoomOutTask : Task
 {
@@ -10,6 +10,7 @@ public class NormalRoomOutTask : Task
 
     public override void ExecuteTaskContents()
     {
+        Singleton<RoomManager>.Instance.Clear();
         MonoBehaviorSingleton<SocketManager>.Instance.SendPacket(RoomCode.RequestOutRoom());
     }
 }
