@@ -143,6 +143,11 @@ public class RoomLayoutManager : Singleton<RoomLayoutManager>
             SettlePlayer(player.userId, player.seatNo, player.bankRoll, player.winChips, player.addExp);
         }
         Singleton<RoomDataCenter>.Instance.pools.willChangeToValue = 0;
+        // 不比牌赢了，可以亮出手牌
+        if (Singleton<Player>.Instance.IsMe(info.winnerId) && Singleton<RoomDataCenter>.Instance.handCards.cardFlag == 1)
+        {
+            Singleton<ActionBoardManager>.Instance.ShowHand = true;
+        }
     }
 
     private void CollectTableBets()
