@@ -1,0 +1,212 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace TexasHoldem.Tests
+{
+    /// <summary>The room jobs through RoomManager and ActionBoardManager, from the hall of a guest login.</summary>
+    public class RoomPlayTests : IDisposable
+    {
+        readonly List<ushort> received = new List<ushort>();
+        GameObject table;
+
+        public RoomPlayTests()
+        {
+            PacketDataManager.Instance.SocketDataDecodeCompleteMethod += Record;
+            lock (Game.Server)
+            {
+                Game.Server.NextHandDelayMs = 600000;
+            }
+        }
+
+        public void Dispose()
+        {
+            PacketDataManager.Instance.SocketDataDecodeCompleteMethod -= Record;
+            if (table != null)
+            {
+                UnityEngine.Object.Destroy(table);
+            }
+        }
+
+        void Record(ushort cmd, object objectStruct)
+        {
+            received.Add(cmd);
+        }
+
+        static bool Idle(string scene)
+        {
+            return !TaskManager.Instance.isExecuting && SceneLoaderManager.Instance.currentSceneName == scene;
+        }
+
+        /// <summary>A new guest in the hall (the boot scene is loaded once for the run), with these chips.</summary>
+        static GameServer.PlayerRecord GuestInHall(ulong chips)
+        {
+            GameServer.Server s = Game.Server;
+            if (UnityEngine.Object.FindObjectOfType<TexasHoldem>() == null)
+            {
+                BootScene.Load();
+            }
+            Game.RunUntil(() => !TaskManager.Instance.isExecuting);
+            if (SocketManager.Instance.IsSocketConnect())
+            {
+                LoginManager.Instance.Logout();
+                Game.RunUntil(() => Idle("Login"));
+            }
+            PlayerPrefs.DeleteAll();
+            LoginManager.Instance.TouristLoginTask();
+            Game.RunUntil(() => Idle("Hall") && SocketManager.Instance.IsSocketConnect());
+            lock (s)
+            {
+                GameServer.PlayerRecord p = s.players[Player.Instance.UserId];
+                p.Chips = chips;
+                Player.Instance.GameChips = chips;
+                return p;
+            }
+        }
+
+        /// <summary>The room scene's table layer that seats the players (the scene itself is empty here).</summary>
+        void Table()
+        {
+            table = new GameObject("PlayersLayer", typeof(RectTransform));
+            table.AddComponent<PlayersLayerManager>();
+        }
+
+        static byte Card(string c)
+        {
+            return (byte)("dchs".IndexOf(c[1]) + 1 << 4 | "  23456789TJQKA".IndexOf(c[0]));
+        }
+
+        static bool MyTurn()
+        {
+            Model.ActionInfo info = ActionBoardManager.Instance.actionInfo;
+            Model.PlayerStatusInfo me = RoomDataCenter.Instance.players.GetPlayerStatusInfo(Player.Instance.UserId);
+            return info != null && me != null && info.timerNo == me.seatNo && info.avInfo.playerActionType < 5 && RoomManager.Instance.State == GameState.Playing;
+        }
+
+        [Fact]
+        public void RoomListArrivesAtLoginSortedSearchedAndFiltered()
+        {
+            GuestInHall(5000);
+            List<Model.Room> rooms = RoomListManager.Instance.GetRoomBySort(Config.RoomType.kRoomTypeBeginer, Config.RoomListSort.kRoomListIdNegative);
+            Assert.Equal(rooms.Select(r => r.roomId).OrderByDescending(id => id), rooms.Select(r => r.roomId));
+            Assert.Equal(1001u, RoomListManager.Instance.SearchRooms("1001").Single().roomId);
+            RoomListManager.Instance.ChangeRoomListSetting((Config.RoomListSetting)9, false);
+            Assert.Equal(new uint[] { 1001, 1002 }, RoomListManager.Instance.GetRoomsWithType(Config.RoomType.kRoomTypeBeginer).Select(r => r.roomId).OrderBy(id => id));
+            RoomListManager.Instance.ChangeRoomListSetting(Config.RoomListSetting.kRoomListHideTypeShowEmpty, true);
+            Assert.All(RoomListManager.Instance.GetRoomsWithType(Config.RoomType.kRoomTypeBeginer) ?? new List<Model.Room>(), r => Assert.NotEqual(0u, r.currentPlayerCounts));
+            RoomListManager.Instance.InitSettingValue();
+        }
+
+        [Fact]
+        public void QuickStartSitStandAndLeaveToTheRoomList()
+        {
+            GameServer.PlayerRecord p = GuestInHall(10);
+            RoomManager.Instance.QuickStart();
+            Game.RunUntil(() => true);
+            Assert.True(Idle("Hall"), "too few chips: no room");
+
+            p.Chips = 5000;
+            Player.Instance.GameChips = 5000;
+            RoomManager.Instance.QuickStart();
+            Game.RunUntil(() => Idle("Room"));
+            Assert.NotEqual(0u, RoomDataCenter.Instance.roomId.Value);
+            uint minBuyIn = RoomDataCenter.Instance.minBuyIn.Value;
+            Assert.True(minBuyIn <= 5000);
+
+            Table();
+            RoomManager.Instance.Sitdown(0, 0, minBuyIn);
+            Game.RunUntil(() => Player.Instance.IsSitdown);
+            Assert.Equal(minBuyIn, RoomDataCenter.Instance.players.GetPlayerStatusInfo(Player.Instance.UserId).BankRoll);
+            Assert.Equal(5000ul - minBuyIn, Player.Instance.GameChips);
+            Game.RunUntil(() => received.Contains(16393));
+
+            // standing up in the hand folds it: the big blind is lost
+            RoomManager.Instance.Standup();
+            Game.RunUntil(() => !Player.Instance.IsSitdown);
+            Assert.Null(RoomDataCenter.Instance.players.GetPlayerStatusInfo(Player.Instance.UserId));
+            Assert.Equal(5000ul - RoomDataCenter.Instance.blind.bigBlind, Player.Instance.GameChips);
+
+            RoomManager.Instance.EnterRoom(Config.RoomType.kRoomTypeBeginer, 1002);
+            Game.RunUntil(() => Idle("Room") && RoomDataCenter.Instance.roomId.Value == 1002);
+            RoomManager.Instance.ExecuteOutRoom();
+            Game.RunUntil(() => Idle("Roomlist"));
+            Assert.Equal(5000ul - RoomDataCenter.Instance.blind.bigBlind, Player.Instance.GameChips);
+        }
+
+        [Fact]
+        public void AHandFromTheDealToTheShowdownAndTheClearedTable()
+        {
+            GuestInHall(1000);
+            RoomManager.Instance.EnterRoom(Config.RoomType.kRoomTypeBeginer, 1001);
+            Game.RunUntil(() => Idle("Room"));
+            Table();
+            lock (Game.Server)
+            {
+                // the house is the dealer and small blind: house 2c 7d, me As Ah, board Ad Kc 9s 4h 3d
+                Game.Server.StackedDeck = new[] { "2c", "As", "7d", "Ah", "Ad", "Kc", "9s", "4h", "3d" }.Select(Card).ToList();
+            }
+            Config.PokerType shownType = 0;
+            RoomManager.Instance.gameStateChangeHandler += state =>
+            {
+                if (state == GameState.CompareCard)
+                {
+                    shownType = PokerTypeCalculate.Instance.PokerType;
+                }
+            };
+            uint bankRoll = RoomDataCenter.Instance.minBuyIn.Value;
+            RoomManager.Instance.Sitdown(0, 0, bankRoll);
+            Game.RunUntil(() => received.Contains(16393));
+            Assert.Equal(GameState.Playing, RoomManager.Instance.State);
+            Assert.Equal(1, RoomDataCenter.Instance.handCards.cardFlag);
+            uint bigBlind = RoomDataCenter.Instance.blind.bigBlind;
+
+            // preflop the house calls and I raise to five big blinds, the house calls; then I check to the river
+            Game.RunUntil(MyTurn);
+            Assert.Equal((byte)Config.BoardActionType.kBoardActionTypeCheck, ActionBoardManager.Instance.actionInfo.avInfo.playerActionType);
+            ActionBoardManager.Instance.chipInValue = 4 * bigBlind;
+            ActionBoardManager.Instance.RequestChipIn(Config.ChipInType.kChipInTypeRaise);
+            for (int street = 0; street < 3; street++)
+            {
+                int cards = received.Count(c => c >= 16395 && c <= 16397);
+                Game.RunUntil(() => received.Count(c => c >= 16395 && c <= 16397) > cards && MyTurn());
+                ActionBoardManager.Instance.RequestChipIn(Config.ChipInType.kChipInTypeCheck);
+            }
+            Game.RunUntil(() => RoomManager.Instance.State == GameState.Over);
+            Assert.Equal(Config.PokerType.kPokerTypeThreeOfKind, shownType);
+            Model.CompareCardTypePlayerInfo mine = RoomLayoutManager.Instance.compareCardTypeInfo.players.Single(x => x.userId == Player.Instance.UserId);
+            Assert.True(Model.CompareCardTypePlayerInfo.IsWiner(mine));
+            Assert.Equal(bankRoll + 5 * bigBlind, RoomDataCenter.Instance.players.GetPlayerStatusInfo(Player.Instance.UserId).BankRoll);
+            Assert.Equal(0, RoomDataCenter.Instance.state.Value);
+            Assert.Empty(RoomDataCenter.Instance.bets.betData);
+            Assert.Equal((Config.PokerType)0, PokerTypeCalculate.Instance.PokerType);
+        }
+
+        [Fact]
+        public void APreSelectedCheckOrFoldFiresOnMyTurnAndAllInSendsMyStack()
+        {
+            GuestInHall(1000);
+            RoomManager.Instance.EnterRoom(Config.RoomType.kRoomTypeBeginer, 1003);
+            Game.RunUntil(() => Idle("Room"));
+            Table();
+            uint bankRoll = RoomDataCenter.Instance.minBuyIn.Value;
+            RoomManager.Instance.Sitdown(0, 0, bankRoll);
+            Game.RunUntil(MyTurn);
+            ActionBoardManager.Instance.RequestChipIn(Config.ChipInType.kChipInTypeCheck);
+
+            // after the flop I act first: the check-or-fold selected while waiting checks for me
+            ActionBoardManager.Instance.autoType = Config.AutoChipInType.kAutoChipInTypeCheckOrFold;
+            Game.RunUntil(() => received.Contains(16396) && MyTurn());
+            Assert.Equal(Config.AutoChipInType.kAutoChipInTypeNull, ActionBoardManager.Instance.autoType);
+            Assert.Equal(bankRoll - RoomDataCenter.Instance.blind.bigBlind, RoomDataCenter.Instance.players.GetPlayerStatusInfo(Player.Instance.UserId).BankRoll);
+
+            // all-in on the turn: the board is run out and the hand shown down
+            ActionBoardManager.Instance.RequestChipIn(Config.ChipInType.kChipInTypeAllin);
+            Game.RunUntil(() => received.Contains(16401) && RoomManager.Instance.State == GameState.Over);
+            Model.CompareCardTypeInfo result = RoomLayoutManager.Instance.compareCardTypeInfo;
+            Assert.Equal(2, result.players.Count(x => x.card1 != 0));
+            Assert.Equal(2ul * bankRoll, result.pools.Aggregate(0ul, (a, b) => a + b));
+        }
+    }
+}
