@@ -4,82 +4,6 @@ using System.Linq;
 using UnityEngine;
 
 
-#region Model
-    namespace Model
-    {
-        public class PlayerInfo
-        {
-            public uint userId;
-            public byte userType;
-            public byte sex;
-            public byte logo;
-            public ulong gameChips;
-            public ulong gameCoins;
-            public uint exp;
-            public ushort level;
-            public uint lose;
-            public uint win;
-            public uint discard;
-            public byte vipFlag;
-            public ushort currentProp;
-            public byte doubleExpTime;
-            public uint maxWinChips;
-            public string bestWinCards;
-            public ushort nickNameLen;
-            public string nickName;
-            public ushort cityLen;
-            public string city;
-            public ushort emailLen;
-            public string email;
-
-            public static PlayerInfo DecodePlayerInfo(ByteBuffer buffer)
-            {
-                PlayerInfo info = new PlayerInfo();
-                info.userId = buffer.ReadUint();
-                info.userType = buffer.ReadByte();
-                info.sex = buffer.ReadByte();
-                info.logo = buffer.ReadByte();
-                info.gameChips = buffer.ReadUlong();
-                info.gameCoins = buffer.ReadUlong();
-                info.exp = buffer.ReadUint();
-                info.level = buffer.ReadUshort();
-                info.lose = buffer.ReadUint();
-                info.win = buffer.ReadUint();
-                info.discard = buffer.ReadUint();
-                info.vipFlag = buffer.ReadByte();
-                info.currentProp = buffer.ReadUshort();
-                info.doubleExpTime = buffer.ReadByte();
-                info.maxWinChips = buffer.ReadUint();
-                info.bestWinCards = buffer.ReadString(12);
-                info.nickNameLen = buffer.ReadUshort();
-                info.nickName = buffer.ReadString(info.nickNameLen);
-                info.cityLen = buffer.ReadUshort();
-                info.city = buffer.ReadString(info.cityLen);
-                info.emailLen = buffer.ReadUshort();
-                info.email = buffer.ReadString(info.emailLen);
-                AmfLog.LogChipsException("DecodePlayerInfo", info.gameChips);
-                return info;
-            }
-        }
-        public class LoginSocketServerSucceseInfo
-        {
-            public SocketHeader header;
-            public PlayerInfo player;
-
-            public static LoginSocketServerSucceseInfo DecodeLogin(ByteBuffer buffer)
-            {
-                LoginSocketServerSucceseInfo login = new LoginSocketServerSucceseInfo();
-
-                login.header = SocketDecode.DecodeHeader(buffer);
-                int bodyIndex = buffer.readIndex;
-                //解析主体  
-                login.player = PlayerInfo.DecodePlayerInfo(buffer);
-                buffer.readIndex = bodyIndex + login.header.bodyLen;
-                return login;
-            }
-        }
-    }
-#endregion
 #region Php parse
     public class PHPChangeUUIDResult
     {
@@ -383,6 +307,8 @@ public class LoginManager : MonoBehaviorSingleton<LoginManager>
     {
         Singleton<Player>.Instance.isLogout = false;
         this.loginResult = loginResult;
+        Singleton<Player>.Instance.UserId = uint.Parse(loginResult.uid);
+        Singleton<Player>.Instance.Token = loginResult.token;
 
         if (phpLogin != null)
         {
@@ -432,6 +358,7 @@ public class LoginManager : MonoBehaviorSingleton<LoginManager>
                 Singleton<Player>.Instance.GameExp = loginInfo.player.exp;
                 Singleton<Player>.Instance.NickName = loginInfo.player.nickName;
                 Singleton<Player>.Instance.VipFlag = loginInfo.player.vipFlag;
+                Singleton<RoomListManager>.Instance.InitSettingValue();
 
                 Singleton<BannedChatManager>.Instance.ClearList();
 
@@ -467,6 +394,7 @@ public class LoginManager : MonoBehaviorSingleton<LoginManager>
                 Singleton<Player>.Instance.NickName = info.playerInfo.nickName;
                 Singleton<Player>.Instance.GameExp = info.playerInfo.exp;
                 Singleton<Player>.Instance.VipFlag = info.playerInfo.vipFlag;
+                Singleton<RoomListManager>.Instance.InitSettingValue();
 
                 if (info.roomInfo != null && info.roomInfo.cardFlag == 1)
                 {

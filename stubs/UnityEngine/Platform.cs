@@ -127,21 +127,33 @@ namespace UnityEngine
 
     public static class Input
     {
+        static Touch[] current = new Touch[0];
+
         public static bool multiTouchEnabled { get; set; }
+
+        /// <summary>The host's touches, as the frames that follow see them (none by default).</summary>
+        public static void SetTouches(params Touch[] touches)
+        {
+            current = touches;
+        }
 
         public static int touchCount
         {
-            get { return 0; }
+            get { return current.Length; }
         }
 
         public static Touch[] touches
         {
-            get { return new Touch[0]; }
+            get { return (Touch[])current.Clone(); }
         }
 
         public static Touch GetTouch(int index)
         {
-            throw new ArgumentOutOfRangeException("index", "Index out of bounds.");
+            if (index < 0 || index >= current.Length)
+            {
+                throw new ArgumentOutOfRangeException("index", "Index out of bounds.");
+            }
+            return current[index];
         }
     }
 
@@ -156,6 +168,12 @@ namespace UnityEngine
         public static string persistentDataPath
         {
             get { return Directory.CreateDirectory(Environment.GetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH") ?? Path.Combine(Path.GetTempPath(), "TexasHoldem")).FullName; }
+        }
+
+        /// <summary>No browser or mail client here: the URL is written to standard output.</summary>
+        public static void OpenURL(string url)
+        {
+            Console.WriteLine("OpenURL: " + url);
         }
 
         public static string productName
@@ -175,6 +193,16 @@ namespace UnityEngine
         {
             get { return (int)(GC.GetGCMemoryInfo().TotalAvailableMemoryBytes / (1024 * 1024)); }
         }
+
+        /// <summary>An id of this machine and user, the same at every start.</summary>
+        public static string deviceUniqueIdentifier
+        {
+            get
+            {
+                byte[] hash = System.Security.Cryptography.SHA1.HashData(System.Text.Encoding.UTF8.GetBytes(Environment.MachineName + "/" + Environment.UserName));
+                return Convert.ToHexString(hash).ToLowerInvariant();
+            }
+        }
     }
 
     public sealed class Screen
@@ -189,8 +217,11 @@ namespace UnityEngine
 
     public class GUILayout
     {
+        internal static readonly List<string> labels = new List<string>();
+
         public static void Label(string text)
         {
+            labels.Add(text);
         }
     }
 
