@@ -3,7 +3,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Threading;
 
 namespace GameServer
 {
@@ -43,7 +42,7 @@ namespace GameServer
             public List<byte> board = new List<byte>();
             public uint pool;
             public uint dead;
-            public Timer nextHand;
+            public System.Threading.Timer nextHand;
         }
 
         public readonly List<Table> tables = new List<Table>();
@@ -742,7 +741,7 @@ namespace GameServer
                 }
                 Broadcast(t, 16426, pop);
             }
-            t.nextHand = new Timer(_ =>
+            t.nextHand = new System.Threading.Timer(_ =>
             {
                 lock (this)
                 {
@@ -751,7 +750,7 @@ namespace GameServer
                         StartHand(t);
                     }
                 }
-            }, null, NextHandDelayMs, Timeout.Infinite);
+            }, null, NextHandDelayMs, System.Threading.Timeout.Infinite);
         }
 
         void ShowHand(Client c)

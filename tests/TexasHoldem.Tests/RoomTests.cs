@@ -50,15 +50,17 @@ namespace TexasHoldem.Tests
                 }
                 tcp = new TcpClient("127.0.0.1", server.SocketPort);
                 reader = new BinaryReader(tcp.GetStream());
-                DateTime end = DateTime.Now.AddSeconds(5);
-                while (client == null && DateTime.Now < end)
+                ByteBuffer login = new ByteBuffer();
+                login.WriteUshort(0x5004);
+                login.WriteUshort((ushort)(6 + player.Token.Length));
+                login.WriteUint(player.UserId);
+                login.WriteString(player.Token);
+                tcp.GetStream().Write(login.ToArray(), 0, login.reciveSize);
+                Expect(0x6004);
+                lock (server.clients)
                 {
-                    lock (server.clients)
-                    {
-                        client = server.clients.LastOrDefault(c => c.UserId == 0);
-                    }
+                    client = server.clients.Single(c => c.UserId == player.UserId);
                 }
-                client.UserId = player.UserId;
             }
 
             public void Send(Packet packet)
@@ -143,6 +145,8 @@ namespace TexasHoldem.Tests
                 Model.RoomInfo room = Enter(me, 1002);
                 Assert.Equal(0, room.state);
                 Assert.Empty(room.players);
+                RoomDataCenter data = RoomDataCenter.Instance;
+                data.ResetRoomData(room);
                 lock (Game.Server)
                 {
                     // house: 2c 7d, me: As Ah, board: Ad Kc 9s 4h 3d
@@ -155,6 +159,10 @@ namespace TexasHoldem.Tests
                 Assert.Equal(1000ul - room.minBuyIn, sit.playerInfo.totleMoney);
                 Model.PlayerSitInfo house = Model.PlayerSitInfo.DecodePlayerSitInfo(me.Expect(16390));
                 Assert.Equal(GameServer.Server.HouseUserId, house.playerInfo.userId);
+                data.players.AddPlayerData(sit.playerInfo);
+                data.players.AddPlayerData(house.playerInfo);
+                data.players.AddPlayerData(house.playerInfo);
+                Assert.Equal(2, data.players.playersStatus.Count);
 
                 Model.GameBeginInfo begin = Model.GameBeginInfo.DecodeGameBeginInfo(me.Expect(16393));
                 Assert.Equal(new[] { Card("As"), Card("Ah") }, new[] { begin.card1, begin.card2 });
@@ -163,10 +171,20 @@ namespace TexasHoldem.Tests
                 Assert.Equal((byte)0, begin.isBigBlind);
                 Assert.Equal((ulong)room.bigBlind, begin.currentBigBlind);
                 Assert.Equal(2, begin.players.Count);
+                data.GameBegin(begin);
+                Assert.Equal((byte)GameState.kChips, data.state.Value);
+                Assert.Equal(1, data.handCards.cardFlag);
+                Assert.Equal(room.minBuyIn - room.bigBlind, data.players.GetPlayerStatusInfo(me.player.UserId).BankRoll);
+                Assert.Equal(new Dictionary<byte, uint> { { 0, me.player.UserId }, { house.playerInfo.seatNo, GameServer.Server.HouseUserId } },
+                    data.players.GetSitPlayerId(begin.players));
 
                 Model.PlayerChipInInfo houseCall = Model.PlayerChipInInfo.DecodePlayerChipInInfo(me.Expect(16398));
                 Assert.Equal((byte)Config.ChipInType.kChipInTypeCall, houseCall.chipInType);
                 Assert.Equal(room.bigBlind, houseCall.totleChipInValue);
+                data.PlayerChipIn(houseCall);
+                Assert.Equal((byte)PlayerStatus.Call, data.players.GetPlayerStatusInfo(house.playerInfo.seatNo).status);
+                Assert.Equal(2ul * room.bigBlind, data.pools.willChangeToValue);
+                Assert.Equal(new ulong[] { room.bigBlind, room.bigBlind }, data.bets.betData.Select(b => b.betValue));
                 ushort[] boardCmds = { 16395, 16396, 16397 };
                 for (int street = 0; street < 4; street++)
                 {
@@ -191,6 +209,8 @@ namespace TexasHoldem.Tests
                 me.Send(RoomCode.RequestStandup());
                 Model.PlayerStandUpInfo stand = Model.PlayerStandUpInfo.DecodePlayerStandUpInfo(me.Expect(16391));
                 Assert.Equal(1000ul + room.bigBlind, stand.gameChips);
+                data.players.PlayerStandup(stand);
+                Assert.Null(data.players.GetPlayerStatusInfo(me.player.UserId));
             }
         }
 
