@@ -61,6 +61,19 @@ public class AMFDataCache : Singleton<AMFDataCache>
                         break;
                 }
                 break;
+            case AMFKeys.AMF_CLASS_TEXASFEEDBACK:
+                switch (methodName)
+                {
+                    case AMFKeys.AMF_METHOD_FEEDBACK_FEEDBACKLIST:
+                        feedbackDatas = new List<FeedbackData.DataInfo>();
+                        FillList(feedbackDatas, result as IList);
+                        Singleton<FeedbackManage>.Instance.ReloadFeedbackCells(feedbackDatas);
+                        break;
+                    case AMFKeys.AMF_METHOD_FEEDBACK_FEEDBACKTDETAIL:
+                        ParseFeedbackDetail(result as IList);
+                        break;
+                }
+                break;
         }
         if (AMFDataCacheParsedComplatedDelegate != null)
         {
@@ -68,8 +81,68 @@ public class AMFDataCache : Singleton<AMFDataCache>
         }
     }
 
+    /// <summary>
+    /// 消息的显示文字：好友请求、加好友结果、赠送筹码或物品、购买到账，其余为原文
+    /// </summary>
     public void ResoulveMsg(SystemMsgInfo msgInfo)
     {
+        string[] values = (msgInfo.msg ?? string.Empty).Split(',');
+        string amount = values.Length > 2 ? NumberFormatter.ValueToStringAddCommaMoney(ulong.Parse(values[2])) : string.Empty;
+        switch (msgInfo.value)
+        {
+            case "REQ":
+                msgInfo.formatMassage = string.Format(LocalizeString.LocalizeStringKey("addfriend_someone_request"), msgInfo.f_nickname);
+                return;
+            case "R":
+            case "A":
+                msgInfo.formatMassage = string.Format(LocalizeString.LocalizeStringKey("addfriend_success"), msgInfo.f_nickname);
+                return;
+            case "M":
+                msgInfo.formatMassage = string.Format(LocalizeString.LocalizeStringKey("givemoney_give"), msgInfo.f_nickname, amount);
+                return;
+            case "P":
+                msgInfo.formatMassage = string.Format(LocalizeString.LocalizeStringKey("msg_send"), msgInfo.f_nickname, amount);
+                return;
+        }
+        if (msgInfo.type == "7")
+        {
+            IDictionary money = (IDictionary)LitJson.JsonMapper.ToObject(msgInfo.msg);
+            ulong chips = ulong.Parse(money["gamemoney"].ToString());
+            if (chips > 0)
+            {
+                msgInfo.formatMassage = string.Format(LocalizeString.LocalizeStringKey("msg_purchase_success_chips"), NumberFormatter.ValueToStringAddCommaMoney(chips));
+            }
+            else
+            {
+                msgInfo.formatMassage = string.Format(LocalizeString.LocalizeStringKey("msg_purchase_success_coins"), NumberFormatter.ValueToStringAddCommaMoney(ulong.Parse(money["gamegold"].ToString())));
+            }
+            return;
+        }
+        msgInfo.formatMassage = msgInfo.msg;
+    }
+
+    private List<FeedbackData.DataInfo> feedbackDatas = new List<FeedbackData.DataInfo>();
+
+    /// <summary>
+    /// 一个问题的回复，按 parent_id 放进列表中的那条反馈
+    /// </summary>
+    void ParseFeedbackDetail(IList rows)
+    {
+        if (rows == null || rows.Count == 0)
+        {
+            return;
+        }
+        string parentId = Convert.ToString(((IDictionary)rows[0])["parent_id"]);
+        FeedbackData.DataInfo info = feedbackDatas.Find(d => d.id == parentId);
+        if (info == null)
+        {
+            return;
+        }
+        info.subDatas.Clear();
+        foreach (IDictionary row in rows)
+        {
+            info.subDatas.Add(Fill(new FeedbackData.SubDataInfo(), row));
+        }
     }
 
     void ParseUserInfoEx(IDictionary data)

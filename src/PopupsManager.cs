@@ -186,6 +186,9 @@ public class PopupsManager : Singleton<PopupsManager>
         { PopupType.HavntActivityTip, "ActivityManager.havntActivity" },
         { PopupType.Message, "MessageManager.ShowMessageView" },
         { PopupType.JackpotView, "JackpotManager.ShowJackpotView" },
+        { PopupType.SureChangeNameTip, "PersonInfoChangeManager.ShowSureChangeNameTip" },
+        { PopupType.SelectNickNameTip, "PersonInfoChangeManager.ShowSelectNameTip" },
+        { PopupType.ChangePhotoFbTip, "ChangePhotoFB.ShowChangePhotoFbTip" },
     };
 
     /// <summary>Starts the builder of the type; false if the type has none.</summary>
