@@ -31,11 +31,6 @@ namespace GameServer
         int nextMessageId = 1;
         int nextFeedbackId = 1;
 
-        static long Now
-        {
-            get { return DateTimeOffset.UtcNow.ToUnixTimeSeconds(); }
-        }
-
         Client ClientOf(uint userId)
         {
             lock (clients)
