@@ -41,13 +41,7 @@ namespace GameServer
 
         void RegisterRanks()
         {
-            long now = Now;
-            uint id = 101;
-            foreach (byte type in new byte[] { 0, 1, 2 })
-            {
-                dailyChampionships.Add(new Championship { FieldId = id++, FieldType = type, StartTime = now + 120 + type * 3600, Fee = 5000u * (1u << type), Fast = type == 0 ? 1 : 0 });
-            }
-            weeklyChampionships.Add(new Championship { FieldId = 201, FieldType = 10, StartTime = now + 2 * 86400 + 3600, Fee = 10000 });
+            ResetChampionships();
 
             // championship list request: byte type (1 daily, 2 weekly)
             socket[0x71A0] = (c, body) =>
@@ -199,6 +193,20 @@ namespace GameServer
                 Hashtable f = feedbacks.FirstOrDefault(x => (string)x["id"] == Convert.ToString(args[1]));
                 return f == null ? new ArrayList() : new ArrayList((ArrayList)f["replies"]);
             });
+        }
+
+        /// <summary>Three daily championships, the first 150 s from now, and a weekly one two days away; nobody registered.</summary>
+        public void ResetChampionships()
+        {
+            long now = Now;
+            uint id = 101;
+            dailyChampionships.Clear();
+            weeklyChampionships.Clear();
+            foreach (byte type in new byte[] { 0, 1, 2 })
+            {
+                dailyChampionships.Add(new Championship { FieldId = id++, FieldType = type, StartTime = now + 150 + type * 3600, Fee = 5000u * (1u << type), Fast = type == 0 ? 1 : 0 });
+            }
+            weeklyChampionships.Add(new Championship { FieldId = 201, FieldType = 10, StartTime = now + 2 * 86400 + 3600, Fee = 10000 });
         }
 
         List<Hashtable> MessagesOf(uint userId)

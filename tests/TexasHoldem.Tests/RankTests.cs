@@ -1,0 +1,378 @@
+using System.Collections;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace TexasHoldem.Tests
+{
+    /// <summary>Championships, rankings, levels, the online reward, messages, feedback, VIP, steps and the profile.</summary>
+    public class RankTests
+    {
+        /// <summary>A guest logged in and in the hall (booting the start scene if no test did).</summary>
+        static GameServer.PlayerRecord InHall()
+        {
+            GameServer.Server s = Game.Server;
+            if (Object.FindObjectOfType<GameInitializeBase>() == null)
+            {
+                Singleton<Player>.Instance.PlayerLoginType = Config.LoginType.kLoginTypeNull;
+                BootScene.Load();
+            }
+            Game.RunUntil(() => !TaskManager.Instance.isExecuting, 30f);
+            if (SceneLoaderManager.Instance.currentSceneName != "Hall" || !SocketManager.Instance.IsSocketConnect())
+            {
+                if (SceneLoaderManager.Instance.currentSceneName != "Login")
+                {
+                    LoginManager.Instance.Logout();
+                    Game.RunUntil(() => !TaskManager.Instance.isExecuting && SceneLoaderManager.Instance.currentSceneName == "Login", 30f);
+                }
+                LoginManager.Instance.TouristLoginTask();
+                Game.RunUntil(() => !TaskManager.Instance.isExecuting && SceneLoaderManager.Instance.currentSceneName == "Hall" && SocketManager.Instance.IsSocketConnect(), 30f);
+            }
+            lock (s)
+            {
+                return s.players[Singleton<Player>.Instance.UserId];
+            }
+        }
+
+        /// <summary>A copy of a prefab of a bundle, as the hall's tabs make them.</summary>
+        static T Make<T>(string bundle, string prefab) where T : Component
+        {
+            GameObject made = null;
+            MonoBehaviorSingleton<AssetManager>.Instance.GetAssetBundle<GameObject>(prefab, bundle, requester =>
+            {
+                made = Object.Instantiate(requester.GetObject(prefab)) as GameObject;
+            });
+            Game.RunUntil(() => made != null);
+            return made.GetComponent<T>();
+        }
+
+        static T Shown<T>() where T : Component
+        {
+            Game.RunUntil(() => Object.FindObjectOfType<T>() != null);
+            return Object.FindObjectOfType<T>();
+        }
+
+        static string ShownBanner(GameObject parent)
+        {
+            Text[] texts = parent.GetComponentsInChildren<Text>().Where(t => t.name == "ContentText").ToArray();
+            return texts.Length == 1 ? texts[0].text : string.Empty;
+        }
+
+        static GameObject BannerParent()
+        {
+            GameObject parent = new GameObject("RankBanners", typeof(RectTransform));
+            new GameObject("Target", typeof(RectTransform)).transform.SetParent(parent.transform, false);
+            Singleton<BannerManager>.Instance.bannerLayerParent = parent;
+            return parent;
+        }
+
+        [Fact]
+        public void DailyAndWeeklyChampionshipsCountDownSignUpAndOpenTheirEntry()
+        {
+            GameServer.PlayerRecord me = InHall();
+            lock (Game.Server)
+            {
+                Game.Server.ResetChampionships();
+                me.Chips = 20000;
+            }
+            ChampionshipManager championships = Singleton<ChampionshipManager>.Instance;
+            championships.dailyChampionship = null;
+            championships.ChampionshipList(1);
+            Game.RunUntil(() => championships.dailyChampionship != null);
+            Model.ChampionshipListInfo.ChampionshipInfo info = championships.dailyChampionship.championshipInfos[0];
+
+            ChampionshipCellView cell = Make<ChampionshipCellView>("competition", "ChampionshipCellView");
+            cell.info = info;
+            Game.RunUntil(() => cell.countdown4.text != string.Empty);
+            Assert.Equal("0002", cell.countdown1.text + cell.countdown2.text + cell.countdown3.text + cell.countdown4.text);
+            Assert.True(cell.fastImage.activeSelf);
+            Assert.Equal(LocalizeString.LocalizeStringKey("championship_join"), cell.signup.text);
+
+            ulong chips = me.Chips;
+            cell.ClickButton();
+            Shown<ChampionshipSignupView>().SignupClick();
+            Game.RunUntil(() => info.isRegisted);
+            Assert.Equal(chips - info.fee, me.Chips);
+            Assert.Equal(1u, info.player_num);
+            // registered, and under five minutes before the start: the button enters the table
+            Game.RunUntil(() => cell.signup.text == LocalizeString.LocalizeStringKey("championship_join3"));
+            Assert.True(cell.buttonBg.GetComponent<Button>().interactable);
+
+            WeeklyChampionshipView weekly = Make<WeeklyChampionshipView>("competition", "WeeklyChampionshipView");
+            Game.RunUntil(() => weekly.number.text != string.Empty);
+            Assert.Equal(LocalizeString.LocalizeStringKey("championship_join"), weekly.signup.text);
+            weekly.RegisteClick();
+            Shown<WeeklyChampionshipSignupView>().SignupClick();
+            Game.RunUntil(() => weekly.number.text == "1");
+            Assert.True(championships.weeklyChampionship.championshipInfos[0].isRegisted);
+            // days before the start, a registered player waits: the button is off
+            Game.RunUntil(() => weekly.signup.text == LocalizeString.LocalizeStringKey("championship_join2"));
+            Assert.False(weekly.signupImage.GetComponent<Button>().enabled);
+            Object.Destroy(cell.gameObject);
+            Object.Destroy(weekly.gameObject);
+        }
+
+        [Fact]
+        public void RankingsLastResultsTipsAndBroadcasts()
+        {
+            GameServer.PlayerRecord me = InHall();
+            WeeklyGeneralRankingView ranking = Make<WeeklyGeneralRankingView>("competition", "WeeklyGeneralRankingView");
+            Game.RunUntil(() => ranking.playedCount.text == "3");
+            Assert.Equal(me.NickName, ranking.nickName.text);
+            Assert.Equal("4", ranking.winCount.text);
+            Assert.Equal(10, ranking.content.transform.childCount);
+            ranking.ScrollerValueChange(Vector2.zero);
+            Assert.Equal(12, ranking.content.transform.childCount);
+
+            WeeklyLastResultView results = Make<WeeklyLastResultView>("competition", "WeeklyLastResultView");
+            Game.RunUntil(() => results.content.transform.childCount == 10);
+            results.ScrollerValueChange(Vector2.zero);
+            results.ScrollerValueChange(Vector2.zero);
+            Assert.Equal(25, results.content.transform.childCount);
+
+            Singleton<ChampionshipManager>.Instance.championshipType = (byte)Config.ChampionshipType.kDaily500K;
+            GameObject clock = new GameObject("BeginTimeCountdown");
+            Timer.CountDown(CountDownType.invertedOrder, 125f, 0, System.DateTime.Now.Ticks, clock, null);
+            ChampionshipBeginTipsView tips = Make<ChampionshipBeginTipsView>(ChampionshipBeginTipsView.assetBundleName, "ChampionshipBeginTipsView");
+            Text tipsText = tips.GetComponent<Text>();
+            Game.RunUntil(() => tipsText.text.Contains("00:02:0"));
+            Assert.StartsWith(LocalizeString.LocalizeStringKey("championship_name_50w"), tipsText.text);
+            lock (Game.Server)
+            {
+                Game.Server.ChampionshipRanking(me.UserId, 3, 20);
+            }
+            Game.RunUntil(() => tipsText.text == "3/20");
+
+            GameObject parent = BannerParent();
+            lock (Game.Server)
+            {
+                Game.Server.ChampionshipCountdown((byte)Config.ChampionshipType.KDaily1M, 3, 102);
+            }
+            string name = LocalizeString.LocalizeStringKey("championship_name_100w");
+            Game.RunUntil(() => ShownBanner(parent).Contains(name) && ShownBanner(parent).Contains("3"));
+            lock (Game.Server)
+            {
+                Game.Server.ChampionshipWinner(me, (int)Config.ChampionshipType.kWeekly5M, 5000000);
+            }
+            Game.RunUntil(() => ShownBanner(parent).Contains(GameObjectUtility.cutNickName(me.NickName)), 15f);
+            Object.Destroy(ranking.gameObject);
+            Object.Destroy(results.gameObject);
+            Object.Destroy(tips.gameObject);
+            Object.Destroy(clock);
+            Object.Destroy(parent);
+        }
+
+        [Fact]
+        public void LevelTableLevelsAndALevelUpWithItsPopupChipsAndNextAward()
+        {
+            GameServer.PlayerRecord me = InHall();
+            Game.RunUntil(() => Singleton<LevelManager>.Instance.LevelsDateInfo != null);
+            Assert.Equal(1u, LevelManager.TotleExpToLevel(0));
+            Assert.Equal(2u, LevelManager.TotleExpToLevel(100));
+            Assert.Equal(50u, LevelManager.TotleExpToCurrentExp(150));
+            Assert.Equal(200u, LevelManager.TotleExpToCurrentLevelMaxExp(150));
+            // at or past the last threshold: the last level, not level 1
+            uint last = GameServer.Server.LevelEndExp(GameServer.Server.MaxLevel);
+            Assert.Equal((uint)GameServer.Server.MaxLevel, LevelManager.TotleExpToLevel(last));
+            Assert.Equal((uint)GameServer.Server.MaxLevel, LevelManager.TotleExpToLevel(last + 1000));
+
+            GameObject parent = BannerParent();
+            lock (Game.Server)
+            {
+                me.Exp = 0;
+                Game.Server.AddExp(me.UserId, 120);
+            }
+            LevelUpView view = Shown<LevelUpView>();
+            Assert.Equal("2", view.level.text);
+            Assert.Equal("+" + NumberFormatter.ValueToStringAddCommaMoney(2000), view.noCoin.transform.Find("Chips/Text").GetComponent<Text>().text);
+            Assert.Equal(me.Chips, Singleton<Player>.Instance.GameChips);
+            view.Close();
+            string next = string.Format(LocalizeString.LocalizeStringKey("upgrade_msg2"), NumberFormatter.ValueToStringAddCommaMoney(3000));
+            Game.RunUntil(() => ShownBanner(parent) == next);
+            Object.Destroy(parent);
+        }
+
+        [Fact]
+        public void OnlineRewardCountsDownAndItsAwardShowsABanner()
+        {
+            GameServer.PlayerRecord me = InHall();
+            OnlineAwardManager online = Singleton<OnlineAwardManager>.Instance;
+            lock (Game.Server)
+            {
+                Game.Server.OnlineAwardTime(me.UserId, 3);
+            }
+            Game.RunUntil(() => online.OnlineTimeAward != null && online.OnlineTimeAward.time == 2);
+            Game.RunUntil(() => online.OnlineTimeAward.time == 0, 5f);
+
+            GameObject parent = BannerParent();
+            ulong chips = me.Chips;
+            MonoBehaviorSingleton<SocketManager>.Instance.SendPacket(OnlineAwardCode.RequestOnlineReward());
+            Game.RunUntil(() => online.isCheckOnlineAward);
+            Assert.Equal(chips + 500, Singleton<Player>.Instance.GameChips);
+            Assert.Null(online.OnlineTimeAward);
+            Game.RunUntil(() => ShownBanner(parent) == string.Format(LocalizeString.LocalizeStringKey("online_reward"), 500));
+            Object.Destroy(parent);
+        }
+
+        [Fact]
+        public void MessagesListDeleteAndANewMessageNoticeRefreshesTheList()
+        {
+            GameServer.PlayerRecord me = InHall();
+            GameServer.PlayerRecord friend;
+            lock (Game.Server)
+            {
+                friend = Game.Server.NewPlayer();
+                Game.Server.messages.Remove(me.UserId);
+                Game.Server.AddMessage(me.UserId, "M", "0,0,1000", "", friend.NickName);
+            }
+            Singleton<MessageManager>.Instance.ShowMessageView();
+            MessageView view = Shown<MessageView>();
+            Game.RunUntil(() => view.messageContent.transform.childCount == 1);
+            MessageItemView item = view.messageContent.GetComponentInChildren<MessageItemView>();
+            Assert.Equal(string.Format(LocalizeString.LocalizeStringKey("givemoney_give"), friend.NickName, NumberFormatter.ValueToStringAddCommaMoney(1000)), item.messageContent.text);
+
+            // a friend request: the notice refreshes the list; the request itself is not listed
+            MonoBehaviorSingleton<SocketManager>.Instance.SendPacket(FriendCode.RequestAddFriend(1, friend.UserId, me.UserId));
+            Game.RunUntil(() => Singleton<AddFriendManager>.Instance.addFriendList.Count == 1);
+            lock (Game.Server)
+            {
+                Game.Server.AddMessage(me.UserId, "M", "0,0,2000", "", friend.NickName);
+            }
+            Game.RunUntil(() => view.messageContent.GetComponentsInChildren<MessageItemView>().Length == 2);
+
+            view.messageContent.GetComponentsInChildren<MessageItemView>()[0].DeleteMessage();
+            Game.RunUntil(() => view.messageContent.GetComponentsInChildren<MessageItemView>().Length == 1);
+            lock (Game.Server)
+            {
+                Assert.Equal(2, Game.Server.messages[me.UserId].Count);
+            }
+            view.Close();
+        }
+
+        [Fact]
+        public void FeedbackSentWithAndWithoutAPictureRepliedAndItsThreadShown()
+        {
+            GameServer.PlayerRecord me = InHall();
+            Assert.Contains(Singleton<FeedbackManage>.Instance.faqDatas, f => f.id == 1);
+            Singleton<FeedbackManage>.Instance.ShowFeedbackView();
+            FeedbackView view = Shown<FeedbackView>();
+            Game.RunUntil(() => view.faqContent.transform.childCount == Singleton<FeedbackManage>.Instance.faqDatas.Count);
+
+            view.titleInput.text = "Chips";
+            view.contextInput.text = "Where are my chips?";
+            view.SendClick();
+            Game.RunUntil(() => view.reportContent.GetComponentsInChildren<FeedbackCell>().Length == 1);
+            Assert.Equal(string.Empty, view.titleInput.text);
+
+            string picture = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "rank_feedback.png");
+            System.IO.File.WriteAllBytes(picture, new byte[] { 1, 2, 3 });
+            IOS ios = new GameObject("IOS").AddComponent<IOS>();
+            GameObject keep = GameObject.Find("DontDestory") ?? new GameObject("DontDestory");
+            if (keep.GetComponent<GetPhoto>() == null)
+            {
+                keep.AddComponent<GetPhoto>();
+            }
+            view.AddPictureClick();
+            ios.CameraAndPhotoComplete("{\"normale\":\"" + picture + "\",\"small\":\"" + picture + "\",\"original\":\"" + picture + "\"}");
+            Game.RunUntil(() => Singleton<FeedbackManage>.Instance.SelectedImgTexture != null, 5f);
+            view.titleInput.text = "Picture";
+            view.contextInput.text = "See the picture";
+            view.SendClick();
+            Game.RunUntil(() => view.reportContent.GetComponentsInChildren<FeedbackCell>().Length == 2);
+            lock (Game.Server)
+            {
+                Assert.Equal("010203", (string)Game.Server.feedbacks.Last()["picture"]);
+                Assert.Equal("", (string)Game.Server.feedbacks.First(f => (string)f["question"] == "Chips")["picture"]);
+            }
+
+            FeedbackCell cell = view.reportContent.GetComponentsInChildren<FeedbackCell>()[0];
+            Singleton<FeedbackManage>.Instance.ReplyFeedback(FirstFeedbackId(me), "Thanks", null);
+            Game.RunUntil(() => Replies(me) == 1);
+            cell.TouchedCell();
+            Game.RunUntil(() => cell.transform.GetComponentsInChildren<FeedbackSubCell>().Length == 1);
+            Assert.StartsWith("Thanks", cell.GetComponentInChildren<FeedbackSubCell>().contentText.text);
+            view.Close();
+            Object.Destroy(ios.gameObject);
+        }
+
+        static Hashtable FirstFeedback(GameServer.PlayerRecord me)
+        {
+            lock (Game.Server)
+            {
+                return Game.Server.feedbacks.First(f => (string)f["uid"] == me.UserId.ToString());
+            }
+        }
+
+        static string FirstFeedbackId(GameServer.PlayerRecord me)
+        {
+            return (string)FirstFeedback(me)["id"];
+        }
+
+        static int Replies(GameServer.PlayerRecord me)
+        {
+            lock (Game.Server)
+            {
+                return ((ArrayList)FirstFeedback(me)["replies"]).Count;
+            }
+        }
+
+        [Fact]
+        public void VipConfigLoadsAndStepsAreReportedOnce()
+        {
+            GameServer.PlayerRecord me = InHall();
+            Singleton<VIPManager>.Instance.RequestVIPResourceConfig();
+            Game.RunUntil(() => Singleton<VIPManager>.Instance.vipList.Count == 3);
+            Assert.Equal(2, Singleton<VIPManager>.Instance.vipShowList.Count);
+            XMLConfig.VIPCard gold = (XMLConfig.VIPCard)Singleton<VIPManager>.Instance.vipList.First(p => ((XMLConfig.VIPCard)p).vipLevel == 2);
+            Assert.Equal(20000, gold.dayMoney);
+
+            int reports = 0;
+            AMFManager.AmfCallbackDelegateMethod count = (className, methodName, data) => reports += methodName == "stepChange" ? 1 : 0;
+            MonoBehaviorSingleton<AMFManager>.Instance.AmfCallbackDelegate += count;
+            StepChangeManager steps = Singleton<StepChangeManager>.Instance;
+            steps.isEnterRoom = false;
+            steps.isEndPlay = false;
+            steps.SendStepChange(StepChange.enterRoom);
+            steps.SendStepChange(StepChange.enterRoom);
+            steps.SendStepChange(StepChange.endPlay);
+            Game.RunUntil(() => me.Step == (int)StepChange.endPlay);
+            Assert.Equal(2, reports);
+            MonoBehaviorSingleton<AMFManager>.Instance.AmfCallbackDelegate -= count;
+        }
+
+        [Fact]
+        public void NicknameAndPhotoChangesThroughTheirPopups()
+        {
+            GameServer.PlayerRecord me = InHall();
+            Singleton<PersonInfoChangeManager>.Instance.NameChangeType = 1;
+            Singleton<PopupsManager>.Instance.Add(new SureChangeNamePopupInfo("Renamed", "1", ""));
+            Press(PopupType.SureChangeNameTip);
+            Game.RunUntil(() => Singleton<Player>.Instance.NickName == "Renamed");
+            Assert.Equal("Renamed", me.NickName);
+            Assert.True(Singleton<PersonInfoChangeManager>.Instance.isChangeName);
+
+            string picture = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "rank_photo.png");
+            System.IO.File.WriteAllBytes(picture, new byte[] { 7, 8, 9 });
+            IOS ios = new GameObject("IOS").AddComponent<IOS>();
+            Singleton<PopupsManager>.Instance.Add(new ChangePhotoFbPopupInfo(null));
+            Press(PopupType.ChangePhotoFbTip);
+            Assert.Equal(FeatureImage.profile, Singleton<IOSUtility>.Instance.feature);
+            ios.CameraAndPhotoComplete("{\"normale\":\"" + picture + "\",\"small\":\"" + picture + "\",\"original\":\"" + picture + "\"}");
+            Press(PopupType.ConfirmChangePhotoTourist);
+            Game.RunUntil(() => (Singleton<Player>.Instance.playerInfo.userType & 0x80) != 0, 5f);
+            lock (Game.Server)
+            {
+                Assert.Equal(new byte[] { 7, 8, 9 }, Game.Server.profilePictures[me.UserId]);
+                Assert.Equal(1, me.PicCustom);
+            }
+            Object.Destroy(ios.gameObject);
+        }
+
+        static void Press(PopupType box)
+        {
+            Game.RunUntil(() => GameObject.Find(box.ToString()) != null);
+            GameObject.Find(box.ToString()).transform.Find("Sure").GetComponent<Button>().onClick.Invoke();
+        }
+    }
+}
