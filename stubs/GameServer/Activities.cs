@@ -9,9 +9,6 @@ namespace GameServer
 {
     public partial class Server
     {
-        /// <summary>The open activities as TexasActivity.mobiActivityStatus lists them (OpenActivity adds one).</summary>
-        public readonly ArrayList activities = new ArrayList();
-
         /// <summary>The guess-cards daily ranking rows (uid, name, fid, type, bonus) and the bet limit.</summary>
         public readonly ArrayList guessCardsRanking = new ArrayList();
         public ulong guessCardsMaxBuyin = 5000000;
@@ -36,7 +33,8 @@ namespace GameServer
             get { return DateTimeOffset.UtcNow.ToUnixTimeSeconds(); }
         }
 
-        /// <summary>Opens an activity until the seconds have passed, with the fields its page reads.</summary>
+        /// <summary>Opens an activity (a row of activities, which mobiActivityStatus lists) until the seconds have
+        /// passed, with the fields its page reads.</summary>
         public Hashtable OpenActivity(int id, long seconds)
         {
             Hashtable a = new Hashtable();
@@ -186,18 +184,6 @@ namespace GameServer
 
         void RegisterActivities()
         {
-            amf["TexasActivity.mobiActivityStatus"] = args =>
-            {
-                ArrayList list = new ArrayList();
-                foreach (Hashtable a in activities)
-                {
-                    list.Add(a.Clone());
-                }
-                Hashtable data = new Hashtable();
-                data["time"] = (double)Now;
-                data["activtiys"] = list;
-                return Reply(data);
-            };
             amf["TexasActivity.getOrderOneFreeActivityStatus"] = args =>
             {
                 return Reply(Row("order_one_free_active", 0, "order_one_free_active_times", 0));
