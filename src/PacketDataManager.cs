@@ -43,6 +43,10 @@ public class PacketDataManager : Singleton<PacketDataManager>
         { DefineFactory.SERVER_ONLINE_AWARD_ANS, OnlineAwardInfo.DecodeOnlineAwardInfo },
         { DefineFactory.SERVER_ONLINE_AWARD_TIME_MSG, OnlineTimeInfo.DecodeOnlineTimeInfo },
         { DefineFactory.SERVER_ONLINE_OR_NEXT_DAY_RES, OnlineTimeInfo.DecodeOnlineTimeInfo },
+        { 16437, BuyJackPotInfo.DecodeBuyJackPotInfo },
+        { 16439, JackPotBankInfo.DecodeJackPotBankInfo },
+        { 16588, JackPotEnabled.DecodeJackPotEnabled },
+        { SocketCMD.SC_WIN_JACKPOT_INFO_ON_ROOM, JackPotPrizeInfo.DecodeJackPotPrizeInfo },
     };
 
     /// <summary>Decodes one whole packet (header and body) read off the socket.</summary>
