@@ -68,6 +68,10 @@ public class PacketDataManager : Singleton<PacketDataManager>
         { 0x71A8, ChampionshipBlindChangeInfo.DecodeChampionshipBlindChangeInfo },
         { 0x71A9, ChampionshipRankingUpdateInfo.DecodeChampionshipRankingUpdateInfo },
         { 0x71AA, ChampionshipRankListInfo.DecodeChampionshipRankListInfo },
+        { 16437, BuyJackPotInfo.DecodeBuyJackPotInfo },
+        { 16439, JackPotBankInfo.DecodeJackPotBankInfo },
+        { 16588, JackPotEnabled.DecodeJackPotEnabled },
+        { SocketCMD.SC_WIN_JACKPOT_INFO_ON_ROOM, JackPotPrizeInfo.DecodeJackPotPrizeInfo },
     };
 
     /// <summary>Decodes one whole packet (header and body) read off the socket.</summary>
