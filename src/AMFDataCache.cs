@@ -61,6 +61,20 @@ public class AMFDataCache : Singleton<AMFDataCache>
                         break;
                 }
                 break;
+            case AMFKeys.AMF_CLASS_TEXASACTIVITY:
+                switch (methodName)
+                {
+                    case AMFKeys.AMF_METHOD_TEXASACTIVITY_SLOTMACHINEACTIVITYINFO:
+                        ParseSlotMachineRankingInfo(result as IDictionary);
+                        break;
+                    case AMFKeys.AMF_METHOD_TEXASACTIVITY_SLOTMACHINEACTIVITYRANK:
+                        ParseSlotMachineRanking(result as IDictionary);
+                        break;
+                    case AMFKeys.AMF_METHOD_TEXASACTIVITY_SLOTMACHINEACTIVITYPOINTAWARD:
+                        ParseSlotMachineRankingPointAward(result as IDictionary);
+                        break;
+                }
+                break;
         }
         if (AMFDataCacheParsedComplatedDelegate != null)
         {
@@ -105,6 +119,69 @@ public class AMFDataCache : Singleton<AMFDataCache>
         IDictionary user = data["user"] as IDictionary;
         userChampionshipData = user != null ? Fill(new ChampionshipRankData.UserChampionshipData(), user) : null;
         FillList(topRankDataList, data["top"] as IList);
+    }
+
+    // The slot machine ranking: its info, list and point award.
+    void ParseSlotMachineRankingInfo(IDictionary data)
+    {
+        if (data == null)
+        {
+            return;
+        }
+        SlotMachineRankingManager ranking = Singleton<SlotMachineRankingManager>.Instance;
+        ranking.isActivityStop = Convert.ToInt32(data["is_stop"]);
+        ranking.awardPoint = Convert.ToInt32(data["award_point"]);
+        ranking.pointAward = Convert.ToInt64(data["point_award"]);
+        ranking.userPointAward = Convert.ToInt64(data["user_point_award"]);
+        ranking.userRankAward = Convert.ToInt64(data["user_rank_award"]);
+        ranking.abm.LeftTimeSynedDlegate = ranking.CountDown;
+        ranking.abm.LeftTime = Convert.ToInt64(data["remain_second"]);
+        ranking.remainSecond = ranking.abm.LeftTime;
+        ranking.awardList.Clear();
+        foreach (IDictionary row in (data["awards"] as IList) ?? new ArrayList())
+        {
+            SlotMachineRankingAwardItem award = new SlotMachineRankingAwardItem();
+            award.ranking = Convert.ToInt32(row["ranking"]);
+            award.award = Convert.ToInt64(row["award"]);
+            ranking.awardList.Add(award);
+        }
+        ParseSlotMachineRanking(data);
+    }
+
+    void ParseSlotMachineRanking(IDictionary data)
+    {
+        if (data == null)
+        {
+            return;
+        }
+        SlotMachineRankingManager ranking = Singleton<SlotMachineRankingManager>.Instance;
+        ranking.userPoint = Convert.ToInt64(data["user_point"]);
+        ranking.rankingList.Clear();
+        foreach (IDictionary row in (data["rank"] as IList) ?? new ArrayList())
+        {
+            SlotMachineRankingItem item = new SlotMachineRankingItem();
+            item.ranking = ranking.rankingList.Count;
+            item.userId = Convert.ToInt32(row["uid"]);
+            item.playerName = Convert.ToString(row["name"]);
+            item.points = Convert.ToInt64(row["point"]);
+            ranking.rankingList.Add(item);
+        }
+        if (ranking.loadRankingList != null)
+        {
+            ranking.loadRankingList();
+        }
+    }
+
+    void ParseSlotMachineRankingPointAward(IDictionary data)
+    {
+        if (data == null)
+        {
+            return;
+        }
+        SlotMachineRankingManager ranking = Singleton<SlotMachineRankingManager>.Instance;
+        ranking.userPointAward = Convert.ToInt64(data["award"]);
+        ranking.userPoint = Convert.ToInt64(data["user_point"]);
+        Singleton<Player>.Instance.GameChips = Convert.ToUInt64(data["money"]);
     }
 
     static void FillList<T>(List<T> list, IList rows) where T : new()

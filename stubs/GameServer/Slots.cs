@@ -64,21 +64,26 @@ namespace GameServer
             socket[0x105D] = (client, body) => client.Send(0x40A2, BigSlotInit(SlotPlayer(client), body.ReadByte()));
             socket[0x105C] = BigSlotSpin;
             socket[0x1062] = (client, body) => client.Send(0x40AB, BigSlotRanking());
-            amf["TexasActivity.slotMachineActivityInfo"] = SlotRankInfo;
-            amf["TexasActivity.slotMachineActivityRank"] = args => SlotRankList(Convert.ToInt32(args[1]), SlotRankPlayer(args));
-            amf["TexasActivity.slotMachineActivityPointAward"] = SlotRankClaim;
-            amf["TexasActivity.bigSlotMachineActivityRank"] = BigSlotActivityRank;
+            amf["TexasActivity.slotMachineActivityInfo"] = args => SlotReply(args, SlotRankInfo);
+            amf["TexasActivity.slotMachineActivityRank"] = args => SlotReply(args, p => SlotRankList(Convert.ToInt32(args[1]), p));
+            amf["TexasActivity.slotMachineActivityPointAward"] = args => SlotReply(args, p => SlotRankClaim(p, Convert.ToInt32(args[1])));
+            amf["TexasActivity.bigSlotMachineActivityRank"] = args => SlotReply(args, BigSlotActivityRank);
+        }
+
+        /// <summary>An AMF reply {returnNo, data}: the answer for the player whose token is the first argument.</summary>
+        Hashtable SlotReply(ArrayList args, Func<PlayerRecord, object> answer)
+        {
+            PlayerRecord p = players.Values.FirstOrDefault(x => args.Count > 0 && x.Token == args[0] as string);
+            Hashtable reply = new Hashtable();
+            reply["returnNo"] = p == null ? -1 : 0;
+            reply["data"] = p == null ? null : answer(p);
+            return reply;
         }
 
         PlayerRecord SlotPlayer(Client client)
         {
             PlayerRecord p;
             return players.TryGetValue(client.UserId, out p) ? p : null;
-        }
-
-        PlayerRecord SlotRankPlayer(ArrayList args)
-        {
-            return players.Values.FirstOrDefault(p => args.Count > 0 && p.Token == args[0] as string);
         }
 
         /// <summary>Sends the five pots of the in-room slot (ReturnSlotPot) to a client.</summary>
@@ -354,9 +359,8 @@ namespace GameServer
             return body;
         }
 
-        object SlotRankInfo(ArrayList args)
+        object SlotRankInfo(PlayerRecord p)
         {
-            PlayerRecord p = SlotRankPlayer(args);
             Hashtable info = SlotRankList(1, p);
             ArrayList awards = new ArrayList();
             for (int rank = 1; rank <= 10; rank++)
@@ -374,7 +378,8 @@ namespace GameServer
             info["remain_second"] = slotRankStopped != 0 ? 0.0 : 7 * 86400.0 - DateTimeOffset.UtcNow.ToUnixTimeSeconds() % (7 * 86400);
             info["award_point"] = SlotRankAwardPoint;
             info["point_award"] = (double)SlotRankPointAward;
-            info["user_point"] = (double)(p == null ? 0 : SlotRankPoints(p.UserId).Sum());
+            info["user_point"] = (double)SlotRankPoints(p.UserId).Sum();
+            info["user_point_award"] = (double)(SlotRankPoints(p.UserId).Sum(points => points / SlotRankAwardPoint) * SlotRankPointAward);
             return info;
         }
 
@@ -392,14 +397,13 @@ namespace GameServer
             }
             Hashtable result = new Hashtable();
             result["rank"] = list;
-            result["user_point"] = (double)(p == null ? 0 : SlotRankPoints(p.UserId)[type]);
+            result["user_point"] = (double)SlotRankPoints(p.UserId)[type];
             return result;
         }
 
-        object SlotRankClaim(ArrayList args)
+        object SlotRankClaim(PlayerRecord p, int buyType)
         {
-            PlayerRecord p = SlotRankPlayer(args);
-            int type = Math.Max(1, Math.Min(4, Convert.ToInt32(args[1]))) - 1;
+            int type = Math.Max(1, Math.Min(4, buyType)) - 1;
             long[] points = SlotRankPoints(p.UserId);
             long times = points[type] / SlotRankAwardPoint;
             points[type] -= times * SlotRankAwardPoint;
@@ -411,9 +415,8 @@ namespace GameServer
             return result;
         }
 
-        object BigSlotActivityRank(ArrayList args)
+        object BigSlotActivityRank(PlayerRecord me)
         {
-            PlayerRecord me = SlotRankPlayer(args);
             double[] shares = { 0.3, 0.2, 0.1, 0.04, 0.04, 0.04, 0.04, 0.04, 0.04, 0.04 };
             ArrayList list = new ArrayList();
             Hashtable result = new Hashtable();
@@ -432,7 +435,7 @@ namespace GameServer
             }
             result["rank"] = list;
             result["bonus"] = (double)bigSlotRankBonus;
-            result["user_point"] = (double)(me == null ? 0 : BigSlotOf(me.UserId).Points);
+            result["user_point"] = (double)BigSlotOf(me.UserId).Points;
             return result;
         }
     }

@@ -133,6 +133,10 @@ namespace TexasHoldem.Tests
         {
             GameServer.Server server = Game.Server;
             GameServer.PlayerRecord me = Login(1000000);
+            lock (server)
+            {
+                server.slotPots[0] = 200000;
+            }
             SlotView view = OpenSlot(200, true);
             GameObject machine = view.gameObject;
             List<SlotResultInfo> results = new List<SlotResultInfo>();
@@ -318,7 +322,10 @@ namespace TexasHoldem.Tests
             Game.RunUntil(() => ranking.awardList.Count == 40);
             Assert.Equal(100000, ranking.userPoint);
 
-            SlotMachineRankingManager.ShowSlotMachineRankingView();
+            PopupInfo info = new PopupInfo();
+            info.type = PopupType.SlotMachineRanking;
+            info.isQueue = false;
+            SlotMachineRankingManager.ShowSlotMachineRankingView(info);
             Game.RunUntil(() => canvas.GetComponentsInChildren<SlotMachineRankingCell>().Length > 0);
             GameObject popup = canvas.GetComponentInChildren<SlotMachineRankingRules>().gameObject;
             Assert.Contains(canvas.GetComponentsInChildren<SlotMachineRankingCell>(), c => c.playerNameTxt.text == me.NickName && c.awardTxt.text == "100,000");
