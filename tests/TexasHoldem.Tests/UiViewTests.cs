@@ -1,0 +1,160 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace TexasHoldem.Tests
+{
+    /// <summary>The UI jobs that run on other areas' classes: the popup queue through SettingView, the settings view, the clock, the banners.</summary>
+    public class UiViewTests
+    {
+        static PopupInfo SettingInfo(bool queue)
+        {
+            PopupInfo info = new PopupInfo();
+            info.type = PopupType.Setting;
+            info.isQueue = queue;
+            return info;
+        }
+
+        static SettingView[] Settings(PopupCanvas canvas)
+        {
+            return canvas.GetComponentsInChildren<SettingView>();
+        }
+
+        [Fact]
+        public void PopupQueueOpensOneAtATimeInTheScenesItsInfosApplyTo()
+        {
+            PopupCanvas canvas = UiTests.Canvas();
+            PopupsManager popups = Singleton<PopupsManager>.Instance;
+            popups.ChangeSceneClear("Hall");
+            PopupInfo roomOnly = SettingInfo(true);
+            roomOnly.ResetApplyScenes_OnlyInRoom();
+            popups.Add(roomOnly);
+            popups.Add(SettingInfo(true));
+            popups.Add(SettingInfo(true));
+            Game.RunUntil(() => Settings(canvas).Length == 1);
+            Engine.Run(0.3f);
+            Assert.Single(Settings(canvas));
+
+            // A touch outside dismisses it; the next queued one opens.
+            GameObject first = Settings(canvas)[0].gameObject;
+            canvas.transform.Find("Mask").GetComponent<Button>().onClick.Invoke();
+            Game.RunUntil(() => first == null && Settings(canvas).Length == 1);
+            popups.Remove(Settings(canvas)[0].gameObject);
+            Engine.Run(0.3f);
+            Assert.Empty(Settings(canvas));
+            Assert.False(canvas.transform.Find("Mask").gameObject.activeSelf);
+
+            // The room-only one waited for the room; a hall-only one is dropped there.
+            PopupInfo hallOnly = SettingInfo(false);
+            hallOnly.ResetApplyScenes_OnlyInHall();
+            popups.Add(hallOnly);
+            Game.RunUntil(() => Settings(canvas).Length == 1);
+            GameObject hall = Settings(canvas)[0].gameObject;
+            popups.ChangeSceneClear("Room");
+            Game.RunUntil(() => hall == null && Settings(canvas).Length == 1);
+            popups.ChangeSceneClear("Login");
+            Game.RunUntil(() => Settings(canvas).Length == 0);
+        }
+
+        [Fact]
+        public void SettingsViewStoresAndRaisesTheVolumeAndClearsTheCaches()
+        {
+            PopupCanvas canvas = UiTests.Canvas();
+            Singleton<PopupsManager>.Instance.ChangeSceneClear("Hall");
+            Singleton<Player>.Instance.PlayerLoginType = Config.LoginType.kLoginTypeTourist;
+            Singleton<PopupsManager>.Instance.Add(SettingInfo(true));
+            Game.RunUntil(() => Settings(canvas).Length == 1 && Settings(canvas)[0].settingTitle.text != "");
+            SettingView view = Settings(canvas)[0];
+            Assert.True(Setting.settingState);
+            Assert.Equal("Settings", view.settingTitle.text);
+            Assert.Equal("Logged in as a guest", view.changeLoginTypeText.text);
+
+            int raised = 0;
+            System.Action count = () => raised++;
+            Singleton<Setting>.Instance.ChangeSoundHandle += count;
+            view.slider.value = 0f;
+            Assert.True(Setting.mute);
+            Assert.Equal(0f, GameCache.ReadSetting<float>(GameSettingType.Volume));
+            view.slider.value = 0.5f;
+            Assert.False(Setting.mute);
+            Assert.Equal(0.5f, Setting.volume);
+            Assert.Equal(0.5f, GameCache.ReadSetting<float>(GameSettingType.Volume));
+            Assert.Equal(2, raised);
+            Singleton<Setting>.Instance.ChangeSoundHandle -= count;
+
+            view.clearCacheBtn.onClick.Invoke();
+            Assert.False(view.clearCacheBtn.interactable);
+            view.privacyBtn.onClick.Invoke();
+            Game.RunUntil(() => Settings(canvas).Length == 0);
+            Assert.False(Setting.settingState);
+        }
+
+        [Fact]
+        public void ClockAndCountdownsRunInRealTime()
+        {
+            GameServer.Server s = Game.Server;
+            GameObject clock = new GameObject("Clock", typeof(RectTransform));
+            Text clockText = clock.AddComponent<Text>();
+            clock.AddComponent<TimeText>();
+            Game.RunUntil(() => clockText.text != "");
+            Assert.Equal(System.DateTime.Now.ToString("HH:mm"), clockText.text);
+
+            GameObject cell = new GameObject("Cell");
+            bool ended = false;
+            Timer.CountDown(CountDownType.invertedOrder, 1.5f, 0f, System.DateTime.Now.Ticks, cell, () => ended = true);
+            CountDownTimer timer = cell.GetComponent<CountDownTimer>();
+            Engine.Run(0.5f);
+            Assert.InRange(timer.CurrentTime, 0.4f, 1.1f);
+            Assert.False(ended);
+            Game.RunUntil(() => ended, 3f);
+            Assert.Equal(0f, timer.CurrentTime);
+            Assert.Equal(new[] { "0", "1", "0", "2", "0", "5" }, Timer.GetCountDownTime(3725f));
+            Assert.Equal(new[] { "00", "00", "00" }, Timer.GetCountDownTime3String(-3f));
+            Object.Destroy(clock);
+            Object.Destroy(cell);
+        }
+
+        static string ShownBanner(GameObject parent)
+        {
+            Text[] texts = parent.GetComponentsInChildren<Text>().Where(t => t.name == "ContentText").ToArray();
+            return texts.Length == 1 ? texts[0].text : texts.Length + " banners";
+        }
+
+        static void SwipeUp()
+        {
+            Input.SetTouches(new Touch { phase = TouchPhase.Began, position = new Vector2(0, 100) });
+            Engine.Step();
+            Input.SetTouches(new Touch { phase = TouchPhase.Ended, position = new Vector2(0, 300) });
+            Engine.Step();
+            Input.SetTouches();
+        }
+
+        [Fact]
+        public void BannersShowOneAtATimeByPriorityAndGoAfterTheirTimeOrASwipeUp()
+        {
+            GameServer.Server s = Game.Server;
+            GameObject parent = new GameObject("BannerLayerParent", typeof(RectTransform));
+            new GameObject("Target", typeof(RectTransform)).transform.SetParent(parent.transform, false);
+            BannerManager banners = Singleton<BannerManager>.Instance;
+            banners.bannerLayerParent = parent;
+
+            banners.ShowNormalBannerText("first");
+            Game.RunUntil(() => ShownBanner(parent) == "first");
+            Banner other = new Banner(BannerType.kBannerTypeWillBegin, BannerPriority.kBannerPriorityOther, BannerIconType.kBannerIconTypeCompetitionWillBegin500k);
+            other.message = "other";
+            other.moveInTime = other.showTime = other.moveOutTime = 0.2f;
+            banners.ShowBanner(other);
+            banners.ShowNormalBannerText("second");
+            Engine.Run(0.3f);
+            Assert.Equal("first", ShownBanner(parent));
+
+            SwipeUp();
+            Game.RunUntil(() => ShownBanner(parent) == "second");
+            SwipeUp();
+            Game.RunUntil(() => ShownBanner(parent) == "other");
+            Game.RunUntil(() => ShownBanner(parent) == "0 banners", 3f);
+            Object.Destroy(parent);
+        }
+    }
+}
