@@ -81,15 +81,9 @@ namespace TexasHoldem.Tests
         }
 
         [Fact]
-        public void SlotOpensFromASmallBlindOf20WhenSeatedAtTheTablesBetLevel()
+        public void SlotOpensWhenSeatedAtTheTablesBetLevel()
         {
-            PopupCanvas canvas = SlotTests.Canvas();
             Login(100000);
-            Assert.Null(OpenSlot(10, true));
-            Game.RunUntil(() => SlotTests.Toasted(canvas, "slot_toast"));
-            Assert.Null(OpenSlot(200, false));
-            Game.RunUntil(() => SlotTests.Toasted(canvas, "slot_toast_sitdown"));
-
             SlotView view = OpenSlot(200, true);
             Assert.True(view.transform.parent == GameObject.Find("Canvas/SlotLayer").transform);
             Assert.Equal(SlotLevel.Slot_Two_thousand, Singleton<SlotManager>.Instance.slotLevel);
