@@ -77,28 +77,32 @@ public class AdjustManager : Singleton<AdjustManager>
     /// </summary>
     public void ReportPlayer10()
     {
-        if (PlayerPrefs.GetInt(adjustEventPlay10Key) != 0)
-        {
-            return;
-        }
-
         long timeOld = long.Parse(PlayerPrefs.GetString(adjustEventPlay10TimeKey));
         long timeNew = ApplicationManager.GetTimeStamp();
 
         int rounds = PlayerPrefs.GetInt(adjustEventPlay10RoundKey);
 
-        if (isOneDay(timeOld, timeNew))
+        if (!isOneDay(timeOld, timeNew))
         {
-            rounds++;
-
-            if(rounds >= 10)
-            {
-                string token = AdjustConfigs.play10;
-                AdjustEvent t = new AdjustEvent(token);
-                Adjust.trackEvent(t);
-            }
+            PlayerPrefs.SetString(adjustEventPlay10TimeKey, timeNew + "");
+            PlayerPrefs.SetInt(adjustEventPlay10Key, 0);
+            rounds = 0;
         }
-        
+
+        if (PlayerPrefs.GetInt(adjustEventPlay10Key) != 0)
+        {
+            return;
+        }
+
+        rounds++;
+
+        if(rounds >= 10)
+        {
+            string token = AdjustConfigs.play10;
+            AdjustEvent t = new AdjustEvent(token);
+            Adjust.trackEvent(t);
+        }
+
         PlayerPrefs.SetInt(adjustEventPlay10RoundKey, rounds);
         PlayerPrefs.Save();
     }

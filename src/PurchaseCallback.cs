@@ -28,6 +28,11 @@ public class PurchaseCallback : MonoBehaviour
         FBEvent.LogPurchaseCancelledEvent(productId);
     }
 
+    public void OnQueryInventorySucceeded(string s)
+    {
+        Singleton<AndroidIAP>.Instance.OnQueryInventorySucceeded(s);
+    }
+
     public void GetGcmId( string id )
     {
         Singleton<AndroidIAP>.Instance.gcmRegisteId = id;

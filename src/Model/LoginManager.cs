@@ -298,6 +298,7 @@ public class LoginManager : MonoBehaviorSingleton<LoginManager>
             Singleton<XMLResourceConfig>.Instance.RequestAllXMLConfig();
 
             Singleton<IOSUtility>.Instance.RequestAllProductIds();
+            Singleton<AndroidIAP>.Instance.InitService();
 
             HttpLoginSuccese(loginResult.game_server_ip, loginResult.game_server_port, loginResult.uid, loginResult.token);
         }
