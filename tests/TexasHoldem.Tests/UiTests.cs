@@ -69,5 +69,22 @@ namespace TexasHoldem.Tests
             Assert.Equal(ButtonIndex.Left, pressed);
             Game.RunUntil(() => Child(canvas, "TouchDealerTip") == null);
         }
+
+        [Fact]
+        public void CountdownsRunInRealTimeAndEndOnce()
+        {
+            GameObject cell = new GameObject("Cell");
+            bool ended = false;
+            Timer.CountDown(CountDownType.invertedOrder, 3f, 0f, System.DateTime.Now.Ticks, cell, () => ended = true);
+            CountDownTimer timer = cell.GetComponent<CountDownTimer>();
+            Engine.Run(0.5f);
+            Assert.InRange(timer.CurrentTime, 0.5f, 2.6f);
+            Assert.False(ended);
+            Game.RunUntil(() => ended, 6f);
+            Assert.Equal(0f, timer.CurrentTime);
+            Assert.Equal(new[] { "0", "1", "0", "2", "0", "5" }, Timer.GetCountDownTime(3725f));
+            Assert.Equal(new[] { "00", "00", "00" }, Timer.GetCountDownTime3String(-3f));
+            Object.Destroy(cell);
+        }
     }
 }

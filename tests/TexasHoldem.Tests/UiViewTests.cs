@@ -91,7 +91,7 @@ namespace TexasHoldem.Tests
         }
 
         [Fact]
-        public void ClockAndCountdownsRunInRealTime()
+        public void ClockShowsTheTime()
         {
             GameServer.Server s = Game.Server;
             GameObject clock = new GameObject("Clock", typeof(RectTransform));
@@ -99,20 +99,7 @@ namespace TexasHoldem.Tests
             clock.AddComponent<TimeText>();
             Game.RunUntil(() => clockText.text != "");
             Assert.Equal(System.DateTime.Now.ToString("HH:mm"), clockText.text);
-
-            GameObject cell = new GameObject("Cell");
-            bool ended = false;
-            Timer.CountDown(CountDownType.invertedOrder, 1.5f, 0f, System.DateTime.Now.Ticks, cell, () => ended = true);
-            CountDownTimer timer = cell.GetComponent<CountDownTimer>();
-            Engine.Run(0.5f);
-            Assert.InRange(timer.CurrentTime, 0.4f, 1.1f);
-            Assert.False(ended);
-            Game.RunUntil(() => ended, 3f);
-            Assert.Equal(0f, timer.CurrentTime);
-            Assert.Equal(new[] { "0", "1", "0", "2", "0", "5" }, Timer.GetCountDownTime(3725f));
-            Assert.Equal(new[] { "00", "00", "00" }, Timer.GetCountDownTime3String(-3f));
             Object.Destroy(clock);
-            Object.Destroy(cell);
         }
 
         static string ShownBanner(GameObject parent)
