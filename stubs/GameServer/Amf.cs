@@ -1,5 +1,5 @@
-// Stand-in for the game's web servers: the AMF calls that the client makes at login, answered from
-// their arguments and the store. Each reply is {returnNo, data}; a returnNo other than 0 comes with msg.
+// Stand-in for the game's web servers: the player's AMF calls that the client makes at login, answered
+// from their arguments and the store. Each reply is {returnNo, data}; a returnNo other than 0 comes with msg.
 using System;
 using System.Collections;
 
@@ -7,9 +7,6 @@ namespace GameServer
 {
     public partial class Server
     {
-        /// <summary>The activities that TexasActivity.mobiActivityStatus lists: rows of id, start_time, end_time...</summary>
-        public readonly ArrayList activities = new ArrayList();
-
         void RegisterAmf()
         {
             amf["TexasUser.loadUserInfoEx"] = args => ForPlayer(args, p =>
@@ -31,13 +28,6 @@ namespace GameServer
             {
                 p.Step = int.Parse(Convert.ToString(args[1]));
                 return null;
-            });
-            amf["TexasActivity.mobiActivityStatus"] = args => ForPlayer(args, p =>
-            {
-                Hashtable data = new Hashtable();
-                data["time"] = (double)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
-                data["activtiys"] = new ArrayList(activities);
-                return data;
             });
         }
 
