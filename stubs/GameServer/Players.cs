@@ -47,6 +47,7 @@ namespace GameServer
             }
             client.UserId = userId;
             client.Send(0x6004, PlayerInfoBody(p));
+            RoomsLogin(client);
         }
 
         public void SendError(Client client, byte code)
