@@ -50,6 +50,7 @@ public class AMFDataCache : Singleton<AMFDataCache>
                         jackPotCount = Fill(new JackpotData.JackpotCout(), result as IDictionary);
                         break;
                     case AMFKeys.AMF_METHOD_TEXASPOKER_ALLHAPPYPLAYERLIST:
+                        jackPotPlayers.Clear();
                         FillList(jackPotPlayers, result as IList);
                         break;
                     case AMFKeys.AMF_METHOD_TEXASPOKER_WEEKLYCHAMPIONSHIPLIST:

@@ -1,0 +1,233 @@
+using System.Linq;
+using GameServer;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace TexasHoldem.Tests
+{
+    /// <summary>The activity centre, its pages and popups, the challenge, the guess-cards ranking and the jackpot popup.</summary>
+    public class ActivityJobTests
+    {
+        static PlayerRecord me;
+
+        /// <summary>A player logged in on the game socket, in the hall, with a popup canvas and no open activity.</summary>
+        static PlayerRecord InHall()
+        {
+            Server s = Game.Server;
+            if (me == null || !s.clients.Any(c => c.UserId == me.UserId))
+            {
+                me = s.NewPlayer();
+                Player.Instance.UserId = me.UserId;
+                Player.Instance.Token = me.Token;
+                ActivityManager.Instance.Init();
+                ChristmasActivityManager.Instance.Init();
+                ChristmasRechargeManager.Instance.Init();
+                ChallengeManager.Instance.Init();
+                JackpotManager.Instance.Init();
+                SocketManager.Instance.HttpLoginSuccese(Server.Address, s.SocketPort.ToString());
+                Game.RunUntil(() => s.clients.Any(c => c.UserId == me.UserId));
+            }
+            if (Object.FindObjectOfType<PopupCanvas>() == null)
+            {
+                new GameObject("PopupCanvas", typeof(RectTransform)).AddComponent<PopupCanvas>();
+            }
+            PopupsManager.Instance.ChangeSceneClear("Hall");
+            lock (s)
+            {
+                s.activities.Clear();
+            }
+            return me;
+        }
+
+        static T Shown<T>() where T : Component
+        {
+            T found = null;
+            Game.RunUntil(() => (found = Object.FindObjectOfType<T>()) != null);
+            return found;
+        }
+
+        static Activity OpenCentre(params int[] ids)
+        {
+            foreach (int id in ids)
+            {
+                Game.Server.OpenActivity(id, 3600);
+            }
+            ActivityManager.Instance.ShowCommonActivitys();
+            Activity centre = Shown<Activity>();
+            Game.RunUntil(() => centre.PageGroup.activeSelf);
+            return centre;
+        }
+
+        static void Close(Activity centre)
+        {
+            centre.BackBtnClick();
+            Game.RunUntil(() => Object.FindObjectOfType<Activity>() == null);
+        }
+
+        static string TextAt(Component root, string path)
+        {
+            return root.transform.Find(path).GetComponent<Text>().text;
+        }
+
+        [Fact]
+        public void CentreShowsOnePagePerActivityInOrderWithDotsTurnsAndCloses()
+        {
+            InHall();
+            Activity centre = OpenCentre(27, 3, 28);
+            Transform pages = centre.PageGroup.transform;
+            Assert.Equal(3, pages.childCount);
+            Assert.NotNull(pages.GetChild(0).GetComponent<ChristmasRecharge>());
+            Assert.NotNull(pages.GetChild(1).GetComponent<RechargePromotion>());
+            Assert.NotNull(pages.GetChild(2).GetComponent<ChristmasActivity>());
+            Assert.True(centre.pointNode[0].GetComponent<Toggle>().isOn);
+            Assert.False(centre.turnLeftPageBtn.gameObject.activeSelf);
+            centre.TurnPageRight();
+            Game.RunUntil(() => centre.pointNode[1].GetComponent<Toggle>().isOn);
+            Assert.True(centre.turnLeftPageBtn.gameObject.activeSelf);
+            Close(centre);
+            bool refreshed = false;
+            ActivityManager.ActivityRefresh onRefresh = () => refreshed = true;
+            ActivityManager.Instance.ActivityRefreshDelegate += onRefresh;
+            ActivityManager.Instance.ReqActivities();
+            Game.RunUntil(() => refreshed);
+            ActivityManager.Instance.ActivityRefreshDelegate -= onRefresh;
+            Assert.Equal(3, ActivityManager.Instance.allVisibleActivitys.Count);
+
+            InHall();
+            ActivityManager.Instance.ShowCommonActivitys();
+            Shown<HavntActivity>().Sure();
+            Game.RunUntil(() => Object.FindObjectOfType<Activity>() == null && Object.FindObjectOfType<HavntActivity>() == null);
+        }
+
+        [Fact]
+        public void AnEndedActivityLeavesAndARechargeResultReachesTheRechargeManagers()
+        {
+            PlayerRecord p = InHall();
+            Player.Instance.UserEx.isPay = 0;
+            Game.Server.OpenActivity(27, 3600);
+            Game.Server.OpenActivity(28, 3600);
+            Game.Server.OpenActivity(7, 3600);
+            ActivityManager.Instance.ReqActivities();
+            Game.RunUntil(() => ActivityManager.Instance.commonActivitys.Any(a => a.id == 27));
+            Assert.Contains(ActivityManager.Instance.specialActivitys, a => a.id == 7);
+
+            Game.Server.EndActivity(27);
+            Game.RunUntil(() => !ActivityManager.Instance.commonActivitys.Any(a => a.id == 27));
+
+            Game.Server.RechargeResult(p.UserId, "{\"data\":{\"gamemoney\":\"5000\",\"order_one_free_active\":\"1\",\"order_one_free_active_times\":\"1\",\"order_one_free_active_award\":\"2000\"}}");
+            ChristmasRechargeAward award = Shown<ChristmasRechargeAward>();
+            Assert.Equal(5000, ChristmasRechargeManager.Instance.rechargeChips);
+            Assert.DoesNotContain(ActivityManager.Instance.specialActivitys, a => a.id == 7);
+            Assert.Equal(1, Player.Instance.UserEx.isPay);
+            PopupsManager.Instance.Remove(award.gameObject);
+            Player.Instance.UserEx.isPay = 0;
+        }
+
+        [Fact]
+        public void RechargePromotionPageShowsItsRangeAndDates()
+        {
+            InHall();
+            Activity centre = OpenCentre(3);
+            RechargePromotion page = centre.PageGroup.GetComponentInChildren<RechargePromotion>();
+            Game.RunUntil(() => TextAt(page, "ActivityDate") != string.Empty);
+            Assert.Equal("+" + NumberFormatter.ValueToStringWithPercent(0.1f) + "~" + NumberFormatter.ValueToStringWithPercent(0.5f), TextAt(page, "PromotionArea"));
+            Assert.Equal(100000, ActivityManager.Instance.rechargePromotionManager.startRecharge);
+            Close(centre);
+        }
+
+        [Fact]
+        public void ChristmasPagesShowTheirDataAwardsAndExpiry()
+        {
+            PlayerRecord p = InHall();
+            Game.Server.ChristmasAward(p.UserId, 1, 1);
+            Activity centre = OpenCentre(27);
+            ChristmasActivity page = centre.PageGroup.GetComponentInChildren<ChristmasActivity>();
+            Game.RunUntil(() => page.ActivityShareTimesTxt.text != string.Empty);
+            Assert.NotNull(ChristmasActivityManager.Instance.activityInfo);
+            PopupsManager.Instance.Remove(Shown<ChristmasActivitySmallAward>().gameObject);
+            Close(centre);
+
+            Game.Server.ChristmasAward(p.UserId, 2, 1);
+            SocketManager.Instance.SendPacket(ChristmasActivityData.ReqActivityData());
+            PopupsManager.Instance.Remove(Shown<ChristmasActivityBigAward>().gameObject);
+
+            InHall();
+            Game.Server.OpenActivity(28, 2);
+            centre = OpenCentre();
+            Assert.NotNull(centre.PageGroup.GetComponentInChildren<ChristmasRecharge>());
+            Game.RunUntil(() => !ActivityManager.Instance.commonActivitys.Any(a => a.id == 28), 6f);
+            Close(centre);
+        }
+
+        [Fact]
+        public void ClosingTheCentreLeavesTheChristmasRechargeListed()
+        {
+            InHall();
+            Activity centre = OpenCentre(28);
+            Close(centre);
+            Engine.RunUntil(() => false, 1.5f);
+            Assert.Contains(ActivityManager.Instance.commonActivitys, a => a.id == 28);
+        }
+
+        [Fact]
+        public void ChallengePagesCountDownAndProgressStartAndFinishReachTheBanners()
+        {
+            PlayerRecord p = InHall();
+            Activity centre = OpenCentre(1000);
+            ChallengeFourKing page = Shown<ChallengeFourKing>();
+            Game.RunUntil(() => page.countdown3.text != string.Empty);
+            Close(centre);
+
+            Game.Server.ChallengeProgress(p.UserId, 4, 50000);
+            Game.RunUntil(() => GameObject.Find("PrizesView") != null);
+            Assert.Equal(p.Chips, Player.Instance.GameChips);
+
+            Game.Server.ChallengeStart();
+            Game.Server.EndActivity(1000);
+            Game.RunUntil(() => ChallengeManager.Instance.challengeData != null && ChallengeManager.Instance.challengeData.infos[0].values[3] > 0);
+        }
+
+        [Fact]
+        public void GuessCardsRankingShowsThePlayersBestPrizeAndTheRulesTheLimit()
+        {
+            PlayerRecord p = InHall();
+            PopupsManager.Instance.ChangeSceneClear("Room");
+            Game.Server.guessCardsRanking.Add(new System.Collections.Hashtable { { "uid", (double)p.UserId }, { "name", p.NickName }, { "fid", "" }, { "type", 1 }, { "bonus", 7000.0 } });
+            GuessCardsManager.Instance.ShowGuessCardsView();
+            GuessCardsRanking ranking = Shown<GuessCardsRanking>();
+            Game.RunUntil(() => ranking.myPrizeTxt.text == NumberFormatter.ValueToStringAddCommaMoney(7000, true));
+            Assert.Equal(5000000ul, GuessCardsManager.Instance.maxBuyinLimit);
+            GuessCardsManager.Instance.Hide();
+            Assert.True(GuessCardsManager.Instance.isAutoHide);
+            GuessCardsManager.Instance.ShowGuessCardsView();
+            Assert.True(ranking.gameObject.activeInHierarchy);
+            ranking.CloseBtnClick();
+            Game.RunUntil(() => Object.FindObjectOfType<GuessCardsRanking>() == null);
+        }
+
+        [Fact]
+        public void JackpotPopupPagesTheWinnersAndSwitchesAutoBuy()
+        {
+            PlayerRecord p = InHall();
+            PopupsManager.Instance.ChangeSceneClear("Room");
+            for (int i = 0; i < 12; i++)
+            {
+                Game.Server.AddJackpotWinner(p, 1000, "0x0102030405");
+            }
+            JackpotManager.ShowJackpotView();
+            JackpotPlayerView players = Shown<JackpotPlayerView>();
+            Game.RunUntil(() => players.content.transform.childCount == 10);
+            players.ScrollerValueChange(0);
+            Game.RunUntil(() => players.content.transform.childCount == 12);
+
+            JackpotRuleView rules = Shown<JackpotRuleView>();
+            rules.OnValueChanged(true);
+            Game.RunUntil(() => JackpotManager.Instance.IsBuyJackpot && JackpotManager.Instance.jackPotBankInfo != null);
+            rules.OnValueChanged(false);
+            Game.RunUntil(() => !JackpotManager.Instance.IsBuyJackpot);
+            Assert.True(JackpotManager.Instance.IsCurrentBuyJackpot);
+            Object.FindObjectOfType<JackpotView>().Close();
+        }
+    }
+}
