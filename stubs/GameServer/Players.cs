@@ -1,6 +1,6 @@
 // Stand-in for the game's socket server: the socket login of a token that the HTTP login gave out
 // (0x5004: u32 userId, u16 length and the token) answered with 0x6004 and the player's PlayerInfo,
-// or 0x4000 code 7 for a wrong or stale token; a second login of a player ends the first one with
+// a wrong or stale token with 0x4000 code 7; a second login of a player ends the first one with
 // 0x4000 code 6; the level table (0x5002 → 0x6002).
 namespace GameServer
 {
