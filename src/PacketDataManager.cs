@@ -71,22 +71,7 @@ public class PacketDataManager : Singleton<PacketDataManager>
         { DefineFactory.SERVER_ONLINE_AWARD_ANS, OnlineAwardInfo.DecodeOnlineAwardInfo },
         { DefineFactory.SERVER_ONLINE_AWARD_TIME_MSG, OnlineTimeInfo.DecodeOnlineTimeInfo },
         { DefineFactory.SERVER_ONLINE_OR_NEXT_DAY_RES, OnlineTimeInfo.DecodeOnlineTimeInfo },
-        { SocketCMD.SC_CHAMPIONSHIP_RANK_FINISH_BORADCAST, CompetitionResultBroadcastInfo.DecodeCompetitionResultBroadcastInfo },
-        { SocketCMD.SC_CHAMPIONSHIP_REMAIN_MINUTE_BORADCAST, ChampionshipBroadcastInfo.DecodeChampionshipBroadcastInfo },
-        { SocketCMD.SC_CHAMPIONSHIP_PREPARE_START_NOTICE, CompetitionPrepareBeginInfo.DecodeCompetitionPrepareBeginInfo },
-        { 0x71A1, ChampionshipListInfo.DecodeChampionshipListInfo },
-        { 0x71A2, ChampionshipExtraDataList.DecodeChampionshipExtraDataList },
-        { 0x71A4, ChampionshipApplyInfo.DecodeChampionshipApplyInfo },
-        { 0x71A5, ChampionshipRankingInfo.DecodeChampionshipRankingInfo },
-        { 0x71A6, SitAndGoRankingInfo.DecodeSitAndGoRankingInfo },
-        { 0x71A7, TimeoutActionInfo.DecodeTimeoutActionInfo },
-        { 0x71A8, ChampionshipBlindChangeInfo.DecodeChampionshipBlindChangeInfo },
-        { 0x71A9, ChampionshipRankingUpdateInfo.DecodeChampionshipRankingUpdateInfo },
         { 0x71AA, ChampionshipRankListInfo.DecodeChampionshipRankListInfo },
-        { 16437, BuyJackPotInfo.DecodeBuyJackPotInfo },
-        { 16439, JackPotBankInfo.DecodeJackPotBankInfo },
-        { 16588, JackPotEnabled.DecodeJackPotEnabled },
-        { SocketCMD.SC_WIN_JACKPOT_INFO_ON_ROOM, JackPotPrizeInfo.DecodeJackPotPrizeInfo },
     };
 
     /// <summary>Decodes one whole packet (header and body) read off the socket.</summary>

@@ -182,8 +182,18 @@ namespace GameServer
             return null;
         }
 
+        /// <summary>The activities that TexasActivity.mobiActivityStatus lists: rows of id, start_time, end_time...</summary>
+        public readonly ArrayList activities = new ArrayList();
+
         void RegisterActivities()
         {
+            amf["TexasActivity.mobiActivityStatus"] = args => ForPlayer(args, p =>
+            {
+                Hashtable data = new Hashtable();
+                data["time"] = (double)Now;
+                data["activtiys"] = new ArrayList(activities);
+                return data;
+            });
             amf["TexasActivity.getOrderOneFreeActivityStatus"] = args =>
             {
                 return Reply(Row("order_one_free_active", 0, "order_one_free_active_times", 0));
