@@ -349,7 +349,7 @@ public class SafeBox : MonoBehaviour
     {
         switch (cmd)
         {
-            case (ushort)Protocol.C2S_BANK_SAVEGET:
+            case (ushort)Model.Protocol.C2S_BANK_SAVEGET:
                 isClickGetOrSave = false;
                 Model.SaveGetChipsResult SaveGetChipsResultStruct = (Model.SaveGetChipsResult)objectStruct;
                 if (SaveGetChipsResultStruct.SuccessFlag == 1 && SaveGetChipsResultStruct.Type == 1)

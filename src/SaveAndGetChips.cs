@@ -186,7 +186,7 @@ public class SaveAndGetChips : MonoBehaviour
     {
         switch (cmd)
         {
-            case (ushort)Protocol.C2S_BANK_SAVEGET:
+            case (ushort)Model.Protocol.C2S_BANK_SAVEGET:
                 Model.SaveGetChipsResult SaveGetChipsResultStruct = (Model.SaveGetChipsResult)objectStruct;
                 if (SaveGetChipsResultStruct.SuccessFlag == 1 && SaveGetChipsResultStruct.Type == 1)
                 {
