@@ -63,7 +63,7 @@ public class DealerTipManager : Singleton<DealerTipManager>
 			return;
 		Singleton<RoomEventSystem>.Instance.ShowPlayerDealerChip (info);
 		if (dealerController != null) {
-			dealerController.DoAnimation (DealerAnimationType.Kiss);
+			dealerController.DoAnimation (DealerAnimationType.Kiss, 0);
 		}
 	}
 
@@ -78,6 +78,7 @@ public class DealerTipManager : Singleton<DealerTipManager>
 	{
 		if (Singleton<Player>.Instance.GameChips < Singleton<RoomDataCenter>.Instance.blind.bigBlind) {
 			StoreManager.NoMoneyTipShowStore (Config.StoreOpenType.kStoreOpenTypeChips);
+			return;
 		}
 
 		// The flag is saved before the box opens, so the confirmation appears at most once even if

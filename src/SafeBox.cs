@@ -62,7 +62,7 @@ public class SafeBox : MonoBehaviour
         {
             if (ChipsAmountInput.isFocused && ShowInputStroke)
             {
-                SafeBoxSaveDlg.transform.FindChild("InputStroke").gameObject.SetActive(false);
+                SafeBoxSaveDlg.transform.FindChild("SafeBoxSaveBg/InputStroke").gameObject.SetActive(false);
                 ShowInputStroke = false;
             }
         }
@@ -330,7 +330,7 @@ public class SafeBox : MonoBehaviour
                         GameObjectUtility.ReplaceTextContent("GetChipsSuccessfulDes", string.Format(LocalizeString.LocalizeStringKey("bank_deposit_success"), chips));
                     }
                     GameObjectUtility.ReplaceTextContent("GetChipsSuccessfulCloseTv", LocalizeString.LocalizeStringKey("OK"));
-                    GetChipsSuccessfulCloseBtn = GameObjectUtility.GameObjectBindingButtonOnClick(SafeBoxSaveDlg.gameObject, GetChipsSuccessfulCloseBtnPath, GetChipsSuccessfulCloseBtnClick);
+                    GetChipsSuccessfulCloseBtn = GameObjectUtility.GameObjectBindingButtonOnClick(GetChipsSuccessfulDlg, GetChipsSuccessfulCloseBtnPath, GetChipsSuccessfulCloseBtnClick);
 
                     GameObjectUtility.ThaiTextFont(GameObject.Find("GetChipsSuccessfulDes").GetComponent<Text>());
                     GameObjectUtility.ThaiTextFont(GameObject.Find("GetChipsSuccessfulCloseTv").GetComponent<Text>());

@@ -65,7 +65,7 @@ public class SaveAndGetChips : MonoBehaviour
         {
             return;
         }
-        ulong Chip = System.Convert.ToUInt64(InputChiisCount) * 10000;
+        ulong Chip = System.Convert.ToUInt64(InputChiisCount.Replace(",", "")) * 10000;
         if (Chip > Singleton<BankStatus>.Instance.GameMoney)
         {
             return;
@@ -89,7 +89,7 @@ public class SaveAndGetChips : MonoBehaviour
         {
             return;
         }
-        ulong Chip = System.Convert.ToUInt64(InputChiisCount) * 10000;
+        ulong Chip = System.Convert.ToUInt64(InputChiisCount.Replace(",", "")) * 10000;
         if (Chip > Singleton<Player>.Instance.GameChips)
         {
             return;
@@ -151,7 +151,7 @@ public class SaveAndGetChips : MonoBehaviour
                 UnityEngine.Object obj = requester.GetObject("GetChipsSuccessful");
                 if (obj != null)
                 {
-                    GetChipsSuccessfulPrf = Instantiate(obj) as GameObject;
+                    GetChipsSuccessfulPrf = obj as GameObject;
                     GetChipsSuccessfulDlg = Instantiate(GetChipsSuccessfulPrf) as GameObject;
                     Transform tf = GetChipsSuccessfulDlg.transform;
                     tf.SetParent(gameObject.transform, false);
@@ -167,7 +167,7 @@ public class SaveAndGetChips : MonoBehaviour
                         GameObjectUtility.ReplaceTextContent("GetChipsSuccessfulDes", string.Format(LocalizeString.LocalizeStringKey("bank_deposit_success"), chips));
                     }
                     GameObjectUtility.ReplaceTextContent("GetChipsSuccessfulCloseTv", LocalizeString.LocalizeStringKey("OK"));
-                    GetChipsSuccessfulCloseBtn = GameObjectUtility.GameObjectBindingButtonOnClick(gameObject, GetChipsSuccessfulCloseBtnPath, GetChipsSuccessfulCloseBtnClick);
+                    GetChipsSuccessfulCloseBtn = GameObjectUtility.GameObjectBindingButtonOnClick(GetChipsSuccessfulDlg, GetChipsSuccessfulCloseBtnPath, GetChipsSuccessfulCloseBtnClick);
 
                     GameObjectUtility.ThaiTextFont(GameObject.Find("GetChipsSuccessfulDes").GetComponent<Text>());
                     GameObjectUtility.ThaiTextFont(GameObject.Find("GetChipsSuccessfulCloseTv").GetComponent<Text>());
