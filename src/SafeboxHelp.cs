@@ -7,7 +7,7 @@ public static class SafeboxHelp
 {
     public static void ShowSafeboxHelpView()
     {
-        MonoBehaviorSingleton<AssetManager>.Instance.GetAssetBundle<GameObject>("SafeBoxHelp", SafeBox.saveboxAssetBundleName, (requester) =>
+        MonoBehaviorSingleton<AssetManager>.Instance.GetAssetBundle<GameObject>("SafeBoxHelp", "savebox", (requester) =>
         {
             if (requester == null)
             {

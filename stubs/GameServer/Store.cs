@@ -20,6 +20,13 @@ namespace GameServer
         public int PicCustom;
         public int NicknameCustom;
         public int Step;
+        public int Emticons;
+        public string BankPassword;
+        public ulong BankChips;
+        public uint SentToday;
+        public bool RefuseChips;
+        public byte BankruptTimes;
+        public bool Merged;
     }
 
     public partial class Server
