@@ -636,10 +636,10 @@ public class HallScreenshooter : Screenshooter
 				break;
 			 case 10:
 				index_8++;
-                Model.ChampionshipRankingInfo info1 = new Model.ChampionshipRankingInfo();
-                info1.ranking = 1;
-                info1.award_money = 0;
-                Singleton<ChampionshipManager>.Instance.championshipRankingInfo = info1;
+                Model.ChampionshipRankingInfo rankInfo = new Model.ChampionshipRankingInfo();
+                rankInfo.ranking = 1;
+                rankInfo.award_money = 0;
+                Singleton<ChampionshipManager>.Instance.championshipRankingInfo = rankInfo;
                 Singleton<ChampionshipManager>.Instance.ChampionshipRank();
                 ShowBanner(LocalizeString.EnglishStringKey("championship_rank_no_award_money"), string.Empty, string.Empty, string.Empty, string.Empty, string.Empty);
                 break;

@@ -35,7 +35,7 @@ public class Player : Singleton<Player>
     public bool IsPlaying;
     public bool isLogout;
 
-    bool isSitdown;
+    public bool isSitdown;
 
     public Config.LoginType PlayerLoginType
     {
