@@ -26,7 +26,6 @@ public class GameInitializeBase : MonoBehaviour
         Singleton<JackpotManager>.Instance.Init();
         Singleton<ChristmasActivityManager>.Instance.Init();
         Singleton<ChristmasRechargeManager>.Instance.Init();
-        Singleton<SlotManager>.Instance.InitSlotManager();
         Singleton<BigSlotManage>.Instance.InitSlotManager();
 
         initialized = true;

@@ -27,11 +27,25 @@ namespace TexasHoldem.Tests
             booted = true;
             GameServer.Server s = Game.Server;
             Singleton<Player>.Instance.PlayerLoginType = Config.LoginType.kLoginTypeNull;
+            Drop<TaskManager>();
+            Drop<SceneLoaderManager>();
+            Drop<LoginManager>();
+            Drop<SocketManager>();
             BootScene.Load();
             loading = UnityEngine.Object.FindObjectOfType<LoadingCanvas>();
             Game.RunUntil(() => Idle("Login"));
             sceneAfterBoot = SceneLoaderManager.Instance.currentSceneName;
             loadingAfterBoot = loading.State;
+        }
+
+        /// <summary>Removes what other tests created on demand: the boot scene brings its own.</summary>
+        static void Drop<T>() where T : Component
+        {
+            T c;
+            while ((c = UnityEngine.Object.FindObjectOfType<T>()) != null)
+            {
+                UnityEngine.Object.DestroyImmediate(c.gameObject);
+            }
         }
 
         static bool Idle(string scene)
@@ -42,9 +56,12 @@ namespace TexasHoldem.Tests
         static void AtLogin()
         {
             Boot();
+            if (TaskManager.Instance.isExecuting)
+            {
+                TaskManager.Instance.ForceCancelTask();
+            }
             if (!Idle("Login"))
             {
-                Game.RunUntil(() => !TaskManager.Instance.isExecuting);
                 LoginManager.Instance.Logout();
                 Game.RunUntil(() => Idle("Login"));
             }
@@ -103,7 +120,7 @@ namespace TexasHoldem.Tests
             {
                 dir = Path.GetDirectoryName(dir);
             }
-            string start = Path.Combine(dir, "examples", "Start", "bin", new DirectoryInfo(AppContext.BaseDirectory).Parent.Parent.Name, "net10.0", "Start.dll");
+            string start = Path.Combine(dir, "examples", "Start", "bin", new DirectoryInfo(AppContext.BaseDirectory).Parent.Name, "net10.0", "Start.dll");
             ProcessStartInfo info = new ProcessStartInfo("dotnet", "\"" + start + "\"") { RedirectStandardOutput = true };
             bool inHall = false;
             using (Process game = Process.Start(info))
@@ -192,15 +209,22 @@ namespace TexasHoldem.Tests
             {
                 Environment.SetEnvironmentVariable("TEXAS_SERVER_URL", "http://127.0.0.1:" + deadPort);
                 LoginManager.Instance.TouristLoginTask();
-                Game.RunUntil(() => GameObject.Find("NetworkErrorBox") != null, 80f);
-                Game.RunUntil(() => Idle("Login"));
+                GameObject phpLogin = GameObject.Find("LoginManager/PHPLogin");
+                Game.RunUntil(() => phpLogin.GetComponent<IPHPLogin>() == null);
             }
             finally
             {
+                // The server is back for the box's bundle; the chain waits for its timeout.
                 Environment.SetEnvironmentVariable("TEXAS_SERVER_URL", url);
             }
+            Game.RunUntil(() => GameObject.Find("NetworkErrorBox") != null, 80f);
+            Assert.True(Idle("Login"));
             Press("NetworkErrorBox", "Sure");
             Assert.False(SocketManager.Instance.IsSocketConnect());
+
+            // The failed login left nothing behind: a start logs the guest in again.
+            LoginManager.Instance.StartLogin();
+            Game.RunUntil(() => Idle("Hall") && SocketManager.Instance.IsSocketConnect());
         }
 
         static bool reloaded;
