@@ -12,7 +12,7 @@ public class StoreManager : Singleton<StoreManager>
 
     public Func<string, string> GetProductPriceDelegate;
 
-    /// <summary>A purchase is being checked: the chip and coin cells refuse a second one.</summary>
+    /// <summary>While set, the chip and coin cells start no purchase.</summary>
     public bool isRechargeState;
 
     /// <summary>A prop was bought: the new-message notice that the buy brings is not shown as a message.</summary>

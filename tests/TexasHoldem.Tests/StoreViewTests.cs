@@ -1,0 +1,55 @@
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace TexasHoldem.Tests
+{
+    /// <summary>The store popup and its tabs.</summary>
+    public class StoreViewTests
+    {
+        [Fact]
+        public void StoreShowsOneCellAProductInTheCodesOrderAndThePropCards()
+        {
+            GameServer.Server server = Game.Server;
+            PopupCanvas canvas = Object.FindObjectOfType<PopupCanvas>();
+            if (canvas == null)
+            {
+                canvas = new GameObject("PopupCanvas", typeof(RectTransform)).AddComponent<PopupCanvas>();
+            }
+            Game.RunUntil(() => canvas.initialized);
+            StoreManager.Instance.GetProductPriceDelegate = id => id == "chips_3" ? "EUR 9" : null;
+            XMLResourceConfig.Instance.expList.Clear();
+            XMLResourceConfig.Instance.expList.Add(new XMLConfig.ExpCard { id = 1, type = 2, name = "Double", sellGold = 10 });
+
+            StoreManager.Instance.ShowStoreView(false, null, Config.StoreOpenType.kStoreOpenTypeChips);
+            Game.RunUntil(() => canvas.transform.Find("StoreView(Clone)") != null);
+            Transform view = canvas.transform.Find("StoreView(Clone)");
+            Transform chips = view.Find("Chips/Content");
+            Game.RunUntil(() => chips.childCount == 6 && chips.GetChild(0).GetComponent<ChipCell>().oldChipText.transform.Find("DeleteLine") != null);
+            Assert.False(view.Find("Coins").gameObject.activeSelf);
+            string[] order = { "chips_3", "chips_1", "chips_2", "chips_4", "chips_5", "chips_6" };
+            for (int i = 0; i < 6; i++)
+            {
+                Assert.Equal(order[i], chips.GetChild(i).GetComponent<ChipCell>().productId);
+            }
+            ChipCell best = chips.GetChild(0).GetComponent<ChipCell>();
+            Assert.Equal("EUR 9", best.priceText.text);
+            Assert.Equal("$1,200,000", best.newChipText.text);
+            ChipCell first = chips.GetChild(1).GetComponent<ChipCell>();
+            Assert.Equal("$0.99", first.priceText.text);
+            Assert.False(first.oldChipText.gameObject.activeSelf);
+
+            view.Find("Tabs/Props").GetComponent<Button>().onClick.Invoke();
+            Assert.False(view.Find("Chips").gameObject.activeSelf);
+            Transform props = view.Find("Props/Content");
+            Game.RunUntil(() => props.childCount == 1);
+            ObjectCell card = props.GetChild(0).GetComponent<ObjectCell>();
+            Assert.Equal("Double", card.frontTitleText.text);
+            Assert.EndsWith(": 10", card.priceText.text);
+
+            view.Find("Close").GetComponent<Button>().onClick.Invoke();
+            Game.RunUntil(() => canvas.transform.Find("StoreView(Clone)") == null);
+            Assert.True(StoreManager.Instance.storeViewScript == null);
+        }
+    }
+}
