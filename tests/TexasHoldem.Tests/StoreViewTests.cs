@@ -1,10 +1,14 @@
+using System;
+using System.IO;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.UI;
+using Object = UnityEngine.Object;
 using Xunit;
 
 namespace TexasHoldem.Tests
 {
-    /// <summary>The store popup and its tabs.</summary>
+    /// <summary>The store popup and its tabs; the Adjust reports.</summary>
     public class StoreViewTests
     {
         [Fact]
@@ -51,5 +55,47 @@ namespace TexasHoldem.Tests
             Game.RunUntil(() => canvas.transform.Find("StoreView(Clone)") == null);
             Assert.True(StoreManager.Instance.storeViewScript == null);
         }
-    }
+
+        [Fact]
+        public void AdjustReportsLoginOnceTenRoundsOnceADayAndThePurchasePrice()
+        {
+            TextWriter console = Console.Out;
+            StringWriter log = new StringWriter();
+            Console.SetOut(log);
+            try
+            {
+                Func<string, int> events = token => Regex.Matches(log.ToString(), "Adjust: event " + token).Count;
+                AdjustManager adjust = AdjustManager.Instance;
+                PlayerPrefs.SetInt("adjust_event_login_save", 0);
+                adjust.ReportLogin();
+                adjust.EventSuccessCallback(AdjustConfigs.login);
+                adjust.ReportLogin();
+                Assert.Equal(1, events(AdjustConfigs.login));
+
+                // Yesterday's ten rounds were reported; today counts again from the first round.
+                PlayerPrefs.SetString("adjust_event_play_10_time", (ApplicationManager.GetTimeStamp() - 2 * 86400).ToString());
+                PlayerPrefs.SetInt("adjust_event_play_10_rounds", 9);
+                PlayerPrefs.SetInt("adjust_event_play_10_save", 1);
+                for (int round = 1; round <= 9; round++)
+                {
+                    adjust.ReportPlayer10();
+                }
+                Assert.Equal(0, events(AdjustConfigs.play10));
+                adjust.ReportPlayer10();
+                Assert.Equal(1, events(AdjustConfigs.play10));
+                adjust.EventSuccessCallback(AdjustConfigs.play10);
+                adjust.ReportPlayer10();
+                Assert.Equal(1, events(AdjustConfigs.play10));
+
+                adjust.ReportBuyIAP("coins_2");
+                adjust.ReportBuyIAP("no_such_product");
+                Assert.Contains("Adjust: event " + AdjustConfigs.buyIAP + ", revenue 4.99 USD", log.ToString());
+                Assert.Equal(1, events(AdjustConfigs.buyIAP));
+            }
+            finally
+            {
+                Console.SetOut(console);
+            }
+        }
+}
 }
