@@ -117,7 +117,10 @@ namespace GameServer
             Func<HttpRequest, byte[]> handler;
             if (http.TryGetValue(request.Path, out handler))
             {
-                return handler(request);
+                lock (this)
+                {
+                    return handler(request);
+                }
             }
             if (request.Path.EndsWith("gateway.php"))
             {
