@@ -75,6 +75,16 @@ public class AMFDataCache : Singleton<AMFDataCache>
                         break;
                 }
                 break;
+            case AMFKeys.AMF_CLASS_TEXASBANK:
+                switch (methodName)
+                {
+                    case AMFKeys.AMF_METHOD_TEXASPOKER_OPENBANK:
+                        IDictionary bank = (IDictionary)result;
+                        Singleton<BankStatus>.Instance.ReturnNo = Convert.ToInt32(bank["returnNo"]);
+                        Singleton<BankStatus>.Instance.GameMoney = Convert.ToUInt64(bank["gameMoney"]);
+                        break;
+                }
+                break;
             case AMFKeys.AMF_CLASS_TEXASACTIVITY:
                 switch (methodName)
                 {

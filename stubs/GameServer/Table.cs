@@ -175,19 +175,15 @@ namespace GameServer
             };
 
             amf["TexasBank.hasBank"] = args => ForPlayer(args, p => p.BankPassword != null ? 1 : 0);
-            // openBank(token, password MD5): -3 for a wrong password
-            amf["TexasBank.openBank"] = args =>
+            // openBank(token, password MD5): the bank's answer in data, -3 for a wrong password
+            amf["TexasBank.openBank"] = args => ForPlayer(args, p =>
             {
-                Hashtable reply = ForPlayer(args, p => p.BankChips);
-                PlayerRecord player = players.Values.FirstOrDefault(p => p.Token == args[0] as string);
-                if (player != null && (player.BankPassword == null || !string.Equals(Md5(player.BankPassword), Convert.ToString(args[1]), StringComparison.OrdinalIgnoreCase)))
-                {
-                    reply["returnNo"] = -3;
-                    reply["msg"] = "wrong password";
-                    reply.Remove("data");
-                }
-                return reply;
-            };
+                Hashtable data = new Hashtable();
+                bool ok = p.BankPassword != null && string.Equals(Md5(p.BankPassword), Convert.ToString(args[1]), StringComparison.OrdinalIgnoreCase);
+                data["returnNo"] = ok ? 0 : -3;
+                data["gameMoney"] = ok ? p.BankChips : 0;
+                return data;
+            });
             // userComplaints(token, kind, uid, content): 1 for an empty text or an unknown player
             amf["TexasFeedback.userComplaints"] = args =>
             {

@@ -233,10 +233,15 @@ namespace TexasHoldem.Tests
             }
             AMFManager.Instance.OpenBank(Utility.Md5Sum("wrong"));
             Game.RunUntil(() => amfReplies.Count == 1);
-            Assert.Equal("-3", amfReplies[0]["returnNo"].ToString());
+            Assert.Equal(-3, BankStatus.Instance.ReturnNo);
+            lock (Game.Server)
+            {
+                p.BankChips = 500;
+            }
             AMFManager.Instance.OpenBank(Utility.Md5Sum("secret"));
             Game.RunUntil(() => amfReplies.Count == 2);
-            Assert.Equal("0", amfReplies[1]["returnNo"].ToString());
+            Assert.Equal(0, BankStatus.Instance.ReturnNo);
+            Assert.Equal(500ul, BankStatus.Instance.GameMoney);
 
             BankStatus status = BankStatus.Instance;
             status.Type = 1;
@@ -248,7 +253,7 @@ namespace TexasHoldem.Tests
             Game.RunUntil(() => received.Any(r => r.Key == cmd));
             Model.SaveGetChipsResult saved = Last<Model.SaveGetChipsResult>(cmd);
             Assert.Equal(1, saved.SuccessFlag);
-            Assert.Equal(30000ul, saved.BankChips);
+            Assert.Equal(30500ul, saved.BankChips);
             Assert.Equal(20000ul, saved.MyChips);
 
             status.Flag = 0;
@@ -259,7 +264,7 @@ namespace TexasHoldem.Tests
             status.AmountChips = 10000;
             SocketManager.Instance.SendPacket(SaveGetChipsCode.RequestSaveGetChips(status));
             Game.RunUntil(() => received.Count(r => r.Key == cmd) == 3);
-            Assert.Equal(20000ul, Last<Model.SaveGetChipsResult>(cmd).BankChips);
+            Assert.Equal(20500ul, Last<Model.SaveGetChipsResult>(cmd).BankChips);
             Assert.Equal(30000ul, p.Chips);
         }
 
