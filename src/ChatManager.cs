@@ -132,7 +132,6 @@ public class ChatManager : Singleton<ChatManager>
     public static void ShowChatView()
     {
         ChatManager manager = Singleton<ChatManager>.Instance;
-        manager.isAutoClose = manager.isAutoClose && manager.chatView == null;
         if (manager.chatView != null)
         {
             return;

@@ -118,7 +118,14 @@ namespace TexasHoldem.Tests
             Assert.Equal(logged, ChatManager.Instance.GameMsgs[0]);
             Assert.Contains("Bob", logged);
 
+            // the view closed for the player's turn is marked to open again after it
+            ChatManager.ShowChatView();
+            Game.RunUntil(() => GameObject.Find("ChatView") != null);
+            ChatManager.Instance.CloseChatView();
+            Game.RunUntil(() => GameObject.Find("ChatView") == null);
+            Assert.True(ChatManager.Instance.isAutoClose);
             ChatManager.Instance.ClearChatMsg();
+            Assert.False(ChatManager.Instance.isAutoClose);
             Assert.Empty(ChatManager.Instance.ChatMsgs);
             Assert.Empty(ChatManager.Instance.GameMsgs);
         }
