@@ -130,7 +130,8 @@ namespace TexasHoldem.Tests
             Game.RunUntil(() => ShownBanner(parent) == "first");
             Banner other = new Banner(BannerType.kBannerTypeWillBegin, BannerPriority.kBannerPriorityOther, BannerIconType.kBannerIconTypeCompetitionWillBegin500k);
             other.message = "other";
-            other.moveInTime = other.showTime = other.moveOutTime = 0.2f;
+            other.moveInTime = other.moveOutTime = 0.5f;
+            other.showTime = 1f;
             banners.ShowBanner(other);
             banners.ShowNormalBannerText("second");
             Engine.Run(0.3f);
@@ -140,7 +141,7 @@ namespace TexasHoldem.Tests
             Game.RunUntil(() => ShownBanner(parent) == "second");
             SwipeUp();
             Game.RunUntil(() => ShownBanner(parent) == "other");
-            Game.RunUntil(() => ShownBanner(parent) == "0 banners", 3f);
+            Game.RunUntil(() => ShownBanner(parent) == "0 banners", 4f);
             Object.Destroy(parent);
         }
     }
