@@ -50,6 +50,7 @@ public class AMFDataCache : Singleton<AMFDataCache>
                         jackPotCount = Fill(new JackpotData.JackpotCout(), result as IDictionary);
                         break;
                     case AMFKeys.AMF_METHOD_TEXASPOKER_ALLHAPPYPLAYERLIST:
+                        jackPotPlayers.Clear();
                         FillList(jackPotPlayers, result as IList);
                         break;
                     case AMFKeys.AMF_METHOD_TEXASPOKER_WEEKLYCHAMPIONSHIPLIST:
@@ -61,6 +62,33 @@ public class AMFDataCache : Singleton<AMFDataCache>
                         break;
                 }
                 break;
+            case AMFKeys.AMF_CLASS_TEXASFEEDBACK:
+                switch (methodName)
+                {
+                    case AMFKeys.AMF_METHOD_FEEDBACK_FEEDBACKLIST:
+                        feedbackDatas = new List<FeedbackData.DataInfo>();
+                        FillList(feedbackDatas, result as IList);
+                        Singleton<FeedbackManage>.Instance.ReloadFeedbackCells(feedbackDatas);
+                        break;
+                    case AMFKeys.AMF_METHOD_FEEDBACK_FEEDBACKTDETAIL:
+                        ParseFeedbackDetail(result as IList);
+                        break;
+                }
+                break;
+            case AMFKeys.AMF_CLASS_TEXASACTIVITY:
+                switch (methodName)
+                {
+                    case AMFKeys.AMF_METHOD_TEXASACTIVITY_SLOTMACHINEACTIVITYINFO:
+                        ParseSlotMachineRankingInfo(result as IDictionary);
+                        break;
+                    case AMFKeys.AMF_METHOD_TEXASACTIVITY_SLOTMACHINEACTIVITYRANK:
+                        ParseSlotMachineRanking(result as IDictionary);
+                        break;
+                    case AMFKeys.AMF_METHOD_TEXASACTIVITY_SLOTMACHINEACTIVITYPOINTAWARD:
+                        ParseSlotMachineRankingPointAward(result as IDictionary);
+                        break;
+                }
+                break;
         }
         if (AMFDataCacheParsedComplatedDelegate != null)
         {
@@ -68,8 +96,68 @@ public class AMFDataCache : Singleton<AMFDataCache>
         }
     }
 
+    /// <summary>
+    /// 消息的显示文字：好友请求、加好友结果、赠送筹码或物品、购买到账，其余为原文
+    /// </summary>
     public void ResoulveMsg(SystemMsgInfo msgInfo)
     {
+        string[] values = (msgInfo.msg ?? string.Empty).Split(',');
+        string amount = values.Length > 2 ? NumberFormatter.ValueToStringAddCommaMoney(ulong.Parse(values[2])) : string.Empty;
+        switch (msgInfo.value)
+        {
+            case "REQ":
+                msgInfo.formatMassage = string.Format(LocalizeString.LocalizeStringKey("addfriend_someone_request"), msgInfo.f_nickname);
+                return;
+            case "R":
+            case "A":
+                msgInfo.formatMassage = string.Format(LocalizeString.LocalizeStringKey("addfriend_success"), msgInfo.f_nickname);
+                return;
+            case "M":
+                msgInfo.formatMassage = string.Format(LocalizeString.LocalizeStringKey("givemoney_give"), msgInfo.f_nickname, amount);
+                return;
+            case "P":
+                msgInfo.formatMassage = string.Format(LocalizeString.LocalizeStringKey("msg_send"), msgInfo.f_nickname, amount);
+                return;
+        }
+        if (msgInfo.type == "7")
+        {
+            IDictionary money = (IDictionary)LitJson.JsonMapper.ToObject(msgInfo.msg);
+            ulong chips = ulong.Parse(money["gamemoney"].ToString());
+            if (chips > 0)
+            {
+                msgInfo.formatMassage = string.Format(LocalizeString.LocalizeStringKey("msg_purchase_success_chips"), NumberFormatter.ValueToStringAddCommaMoney(chips));
+            }
+            else
+            {
+                msgInfo.formatMassage = string.Format(LocalizeString.LocalizeStringKey("msg_purchase_success_coins"), NumberFormatter.ValueToStringAddCommaMoney(ulong.Parse(money["gamegold"].ToString())));
+            }
+            return;
+        }
+        msgInfo.formatMassage = msgInfo.msg;
+    }
+
+    private List<FeedbackData.DataInfo> feedbackDatas = new List<FeedbackData.DataInfo>();
+
+    /// <summary>
+    /// 一个问题的回复，按 parent_id 放进列表中的那条反馈
+    /// </summary>
+    void ParseFeedbackDetail(IList rows)
+    {
+        if (rows == null || rows.Count == 0)
+        {
+            return;
+        }
+        string parentId = Convert.ToString(((IDictionary)rows[0])["parent_id"]);
+        FeedbackData.DataInfo info = feedbackDatas.Find(d => d.id == parentId);
+        if (info == null)
+        {
+            return;
+        }
+        info.subDatas.Clear();
+        foreach (IDictionary row in rows)
+        {
+            info.subDatas.Add(Fill(new FeedbackData.SubDataInfo(), row));
+        }
     }
 
     void ParseUserInfoEx(IDictionary data)
@@ -105,6 +193,69 @@ public class AMFDataCache : Singleton<AMFDataCache>
         IDictionary user = data["user"] as IDictionary;
         userChampionshipData = user != null ? Fill(new ChampionshipRankData.UserChampionshipData(), user) : null;
         FillList(topRankDataList, data["top"] as IList);
+    }
+
+    // The slot machine ranking: its info, list and point award.
+    void ParseSlotMachineRankingInfo(IDictionary data)
+    {
+        if (data == null)
+        {
+            return;
+        }
+        SlotMachineRankingManager ranking = Singleton<SlotMachineRankingManager>.Instance;
+        ranking.isActivityStop = Convert.ToInt32(data["is_stop"]);
+        ranking.awardPoint = Convert.ToInt32(data["award_point"]);
+        ranking.pointAward = Convert.ToInt64(data["point_award"]);
+        ranking.userPointAward = Convert.ToInt64(data["user_point_award"]);
+        ranking.userRankAward = Convert.ToInt64(data["user_rank_award"]);
+        ranking.abm.LeftTimeSynedDlegate = ranking.CountDown;
+        ranking.abm.LeftTime = Convert.ToInt64(data["remain_second"]);
+        ranking.remainSecond = ranking.abm.LeftTime;
+        ranking.awardList.Clear();
+        foreach (IDictionary row in (data["awards"] as IList) ?? new ArrayList())
+        {
+            SlotMachineRankingAwardItem award = new SlotMachineRankingAwardItem();
+            award.ranking = Convert.ToInt32(row["ranking"]);
+            award.award = Convert.ToInt64(row["award"]);
+            ranking.awardList.Add(award);
+        }
+        ParseSlotMachineRanking(data);
+    }
+
+    void ParseSlotMachineRanking(IDictionary data)
+    {
+        if (data == null)
+        {
+            return;
+        }
+        SlotMachineRankingManager ranking = Singleton<SlotMachineRankingManager>.Instance;
+        ranking.userPoint = Convert.ToInt64(data["user_point"]);
+        ranking.rankingList.Clear();
+        foreach (IDictionary row in (data["rank"] as IList) ?? new ArrayList())
+        {
+            SlotMachineRankingItem item = new SlotMachineRankingItem();
+            item.ranking = ranking.rankingList.Count;
+            item.userId = Convert.ToInt32(row["uid"]);
+            item.playerName = Convert.ToString(row["name"]);
+            item.points = Convert.ToInt64(row["point"]);
+            ranking.rankingList.Add(item);
+        }
+        if (ranking.loadRankingList != null)
+        {
+            ranking.loadRankingList();
+        }
+    }
+
+    void ParseSlotMachineRankingPointAward(IDictionary data)
+    {
+        if (data == null)
+        {
+            return;
+        }
+        SlotMachineRankingManager ranking = Singleton<SlotMachineRankingManager>.Instance;
+        ranking.userPointAward = Convert.ToInt64(data["award"]);
+        ranking.userPoint = Convert.ToInt64(data["user_point"]);
+        Singleton<Player>.Instance.GameChips = Convert.ToUInt64(data["money"]);
     }
 
     static void FillList<T>(List<T> list, IList rows) where T : new()
