@@ -8,7 +8,7 @@ using Xunit;
 
 namespace TexasHoldem.Tests
 {
-    /// <summary>The store popup and its tabs; the Adjust reports.</summary>
+    /// <summary>The store popup and its tabs; the Adjust reports; the purchase check.</summary>
     public class StoreViewTests
     {
         [Fact]
@@ -97,5 +97,43 @@ namespace TexasHoldem.Tests
                 Console.SetOut(console);
             }
         }
-}
+
+        [Fact]
+        public void ReceiptIsUnpaidUnlessATestSetsTheServerToPaid()
+        {
+            PopupCanvas canvas = Object.FindObjectOfType<PopupCanvas>();
+            if (canvas == null)
+            {
+                canvas = new GameObject("PopupCanvas", typeof(RectTransform)).AddComponent<PopupCanvas>();
+            }
+            Game.RunUntil(() => canvas.initialized);
+            GameServer.PlayerRecord p = Game.Server.NewPlayer();
+            Player.Instance.UserId = p.UserId;
+            IOSVerifyReceipt verify = new GameObject("Verify").AddComponent<IOSVerifyReceipt>();
+            string receipt = "{\"productId\":\"chips_2\"}";
+            ulong chips = p.Chips;
+            TextWriter console = Console.Out;
+            StringWriter log = new StringWriter();
+            Console.SetOut(log);
+            try
+            {
+                verify.Verify(new VerifyReceiptData { uid = p.UserId, productId = "chips_2", receipt = receipt });
+                Game.RunUntil(() => log.ToString().Contains("<returnNo>1</returnNo>"));
+                Engine.RunUntil(() => false, 0.3f);
+                Assert.Null(canvas.transform.Find("IAPSuccessBox"));
+                Assert.Equal(chips, p.Chips);
+
+                Game.Server.PurchasesPaid = true;
+                verify.Verify(new VerifyReceiptData { uid = p.UserId, productId = "chips_2", receipt = receipt });
+                Game.RunUntil(() => canvas.transform.Find("IAPSuccessBox") != null);
+                Assert.Equal(chips + ProductIds.chipsAmounts[1], p.Chips);
+                Assert.Contains("Adjust: event " + AdjustConfigs.buyIAP + ", revenue 4.99 USD", log.ToString());
+            }
+            finally
+            {
+                Game.Server.PurchasesPaid = false;
+                Console.SetOut(console);
+            }
+        }
+    }
 }
