@@ -117,7 +117,7 @@ public class RoomDataCenter : Singleton<RoomDataCenter>
     public Property<byte> state = new Property<byte>();
     public Property<byte> dealer = new Property<byte>();
     public Property<byte> timerPosition = new Property<byte>();
-    public Property<ActionValueInfo> action = new Property<ActionValueInfo>(new ActionValueInfo());
+    public Property<ActionValueInfo> action = new Property<ActionValueInfo> { Value = new ActionValueInfo() };
     public RoomBlindData blind = new RoomBlindData();
     public RoomPlayersData players = new RoomPlayersData();
     public RoomHandCardsData handCards = new RoomHandCardsData();
