@@ -7,18 +7,18 @@ using System.Text;
 
 public static class HttpRequests
 {
-    public static void StartHttpRequest(string url, string postData, Action<WWW, string> callback)
+    public static void StartHttpRequest(string url, string tag, Action<WWW, string> callback)
     {
-        MonoBehaviorSingleton<AssetManager>.Instance.StartCoroutine(Request(url, postData, callback));
+        MonoBehaviorSingleton<AssetManager>.Instance.StartCoroutine(Request(url, tag, callback));
     }
 
-    static IEnumerator Request(string url, string postData, Action<WWW, string> callback)
+    static IEnumerator Request(string url, string tag, Action<WWW, string> callback)
     {
-        WWW www = postData == null ? new WWW(url) : new WWW(url, Encoding.UTF8.GetBytes(postData));
+        WWW www = new WWW(url);
         yield return www;
         if (callback != null)
         {
-            callback(www, url);
+            callback(www, tag);
         }
         www.Dispose();
     }
