@@ -87,6 +87,9 @@ public class AMFDataCache : Singleton<AMFDataCache>
                     case AMFKeys.AMF_METHOD_TEXASACTIVITY_SLOTMACHINEACTIVITYPOINTAWARD:
                         ParseSlotMachineRankingPointAward(result as IDictionary);
                         break;
+                    case AMFKeys.AMF_METHOD_TEXASACTIVITY_GETMOBILEACTIVITYSTATUS:
+                        Singleton<ActivityManager>.Instance.ParseActivityData(result as IDictionary);
+                        break;
                 }
                 break;
         }
