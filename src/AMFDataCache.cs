@@ -88,7 +88,7 @@ public class AMFDataCache : Singleton<AMFDataCache>
                         ParseSlotMachineRankingPointAward(result as IDictionary);
                         break;
                     case AMFKeys.AMF_METHOD_TEXASACTIVITY_GETMOBILEACTIVITYSTATUS:
-                        Singleton<ActivityManager>.Instance.ParseActivityData(result as IDictionary);
+                        Singleton<ActivityManager>.Instance.ParseActivityData(reply);
                         break;
                 }
                 break;
