@@ -31,7 +31,7 @@ public class ChatManager : Singleton<ChatManager>
     public ArrayList GameMsgs = new ArrayList();
 
     //聊天的协议号：发送和广播同号
-    const ushort ChatCmd = 0x71C0;
+    const ushort ChatCmd = 0x71D0;
 
     GameObject chatView;
 

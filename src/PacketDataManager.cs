@@ -76,7 +76,7 @@ public class PacketDataManager : Singleton<PacketDataManager>
         { DefineFactory.SERVER_ONLINE_AWARD_TIME_MSG, OnlineTimeInfo.DecodeOnlineTimeInfo },
         { DefineFactory.SERVER_ONLINE_OR_NEXT_DAY_RES, OnlineTimeInfo.DecodeOnlineTimeInfo },
         { 0x71AA, ChampionshipRankListInfo.DecodeChampionshipRankListInfo },
-        { 0x71C0, ChatInfo.DecodeChatInfo },
+        { 0x71D0, ChatInfo.DecodeChatInfo },
         { (ushort)Protocol.C2S_BANK_SAVEGET, SaveGetChipsResult.DecodeSaveGetChipsResult },
     };
 

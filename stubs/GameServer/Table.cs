@@ -11,7 +11,7 @@ namespace GameServer
 {
     public partial class Server
     {
-        public const ushort ChatCmd = 0x71C0;
+        public const ushort ChatCmd = 0x71D0;
         public const uint SendChipsDayLimit = 50000;
         public const ushort BankruptHelp = 2000;
         public const byte BankruptTimesPerDay = 3;
