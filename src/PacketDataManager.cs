@@ -94,6 +94,7 @@ public class PacketDataManager : Singleton<PacketDataManager>
             objectStruct = SocketDecode.DecodeHeader(buffer);
         }
 
+        Singleton<DataCenter>.Instance.SocketDataDecodeCompleted(cmd, objectStruct);
         if (SocketDataDecodeCompleteMethod != null)
         {
             SocketDataDecodeCompleteMethod(cmd, objectStruct);

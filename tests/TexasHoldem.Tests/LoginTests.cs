@@ -180,7 +180,7 @@ namespace TexasHoldem.Tests
             UnityEngine.Object.Destroy(view);
         }
 
-        [Fact(Skip = "Fails on the integrated tree: not yet looked at")]
+        [Fact]
         public void AStaleTokenLogsInAgainOverHttpAndSocketSilently()
         {
             GuestInHall();
@@ -234,7 +234,7 @@ namespace TexasHoldem.Tests
             reloaded = true;
         }
 
-        [Fact(Skip = "Fails on the integrated tree: not yet looked at")]
+        [Fact(Skip = "The stand-in server answers a socket login with 0x6004 only, never 0x6005 (still in a room): the game goes back to the hall")]
         public void ResumingAfterThirtySecondsInARoomReconnectsAndReloadsTheRoom()
         {
             GuestInHall();
@@ -257,7 +257,7 @@ namespace TexasHoldem.Tests
             }
         }
 
-        [Fact(Skip = "Fails on the integrated tree: not yet looked at")]
+        [Fact]
         public void TheHiddenServerSwitchIsSavedReadAtTheNextStartAndLabelled()
         {
             AtLogin();
