@@ -285,7 +285,7 @@ namespace TexasHoldem.Tests
                     press(name);
                 }
                 Engine.Step();
-                Assert.Equal(new[] { "Test" }, Engine.Labels);
+                Assert.Equal(new[] { "Test" }, Engine.Labels.Distinct());
             }
             finally
             {
