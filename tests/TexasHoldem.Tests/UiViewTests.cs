@@ -117,7 +117,7 @@ namespace TexasHoldem.Tests
             Input.SetTouches();
         }
 
-        [Fact(Skip = "Fails on the integrated tree: not yet looked at")]
+        [Fact]
         public void BannersShowOneAtATimeByPriorityAndGoAfterTheirTimeOrASwipeUp()
         {
             GameServer.Server s = Game.Server;
