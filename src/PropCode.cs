@@ -7,7 +7,7 @@ using System.Collections.Generic;
 
 public static class PropCode
 {
-    public const ushort CLIENT_BUY_OBJECTS_REQ = 0x71C0;
+    public const ushort CLIENT_BUY_OBJECTS_REQ = 0x71C8;
 
     public static Packet RequestBuyObjects(byte type, uint id, int count, List<uint> uids)
     {
