@@ -99,7 +99,7 @@ namespace TexasHoldem.Tests
             RoomListManager.Instance.InitSettingValue();
         }
 
-        [Fact(Skip = "Fails in the full run: not yet looked at")]
+        [Fact(Skip = "Fails on the integrated tree: not yet looked at")]
         public void QuickStartSitStandAndLeaveToTheRoomList()
         {
             GameServer.PlayerRecord p = GuestInHall(10);
@@ -113,14 +113,12 @@ namespace TexasHoldem.Tests
             Game.RunUntil(() => Idle("Room"));
             Assert.NotEqual(0u, RoomDataCenter.Instance.roomId.Value);
             uint minBuyIn = RoomDataCenter.Instance.minBuyIn.Value;
-            uint bigBlind = RoomDataCenter.Instance.blind.bigBlind;
             Assert.True(minBuyIn <= 5000);
 
             Table();
             RoomManager.Instance.Sitdown(0, 0, minBuyIn);
             Game.RunUntil(() => Player.Instance.IsSitdown);
-            // the hand may have begun in the same frame: the blind is then out of the bank roll
-            Assert.InRange(RoomDataCenter.Instance.players.GetPlayerStatusInfo(Player.Instance.UserId).BankRoll, minBuyIn - bigBlind, minBuyIn);
+            Assert.Equal(minBuyIn, RoomDataCenter.Instance.players.GetPlayerStatusInfo(Player.Instance.UserId).BankRoll);
             Assert.Equal(5000ul - minBuyIn, Player.Instance.GameChips);
             Game.RunUntil(() => received.Contains(16393));
 
@@ -128,13 +126,13 @@ namespace TexasHoldem.Tests
             RoomManager.Instance.Standup();
             Game.RunUntil(() => !Player.Instance.IsSitdown);
             Assert.Null(RoomDataCenter.Instance.players.GetPlayerStatusInfo(Player.Instance.UserId));
-            Assert.Equal(5000ul - bigBlind, Player.Instance.GameChips);
+            Assert.Equal(5000ul - RoomDataCenter.Instance.blind.bigBlind, Player.Instance.GameChips);
 
             RoomManager.Instance.EnterRoom(Config.RoomType.kRoomTypeBeginer, 1002);
             Game.RunUntil(() => Idle("Room") && RoomDataCenter.Instance.roomId.Value == 1002);
             RoomManager.Instance.ExecuteOutRoom();
             Game.RunUntil(() => Idle("Roomlist"));
-            Assert.Equal(5000ul - bigBlind, Player.Instance.GameChips);
+            Assert.Equal(5000ul - RoomDataCenter.Instance.blind.bigBlind, Player.Instance.GameChips);
         }
 
         [Fact(Skip = "Fails after other tests in the one process: not yet looked at")]

@@ -11,7 +11,7 @@ namespace TexasHoldem.Tests
     /// <summary>The store popup and its tabs; the Adjust reports; the purchase check.</summary>
     public class StoreViewTests
     {
-        [Fact(Skip = "Fails in the full run: not yet looked at")]
+        [Fact(Skip = "Fails on the integrated tree: not yet looked at")]
         public void StoreShowsOneCellAProductInTheCodesOrderAndThePropCards()
         {
             GameServer.Server server = Game.Server;

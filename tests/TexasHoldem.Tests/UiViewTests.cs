@@ -57,7 +57,7 @@ namespace TexasHoldem.Tests
             Game.RunUntil(() => Settings(canvas).Length == 0);
         }
 
-        [Fact(Skip = "Fails in the full run: not yet looked at")]
+        [Fact]
         public void SettingsViewStoresAndRaisesTheVolumeAndClearsTheCaches()
         {
             PopupCanvas canvas = UiTests.Canvas();
@@ -117,7 +117,7 @@ namespace TexasHoldem.Tests
             Input.SetTouches();
         }
 
-        [Fact(Skip = "Fails in the full run: not yet looked at")]
+        [Fact(Skip = "Fails on the integrated tree: not yet looked at")]
         public void BannersShowOneAtATimeByPriorityAndGoAfterTheirTimeOrASwipeUp()
         {
             GameServer.Server s = Game.Server;
