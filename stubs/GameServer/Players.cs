@@ -1,7 +1,9 @@
 // Stand-in for the game's socket server: the socket login of a token that the HTTP login gave out
 // (0x5004: u32 userId, u16 length and the token) answered with 0x6004 and the player's PlayerInfo,
 // a wrong or stale token with 0x4000 code 7; a second login of a player ends the first one with
-// 0x4000 code 6; the level table (0x5002 → 0x6002).
+// 0x4000 code 6; a player still in a room gets 0x6005 with the room instead; the level table (0x5002 → 0x6002).
+using System.Linq;
+
 namespace GameServer
 {
     public partial class Server
@@ -34,6 +36,7 @@ namespace GameServer
                 SendError(client, ErrorToken);
                 return;
             }
+            Client old = clientTables.Keys.FirstOrDefault(c => c != client && c.UserId == userId);
             lock (clients)
             {
                 foreach (Client other in clients)
@@ -46,6 +49,22 @@ namespace GameServer
                 }
             }
             client.UserId = userId;
+            if (old != null)
+            {
+                // still in a room from the last socket: the new one takes its place and gets 0x6005 with the room
+                Table t = clientTables[old];
+                clientTables.Remove(old);
+                clientTables[client] = t;
+                t.clients[t.clients.IndexOf(old)] = client;
+                foreach (TableSeat s in t.seats.Where(s => s != null && s.client == old))
+                {
+                    s.client = client;
+                }
+                ByteBuffer b = PlayerInfoBody(p);
+                b.WriteBytes(RoomInfo(t, userId).ToArray());
+                client.Send(0x6005, b);
+                return;
+            }
             client.Send(0x6004, PlayerInfoBody(p));
             RoomsLogin(client);
         }

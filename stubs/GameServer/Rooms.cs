@@ -1,5 +1,6 @@
 // Stand-in for the game's room server: the room list, quick start, enter and leave a room, sit and
-// stand, and the hands of a table, played against one house player that checks or calls.
+// stand, and the hands of a table, played against one house player that checks or calls. A player whose
+// socket closes keeps a seat, and logs in again to it; a player standing leaves the room.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -323,6 +324,16 @@ namespace GameServer
             RemoveSeat(t, c.UserId);
             t.clients.Remove(c);
             clientTables.Remove(c);
+        }
+
+        /// <summary>A closed socket leaves its table, unless its player keeps a seat there to come back to (0x6005).</summary>
+        void SocketClosed(Client c)
+        {
+            Table t;
+            if (clientTables.TryGetValue(c, out t) && !t.seats.Any(s => s != null && s.client == c))
+            {
+                LeaveTable(c, t);
+            }
         }
 
         void OutRoom(Client c)

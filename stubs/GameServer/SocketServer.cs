@@ -116,6 +116,10 @@ namespace GameServer
             {
                 clients.Remove(client);
             }
+            lock (this)
+            {
+                SocketClosed(client);
+            }
         }
 
         /// <summary>Sends to every logged-in client that the filter takes.</summary>

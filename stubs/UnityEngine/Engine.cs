@@ -251,15 +251,9 @@ namespace UnityEngine
                 {
                     s.until = Time.time + s.seconds;
                 }
+                // as in the player, a coroutine that yields goes on in a later frame at the earliest
                 waiting = current ?? new object();
-                if (!(current is YieldInstruction) && !(current is CustomYieldInstruction))
-                {
-                    return;
-                }
-                if (Waiting())
-                {
-                    return;
-                }
+                return;
             }
         }
     }

@@ -70,7 +70,7 @@ namespace TexasHoldem.Tests
             return root.transform.Find(path).GetComponent<Text>().text;
         }
 
-        [Fact(Skip = "Fails on the integrated tree: not yet looked at")]
+        [Fact]
         public void CentreShowsOnePagePerActivityInOrderWithDotsTurnsAndCloses()
         {
             InHall();
@@ -100,7 +100,7 @@ namespace TexasHoldem.Tests
             Game.RunUntil(() => Object.FindObjectOfType<Activity>() == null && Object.FindObjectOfType<HavntActivity>() == null);
         }
 
-        [Fact(Skip = "Fails on the integrated tree: not yet looked at")]
+        [Fact]
         public void AnEndedActivityLeavesAndARechargeResultReachesTheRechargeManagers()
         {
             PlayerRecord p = InHall();
@@ -124,7 +124,7 @@ namespace TexasHoldem.Tests
             Player.Instance.UserEx.isPay = 0;
         }
 
-        [Fact(Skip = "Fails on the integrated tree: not yet looked at")]
+        [Fact]
         public void RechargePromotionPageShowsItsRangeAndDates()
         {
             InHall();
@@ -136,7 +136,7 @@ namespace TexasHoldem.Tests
             Close(centre);
         }
 
-        [Fact(Skip = "Fails on the integrated tree: not yet looked at")]
+        [Fact]
         public void ChristmasPagesShowTheirDataAwardsAndExpiry()
         {
             PlayerRecord p = InHall();
@@ -160,7 +160,7 @@ namespace TexasHoldem.Tests
             Close(centre);
         }
 
-        [Fact(Skip = "Fails on the integrated tree: not yet looked at")]
+        [Fact]
         public void ClosingTheCentreLeavesTheChristmasRechargeListed()
         {
             InHall();
@@ -170,7 +170,7 @@ namespace TexasHoldem.Tests
             Assert.Contains(ActivityManager.Instance.commonActivitys, a => a.id == 28);
         }
 
-        [Fact(Skip = "Fails on the integrated tree: not yet looked at")]
+        [Fact]
         public void ChallengePagesCountDownAndProgressStartAndFinishReachTheBanners()
         {
             PlayerRecord p = InHall();
@@ -188,7 +188,7 @@ namespace TexasHoldem.Tests
             Game.RunUntil(() => ChallengeManager.Instance.challengeData != null && ChallengeManager.Instance.challengeData.infos[0].values[3] > 0);
         }
 
-        [Fact(Skip = "Fails on the integrated tree: not yet looked at")]
+        [Fact]
         public void GuessCardsRankingShowsThePlayersBestPrizeAndTheRulesTheLimit()
         {
             PlayerRecord p = InHall();
@@ -206,7 +206,7 @@ namespace TexasHoldem.Tests
             Game.RunUntil(() => Object.FindObjectOfType<GuessCardsRanking>() == null);
         }
 
-        [Fact(Skip = "Fails on the integrated tree: not yet looked at")]
+        [Fact]
         public void JackpotPopupPagesTheWinnersAndSwitchesAutoBuy()
         {
             PlayerRecord p = InHall();

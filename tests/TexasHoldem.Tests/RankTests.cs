@@ -67,7 +67,7 @@ namespace TexasHoldem.Tests
             return parent;
         }
 
-        [Fact(Skip = "Fails on the integrated tree: not yet looked at")]
+        [Fact]
         public void DailyAndWeeklyChampionshipsCountDownSignUpAndOpenTheirEntry()
         {
             GameServer.PlayerRecord me = InHall();
@@ -113,7 +113,7 @@ namespace TexasHoldem.Tests
             Object.Destroy(weekly.gameObject);
         }
 
-        [Fact(Skip = "Fails on the integrated tree: not yet looked at")]
+        [Fact]
         public void RankingsLastResultsTipsAndBroadcasts()
         {
             GameServer.PlayerRecord me = InHall();
@@ -163,7 +163,7 @@ namespace TexasHoldem.Tests
             Object.Destroy(parent);
         }
 
-        [Fact(Skip = "Fails on the integrated tree: not yet looked at")]
+        [Fact]
         public void LevelTableLevelsAndALevelUpWithItsPopupChipsAndNextAward()
         {
             GameServer.PlayerRecord me = InHall();
@@ -193,7 +193,7 @@ namespace TexasHoldem.Tests
             Object.Destroy(parent);
         }
 
-        [Fact(Skip = "Fails on the integrated tree: not yet looked at")]
+        [Fact]
         public void OnlineRewardCountsDownAndItsAwardShowsABanner()
         {
             GameServer.PlayerRecord me = InHall();
@@ -250,11 +250,12 @@ namespace TexasHoldem.Tests
             view.Close();
         }
 
-        [Fact(Skip = "Fails on the integrated tree: not yet looked at")]
+        [Fact]
         public void FeedbackSentWithAndWithoutAPictureRepliedAndItsThreadShown()
         {
             GameServer.PlayerRecord me = InHall();
-            Assert.Contains(Singleton<FeedbackManage>.Instance.faqDatas, f => f.id == 1);
+            Singleton<XMLResourceConfig>.Instance.RequestFAQResourceConfig();
+            Game.RunUntil(() => Singleton<FeedbackManage>.Instance.faqDatas.Any(f => f.id == 1));
             Singleton<FeedbackManage>.Instance.ShowFeedbackView();
             FeedbackView view = Shown<FeedbackView>();
             Game.RunUntil(() => view.faqContent.transform.childCount == Singleton<FeedbackManage>.Instance.faqDatas.Count);
@@ -317,7 +318,7 @@ namespace TexasHoldem.Tests
             }
         }
 
-        [Fact(Skip = "Fails on the integrated tree: not yet looked at")]
+        [Fact]
         public void VipConfigLoadsAndStepsAreReportedOnce()
         {
             GameServer.PlayerRecord me = InHall();
@@ -327,6 +328,8 @@ namespace TexasHoldem.Tests
             XMLConfig.VIPCard gold = (XMLConfig.VIPCard)Singleton<VIPManager>.Instance.vipList.First(p => ((XMLConfig.VIPCard)p).vipLevel == 2);
             Assert.Equal(20000, gold.dayMoney);
 
+            // the login's own step report may still be on its way
+            Engine.RunUntil(() => false, 1f);
             int reports = 0;
             AMFManager.AmfCallbackDelegateMethod count = (className, methodName, data) => reports += methodName == "stepChange" ? 1 : 0;
             MonoBehaviorSingleton<AMFManager>.Instance.AmfCallbackDelegate += count;
@@ -336,7 +339,8 @@ namespace TexasHoldem.Tests
             steps.SendStepChange(StepChange.enterRoom);
             steps.SendStepChange(StepChange.enterRoom);
             steps.SendStepChange(StepChange.endPlay);
-            Game.RunUntil(() => me.Step == (int)StepChange.endPlay);
+            Game.RunUntil(() => me.Step == (int)StepChange.endPlay && reports >= 2);
+            Engine.RunUntil(() => false, 1f);
             Assert.Equal(2, reports);
             MonoBehaviorSingleton<AMFManager>.Instance.AmfCallbackDelegate -= count;
         }

@@ -49,6 +49,12 @@ namespace TexasHoldem.Tests
                 BootScene.Load();
             }
             Game.RunUntil(() => !TaskManager.Instance.isExecuting);
+            if (Idle("Room"))
+            {
+                // out of the room first: the server keeps a seat for a player whose socket closes
+                RoomManager.Instance.ExecuteOutRoom();
+                Game.RunUntil(() => !TaskManager.Instance.isExecuting && !Idle("Room"));
+            }
             if (SocketManager.Instance.IsSocketConnect())
             {
                 LoginManager.Instance.Logout();
@@ -85,7 +91,7 @@ namespace TexasHoldem.Tests
             return info != null && me != null && info.timerNo == me.seatNo && info.avInfo.playerActionType < 5 && RoomManager.Instance.State == GameState.Playing;
         }
 
-        [Fact(Skip = "Fails after other tests in the one process: not yet looked at")]
+        [Fact]
         public void RoomListArrivesAtLoginSortedSearchedAndFiltered()
         {
             GuestInHall(5000);
@@ -99,7 +105,7 @@ namespace TexasHoldem.Tests
             RoomListManager.Instance.InitSettingValue();
         }
 
-        [Fact(Skip = "Fails on the integrated tree: not yet looked at")]
+        [Fact]
         public void QuickStartSitStandAndLeaveToTheRoomList()
         {
             GameServer.PlayerRecord p = GuestInHall(10);
@@ -113,12 +119,14 @@ namespace TexasHoldem.Tests
             Game.RunUntil(() => Idle("Room"));
             Assert.NotEqual(0u, RoomDataCenter.Instance.roomId.Value);
             uint minBuyIn = RoomDataCenter.Instance.minBuyIn.Value;
+            uint bigBlind = RoomDataCenter.Instance.blind.bigBlind;
             Assert.True(minBuyIn <= 5000);
 
             Table();
             RoomManager.Instance.Sitdown(0, 0, minBuyIn);
             Game.RunUntil(() => Player.Instance.IsSitdown);
-            Assert.Equal(minBuyIn, RoomDataCenter.Instance.players.GetPlayerStatusInfo(Player.Instance.UserId).BankRoll);
+            // the hand may have begun in the same frame: the blind is then out of the bank roll
+            Assert.InRange(RoomDataCenter.Instance.players.GetPlayerStatusInfo(Player.Instance.UserId).BankRoll, minBuyIn - bigBlind, minBuyIn);
             Assert.Equal(5000ul - minBuyIn, Player.Instance.GameChips);
             Game.RunUntil(() => received.Contains(16393));
 
@@ -126,16 +134,16 @@ namespace TexasHoldem.Tests
             RoomManager.Instance.Standup();
             Game.RunUntil(() => !Player.Instance.IsSitdown);
             Assert.Null(RoomDataCenter.Instance.players.GetPlayerStatusInfo(Player.Instance.UserId));
-            Assert.Equal(5000ul - RoomDataCenter.Instance.blind.bigBlind, Player.Instance.GameChips);
+            Assert.Equal(5000ul - bigBlind, Player.Instance.GameChips);
 
             RoomManager.Instance.EnterRoom(Config.RoomType.kRoomTypeBeginer, 1002);
             Game.RunUntil(() => Idle("Room") && RoomDataCenter.Instance.roomId.Value == 1002);
             RoomManager.Instance.ExecuteOutRoom();
             Game.RunUntil(() => Idle("Roomlist"));
-            Assert.Equal(5000ul - RoomDataCenter.Instance.blind.bigBlind, Player.Instance.GameChips);
+            Assert.Equal(5000ul - bigBlind, Player.Instance.GameChips);
         }
 
-        [Fact(Skip = "Fails after other tests in the one process: not yet looked at")]
+        [Fact]
         public void AHandFromTheDealToTheShowdownAndTheClearedTable()
         {
             GuestInHall(1000);
@@ -183,7 +191,7 @@ namespace TexasHoldem.Tests
             Assert.Equal((Config.PokerType)0, PokerTypeCalculate.Instance.PokerType);
         }
 
-        [Fact(Skip = "Fails after other tests in the one process: not yet looked at")]
+        [Fact]
         public void APreSelectedCheckOrFoldFiresOnMyTurnAndAllInSendsMyStack()
         {
             GuestInHall(1000);

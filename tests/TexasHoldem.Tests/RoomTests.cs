@@ -214,7 +214,7 @@ namespace TexasHoldem.Tests
             }
         }
 
-        [Fact(Skip = "Fails on the integrated tree: not yet looked at")]
+        [Fact]
         public void AFoldEndsTheHandWithoutShowdownAndAnAllInRunsOutTheBoard()
         {
             using (TableClient me = new TableClient(1000))

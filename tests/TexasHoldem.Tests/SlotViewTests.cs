@@ -70,7 +70,7 @@ namespace TexasHoldem.Tests
             Singleton<Player>.Instance.IsSitdown = seated;
             manager.slotLevel = SlotLevel.Slot_Default;
             manager.ShowSlotView();
-            Engine.Step();
+            Engine.RunUntil(() => manager.slotMachine != null, 5f);
             if (manager.slotMachine == null)
             {
                 return null;
@@ -80,7 +80,7 @@ namespace TexasHoldem.Tests
             return view;
         }
 
-        [Fact(Skip = "Fails on the integrated tree: not yet looked at")]
+        [Fact]
         public void SlotOpensWhenSeatedAtTheTablesBetLevel()
         {
             Login(100000);
@@ -92,7 +92,7 @@ namespace TexasHoldem.Tests
             Game.RunUntil(() => !Singleton<SlotManager>.Instance.isOpen);
         }
 
-        [Fact(Skip = "Fails on the integrated tree: not yet looked at")]
+        [Fact]
         public void SlotSpinsByTheLeverAndByTheAutoSpinAtTheChosenLevelThenShowsThePaytableAndCloses()
         {
             GameServer.Server server = Game.Server;
@@ -156,7 +156,7 @@ namespace TexasHoldem.Tests
             Game.RunUntil(() => !Singleton<SlotManager>.Instance.isOpen && machine == null);
         }
 
-        [Fact(Skip = "Fails on the integrated tree: not yet looked at")]
+        [Fact]
         public void BigSlotResumesFreeSpinsSpinsItsLinesAndKeepsItsMusicSwitches()
         {
             GameServer.Server server = Game.Server;
@@ -274,7 +274,7 @@ namespace TexasHoldem.Tests
             Object.Destroy(view);
         }
 
-        [Fact(Skip = "Fails on the integrated tree: not yet looked at")]
+        [Fact]
         public void SlotRankingPopupListsPlayersAwardsPointsAndRulesAndTheBigSlotActivityShowsItsPointTable()
         {
             GameServer.Server server = Game.Server;

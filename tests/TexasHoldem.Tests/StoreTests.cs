@@ -35,7 +35,7 @@ namespace TexasHoldem.Tests
             return (T)first.Value;
         }
 
-        [Fact(Skip = "Fails on the integrated tree: not yet looked at")]
+        [Fact]
         public void BuyingAPropTakesItsCoinsOrAnswersWhyNot()
         {
             GameServer.PlayerRecord p = Game.Server.NewPlayer();

@@ -11,7 +11,7 @@ namespace TexasHoldem.Tests
     /// <summary>The store popup and its tabs; the Adjust reports; the purchase check.</summary>
     public class StoreViewTests
     {
-        [Fact(Skip = "Fails on the integrated tree: not yet looked at")]
+        [Fact]
         public void StoreShowsOneCellAProductInTheCodesOrderAndThePropCards()
         {
             GameServer.Server server = Game.Server;

@@ -61,6 +61,12 @@ namespace TexasHoldem.Tests
                 BootScene.Load();
             }
             Game.RunUntil(() => !TaskManager.Instance.isExecuting);
+            if (Idle("Room"))
+            {
+                // out of the room first: the server keeps a seat for a player whose socket closes
+                RoomManager.Instance.ExecuteOutRoom();
+                Game.RunUntil(() => !TaskManager.Instance.isExecuting && !Idle("Room"));
+            }
             if (SocketManager.Instance.IsSocketConnect())
             {
                 LoginManager.Instance.Logout();
@@ -155,7 +161,7 @@ namespace TexasHoldem.Tests
             Assert.Equal("free again", ((Model.ChatInfo)ChatManager.Instance.ChatMsgs[0]).msg);
         }
 
-        [Fact(Skip = "Fails in the full run: not yet looked at")]
+        [Fact]
         public void SendChipsDayLimitAndRefusal()
         {
             GameServer.PlayerRecord p = GuestInRoom(100000);

@@ -33,7 +33,7 @@ namespace TexasHoldem.Tests
             Assert.Equal(string.Empty, LocalizeString.LocalizeStringKey("no_such_key"));
         }
 
-        [Fact(Skip = "Fails after other tests in the one process: not yet looked at")]
+        [Fact]
         public void TipShowsItsMessageAndGoesAway()
         {
             PopupCanvas canvas = Canvas();

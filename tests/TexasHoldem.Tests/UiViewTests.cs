@@ -21,7 +21,7 @@ namespace TexasHoldem.Tests
             return canvas.GetComponentsInChildren<SettingView>();
         }
 
-        [Fact(Skip = "Fails after other tests in the one process: not yet looked at")]
+        [Fact]
         public void PopupQueueOpensOneAtATimeInTheScenesItsInfosApplyTo()
         {
             PopupCanvas canvas = UiTests.Canvas();
@@ -117,7 +117,7 @@ namespace TexasHoldem.Tests
             Input.SetTouches();
         }
 
-        [Fact(Skip = "Fails on the integrated tree: not yet looked at")]
+        [Fact]
         public void BannersShowOneAtATimeByPriorityAndGoAfterTheirTimeOrASwipeUp()
         {
             GameServer.Server s = Game.Server;
