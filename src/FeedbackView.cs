@@ -21,6 +21,7 @@ public class FeedbackView : MonoBehaviour
     public Sprite submitImgDefaultSprite;
 
     private Object cellPrefab;
+    private Object faqPrefab;
     private List<FeedbackCell> cells = new List<FeedbackCell>();
 
     void Start()
@@ -42,7 +43,9 @@ public class FeedbackView : MonoBehaviour
         {
             if (requester != null && this != null)
             {
-                ShowFAQ(requester.GetObject("FAQCell"));
+                faqPrefab = requester.GetObject("FAQCell");
+                Singleton<XMLResourceConfig>.Instance.FAQConfigRequestComplatedDelegate = ShowFAQ;
+                Singleton<XMLResourceConfig>.Instance.RequestFAQResourceConfig();
             }
         });
     }
@@ -53,18 +56,20 @@ public class FeedbackView : MonoBehaviour
         FeedbackManage.Instance.FeedbackResultHandele -= FeedbackResult;
         FeedbackManage.Instance.readFeedbackImageCompletedHandler -= ReadFeedbackImageCompleted;
         FeedbackManage.Instance.SelectedImgTexture = null;
+        Singleton<XMLResourceConfig>.Instance.FAQConfigRequestComplatedDelegate = null;
     }
 
-    void ShowFAQ(Object prefab)
+    /// <summary>The FAQ of its config file, fetched when the view opens.</summary>
+    void ShowFAQ()
     {
-        if (prefab == null)
+        if (faqPrefab == null || this == null)
         {
             return;
         }
         float y = 0;
         foreach (FAQData data in FeedbackManage.Instance.faqDatas)
         {
-            GameObject item = Instantiate(prefab) as GameObject;
+            GameObject item = Instantiate(faqPrefab) as GameObject;
             item.transform.SetParent(faqContent.transform, false);
             FAQCell cell = item.GetComponent<FAQCell>();
             cell.numberTitle.text = data.id + ".";

@@ -254,11 +254,12 @@ namespace TexasHoldem.Tests
         public void FeedbackSentWithAndWithoutAPictureRepliedAndItsThreadShown()
         {
             GameServer.PlayerRecord me = InHall();
-            Singleton<XMLResourceConfig>.Instance.RequestFAQResourceConfig();
-            Game.RunUntil(() => Singleton<FeedbackManage>.Instance.faqDatas.Any(f => f.id == 1));
             Singleton<FeedbackManage>.Instance.ShowFeedbackView();
             FeedbackView view = Shown<FeedbackView>();
-            Game.RunUntil(() => view.faqContent.transform.childCount == Singleton<FeedbackManage>.Instance.faqDatas.Count);
+            // the view fetches the FAQ config and shows a cell a question
+            Game.RunUntil(() => view.faqContent.transform.childCount > 0);
+            Assert.Equal(Singleton<FeedbackManage>.Instance.faqDatas.Count, view.faqContent.transform.childCount);
+            Assert.Contains(Singleton<FeedbackManage>.Instance.faqDatas, f => f.id == 1);
 
             view.titleInput.text = "Chips";
             view.contextInput.text = "Where are my chips?";
