@@ -418,8 +418,21 @@ namespace GameServer
                 b.WriteUlong(t.bigBlind);
                 b.WriteByte(me != null ? me.cards[0] : (byte)0);
                 b.WriteByte(me != null ? me.cards[1] : (byte)0);
-                b.WriteUint(0);
-                b.WriteUlong(0);
+                // the jackpot's auto-buy pays each hand at its begin, from the chips off the table, or fails
+                byte[] flags;
+                bool bought = false;
+                if (me != null && jackpotFlags.TryGetValue(c.UserId, out flags) && flags[0] == 1)
+                {
+                    bought = me.player.Chips >= JackpotCost;
+                    if (bought)
+                    {
+                        me.player.Chips -= JackpotCost;
+                        jackpotPot += JackpotCost;
+                    }
+                    flags[1] = (byte)(bought ? 1 : 0);
+                }
+                b.WriteUint(bought ? 1u : 0u);
+                b.WriteUlong(bought ? me.player.Chips : 0);
                 List<byte> all = HandSeats(t);
                 b.WriteByte((byte)all.Count);
                 foreach (byte s in all)

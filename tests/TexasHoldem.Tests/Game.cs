@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -25,6 +26,22 @@ namespace TexasHoldem.Tests
                 }
                 return server;
             }
+        }
+
+        /// <summary>The text of the one banner shown under the parent, or empty.</summary>
+        public static string ShownBanner(GameObject parent)
+        {
+            UnityEngine.UI.Text[] texts = parent.GetComponentsInChildren<UnityEngine.UI.Text>().Where(t => t.name == "ContentText").ToArray();
+            return texts.Length == 1 ? texts[0].text : string.Empty;
+        }
+
+        /// <summary>A layer for the banners, as the hall gives the banner manager.</summary>
+        public static GameObject BannerParent()
+        {
+            GameObject parent = new GameObject("Banners", typeof(RectTransform));
+            new GameObject("Target", typeof(RectTransform)).transform.SetParent(parent.transform, false);
+            Singleton<BannerManager>.Instance.bannerLayerParent = parent;
+            return parent;
         }
 
         /// <summary>Runs frames until the condition holds; fails the test after the seconds.</summary>

@@ -53,19 +53,6 @@ namespace TexasHoldem.Tests
             return Object.FindObjectOfType<T>();
         }
 
-        static string ShownBanner(GameObject parent)
-        {
-            Text[] texts = parent.GetComponentsInChildren<Text>().Where(t => t.name == "ContentText").ToArray();
-            return texts.Length == 1 ? texts[0].text : string.Empty;
-        }
-
-        static GameObject BannerParent()
-        {
-            GameObject parent = new GameObject("RankBanners", typeof(RectTransform));
-            new GameObject("Target", typeof(RectTransform)).transform.SetParent(parent.transform, false);
-            Singleton<BannerManager>.Instance.bannerLayerParent = parent;
-            return parent;
-        }
 
         [Fact]
         public void DailyAndWeeklyChampionshipsCountDownSignUpAndOpenTheirEntry()
@@ -144,18 +131,18 @@ namespace TexasHoldem.Tests
             }
             Game.RunUntil(() => tipsText.text == "3/20");
 
-            GameObject parent = BannerParent();
+            GameObject parent = Game.BannerParent();
             lock (Game.Server)
             {
                 Game.Server.ChampionshipCountdown((byte)Config.ChampionshipType.KDaily1M, 3, 102);
             }
             string name = LocalizeString.LocalizeStringKey("championship_name_100w");
-            Game.RunUntil(() => ShownBanner(parent).Contains(name) && ShownBanner(parent).Contains("3"));
+            Game.RunUntil(() => Game.ShownBanner(parent).Contains(name) && Game.ShownBanner(parent).Contains("3"));
             lock (Game.Server)
             {
                 Game.Server.ChampionshipWinner(me, (int)Config.ChampionshipType.kWeekly5M, 5000000);
             }
-            Game.RunUntil(() => ShownBanner(parent).Contains(GameObjectUtility.cutNickName(me.NickName)), 15f);
+            Game.RunUntil(() => Game.ShownBanner(parent).Contains(GameObjectUtility.cutNickName(me.NickName)), 15f);
             Object.Destroy(ranking.gameObject);
             Object.Destroy(results.gameObject);
             Object.Destroy(tips.gameObject);
@@ -177,7 +164,7 @@ namespace TexasHoldem.Tests
             Assert.Equal((uint)GameServer.Server.MaxLevel, LevelManager.TotleExpToLevel(last));
             Assert.Equal((uint)GameServer.Server.MaxLevel, LevelManager.TotleExpToLevel(last + 1000));
 
-            GameObject parent = BannerParent();
+            GameObject parent = Game.BannerParent();
             lock (Game.Server)
             {
                 me.Exp = 0;
@@ -189,7 +176,7 @@ namespace TexasHoldem.Tests
             Assert.Equal(me.Chips, Singleton<Player>.Instance.GameChips);
             view.Close();
             string next = string.Format(LocalizeString.LocalizeStringKey("upgrade_msg2"), NumberFormatter.ValueToStringAddCommaMoney(3000));
-            Game.RunUntil(() => ShownBanner(parent) == next);
+            Game.RunUntil(() => Game.ShownBanner(parent) == next);
             Object.Destroy(parent);
         }
 
@@ -205,13 +192,13 @@ namespace TexasHoldem.Tests
             Game.RunUntil(() => online.OnlineTimeAward != null && online.OnlineTimeAward.time == 2);
             Game.RunUntil(() => online.OnlineTimeAward.time == 0, 5f);
 
-            GameObject parent = BannerParent();
+            GameObject parent = Game.BannerParent();
             ulong chips = me.Chips;
             MonoBehaviorSingleton<SocketManager>.Instance.SendPacket(OnlineAwardCode.RequestOnlineReward());
             Game.RunUntil(() => online.isCheckOnlineAward);
             Assert.Equal(chips + 500, Singleton<Player>.Instance.GameChips);
             Assert.Null(online.OnlineTimeAward);
-            Game.RunUntil(() => ShownBanner(parent) == string.Format(LocalizeString.LocalizeStringKey("online_reward"), 500));
+            Game.RunUntil(() => Game.ShownBanner(parent) == string.Format(LocalizeString.LocalizeStringKey("online_reward"), 500));
             Object.Destroy(parent);
         }
 
