@@ -133,6 +133,9 @@ namespace TexasHoldem.Tests
             Game.RunUntil(() => TextAt(page, "ActivityDate") != string.Empty);
             Assert.Equal("+" + NumberFormatter.ValueToStringWithPercent(0.1f) + "~" + NumberFormatter.ValueToStringWithPercent(0.5f), TextAt(page, "PromotionArea"));
             Assert.Equal(100000, ActivityManager.Instance.rechargePromotionManager.startRecharge);
+            page.transform.Find("GetChipBtn").GetComponent<Button>().onClick.Invoke();
+            Game.RunUntil(() => GameObject.Find("StoreView(Clone)") != null);
+            PopupsManager.Instance.Remove(GameObject.Find("StoreView(Clone)"));
             Close(centre);
         }
 
