@@ -16,6 +16,18 @@ public class VersionUpdateManager : Singleton<VersionUpdateManager>
 
     public void RequestVersionUpdateXml()
     {
+        string url = "http://" + VersionUpdateUrl.host + "/" + PathDefault.loginPath + "/" + VersionUpdateUrl.countryPath + "/" + VersionUpdateUrl.fileName;
+        HttpRequests.StartHttpRequest(url, VersionUpdateUrl.fileName, (WWW www, string tag) =>
+        {
+            if (string.IsNullOrEmpty(www.error))
+            {
+                ParseXml(www.text);
+                if (result.VersionCode > Singleton<VersionUpdatePlugin>.Instance.GetVersionCode())
+                {
+                    ShowUpdateVersionDlg();
+                }
+            }
+        });
     }
 
     public void ShowUpdateVersionDlg()

@@ -22,7 +22,9 @@ public static class BootScene
 
         PopupCanvas popupCanvas = Root<PopupCanvas>("PopupCanvas");
         BannerCanvas bannerCanvas = Root<BannerCanvas>("BannerCanvas");
-        Set(bannerCanvas, "bannerLayerParent", Child(bannerCanvas.gameObject, "BannerLayers"));
+        GameObject bannerLayers = Child(bannerCanvas.gameObject, "BannerLayers");
+        new GameObject("Target", typeof(RectTransform)).transform.SetParent(bannerLayers.transform, false);
+        Set(bannerCanvas, "bannerLayerParent", bannerLayers);
 
         LoadingCanvas loading = Root<LoadingCanvas>("LoadingCanvas");
         Set(loading, "progressSlider", Child(loading.gameObject, "Slider").AddComponent<Slider>());

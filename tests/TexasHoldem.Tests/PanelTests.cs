@@ -1,0 +1,154 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+using Object = UnityEngine.Object;
+
+namespace TexasHoldem.Tests
+{
+    /// <summary>The Facebook deep link and the GCM messages; the version-update dialog; the hall's test panel.</summary>
+    public class PanelTests
+    {
+        static void GuestInHall()
+        {
+            GameServer.Server s = Game.Server;
+            if (Object.FindObjectOfType<ApplicationManager>() == null)
+            {
+                BootScene.Load();
+            }
+            Game.RunUntil(() => !TaskManager.Instance.isExecuting);
+            if (!SocketManager.Instance.IsSocketConnect())
+            {
+                LoginManager.Instance.TouristLoginTask();
+                Game.RunUntil(() => !TaskManager.Instance.isExecuting && SceneLoaderManager.Instance.currentSceneName == "Hall" && SocketManager.Instance.IsSocketConnect());
+            }
+        }
+
+        static Transform Popup(string name)
+        {
+            return Object.FindObjectOfType<PopupCanvas>().transform.Find(name);
+        }
+
+        [Fact]
+        public void DeepLinkIsSavedThenParsedAtLoginAndGcmIdAndMessagesAreSaved()
+        {
+            GuestInHall();
+            LoginManager.Instance.Logout();
+            Game.RunUntil(() => !TaskManager.Instance.isExecuting && SceneLoaderManager.Instance.currentSceneName == "Login");
+            // the messages of the SDK and of the Java plugin
+            GameObject receiver = new GameObject("PurchaseCallback");
+            FBApplink applink = receiver.AddComponent<FBApplink>();
+            PurchaseCallback plugin = receiver.AddComponent<PurchaseCallback>();
+
+            // a link to this app's own uuid is not kept; another waits for the login and is parsed there
+            applink.OnGetDeepLinkComplete("{\"deep_link\":\"evrebex%3A%2F%2Fuuid-" + IOSVersionDiffs.appId + "%3D42\"}");
+            Assert.Equal(string.Empty, PlayerPrefs.GetString("Applink", string.Empty));
+            applink.OnGetDeepLinkComplete("{\"deep_link\":\"evrebex%3A%2F%2Fhall%3Fgift%3D1\"}");
+            Assert.Equal("evrebex://hall?gift=1", PlayerPrefs.GetString("Applink"));
+            LoginManager.Instance.TouristLoginTask();
+            Game.RunUntil(() => !TaskManager.Instance.isExecuting && SceneLoaderManager.Instance.currentSceneName == "Hall");
+            Assert.Equal(string.Empty, PlayerPrefs.GetString("Applink"));
+
+            // logged in: parsed at once
+            applink.OnGetDeepLinkComplete("{\"deep_link\":\"evrebex%3A%2F%2Fstore\"}");
+            Assert.Equal(string.Empty, PlayerPrefs.GetString("Applink"));
+
+            plugin.GetGcmId("gcm-7");
+            plugin.GetGcmMsg("{\"msg\":\"chips\"}");
+            plugin.GetApplnkData("evrebex://room");
+            Assert.Equal("gcm-7", Singleton<AndroidIAP>.Instance.gcmRegisteId);
+            Assert.Equal("{\"msg\":\"chips\"}", PlayerPrefs.GetString("Gcm"));
+            Assert.Equal("evrebex://room", PlayerPrefs.GetString("Applink"));
+            Object.Destroy(receiver);
+        }
+
+        [Fact]
+        public void VersionFileOpensTheUpdateDialogWithItsDownloadUrl()
+        {
+            GuestInHall();
+            VersionUpdateManager versions = Singleton<VersionUpdateManager>.Instance;
+            versions.RequestVersionUpdateXml();
+            Game.RunUntil(() => Popup("VersionDownload") != null);
+            Assert.Equal(GameServer.Server.LastVersionCode, versions.result.VersionCode);
+            Assert.StartsWith("A new version is available", Popup("VersionDownload").Find("Msg").GetComponent<Text>().text);
+            Popup("VersionDownload").Find("Sure").GetComponent<Button>().onClick.Invoke();
+            Assert.Equal("TexasHoldem.apk", versions.fileName);
+            Assert.Equal("http://" + VersionUpdateUrl.host + "/android/brasil/TexasHoldem.apk", versions.GetDownloadUrl());
+
+            // a full URL or a path from the host's root is taken as it is
+            versions.result.Url = "https://cdn.example/apk/b.apk";
+            Assert.Equal("https://cdn.example/apk/b.apk", versions.GetDownloadUrl());
+            versions.result.Url = "/apk/c.apk";
+            Assert.Equal("http://" + VersionUpdateUrl.host + "/apk/c.apk", versions.GetDownloadUrl());
+            Assert.Equal("c.apk", versions.fileName);
+        }
+
+        [Fact]
+        public void TestPanelStepsEachGroupThroughTheRealServicesAndWrapsRound()
+        {
+            GuestInHall();
+            GameObject canvas = new GameObject("Canvas", typeof(RectTransform));
+            GameObject panel = new GameObject("ScreenshooterView", typeof(RectTransform));
+            panel.transform.SetParent(canvas.transform, false);
+            foreach (string name in Enumerable.Range(1, 14).Select(i => "Btn" + i).Append("Close"))
+            {
+                new GameObject(name, typeof(RectTransform), typeof(Button)).transform.SetParent(panel.transform, false);
+            }
+            panel.AddComponent<ScreenshooterView>();
+            Engine.Step();
+            Func<int, Button> button = i => panel.transform.Find(i == 0 ? "Close" : "Btn" + i).GetComponent<Button>();
+            GameObject banners = Singleton<BannerManager>.Instance.bannerLayerParent;
+
+            // the first of group 1: a banner and the other-device box
+            button(1).onClick.Invoke();
+            Game.RunUntil(() => Popup("PlayerOpenSessionAtOtherDeviceBox") != null && banners.GetComponentsInChildren<Text>().Any(t => t.text == LocalizeString.EnglishStringKey("cut_connect_msg")));
+            Singleton<PopupsManager>.Instance.Remove("PlayerOpenSessionAtOtherDeviceBox");
+            // then a version banner and the network box; after the 13th, a blank press, and the first again
+            button(1).onClick.Invoke();
+            button(1).onClick.Invoke();
+            Game.RunUntil(() => Popup("NetworkErrorBox") != null);
+            for (int press = 3; press <= 13; press++)
+            {
+                button(1).onClick.Invoke();
+            }
+            Engine.RunUntil(() => false, 0.3f);
+            Assert.Null(Popup("PlayerOpenSessionAtOtherDeviceBox"));
+            button(1).onClick.Invoke();
+            Game.RunUntil(() => Popup("PlayerOpenSessionAtOtherDeviceBox") != null);
+
+            // every other group runs through once and round again, with no fault
+            TextWriter console = Console.Out;
+            StringWriter log = new StringWriter();
+            Console.SetOut(log);
+            try
+            {
+                for (int i = 2; i <= 14; i++)
+                {
+                    for (int press = 0; press < 15; press++)
+                    {
+                        button(i).onClick.Invoke();
+                        Engine.Step();
+                    }
+                }
+                Engine.RunUntil(() => false, 1f);
+            }
+            finally
+            {
+                Console.SetOut(console);
+            }
+            Assert.DoesNotContain("Exception", log.ToString());
+            Assert.NotNull(canvas.transform.Find("ScreenshooterView/FreeSummary(Clone)"));
+            Assert.NotNull(canvas.transform.Find("Effect_bigslot_megawin(Clone)"));
+            foreach (string popup in new[] { "LevelUpView(Clone)", "SureChangeNameTip", "ChangePhotoFbTip", "BigSlotRankingAward(Clone)", "ChristmasRechargeAward(Clone)", "SureView" })
+            {
+                Assert.NotNull(Popup(popup));
+            }
+
+            button(0).onClick.Invoke();
+            Engine.Step();
+            Assert.Null(canvas.transform.Find("ScreenshooterView"));
+        }
+    }
+}
