@@ -89,6 +89,9 @@ namespace TexasHoldem.Tests
         public void TestPanelStepsEachGroupThroughTheRealServicesAndWrapsRound()
         {
             GuestInHall();
+            TextWriter console = Console.Out;
+            StringWriter log = new StringWriter();
+            Console.SetOut(log);
             GameObject canvas = new GameObject("Canvas", typeof(RectTransform));
             GameObject panel = new GameObject("ScreenshooterView", typeof(RectTransform));
             panel.transform.SetParent(canvas.transform, false);
@@ -119,25 +122,16 @@ namespace TexasHoldem.Tests
             Game.RunUntil(() => Popup("PlayerOpenSessionAtOtherDeviceBox") != null);
 
             // every other group runs through once and round again, with no fault
-            TextWriter console = Console.Out;
-            StringWriter log = new StringWriter();
-            Console.SetOut(log);
-            try
+            for (int i = 2; i <= 14; i++)
             {
-                for (int i = 2; i <= 14; i++)
+                for (int press = 0; press < 15; press++)
                 {
-                    for (int press = 0; press < 15; press++)
-                    {
-                        button(i).onClick.Invoke();
-                        Engine.Step();
-                    }
+                    button(i).onClick.Invoke();
+                    Engine.Step();
                 }
-                Engine.RunUntil(() => false, 1f);
             }
-            finally
-            {
-                Console.SetOut(console);
-            }
+            Engine.RunUntil(() => false, 1f);
+            Console.SetOut(console);
             Assert.DoesNotContain("Exception", log.ToString());
             Assert.NotNull(canvas.transform.Find("ScreenshooterView/FreeSummary(Clone)"));
             Assert.NotNull(canvas.transform.Find("Effect_bigslot_megawin(Clone)"));
