@@ -27,6 +27,7 @@ public class GameInitializeBase : MonoBehaviour
         Singleton<ChristmasActivityManager>.Instance.Init();
         Singleton<ChristmasRechargeManager>.Instance.Init();
         Singleton<BigSlotManage>.Instance.InitSlotManager();
+        Singleton<VersionUpdateManager>.Instance.RequestVersionUpdateXml();
 
         initialized = true;
     }

@@ -7,7 +7,8 @@ namespace GameServer
 {
     public partial class Server
     {
-        public const int LastVersionCode = 2;
+        /// <summary>The latest version's code: the same as the player's (0: no Java side gives one) unless a test sets it.</summary>
+        public int LastVersionCode;
 
         void RegisterVersionFile()
         {

@@ -69,9 +69,12 @@ namespace TexasHoldem.Tests
         {
             GuestInHall();
             VersionUpdateManager versions = Singleton<VersionUpdateManager>.Instance;
+            // the boot asked already, for the same version as the player's: no dialog then
+            Assert.Null(Popup("VersionDownload"));
+            Game.Server.LastVersionCode = 2;
             versions.RequestVersionUpdateXml();
             Game.RunUntil(() => Popup("VersionDownload") != null);
-            Assert.Equal(GameServer.Server.LastVersionCode, versions.result.VersionCode);
+            Assert.Equal(2, versions.result.VersionCode);
             Assert.StartsWith("A new version is available", Popup("VersionDownload").Find("Msg").GetComponent<Text>().text);
             Popup("VersionDownload").Find("Sure").GetComponent<Button>().onClick.Invoke();
             Assert.Equal("TexasHoldem.apk", versions.fileName);
