@@ -17,6 +17,11 @@ public class OtherPlayerView : MonoBehaviour
         {
             return;
         }
+        InteractionView interactions = GetComponentInChildren<InteractionView>();
+        if (interactions != null)
+        {
+            interactions.uid = info.userId;
+        }
         if (nickNameText != null)
         {
             nickNameText.text = info.nickName;

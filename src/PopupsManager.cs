@@ -163,6 +163,7 @@ public class PopupsManager : Singleton<PopupsManager>
     static readonly Dictionary<PopupType, string> builders = new Dictionary<PopupType, string>
     {
         { PopupType.Setting, "SettingView.ShowSettingView" },
+        { PopupType.Store, "StoreManager.ShowStoreView" },
         { PopupType.DevolveChipView, "SettingView.ShowDevolveChip" },
         { PopupType.TutorialAndBasicRuleView, "SettingView.ShowTutorialAndBasicRuleView" },
         { PopupType.TutorialAndBasicRuleView_Rule, "SettingView.ShowTutorialAndBasicRuleView_Rule" },

@@ -53,6 +53,8 @@ namespace GameServer
         public List<byte> StackedDeck;
         /// <summary>Milliseconds from a table cleared to its next hand.</summary>
         public int NextHandDelayMs = 2000;
+        /// <summary>The house folds to a bet instead of calling it.</summary>
+        public bool HouseFolds;
         readonly Random random = new Random();
 
         void RegisterRooms()
@@ -350,6 +352,18 @@ namespace GameServer
             c.Send(16416, b);
         }
 
+        /// <summary>Moves the player to another table, as a championship joining its tables does: out of the old one (16416 with the change flag), into the new one.</summary>
+        public void MoveTable(uint userId, uint roomId)
+        {
+            Client c = clientTables.Keys.First(x => x.UserId == userId);
+            LeaveTable(c, clientTables[c]);
+            ByteBuffer b = new ByteBuffer();
+            b.WriteUlong(players[userId].Chips);
+            b.WriteByte(1);
+            c.Send(16416, b);
+            EnterTable(c, tables.Find(x => x.roomId == roomId));
+        }
+
         List<byte> HandSeats(Table t)
         {
             List<byte> seats = new List<byte>();
@@ -626,7 +640,7 @@ namespace GameServer
             TableSeat s = t.seats[t.turn];
             if (t.playing && s != null && s.client == null && CanAct(s))
             {
-                ChipIn(s.player.UserId, (byte)(t.currentBet > s.bet ? 2 : 6), 0);
+                ChipIn(s.player.UserId, (byte)(t.currentBet > s.bet ? (HouseFolds ? 4 : 2) : 6), 0);
             }
         }
 
