@@ -209,12 +209,12 @@ namespace TexasHoldem.Tests
             Game.RunUntil(() => received.Any(r => r.Key == 16398 && ((Model.PlayerChipInInfo)r.Value).userId == Player.Instance.UserId));
             Model.PlayerChipInInfo mine = (Model.PlayerChipInInfo)received.Last(r => r.Key == 16398 && ((Model.PlayerChipInInfo)r.Value).userId == Player.Instance.UserId).Value;
             Assert.Equal((byte)Config.ChipInType.kChipInTypeRaise, mine.chipInType);
-            Assert.Equal(5 * bigBlind, mine.totleChipInValue);
+            Assert.Equal(5 * bigBlind, mine.chipInValue);
 
             // 50 big blinds are more than my seat: the raise goes all in
             Game.RunUntil(() => Got(16395) && MyTurn());
             bets[3].onClick.Invoke();
-            Assert.Equal(NumberFormatter.ValueToStringIntKMB(buyIn - 5 * bigBlind, true), raiseText.text);
+            Assert.Equal(NumberFormatter.ValueToStringIntKMB(buyIn - 6 * bigBlind, true), raiseText.text);
             raise.onClick.Invoke();
             Game.RunUntil(() => Got(16401));
         }
@@ -281,8 +281,10 @@ namespace TexasHoldem.Tests
             cells()[0].ClickCell();
             Game.RunUntil(() => GameObject.Find("BuyEmticonTip") != null && GameObject.Find("OtherPlayerView") == null);
             GameObject.Find("BuyEmticonTip").transform.Find("Sure").GetComponent<Button>().onClick.Invoke();
-            Game.RunUntil(() => UnityEngine.Object.FindObjectOfType<ChipsView>() != null);
-            UnityEngine.Object.FindObjectOfType<ChipsView>().transform.parent.Find("Close").GetComponent<Button>().onClick.Invoke();
+            Game.RunUntil(() => GameObject.Find("StoreView(Clone)") != null);
+            Transform store = GameObject.Find("StoreView(Clone)").transform;
+            Assert.True(store.Find("Props").gameObject.activeSelf, "the props tab");
+            store.Find("Close").GetComponent<Button>().onClick.Invoke();
 
             // with one: it is thrown at the house, from my seat to its seat
             lock (Game.Server)
