@@ -328,6 +328,33 @@ namespace GameServer
             clientTables.Remove(c);
         }
 
+        /// <summary>Opens a championship table (type 9, on no room list) and gives its id.</summary>
+        public uint OpenChampionshipTable()
+        {
+            lock (this)
+            {
+                Table t = new Table { roomId = 9001 + (uint)tables.Count(x => x.roomType == 9), roomType = 9, smallBlind = 10, bigBlind = 20, minBuy = 400, maxBuy = 4000 };
+                t.seats = new TableSeat[t.maxPlayers];
+                tables.Add(t);
+                return t.roomId;
+            }
+        }
+
+        /// <summary>A championship's blind raise: the table's next hands take the new blinds, and its players hear of it (0x71A8).</summary>
+        public void RaiseBlinds(uint roomId, uint smallBlind, uint bigBlind)
+        {
+            lock (this)
+            {
+                Table t = tables.First(x => x.roomId == roomId);
+                t.smallBlind = smallBlind;
+                t.bigBlind = bigBlind;
+                ByteBuffer b = new ByteBuffer();
+                b.WriteUint(smallBlind);
+                b.WriteUint(bigBlind);
+                Broadcast(t, 0x71A8, b);
+            }
+        }
+
         /// <summary>A closed socket leaves its table, unless its player keeps a seat there to come back to (0x6005).</summary>
         void SocketClosed(Client c)
         {

@@ -366,5 +366,29 @@ namespace TexasHoldem.Tests
             Game.RunUntil(() => GameObject.Find(box.ToString()) != null);
             GameObject.Find(box.ToString()).transform.Find("Sure").GetComponent<Button>().onClick.Invoke();
         }
+
+        [Fact]
+        public void ACompetitionsBlindRaiseShowsItsBannerAndTheNextHandTakesIt()
+        {
+            InHall();
+            GameObject parent = Game.BannerParent();
+            TopLayerManager top = new GameObject("TopLayer", typeof(RectTransform)).AddComponent<TopLayerManager>();
+            uint roomId = Game.Server.OpenChampionshipTable();
+            RoomManager rooms = Singleton<RoomManager>.Instance;
+            SocketManager.Instance.SendPacket(RoomCode.RequestEnterRoom(Config.RoomType.kRoomTypeChampionship, roomId));
+            Game.RunUntil(() => rooms.roomType == Config.RoomType.kRoomTypeChampionship);
+            Game.Server.RaiseBlinds(roomId, 50, 100);
+            string blinds = NumberFormatter.ValueToStringIntKMB(50, true) + "/" + NumberFormatter.ValueToStringIntKMB(100, true);
+            Game.RunUntil(() => Game.ShownBanner(parent) == string.Format(LocalizeString.LocalizeStringKey("eliminiation_blind_change"), blinds));
+            // the raise waits for the next hand's begin
+            Assert.Equal(20u, Singleton<RoomDataCenter>.Instance.blind.bigBlind);
+            SocketManager.Instance.SendPacket(RoomCode.RequestSit(0, 0, 400));
+            Game.RunUntil(() => Singleton<ChampionshipManager>.Instance.blindChangeInfo == null);
+            Assert.Equal(100u, Singleton<RoomDataCenter>.Instance.blind.bigBlind);
+            Assert.Equal(50u, Singleton<RoomDataCenter>.Instance.blind.smallBlind);
+            SocketManager.Instance.SendPacket(RoomCode.RequestOutRoom());
+            Object.Destroy(top.gameObject);
+            Object.Destroy(parent);
+        }
     }
 }
