@@ -82,18 +82,12 @@ public class ChatManager : Singleton<ChatManager>
         {
             return;
         }
-        ByteBuffer headerBytes = Model.SocketCode.PacketHeader(ChatCmd);
         ByteBuffer bodyBytes = new ByteBuffer();
         bodyBytes.WriteUint(userId);
         bodyBytes.WriteByte((byte)chatType);
         bodyBytes.WriteString(nickName);
         bodyBytes.WriteString(msg);
-
-        Packet packet = new Packet(headerBytes.reciveSize + 2 + bodyBytes.reciveSize);
-        packet.CopyBytes(headerBytes);
-        packet.CopyBytes(BitConverter.GetBytes((UInt16)bodyBytes.reciveSize), 2);
-        packet.CopyBytes(bodyBytes);
-        MonoBehaviorSingleton<SocketManager>.Instance.SendPacket(packet);
+        MonoBehaviorSingleton<SocketManager>.Instance.SendPacket(Packet.Create(ChatCmd, bodyBytes));
     }
 
     public void ShowGameMsg(GameMsgFormat.GameMsgType type, string nickName, int value1, int value2, string msg, object extra = null)

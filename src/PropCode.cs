@@ -1,8 +1,7 @@
 /*
- * Builds the buy-objects request: the shared header, the body-length field, then the object type
+ * Builds the buy-objects request: a body of the object type
  * (byte), its id (uint), the count (uint), the number of receivers (ushort) and each receiver's id.
  */
-using System;
 using System.Collections.Generic;
 
 public static class PropCode
@@ -11,7 +10,6 @@ public static class PropCode
 
     public static Packet RequestBuyObjects(byte type, uint id, int count, List<uint> uids)
     {
-        ByteBuffer headerBytes = Model.SocketCode.PacketHeader(CLIENT_BUY_OBJECTS_REQ);
         ByteBuffer bodyBytes = new ByteBuffer();
         bodyBytes.WriteByte(type);
         bodyBytes.WriteUint(id);
@@ -22,15 +20,6 @@ public static class PropCode
             bodyBytes.WriteUint(uid);
         }
 
-        int packetLen = headerBytes.reciveSize;
-        packetLen += 2;
-        packetLen += bodyBytes.reciveSize;
-
-        Packet packet = new Packet(packetLen);
-        packet.CopyBytes(headerBytes);
-        packet.CopyBytes(BitConverter.GetBytes((UInt16)bodyBytes.reciveSize), 2);
-        packet.CopyBytes(bodyBytes);
-
-        return packet;
+        return Packet.Create(CLIENT_BUY_OBJECTS_REQ, bodyBytes);
     }
 }

@@ -1,5 +1,3 @@
-using System;
-
 /// <summary>
 /// 房间请求：快速开始、进入房间、坐下、站起、退出房间
 /// </summary>
@@ -11,24 +9,9 @@ public static class RoomCode
     public const ushort CMD_STANDUP = 0x7143;
     public const ushort CMD_OUT_ROOM = 0x7144;
 
-    private static Packet CreatPacket(ushort cmd, ByteBuffer content)
-    {
-        ByteBuffer header = Model.SocketCode.PacketHeader(cmd);
-
-        int packetSize = header.reciveSize;
-        packetSize += sizeof(UInt16);
-        packetSize += content.reciveSize;
-
-        Packet packet = new Packet(packetSize);
-        packet.CopyBytes(header);
-        packet.CopyBytes(BitConverter.GetBytes(content.reciveSize), sizeof(UInt16));
-        packet.CopyBytes(content);
-        return packet;
-    }
-
     public static Packet RequestQuickStart()
     {
-        return CreatPacket(CMD_QUICK_START, new ByteBuffer());
+        return Packet.Create(CMD_QUICK_START, new ByteBuffer());
     }
 
     public static Packet RequestEnterRoom(Config.RoomType roomType, uint roomId)
@@ -36,7 +19,7 @@ public static class RoomCode
         ByteBuffer content = new ByteBuffer();
         content.WriteByte((byte)roomType);
         content.WriteUint(roomId);
-        return CreatPacket(CMD_ENTER_ROOM, content);
+        return Packet.Create(CMD_ENTER_ROOM, content);
     }
 
     public static Packet RequestSit(Config.BuyInType type, byte seatNo, uint minBuyin)
@@ -45,16 +28,16 @@ public static class RoomCode
         content.WriteByte((byte)type);
         content.WriteByte(seatNo);
         content.WriteUint(minBuyin);
-        return CreatPacket(CMD_SIT, content);
+        return Packet.Create(CMD_SIT, content);
     }
 
     public static Packet RequestStandup()
     {
-        return CreatPacket(CMD_STANDUP, new ByteBuffer());
+        return Packet.Create(CMD_STANDUP, new ByteBuffer());
     }
 
     public static Packet RequestOutRoom()
     {
-        return CreatPacket(CMD_OUT_ROOM, new ByteBuffer());
+        return Packet.Create(CMD_OUT_ROOM, new ByteBuffer());
     }
 }

@@ -166,15 +166,9 @@ public class SocketManager : MonoBehaviorSingleton<SocketManager>
     /// <summary>The socket login: u32 userId, the token (u16 length, bytes).</summary>
     static Packet RequestLogin(uint userId, string token)
     {
-        ByteBuffer header = Model.SocketCode.PacketHeader(LoginCmd);
         ByteBuffer body = new ByteBuffer();
         body.WriteUint(userId);
         body.WriteString(token);
-
-        Packet packet = new Packet(header.reciveSize + 2 + body.reciveSize);
-        packet.CopyBytes(header);
-        packet.CopyBytes(BitConverter.GetBytes((ushort)body.reciveSize), 2);
-        packet.CopyBytes(body);
-        return packet;
+        return Packet.Create(LoginCmd, body);
     }
 }
