@@ -222,18 +222,28 @@ namespace TexasHoldem.Tests
             // a friend request: the notice refreshes the list; the request itself is not listed
             MonoBehaviorSingleton<SocketManager>.Instance.SendPacket(FriendCode.RequestAddFriend(1, friend.UserId, me.UserId));
             Game.RunUntil(() => Singleton<AddFriendManager>.Instance.addFriendList.Count == 1);
+            // the notice's refresh rebuilds the rows: a refresh still under way after the delete would bring it back
+            Game.RunUntil(() => item == null);
             lock (Game.Server)
             {
                 Game.Server.AddMessage(me.UserId, "M", "0,0,2000", "", friend.NickName);
             }
             Game.RunUntil(() => view.messageContent.GetComponentsInChildren<MessageItemView>().Length == 2);
 
-            view.messageContent.GetComponentsInChildren<MessageItemView>()[0].DeleteMessage();
-            Game.RunUntil(() => view.messageContent.GetComponentsInChildren<MessageItemView>().Length == 1);
-            lock (Game.Server)
+            MessageItemView deleted = view.messageContent.GetComponentsInChildren<MessageItemView>()[0];
+            deleted.DeleteMessage();
+            // the delete goes over the socket and its refresh over HTTP: a refresh answered first lists the
+            // message once more, so the list is fetched again once the server has it
+            Game.RunUntil(() => deleted == null);
+            Game.RunUntil(() =>
             {
-                Assert.Equal(2, Game.Server.messages[me.UserId].Count);
-            }
+                lock (Game.Server)
+                {
+                    return Game.Server.messages[me.UserId].Count == 2;
+                }
+            });
+            MonoBehaviorSingleton<AMFManager>.Instance.GetSystemMsg();
+            Game.RunUntil(() => view.messageContent.GetComponentsInChildren<MessageItemView>().Length == 1);
             view.Close();
         }
 
