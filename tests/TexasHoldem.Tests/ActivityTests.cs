@@ -7,34 +7,8 @@ using Xunit;
 namespace TexasHoldem.Tests
 {
     /// <summary>The jackpot's buy requests and pushes over the game socket.</summary>
-    public class ActivityTests : IDisposable
+    public class ActivityTests : PacketRecorder
     {
-        readonly List<KeyValuePair<ushort, object>> received = new List<KeyValuePair<ushort, object>>();
-
-        public ActivityTests()
-        {
-            PacketDataManager.Instance.SocketDataDecodeCompleteMethod += Record;
-        }
-
-        public void Dispose()
-        {
-            PacketDataManager.Instance.SocketDataDecodeCompleteMethod -= Record;
-            SocketManager.Instance.DisconnectSocket();
-        }
-
-        void Record(ushort cmd, object objectStruct)
-        {
-            received.Add(new KeyValuePair<ushort, object>(cmd, objectStruct));
-        }
-
-        T Next<T>(ushort cmd)
-        {
-            Game.RunUntil(() => received.Any(r => r.Key == cmd));
-            KeyValuePair<ushort, object> r = received.First(x => x.Key == cmd);
-            received.Remove(r);
-            return (T)r.Value;
-        }
-
         [Fact]
         public void BuyingTheJackpotSetsTheFlagsAndThePotAndCancellingKeepsTheCurrentHand()
         {

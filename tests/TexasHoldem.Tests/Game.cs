@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -44,10 +45,79 @@ namespace TexasHoldem.Tests
             return parent;
         }
 
+        /// <summary>No task chain runs and the scene is the named one.</summary>
+        public static bool Idle(string scene)
+        {
+            return !TaskManager.Instance.isExecuting && SceneLoaderManager.Instance.currentSceneName == scene;
+        }
+
+        /// <summary>A new guest in the hall (the boot scene is loaded once for the process), with these chips.</summary>
+        public static GameServer.PlayerRecord GuestInHall(ulong chips)
+        {
+            GameServer.Server s = Server;
+            if (GameObject.Find("TexasHoldem") == null)
+            {
+                BootScene.Load();
+            }
+            RunUntil(() => !TaskManager.Instance.isExecuting);
+            if (Idle("Room"))
+            {
+                // out of the room first: the server keeps a seat for a player whose socket closes
+                RoomManager.Instance.ExecuteOutRoom();
+                RunUntil(() => !TaskManager.Instance.isExecuting && !Idle("Room"));
+            }
+            if (SocketManager.Instance.IsSocketConnect())
+            {
+                LoginManager.Instance.Logout();
+                RunUntil(() => Idle("Login"));
+            }
+            PlayerPrefs.DeleteAll();
+            LoginManager.Instance.TouristLoginTask();
+            RunUntil(() => Idle("Hall") && SocketManager.Instance.IsSocketConnect());
+            lock (s)
+            {
+                GameServer.PlayerRecord p = s.players[Player.Instance.UserId];
+                p.Chips = chips;
+                Player.Instance.GameChips = chips;
+                return p;
+            }
+        }
+
         /// <summary>Runs frames until the condition holds; fails the test after the seconds.</summary>
         public static void RunUntil(Func<bool> condition, float seconds = 10f)
         {
             Assert.True(Engine.RunUntil(condition, seconds), "timed out");
+        }
+    }
+
+    /// <summary>A test class that records each packet decoded off the game socket, and closes the socket after each test.</summary>
+    public abstract class PacketRecorder : IDisposable
+    {
+        protected readonly List<KeyValuePair<ushort, object>> received = new List<KeyValuePair<ushort, object>>();
+
+        protected PacketRecorder()
+        {
+            PacketDataManager.Instance.SocketDataDecodeCompleteMethod += Record;
+        }
+
+        public void Dispose()
+        {
+            PacketDataManager.Instance.SocketDataDecodeCompleteMethod -= Record;
+            SocketManager.Instance.DisconnectSocket();
+        }
+
+        void Record(ushort cmd, object objectStruct)
+        {
+            received.Add(new KeyValuePair<ushort, object>(cmd, objectStruct));
+        }
+
+        /// <summary>The first recorded packet of the cmd, taken off the record (waits for it).</summary>
+        protected T Next<T>(ushort cmd)
+        {
+            Game.RunUntil(() => received.Any(r => r.Key == cmd));
+            KeyValuePair<ushort, object> first = received.First(r => r.Key == cmd);
+            received.Remove(first);
+            return (T)first.Value;
         }
     }
 }

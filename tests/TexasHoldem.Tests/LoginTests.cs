@@ -33,7 +33,7 @@ namespace TexasHoldem.Tests
             Drop<SocketManager>();
             BootScene.Load();
             loading = UnityEngine.Object.FindObjectOfType<LoadingCanvas>();
-            Game.RunUntil(() => Idle("Login"));
+            Game.RunUntil(() => Game.Idle("Login"));
             sceneAfterBoot = SceneLoaderManager.Instance.currentSceneName;
             loadingAfterBoot = loading.State;
         }
@@ -48,10 +48,6 @@ namespace TexasHoldem.Tests
             }
         }
 
-        static bool Idle(string scene)
-        {
-            return !TaskManager.Instance.isExecuting && SceneLoaderManager.Instance.currentSceneName == scene;
-        }
 
         static void AtLogin()
         {
@@ -60,10 +56,10 @@ namespace TexasHoldem.Tests
             {
                 TaskManager.Instance.ForceCancelTask();
             }
-            if (!Idle("Login"))
+            if (!Game.Idle("Login"))
             {
                 LoginManager.Instance.Logout();
-                Game.RunUntil(() => Idle("Login"));
+                Game.RunUntil(() => Game.Idle("Login"));
             }
         }
 
@@ -71,7 +67,7 @@ namespace TexasHoldem.Tests
         {
             AtLogin();
             LoginManager.Instance.TouristLoginTask();
-            Game.RunUntil(() => Idle("Hall") && SocketManager.Instance.IsSocketConnect());
+            Game.RunUntil(() => Game.Idle("Hall") && SocketManager.Instance.IsSocketConnect());
         }
 
         static GameServer.PlayerRecord Record(uint userId)
@@ -147,7 +143,7 @@ namespace TexasHoldem.Tests
             {
                 Environment.SetEnvironmentVariable("TEXAS_FB_USER", "fbTester");
                 LoginManager.Instance.FBLoginTask();
-                Game.RunUntil(() => Idle("Hall") && SocketManager.Instance.IsSocketConnect());
+                Game.RunUntil(() => Game.Idle("Hall") && SocketManager.Instance.IsSocketConnect());
                 Assert.Equal(Config.LoginType.kLoginTypeFb, Singleton<Player>.Instance.PlayerLoginType);
                 Assert.Equal("fbTester", Record(Singleton<Player>.Instance.UserId).FacebookId);
                 Assert.Equal("fbTester", Singleton<Player>.Instance.NickName);
@@ -157,7 +153,7 @@ namespace TexasHoldem.Tests
                 Environment.SetEnvironmentVariable("TEXAS_FB_USER", null);
                 LoginManager.Instance.FBLoginTask();
                 Assert.True(TaskManager.Instance.isExecuting);
-                Game.RunUntil(() => Idle("Login"));
+                Game.RunUntil(() => Game.Idle("Login"));
                 Assert.False(SocketManager.Instance.IsSocketConnect());
             }
             finally
@@ -173,7 +169,7 @@ namespace TexasHoldem.Tests
             GameObject view = new GameObject("SettingView");
             view.SetActive(false);
             view.AddComponent<SettingView>().BackLoginView();
-            Game.RunUntil(() => Idle("Login"));
+            Game.RunUntil(() => Game.Idle("Login"));
             Assert.Equal(Config.LoginType.kLoginTypeNull, Singleton<Player>.Instance.PlayerLoginType);
             Assert.False(SocketManager.Instance.IsSocketConnect());
             Assert.False(Singleton<Player>.Instance.IsTokenValid());
@@ -190,7 +186,7 @@ namespace TexasHoldem.Tests
                 record.Token = "stale";
             }
             LoginManager.Instance.TouristLoginTask();
-            Game.RunUntil(() => Idle("Hall") && SocketManager.Instance.IsSocketConnect());
+            Game.RunUntil(() => Game.Idle("Hall") && SocketManager.Instance.IsSocketConnect());
             Assert.Equal(record.Token, Singleton<Player>.Instance.Token);
             Assert.Equal(record.UserId, Singleton<Player>.Instance.playerInfo.userId);
             Assert.Null(GameObject.Find("NetworkErrorBox"));
@@ -219,13 +215,13 @@ namespace TexasHoldem.Tests
                 Environment.SetEnvironmentVariable("TEXAS_SERVER_URL", url);
             }
             Game.RunUntil(() => GameObject.Find("NetworkErrorBox") != null, 80f);
-            Assert.True(Idle("Login"));
+            Assert.True(Game.Idle("Login"));
             Press("NetworkErrorBox", "Sure");
             Assert.False(SocketManager.Instance.IsSocketConnect());
 
             // The failed login left nothing behind: a start logs the guest in again.
             LoginManager.Instance.StartLogin();
-            Game.RunUntil(() => Idle("Hall") && SocketManager.Instance.IsSocketConnect());
+            Game.RunUntil(() => Game.Idle("Hall") && SocketManager.Instance.IsSocketConnect());
         }
 
         static bool reloaded;
@@ -240,7 +236,7 @@ namespace TexasHoldem.Tests
         {
             GuestInHall();
             Singleton<RoomManager>.Instance.QuickStart();
-            Game.RunUntil(() => Idle("Room"));
+            Game.RunUntil(() => Game.Idle("Room"));
             // a seat is kept for a player whose socket closes: the login comes back to the room
             Singleton<RoomManager>.Instance.Sitdown(0, 0, Singleton<RoomDataCenter>.Instance.minBuyIn.Value);
             Game.RunUntil(() => Singleton<RoomDataCenter>.Instance.players.GetPlayerStatusInfo(Singleton<Player>.Instance.UserId) != null);
@@ -253,7 +249,7 @@ namespace TexasHoldem.Tests
                 pausedAt.SetValue(ApplicationManager.Instance, (long)pausedAt.GetValue(ApplicationManager.Instance) - 30);
                 Engine.Pause(false);
                 Assert.True(TaskManager.Instance.isExecuting);
-                Game.RunUntil(() => reloaded && Idle("Room") && SocketManager.Instance.IsSocketConnect());
+                Game.RunUntil(() => reloaded && Game.Idle("Room") && SocketManager.Instance.IsSocketConnect());
             }
             finally
             {

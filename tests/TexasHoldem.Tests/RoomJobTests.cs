@@ -40,41 +40,13 @@ namespace TexasHoldem.Tests
             return received.Any(r => r.Key == cmd);
         }
 
-        static bool Idle(string name)
-        {
-            return !TaskManager.Instance.isExecuting && SceneLoaderManager.Instance.currentSceneName == name;
-        }
 
         /// <summary>A new guest with these chips in the room (standing), with the room scene's players layer.</summary>
         GameServer.PlayerRecord GuestInRoom(ulong chips, Config.RoomType type, uint roomId)
         {
-            if (GameObject.Find("TexasHoldem") == null)
-            {
-                BootScene.Load();
-            }
-            Game.RunUntil(() => !TaskManager.Instance.isExecuting);
-            if (Idle("Room"))
-            {
-                RoomManager.Instance.ExecuteOutRoom();
-                Game.RunUntil(() => !TaskManager.Instance.isExecuting && !Idle("Room"));
-            }
-            if (SocketManager.Instance.IsSocketConnect())
-            {
-                LoginManager.Instance.Logout();
-                Game.RunUntil(() => Idle("Login"));
-            }
-            PlayerPrefs.DeleteAll();
-            LoginManager.Instance.TouristLoginTask();
-            Game.RunUntil(() => Idle("Hall") && SocketManager.Instance.IsSocketConnect());
-            GameServer.PlayerRecord p;
-            lock (Game.Server)
-            {
-                p = Game.Server.players[Player.Instance.UserId];
-                p.Chips = chips;
-                Player.Instance.GameChips = chips;
-            }
+            GameServer.PlayerRecord p = Game.GuestInHall(chips);
             RoomManager.Instance.EnterRoom(type, roomId);
-            Game.RunUntil(() => Idle("Room") && RoomDataCenter.Instance.roomId.Value == roomId);
+            Game.RunUntil(() => Game.Idle("Room") && RoomDataCenter.Instance.roomId.Value == roomId);
             GameObject players = new GameObject("PlayersLayer", typeof(RectTransform));
             players.AddComponent<PlayersLayerManager>();
             scene.Add(players);
@@ -146,7 +118,7 @@ namespace TexasHoldem.Tests
             // entering another room folds my big blind and gives back the rest of my seat
             uint bigBlind = RoomDataCenter.Instance.blind.bigBlind;
             RoomManager.Instance.EnterRoom(Config.RoomType.kRoomTypePrimary, 1004);
-            Game.RunUntil(() => Idle("Room") && RoomDataCenter.Instance.roomId.Value == 1004);
+            Game.RunUntil(() => Game.Idle("Room") && RoomDataCenter.Instance.roomId.Value == 1004);
             Assert.Equal(5000ul - bigBlind, Player.Instance.GameChips);
             Assert.False(Player.Instance.IsSitdown);
 

@@ -35,42 +35,6 @@ namespace TexasHoldem.Tests
             received.Add(cmd);
         }
 
-        static bool Idle(string scene)
-        {
-            return !TaskManager.Instance.isExecuting && SceneLoaderManager.Instance.currentSceneName == scene;
-        }
-
-        /// <summary>A new guest in the hall (the boot scene is loaded once for the run), with these chips.</summary>
-        static GameServer.PlayerRecord GuestInHall(ulong chips)
-        {
-            GameServer.Server s = Game.Server;
-            if (GameObject.Find("TexasHoldem") == null)
-            {
-                BootScene.Load();
-            }
-            Game.RunUntil(() => !TaskManager.Instance.isExecuting);
-            if (Idle("Room"))
-            {
-                // out of the room first: the server keeps a seat for a player whose socket closes
-                RoomManager.Instance.ExecuteOutRoom();
-                Game.RunUntil(() => !TaskManager.Instance.isExecuting && !Idle("Room"));
-            }
-            if (SocketManager.Instance.IsSocketConnect())
-            {
-                LoginManager.Instance.Logout();
-                Game.RunUntil(() => Idle("Login"));
-            }
-            PlayerPrefs.DeleteAll();
-            LoginManager.Instance.TouristLoginTask();
-            Game.RunUntil(() => Idle("Hall") && SocketManager.Instance.IsSocketConnect());
-            lock (s)
-            {
-                GameServer.PlayerRecord p = s.players[Player.Instance.UserId];
-                p.Chips = chips;
-                Player.Instance.GameChips = chips;
-                return p;
-            }
-        }
 
         /// <summary>The room scene's table layer that seats the players (the scene itself is empty here).</summary>
         void Table()
@@ -94,7 +58,7 @@ namespace TexasHoldem.Tests
         [Fact]
         public void RoomListArrivesAtLoginSortedSearchedAndFiltered()
         {
-            GuestInHall(5000);
+            Game.GuestInHall(5000);
             List<Model.Room> rooms = RoomListManager.Instance.GetRoomBySort(Config.RoomType.kRoomTypeBeginer, Config.RoomListSort.kRoomListIdNegative);
             Assert.Equal(rooms.Select(r => r.roomId).OrderByDescending(id => id), rooms.Select(r => r.roomId));
             Assert.Equal(1001u, RoomListManager.Instance.SearchRooms("1001").Single().roomId);
@@ -108,15 +72,15 @@ namespace TexasHoldem.Tests
         [Fact]
         public void QuickStartSitStandAndLeaveToTheRoomList()
         {
-            GameServer.PlayerRecord p = GuestInHall(10);
+            GameServer.PlayerRecord p = Game.GuestInHall(10);
             RoomManager.Instance.QuickStart();
             Game.RunUntil(() => true);
-            Assert.True(Idle("Hall"), "too few chips: no room");
+            Assert.True(Game.Idle("Hall"), "too few chips: no room");
 
             p.Chips = 5000;
             Player.Instance.GameChips = 5000;
             RoomManager.Instance.QuickStart();
-            Game.RunUntil(() => Idle("Room"));
+            Game.RunUntil(() => Game.Idle("Room"));
             Assert.NotEqual(0u, RoomDataCenter.Instance.roomId.Value);
             uint minBuyIn = RoomDataCenter.Instance.minBuyIn.Value;
             uint bigBlind = RoomDataCenter.Instance.blind.bigBlind;
@@ -137,18 +101,18 @@ namespace TexasHoldem.Tests
             Assert.Equal(5000ul - bigBlind, Player.Instance.GameChips);
 
             RoomManager.Instance.EnterRoom(Config.RoomType.kRoomTypeBeginer, 1002);
-            Game.RunUntil(() => Idle("Room") && RoomDataCenter.Instance.roomId.Value == 1002);
+            Game.RunUntil(() => Game.Idle("Room") && RoomDataCenter.Instance.roomId.Value == 1002);
             RoomManager.Instance.ExecuteOutRoom();
-            Game.RunUntil(() => Idle("Roomlist"));
+            Game.RunUntil(() => Game.Idle("Roomlist"));
             Assert.Equal(5000ul - bigBlind, Player.Instance.GameChips);
         }
 
         [Fact]
         public void AHandFromTheDealToTheShowdownAndTheClearedTable()
         {
-            GuestInHall(1000);
+            Game.GuestInHall(1000);
             RoomManager.Instance.EnterRoom(Config.RoomType.kRoomTypeBeginer, 1001);
-            Game.RunUntil(() => Idle("Room"));
+            Game.RunUntil(() => Game.Idle("Room"));
             Table();
             lock (Game.Server)
             {
@@ -194,9 +158,9 @@ namespace TexasHoldem.Tests
         [Fact]
         public void APreSelectedCheckOrFoldFiresOnMyTurnAndAllInSendsMyStack()
         {
-            GuestInHall(1000);
+            Game.GuestInHall(1000);
             RoomManager.Instance.EnterRoom(Config.RoomType.kRoomTypeBeginer, 1003);
-            Game.RunUntil(() => Idle("Room"));
+            Game.RunUntil(() => Game.Idle("Room"));
             Table();
             uint bankRoll = RoomDataCenter.Instance.minBuyIn.Value;
             RoomManager.Instance.Sitdown(0, 0, bankRoll);

@@ -7,34 +7,8 @@ using Xunit;
 namespace TexasHoldem.Tests
 {
     /// <summary>The store's prop buy request (PropCode) against the stand-in server.</summary>
-    public class StoreTests : IDisposable
+    public class StoreTests : PacketRecorder
     {
-        readonly List<KeyValuePair<ushort, object>> received = new List<KeyValuePair<ushort, object>>();
-
-        public StoreTests()
-        {
-            PacketDataManager.Instance.SocketDataDecodeCompleteMethod += Record;
-        }
-
-        public void Dispose()
-        {
-            PacketDataManager.Instance.SocketDataDecodeCompleteMethod -= Record;
-            SocketManager.Instance.DisconnectSocket();
-        }
-
-        void Record(ushort cmd, object objectStruct)
-        {
-            received.Add(new KeyValuePair<ushort, object>(cmd, objectStruct));
-        }
-
-        T Next<T>(ushort cmd)
-        {
-            Game.RunUntil(() => received.Any(r => r.Key == cmd));
-            KeyValuePair<ushort, object> first = received.First(r => r.Key == cmd);
-            received.Remove(first);
-            return (T)first.Value;
-        }
-
         [Fact]
         public void BuyingAPropTakesItsCoinsOrAnswersWhyNot()
         {

@@ -47,43 +47,13 @@ namespace TexasHoldem.Tests
             return (T)received.Last(r => r.Key == cmd).Value;
         }
 
-        static bool Idle(string scene)
-        {
-            return !TaskManager.Instance.isExecuting && SceneLoaderManager.Instance.currentSceneName == scene;
-        }
 
         /// <summary>A new guest with these chips in room 1002 (standing).</summary>
         static GameServer.PlayerRecord GuestInRoom(ulong chips)
         {
-            GameServer.Server s = Game.Server;
-            if (UnityEngine.Object.FindObjectOfType<ApplicationManager>() == null)
-            {
-                BootScene.Load();
-            }
-            Game.RunUntil(() => !TaskManager.Instance.isExecuting);
-            if (Idle("Room"))
-            {
-                // out of the room first: the server keeps a seat for a player whose socket closes
-                RoomManager.Instance.ExecuteOutRoom();
-                Game.RunUntil(() => !TaskManager.Instance.isExecuting && !Idle("Room"));
-            }
-            if (SocketManager.Instance.IsSocketConnect())
-            {
-                LoginManager.Instance.Logout();
-                Game.RunUntil(() => Idle("Login"));
-            }
-            PlayerPrefs.DeleteAll();
-            LoginManager.Instance.TouristLoginTask();
-            Game.RunUntil(() => Idle("Hall") && SocketManager.Instance.IsSocketConnect());
-            GameServer.PlayerRecord p;
-            lock (s)
-            {
-                p = s.players[Player.Instance.UserId];
-                p.Chips = chips;
-                Player.Instance.GameChips = chips;
-            }
+            GameServer.PlayerRecord p = Game.GuestInHall(chips);
             RoomManager.Instance.EnterRoom(Config.RoomType.kRoomTypeBeginer, 1002);
-            Game.RunUntil(() => Idle("Room") && RoomDataCenter.Instance.roomId.Value == 1002);
+            Game.RunUntil(() => Game.Idle("Room") && RoomDataCenter.Instance.roomId.Value == 1002);
             return p;
         }
 
