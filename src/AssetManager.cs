@@ -389,6 +389,7 @@ public class AssetManager : MonoBehaviorSingleton<AssetManager>
 
 	void LoadAssetBundle<T>(List<string> assetNames, string bundleName, object userData, Object originalRequester, AssetLoadComplated callBack) where T : Object
 	{
+		callBack = Singleton<PopupsManager>.Instance.Watch(callBack);
 		AssetLoadRequest req = new AssetLoadRequest(
 			AssetLoadFrom.kAssetLoadFromAssetBundle,
 			this,

@@ -197,6 +197,7 @@ public class ChristmasActivity: UnityEngine.MonoBehaviour {
 	{
 		PopupInfo info = new PopupInfo ();
 		info.type = PopupType.ChristmasActivityRules;
+		info.isQueue = false;
 		info.ResetApplyScenes_NoInLogin ();
 		Singleton<PopupsManager>.Instance.Add (info);
 	}

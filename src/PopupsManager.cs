@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 using UnityEngine;
 
 /// <summary>
@@ -159,58 +158,134 @@ public class PopupsManager : Singleton<PopupsManager>
         }
     }
 
-    /// <summary>The builder of each type: a static method, or a method of a singleton manager, taking the PopupInfo.</summary>
-    static readonly Dictionary<PopupType, string> builders = new Dictionary<PopupType, string>
+    /// <summary>
+    /// The callback of a bundle that a builder asks for while it opens a popup: once it has run without
+    /// giving that popup a view (the bundle failed or lacks the prefab), a queued popup frees the queue.
+    /// </summary>
+    public AssetManager.AssetLoadComplated Watch(AssetManager.AssetLoadComplated callBack)
     {
-        { PopupType.Setting, "SettingView.ShowSettingView" },
-        { PopupType.Store, "StoreManager.ShowStoreView" },
-        { PopupType.DevolveChipView, "SettingView.ShowDevolveChip" },
-        { PopupType.TutorialAndBasicRuleView, "SettingView.ShowTutorialAndBasicRuleView" },
-        { PopupType.TutorialAndBasicRuleView_Rule, "SettingView.ShowTutorialAndBasicRuleView_Rule" },
-        { PopupType.SettingHandsView, "SettingView.ShowHandsView" },
-        { PopupType.BigSlotRankingPointTable, "BigSlotRankingActivityRule.BigSlotRankingPointTable" },
-        { PopupType.ChampionshipSignupView, "ChampionshipCellView.ShowChampionshipSignupView" },
-        { PopupType.WeeklyChampionshipSignupView, "WeeklyChampionshipView.ShowWeeklyChampionshipSignupView" },
-        { PopupType.OtherPlayerInfoView, "PlayerInfoManager.ShowPlayerInfoView" },
-        { PopupType.SelfInfoView, "PlayerInfoManager.ShowSelfInfoView" },
-        { PopupType.ReportView, "PlayerInfoManager.ShowReportView" },
-        { PopupType.SlotMachineRanking, "SlotMachineRankingManager.ShowSlotMachineRankingView" },
-        { PopupType.ChristmasRechargeAward, "ChristmasRechargeManager.ShowChristmasRechargeAwardView" },
-        { PopupType.ChristmasRechargeRule, "ChristmasRecharge.ChristmasRechargeRule" },
-        { PopupType.ChristmasActivityBigAward, "ChristmasActivityManager.ShowChristmasActivityBigAwardView" },
-        { PopupType.ChristmasActivitySmallAward, "ChristmasActivityManager.ShowChristmasActivitySmallAwardView" },
-        { PopupType.ChristmasActivityRules, "ChristmasActivity.ChristmasActivityRule" },
-        { PopupType.FeedbackView, "FeedbackManage.ShowFeedbackView" },
-        { PopupType.Bankrupt, "BankuptManager.ShowBankruptView" },
-        { PopupType.LevelUpView, "LevelManager.ShowLevelUpView" },
-        { PopupType.CommonActivity, "ActivityManager.ShowCommonActivitys" },
-        { PopupType.HavntActivityTip, "ActivityManager.havntActivity" },
-        { PopupType.Message, "MessageManager.ShowMessageView" },
-        { PopupType.JackpotView, "JackpotManager.ShowJackpotView" },
-        { PopupType.SureChangeNameTip, "PersonInfoChangeManager.ShowSureChangeNameTip" },
-        { PopupType.SelectNickNameTip, "PersonInfoChangeManager.ShowSelectNameTip" },
-        { PopupType.ChangePhotoFbTip, "ChangePhotoFB.ShowChangePhotoFbTip" },
-    };
+        PopupInfo info = opening;
+        if (info == null || callBack == null)
+        {
+            return callBack;
+        }
+        return requester =>
+        {
+            callBack(requester);
+            if (info == current && !popups.Exists(p => p.info == info))
+            {
+                current = null;
+                OpenNext();
+            }
+        };
+    }
+
+    PopupInfo opening;
 
     /// <summary>Starts the builder of the type; false if the type has none.</summary>
     bool Open(PopupInfo info)
     {
-        string builder;
-        MethodInfo method = null;
-        Type owner = null;
-        if (builders.TryGetValue(info.type, out builder))
+        opening = info;
+        try
         {
-            string[] parts = builder.Split('.');
-            owner = Type.GetType(parts[0]);
-            method = owner == null ? null : owner.GetMethod(parts[1], BindingFlags.Public | BindingFlags.Static | BindingFlags.Instance, null, new[] { typeof(PopupInfo) }, null);
+            switch (info.type)
+            {
+                case PopupType.Setting:
+                    SettingView.ShowSettingView(info);
+                    break;
+                case PopupType.Store:
+                    Singleton<StoreManager>.Instance.ShowStoreView(info);
+                    break;
+                case PopupType.DevolveChipView:
+                    SettingView.ShowDevolveChip(info);
+                    break;
+                case PopupType.TutorialAndBasicRuleView:
+                    SettingView.ShowTutorialAndBasicRuleView(info);
+                    break;
+                case PopupType.TutorialAndBasicRuleView_Rule:
+                    SettingView.ShowTutorialAndBasicRuleView_Rule(info);
+                    break;
+                case PopupType.SettingHandsView:
+                    SettingView.ShowHandsView(info);
+                    break;
+                case PopupType.BigSlotRankingPointTable:
+                    BigSlotRankingActivityRule.BigSlotRankingPointTable(info);
+                    break;
+                case PopupType.ChampionshipSignupView:
+                    ChampionshipCellView.ShowChampionshipSignupView(info);
+                    break;
+                case PopupType.WeeklyChampionshipSignupView:
+                    WeeklyChampionshipView.ShowWeeklyChampionshipSignupView(info);
+                    break;
+                case PopupType.OtherPlayerInfoView:
+                    Singleton<PlayerInfoManager>.Instance.ShowPlayerInfoView(info);
+                    break;
+                case PopupType.SelfInfoView:
+                    Singleton<PlayerInfoManager>.Instance.ShowSelfInfoView(info);
+                    break;
+                case PopupType.ReportView:
+                    Singleton<PlayerInfoManager>.Instance.ShowReportView(info);
+                    break;
+                case PopupType.SlotMachineRanking:
+                    SlotMachineRankingManager.ShowSlotMachineRankingView(info);
+                    break;
+                case PopupType.ChristmasRechargeAward:
+                    Singleton<ChristmasRechargeManager>.Instance.ShowChristmasRechargeAwardView(info);
+                    break;
+                case PopupType.ChristmasRechargeRule:
+                    ChristmasRecharge.ChristmasRechargeRule(info);
+                    break;
+                case PopupType.ChristmasActivityBigAward:
+                    Singleton<ChristmasActivityManager>.Instance.ShowChristmasActivityBigAwardView(info);
+                    break;
+                case PopupType.ChristmasActivitySmallAward:
+                    Singleton<ChristmasActivityManager>.Instance.ShowChristmasActivitySmallAwardView(info);
+                    break;
+                case PopupType.ChristmasActivityRules:
+                    ChristmasActivity.ChristmasActivityRule(info);
+                    break;
+                case PopupType.FeedbackView:
+                    Singleton<FeedbackManage>.Instance.ShowFeedbackView(info);
+                    break;
+                case PopupType.Bankrupt:
+                    BankuptManager.ShowBankruptView(info);
+                    break;
+                case PopupType.LevelUpView:
+                    LevelManager.ShowLevelUpView(info);
+                    break;
+                case PopupType.CommonActivity:
+                    Singleton<ActivityManager>.Instance.ShowCommonActivitys(info);
+                    break;
+                case PopupType.HavntActivityTip:
+                    Singleton<ActivityManager>.Instance.havntActivity(info);
+                    break;
+                case PopupType.Message:
+                    Singleton<MessageManager>.Instance.ShowMessageView(info);
+                    break;
+                case PopupType.JackpotView:
+                    JackpotManager.ShowJackpotView(info);
+                    break;
+                case PopupType.SureChangeNameTip:
+                    PersonInfoChangeManager.ShowSureChangeNameTip(info);
+                    break;
+                case PopupType.SelectNickNameTip:
+                    PersonInfoChangeManager.ShowSelectNameTip(info);
+                    break;
+                case PopupType.ChangePhotoFbTip:
+                    ChangePhotoFB.ShowChangePhotoFbTip(info);
+                    break;
+                case PopupType.SafeboxLogin:
+                    SafeBox.ShowSafeBoxLoginView(info);
+                    break;
+                default:
+                    Log.PrintLogWarring("no popup builder for " + info.type);
+                    return false;
+            }
+            return true;
         }
-        if (method == null)
+        finally
         {
-            Log.PrintLogWarring("no popup builder for " + info.type);
-            return false;
+            opening = null;
         }
-        object target = method.IsStatic ? null : owner.GetProperty("Instance", BindingFlags.Public | BindingFlags.Static | BindingFlags.FlattenHierarchy).GetValue(null);
-        method.Invoke(target, new object[] { info });
-        return true;
     }
 }

@@ -407,11 +407,6 @@ namespace UnityEngine
                     {
                         continue;
                     }
-                    if (typeof(UnityEngine.Events.UnityEventBase).IsAssignableFrom(f.FieldType))
-                    {
-                        f.SetValue(to, Activator.CreateInstance(f.GetValue(from).GetType()));
-                        continue;
-                    }
                     f.SetValue(to, Remap(f.GetValue(from), map));
                 }
             }
@@ -419,6 +414,19 @@ namespace UnityEngine
 
         static object Remap(object value, Dictionary<Object, Object> map)
         {
+            UnityEngine.Events.UnityEventBase evt = value as UnityEngine.Events.UnityEventBase;
+            if (evt != null)
+            {
+                // a copy keeps the listeners that the prefab holds, aimed at the copy's components
+                UnityEngine.Events.UnityEventBase copy = (UnityEngine.Events.UnityEventBase)Activator.CreateInstance(evt.GetType());
+                copy.persistent.AddRange(evt.persistent.Select(c => new UnityEngine.Events.PersistentCall { target = (Object)Remap(c.target, map), method = c.method, argument = c.argument }));
+                return copy;
+            }
+            EventSystems.EventTrigger.Entry entry = value as EventSystems.EventTrigger.Entry;
+            if (entry != null)
+            {
+                return new EventSystems.EventTrigger.Entry { eventID = entry.eventID, callback = (EventSystems.EventTrigger.TriggerEvent)Remap(entry.callback, map) };
+            }
             Object o = value as Object;
             if (o != null)
             {

@@ -2,7 +2,10 @@
 // The UI components hold their state and raise their events; nothing is drawn.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
 
 namespace UnityEngine.Events
 {
@@ -14,9 +17,49 @@ namespace UnityEngine.Events
     {
         protected readonly List<Delegate> listeners = new List<Delegate>();
 
+        /// <summary>The listeners that a prefab holds (a bundle's listener line): they stay through RemoveAllListeners.</summary>
+        internal readonly List<PersistentCall> persistent = new List<PersistentCall>();
+
         public void RemoveAllListeners()
         {
             listeners.Clear();
+        }
+
+        protected void InvokePersistent(object arg)
+        {
+            foreach (PersistentCall call in persistent.ToList())
+            {
+                call.Invoke(arg);
+            }
+        }
+    }
+
+    /// <summary>A listener saved in a prefab: a method of a component, given the event's argument or the one saved with it.</summary>
+    internal sealed class PersistentCall
+    {
+        public Object target;
+        public string method;
+        public string argument;
+
+        public void Invoke(object eventArg)
+        {
+            if (target == null)
+            {
+                return;
+            }
+            MethodInfo m = target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public)
+                .Where(x => x.Name == method && x.GetParameters().Length <= 1)
+                .OrderBy(x => x.GetParameters().Length == (argument != null || eventArg != null ? 1 : 0) ? 0 : 1).First();
+            ParameterInfo[] ps = m.GetParameters();
+            object[] args = ps.Length == 0 ? null : new[] { argument == null ? eventArg : Convert.ChangeType(argument.Trim('"'), ps[0].ParameterType, CultureInfo.InvariantCulture) };
+            try
+            {
+                m.Invoke(target, args);
+            }
+            catch (TargetInvocationException e)
+            {
+                ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+            }
         }
     }
 
@@ -29,6 +72,7 @@ namespace UnityEngine.Events
 
         public void Invoke()
         {
+            InvokePersistent(null);
             foreach (UnityAction a in listeners.ToList())
             {
                 a();
@@ -45,6 +89,7 @@ namespace UnityEngine.Events
 
         public void Invoke(T0 arg0)
         {
+            InvokePersistent(arg0);
             foreach (UnityAction<T0> a in listeners.ToList())
             {
                 a(arg0);
@@ -93,6 +138,59 @@ namespace UnityEngine.EventSystems
     public interface IPointerUpHandler : IEventSystemHandler
     {
         void OnPointerUp(PointerEventData eventData);
+    }
+
+    public interface IPointerClickHandler : IEventSystemHandler
+    {
+        void OnPointerClick(PointerEventData eventData);
+    }
+
+    public enum EventTriggerType
+    {
+        PointerEnter,
+        PointerExit,
+        PointerDown,
+        PointerUp,
+        PointerClick
+    }
+
+    /// <summary>Raises the entry of each pointer event that the prefab saved.</summary>
+    public class EventTrigger : MonoBehaviour, IPointerDownHandler, IPointerUpHandler, IPointerClickHandler
+    {
+        public class TriggerEvent : UnityEngine.Events.UnityEvent<BaseEventData>
+        {
+        }
+
+        public class Entry
+        {
+            public EventTriggerType eventID;
+            public TriggerEvent callback = new TriggerEvent();
+        }
+
+        public List<Entry> triggers = new List<Entry>();
+
+        void Execute(EventTriggerType id, BaseEventData eventData)
+        {
+            foreach (Entry entry in triggers.Where(e => e.eventID == id).ToList())
+            {
+                entry.callback.Invoke(eventData);
+            }
+        }
+
+        public virtual void OnPointerDown(PointerEventData eventData)
+        {
+            Execute(EventTriggerType.PointerDown, eventData);
+        }
+
+        public virtual void OnPointerUp(PointerEventData eventData)
+        {
+            Execute(EventTriggerType.PointerUp, eventData);
+        }
+
+        public virtual void OnPointerClick(PointerEventData eventData)
+        {
+            Execute(EventTriggerType.PointerClick, eventData);
+        }
     }
 
     public interface IBeginDragHandler : IEventSystemHandler
@@ -178,9 +276,40 @@ namespace UnityEngine.UI
 
     public class Toggle : Selectable
     {
+        public class ToggleEvent : UnityEvent<bool>
+        {
+        }
+
         public ToggleGroup group;
 
-        public bool isOn { get; set; }
+        bool on;
+
+        public ToggleEvent onValueChanged { get; set; } = new ToggleEvent();
+
+        /// <summary>Raises onValueChanged when it changes; one turned on turns off the others of its group.</summary>
+        public bool isOn
+        {
+            get { return on; }
+            set
+            {
+                if (value == on)
+                {
+                    return;
+                }
+                on = value;
+                if (on && group != null && !Engine.buildingAsset)
+                {
+                    foreach (Toggle other in Engine.roots.ToList().SelectMany(r => r.GetComponentsInChildren<Toggle>()).Where(t => t != this && t.group == group))
+                    {
+                        other.isOn = false;
+                    }
+                }
+                if (!Engine.buildingAsset)
+                {
+                    onValueChanged.Invoke(on);
+                }
+            }
+        }
     }
 
     public class Slider : Selectable
@@ -224,7 +353,31 @@ namespace UnityEngine.UI
             Password
         }
 
-        public string text { get; set; } = "";
+        public class OnChangeEvent : UnityEvent<string>
+        {
+        }
+
+        string current = "";
+
+        public OnChangeEvent onValueChanged { get; set; } = new OnChangeEvent();
+
+        /// <summary>Raises onValueChanged when it changes, as typing does.</summary>
+        public string text
+        {
+            get { return current; }
+            set
+            {
+                if (value != current)
+                {
+                    current = value;
+                    if (!Engine.buildingAsset)
+                    {
+                        onValueChanged.Invoke(value);
+                    }
+                }
+            }
+        }
+
         public InputType inputType { get; set; }
         public bool isFocused { get; private set; }
         public Text textComponent { get; set; }
