@@ -138,7 +138,8 @@ public class PopupsManager : Singleton<PopupsManager>
     {
         foreach (PopupInfo info in waiting.ToArray())
         {
-            if (!info.IsApplyScene(currentScene))
+            // a builder that ends at once without a view opens the next ones itself (Watch)
+            if (!waiting.Contains(info) || !info.IsApplyScene(currentScene))
             {
                 continue;
             }
