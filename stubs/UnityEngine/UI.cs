@@ -95,6 +95,19 @@ namespace UnityEngine.Events
                 a(arg0);
             }
         }
+
+        /// <summary>Sets the component's value and raises the event when it changes, as the user's input does (not while a bundle builds its prefab).</summary>
+        internal void Change(ref T0 field, T0 value)
+        {
+            if (!EqualityComparer<T0>.Default.Equals(field, value))
+            {
+                field = value;
+                if (!Engine.buildingAsset)
+                {
+                    Invoke(value);
+                }
+            }
+        }
     }
 }
 
@@ -341,7 +354,20 @@ namespace UnityEngine.UI
 
     public class Scrollbar : Selectable
     {
-        public float value { get; set; }
+        public class ScrollEvent : UnityEvent<float>
+        {
+        }
+
+        float current;
+
+        public ScrollEvent onValueChanged { get; set; } = new ScrollEvent();
+
+        /// <summary>Raises onValueChanged when it changes, as dragging does.</summary>
+        public float value
+        {
+            get { return current; }
+            set { onValueChanged.Change(ref current, value); }
+        }
     }
 
     public class InputField : Selectable
@@ -365,17 +391,7 @@ namespace UnityEngine.UI
         public string text
         {
             get { return current; }
-            set
-            {
-                if (value != current)
-                {
-                    current = value;
-                    if (!Engine.buildingAsset)
-                    {
-                        onValueChanged.Invoke(value);
-                    }
-                }
-            }
+            set { onValueChanged.Change(ref current, value); }
         }
 
         public InputType inputType { get; set; }
@@ -397,7 +413,22 @@ namespace UnityEngine.UI
             Clamped
         }
 
+        public class ScrollRectEvent : UnityEvent<Vector2>
+        {
+        }
+
+        Vector2 position = new Vector2(0f, 1f);
+
         public MovementType movementType { get; set; } = MovementType.Elastic;
+
+        public ScrollRectEvent onValueChanged { get; set; } = new ScrollRectEvent();
+
+        /// <summary>Where the content is scrolled to, (0, 1) at the top; raises onValueChanged when it changes, as scrolling does.</summary>
+        public Vector2 normalizedPosition
+        {
+            get { return position; }
+            set { onValueChanged.Change(ref position, value); }
+        }
 
         public virtual void OnBeginDrag(PointerEventData eventData)
         {

@@ -61,7 +61,7 @@ namespace TexasHoldem.Tests
 
         static void Close(Activity centre)
         {
-            centre.BackBtnClick();
+            Game.Press(centre, "BackBtn");
             Game.RunUntil(() => Object.FindObjectOfType<Activity>() == null);
         }
 
@@ -82,9 +82,11 @@ namespace TexasHoldem.Tests
             Assert.NotNull(pages.GetChild(2).GetComponent<ChristmasActivity>());
             Assert.True(centre.pointNode[0].GetComponent<Toggle>().isOn);
             Assert.False(centre.turnLeftPageBtn.gameObject.activeSelf);
-            centre.TurnPageRight();
+            Game.Press(centre, "TurnRight");
             Game.RunUntil(() => centre.pointNode[1].GetComponent<Toggle>().isOn);
             Assert.True(centre.turnLeftPageBtn.gameObject.activeSelf);
+            Game.Press(centre, "TurnLeft");
+            Game.RunUntil(() => centre.pointNode[0].GetComponent<Toggle>().isOn);
             Close(centre);
             bool refreshed = false;
             ActivityManager.ActivityRefresh onRefresh = () => refreshed = true;
@@ -120,7 +122,9 @@ namespace TexasHoldem.Tests
             Assert.Equal(5000, ChristmasRechargeManager.Instance.rechargeChips);
             Assert.DoesNotContain(ActivityManager.Instance.specialActivitys, a => a.id == 7);
             Assert.Equal(1, Player.Instance.UserEx.isPay);
-            PopupsManager.Instance.Remove(award.gameObject);
+            Game.Press(award, "RechargeAgain");
+            Game.RunUntil(() => award == null && GameObject.Find("StoreView(Clone)") != null);
+            Game.Press(GameObject.Find("StoreView(Clone)").transform, "Close");
             Player.Instance.UserEx.isPay = 0;
         }
 
@@ -148,17 +152,27 @@ namespace TexasHoldem.Tests
             ChristmasActivity page = centre.PageGroup.GetComponentInChildren<ChristmasActivity>();
             Game.RunUntil(() => page.ActivityShareTimesTxt.text != string.Empty);
             Assert.NotNull(ChristmasActivityManager.Instance.activityInfo);
-            PopupsManager.Instance.Remove(Shown<ChristmasActivitySmallAward>().gameObject);
+            Game.Press(Shown<ChristmasActivitySmallAward>(), "Close");
+            // the rules open over the centre, not queued behind it
+            Game.Press(page, "RuleBtn");
+            Game.Press(Shown<ChristmasActivityRule>(), "Close");
+            Game.RunUntil(() => Object.FindObjectOfType<ChristmasActivityRule>() == null && Object.FindObjectOfType<ChristmasActivitySmallAward>() == null);
             Close(centre);
 
             Game.Server.ChristmasAward(p.UserId, 2, 1);
             SocketManager.Instance.SendPacket(ChristmasActivityData.ReqActivityData());
-            PopupsManager.Instance.Remove(Shown<ChristmasActivityBigAward>().gameObject);
+            Game.Press(Shown<ChristmasActivityBigAward>(), "Close");
 
             InHall();
             Game.Server.OpenActivity(28, 2);
             centre = OpenCentre();
-            Assert.NotNull(centre.PageGroup.GetComponentInChildren<ChristmasRecharge>());
+            ChristmasRecharge recharge = centre.PageGroup.GetComponentInChildren<ChristmasRecharge>();
+            Game.Press(recharge, "RuleBtn");
+            Game.RunUntil(() => GameObject.Find("ChristmasRechargeRule(Clone)") != null);
+            PopupsManager.Instance.Remove("ChristmasRechargeRule(Clone)");
+            Game.Press(recharge, "RechargeBtn");
+            Game.RunUntil(() => GameObject.Find("StoreView(Clone)") != null);
+            Game.Press(GameObject.Find("StoreView(Clone)").transform, "Close");
             Game.RunUntil(() => !ActivityManager.Instance.commonActivitys.Any(a => a.id == 28), 6f);
             Close(centre);
         }
@@ -218,19 +232,26 @@ namespace TexasHoldem.Tests
             {
                 Game.Server.AddJackpotWinner(p, 1000, "0x0102030405");
             }
-            JackpotManager.ShowJackpotView();
+            // the room's jackpot button opens the popup
+            BuyJackpotButton button = Game.Make<BuyJackpotButton>("jackpot", "BuyJackpotBtn");
+            button.GetComponent<Button>().onClick.Invoke();
             JackpotPlayerView players = Shown<JackpotPlayerView>();
             Game.RunUntil(() => players.content.transform.childCount == 10);
-            players.ScrollerValueChange(0);
+            players.transform.Find("Scrollbar").GetComponent<Scrollbar>().value = 0;
             Game.RunUntil(() => players.content.transform.childCount == 12);
 
+            JackpotView view = Object.FindObjectOfType<JackpotView>();
+            view.rules.GetComponent<Toggle>().isOn = true;
+            Assert.False(view.friends.GetComponent<Toggle>().isOn);
+            Assert.False(view.friends.GetComponent<Outline>().enabled);
             JackpotRuleView rules = Shown<JackpotRuleView>();
-            rules.OnValueChanged(true);
+            rules.buyJackpot.isOn = true;
             Game.RunUntil(() => JackpotManager.Instance.IsBuyJackpot && JackpotManager.Instance.jackPotBankInfo != null);
-            rules.OnValueChanged(false);
+            rules.buyJackpot.isOn = false;
             Game.RunUntil(() => !JackpotManager.Instance.IsBuyJackpot);
             Assert.True(JackpotManager.Instance.IsCurrentBuyJackpot);
-            Object.FindObjectOfType<JackpotView>().Close();
+            view.Close();
+            Object.Destroy(button.gameObject);
         }
 
         [Fact]

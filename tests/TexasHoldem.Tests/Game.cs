@@ -83,6 +83,24 @@ namespace TexasHoldem.Tests
             }
         }
 
+        /// <summary>A copy of a prefab of a bundle, as the views that the code lacks (hall tabs, room buttons) make them.</summary>
+        public static T Make<T>(string bundle, string prefab) where T : Component
+        {
+            GameObject made = null;
+            MonoBehaviorSingleton<AssetManager>.Instance.GetAssetBundle<GameObject>(prefab, bundle, requester =>
+            {
+                made = UnityEngine.Object.Instantiate(requester.GetObject(prefab)) as GameObject;
+            });
+            RunUntil(() => made != null);
+            return made.GetComponent<T>();
+        }
+
+        /// <summary>Presses the Button at the path under the view.</summary>
+        public static void Press(Component view, string path)
+        {
+            view.transform.Find(path).GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+        }
+
         /// <summary>Runs frames until the condition holds; fails the test after the seconds.</summary>
         public static void RunUntil(Func<bool> condition, float seconds = 10f)
         {

@@ -35,18 +35,6 @@ namespace TexasHoldem.Tests
             }
         }
 
-        /// <summary>A copy of a prefab of a bundle, as the hall's tabs make them.</summary>
-        static T Make<T>(string bundle, string prefab) where T : Component
-        {
-            GameObject made = null;
-            MonoBehaviorSingleton<AssetManager>.Instance.GetAssetBundle<GameObject>(prefab, bundle, requester =>
-            {
-                made = Object.Instantiate(requester.GetObject(prefab)) as GameObject;
-            });
-            Game.RunUntil(() => made != null);
-            return made.GetComponent<T>();
-        }
-
         static T Shown<T>() where T : Component
         {
             Game.RunUntil(() => Object.FindObjectOfType<T>() != null);
@@ -69,7 +57,7 @@ namespace TexasHoldem.Tests
             Game.RunUntil(() => championships.dailyChampionship != null);
             Model.ChampionshipListInfo.ChampionshipInfo info = championships.dailyChampionship.championshipInfos[0];
 
-            ChampionshipCellView cell = Make<ChampionshipCellView>("competition", "ChampionshipCellView");
+            ChampionshipCellView cell = Game.Make<ChampionshipCellView>("competition", "ChampionshipCellView");
             cell.info = info;
             Game.RunUntil(() => cell.countdown4.text != string.Empty);
             Assert.Equal("0002", cell.countdown1.text + cell.countdown2.text + cell.countdown3.text + cell.countdown4.text);
@@ -77,8 +65,8 @@ namespace TexasHoldem.Tests
             Assert.Equal(LocalizeString.LocalizeStringKey("championship_join"), cell.signup.text);
 
             ulong chips = me.Chips;
-            cell.ClickButton();
-            Shown<ChampionshipSignupView>().SignupClick();
+            Game.Press(cell, "Button");
+            Game.Press(Shown<ChampionshipSignupView>(), "Ok");
             Game.RunUntil(() => info.isRegisted);
             Assert.Equal(chips - info.fee, me.Chips);
             Assert.Equal(1u, info.player_num);
@@ -86,11 +74,11 @@ namespace TexasHoldem.Tests
             Game.RunUntil(() => cell.signup.text == LocalizeString.LocalizeStringKey("championship_join3"));
             Assert.True(cell.buttonBg.GetComponent<Button>().interactable);
 
-            WeeklyChampionshipView weekly = Make<WeeklyChampionshipView>("competition", "WeeklyChampionshipView");
+            WeeklyChampionshipView weekly = Game.Make<WeeklyChampionshipView>("competition", "WeeklyChampionshipView");
             Game.RunUntil(() => weekly.number.text != string.Empty);
             Assert.Equal(LocalizeString.LocalizeStringKey("championship_join"), weekly.signup.text);
-            weekly.RegisteClick();
-            Shown<WeeklyChampionshipSignupView>().SignupClick();
+            Game.Press(weekly, "Signup");
+            Game.Press(Shown<WeeklyChampionshipSignupView>(), "Ok");
             Game.RunUntil(() => weekly.number.text == "1");
             Assert.True(championships.weeklyChampionship.championshipInfos[0].isRegisted);
             // days before the start, a registered player waits: the button is off
@@ -101,27 +89,61 @@ namespace TexasHoldem.Tests
         }
 
         [Fact]
+        public void AQueuedPopupWhoseBuilderGetsNoViewLetsTheNextOneOpen()
+        {
+            InHall();
+            ChampionshipManager championships = Singleton<ChampionshipManager>.Instance;
+            championships.dailyChampionship = null;
+            championships.ChampionshipList(1);
+            Game.RunUntil(() => championships.dailyChampionship != null);
+            ChampionshipCellView cell = Game.Make<ChampionshipCellView>("competition", "ChampionshipCellView");
+            cell.info = championships.dailyChampionship.championshipInfos[0];
+            Game.RunUntil(() => cell.countdown4.text != string.Empty);
+
+            // the settings hold the queue; the sign-up waits behind them, and its cell is gone (the tab left) by its turn
+            PopupInfo settings = new PopupInfo();
+            settings.type = PopupType.Setting;
+            Singleton<PopupsManager>.Instance.Add(settings);
+            SettingView shown = Shown<SettingView>();
+            Game.Press(cell, "Button");
+            Singleton<MessageManager>.Instance.ShowMessageView();
+            Object.Destroy(cell.gameObject);
+            Game.RunUntil(() => cell == null);
+            Singleton<PopupsManager>.Instance.Remove(shown.gameObject);
+            Shown<MessageView>().Close();
+            Assert.Null(Object.FindObjectOfType<ChampionshipSignupView>());
+        }
+
+        /// <summary>Scrolls the view's list from its top to its bottom.</summary>
+        static void ScrollDown(Component view)
+        {
+            ScrollRect scroll = view.transform.Find("Scroll").GetComponent<ScrollRect>();
+            scroll.normalizedPosition = new Vector2(0f, 1f);
+            scroll.normalizedPosition = Vector2.zero;
+        }
+
+        [Fact]
         public void RankingsLastResultsTipsAndBroadcasts()
         {
             GameServer.PlayerRecord me = InHall();
-            WeeklyGeneralRankingView ranking = Make<WeeklyGeneralRankingView>("competition", "WeeklyGeneralRankingView");
+            WeeklyGeneralRankingView ranking = Game.Make<WeeklyGeneralRankingView>("competition", "WeeklyGeneralRankingView");
             Game.RunUntil(() => ranking.playedCount.text == "3");
             Assert.Equal(me.NickName, ranking.nickName.text);
             Assert.Equal("4", ranking.winCount.text);
             Assert.Equal(10, ranking.content.transform.childCount);
-            ranking.ScrollerValueChange(Vector2.zero);
+            ScrollDown(ranking);
             Assert.Equal(12, ranking.content.transform.childCount);
 
-            WeeklyLastResultView results = Make<WeeklyLastResultView>("competition", "WeeklyLastResultView");
+            WeeklyLastResultView results = Game.Make<WeeklyLastResultView>("competition", "WeeklyLastResultView");
             Game.RunUntil(() => results.content.transform.childCount == 10);
-            results.ScrollerValueChange(Vector2.zero);
-            results.ScrollerValueChange(Vector2.zero);
+            ScrollDown(results);
+            ScrollDown(results);
             Assert.Equal(25, results.content.transform.childCount);
 
             Singleton<ChampionshipManager>.Instance.championshipType = (byte)Config.ChampionshipType.kDaily500K;
             GameObject clock = new GameObject("BeginTimeCountdown");
             Timer.CountDown(CountDownType.invertedOrder, 125f, 0, System.DateTime.Now.Ticks, clock, null);
-            ChampionshipBeginTipsView tips = Make<ChampionshipBeginTipsView>(ChampionshipBeginTipsView.assetBundleName, "ChampionshipBeginTipsView");
+            ChampionshipBeginTipsView tips = Game.Make<ChampionshipBeginTipsView>(ChampionshipBeginTipsView.assetBundleName, "ChampionshipBeginTipsView");
             Text tipsText = tips.GetComponent<Text>();
             Game.RunUntil(() => tipsText.text.Contains("00:02:0"));
             Assert.StartsWith(LocalizeString.LocalizeStringKey("championship_name_50w"), tipsText.text);
@@ -174,7 +196,7 @@ namespace TexasHoldem.Tests
             Assert.Equal("2", view.level.text);
             Assert.Equal("+" + NumberFormatter.ValueToStringAddCommaMoney(2000), view.noCoin.transform.Find("Chips/Text").GetComponent<Text>().text);
             Assert.Equal(me.Chips, Singleton<Player>.Instance.GameChips);
-            view.Close();
+            Game.Press(view, "Close");
             string next = string.Format(LocalizeString.LocalizeStringKey("upgrade_msg2"), NumberFormatter.ValueToStringAddCommaMoney(3000));
             Game.RunUntil(() => Game.ShownBanner(parent) == next);
             Object.Destroy(parent);
@@ -231,7 +253,7 @@ namespace TexasHoldem.Tests
             Game.RunUntil(() => view.messageContent.GetComponentsInChildren<MessageItemView>().Length == 2);
 
             MessageItemView deleted = view.messageContent.GetComponentsInChildren<MessageItemView>()[0];
-            deleted.DeleteMessage();
+            deleted.delete.onClick.Invoke();
             // the delete goes over the socket and its refresh over HTTP: a refresh answered first lists the
             // message once more, so the list is fetched again once the server has it
             Game.RunUntil(() => deleted == null);
@@ -260,7 +282,7 @@ namespace TexasHoldem.Tests
 
             view.titleInput.text = "Chips";
             view.contextInput.text = "Where are my chips?";
-            view.SendClick();
+            Game.Press(view, "Form/Send");
             Game.RunUntil(() => view.reportContent.GetComponentsInChildren<FeedbackCell>().Length == 1);
             Assert.Equal(string.Empty, view.titleInput.text);
 
@@ -272,12 +294,12 @@ namespace TexasHoldem.Tests
             {
                 keep.AddComponent<GetPhoto>();
             }
-            view.AddPictureClick();
+            view.submitImage.onClick.Invoke();
             ios.CameraAndPhotoComplete("{\"normale\":\"" + picture + "\",\"small\":\"" + picture + "\",\"original\":\"" + picture + "\"}");
             Game.RunUntil(() => Singleton<FeedbackManage>.Instance.SelectedImgTexture != null, 5f);
             view.titleInput.text = "Picture";
             view.contextInput.text = "See the picture";
-            view.SendClick();
+            Game.Press(view, "Form/Send");
             Game.RunUntil(() => view.reportContent.GetComponentsInChildren<FeedbackCell>().Length == 2);
             lock (Game.Server)
             {
@@ -291,7 +313,8 @@ namespace TexasHoldem.Tests
             cell.TouchedCell();
             Game.RunUntil(() => cell.transform.GetComponentsInChildren<FeedbackSubCell>().Length == 1);
             Assert.StartsWith("Thanks", cell.GetComponentInChildren<FeedbackSubCell>().contentText.text);
-            view.Close();
+            Game.Press(view, "Close");
+            Game.RunUntil(() => view == null);
             Object.Destroy(ios.gameObject);
         }
 

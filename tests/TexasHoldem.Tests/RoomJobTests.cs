@@ -250,7 +250,7 @@ namespace TexasHoldem.Tests
             PlayerInfoManager.Instance.ShowPlayerInfoView(house);
             Game.RunUntil(() => cells().Length == ChatMessageLayerManager.interactionIds.Length);
             Assert.Equal("House", GameObject.Find("OtherPlayerView").transform.Find("NickName").GetComponent<Text>().text);
-            cells()[0].ClickCell();
+            cells()[0].GetComponent<Button>().onClick.Invoke();
             Game.RunUntil(() => GameObject.Find("BuyEmticonTip") != null && GameObject.Find("OtherPlayerView") == null);
             GameObject.Find("BuyEmticonTip").transform.Find("Sure").GetComponent<Button>().onClick.Invoke();
             Game.RunUntil(() => GameObject.Find("StoreView(Clone)") != null);
@@ -268,7 +268,7 @@ namespace TexasHoldem.Tests
             Game.RunUntil(() => cells().Length == ChatMessageLayerManager.interactionIds.Length);
             InteractionController cell = cells().First(c => c.msg.EndsWith("|3"));
             Assert.Equal(house.userId, cell.uid);
-            cell.ClickCell();
+            cell.GetComponent<Button>().onClick.Invoke();
             Game.RunUntil(() => Got(GameServer.Server.ChatCmd));
             Model.ChatInfo chat = (Model.ChatInfo)received.Last(r => r.Key == GameServer.Server.ChatCmd).Value;
             Assert.Equal("0|" + house.seatNo + "|3", chat.msg);
