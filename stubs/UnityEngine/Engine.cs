@@ -419,7 +419,7 @@ namespace UnityEngine
             {
                 // a copy keeps the listeners that the prefab holds, aimed at the copy's components
                 UnityEngine.Events.UnityEventBase copy = (UnityEngine.Events.UnityEventBase)Activator.CreateInstance(evt.GetType());
-                copy.persistent.AddRange(evt.persistent.Select(c => new UnityEngine.Events.PersistentCall { target = (Object)Remap(c.target, map), method = c.method, argument = c.argument }));
+                copy.persistent.AddRange(evt.persistent.Select(c => new UnityEngine.Events.PersistentCall { target = (Object)Remap(c.target, map), method = c.method, argument = c.argument, reference = (Object)Remap(c.reference, map) }));
                 return copy;
             }
             EventSystems.EventTrigger.Entry entry = value as EventSystems.EventTrigger.Entry;

@@ -40,6 +40,7 @@ namespace UnityEngine.Events
         public Object target;
         public string method;
         public string argument;
+        public Object reference;
 
         public void Invoke(object eventArg)
         {
@@ -51,7 +52,7 @@ namespace UnityEngine.Events
                 .Where(x => x.Name == method && x.GetParameters().Length <= 1)
                 .OrderBy(x => x.GetParameters().Length == (argument != null || eventArg != null ? 1 : 0) ? 0 : 1).First();
             ParameterInfo[] ps = m.GetParameters();
-            object[] args = ps.Length == 0 ? null : new[] { argument == null ? eventArg : Convert.ChangeType(argument.Trim('"'), ps[0].ParameterType, CultureInfo.InvariantCulture) };
+            object[] args = ps.Length == 0 ? null : new[] { reference ?? (argument == null ? eventArg : Convert.ChangeType(argument.Trim('"'), ps[0].ParameterType, CultureInfo.InvariantCulture)) };
             try
             {
                 m.Invoke(target, args);
@@ -359,7 +360,14 @@ namespace UnityEngine.UI
 
         string current = "";
 
+        public class SubmitEvent : UnityEvent<string>
+        {
+        }
+
         public OnChangeEvent onValueChanged { get; set; } = new OnChangeEvent();
+
+        /// <summary>Raised by the host when the typing ends (its Invoke with the text).</summary>
+        public SubmitEvent onEndEdit { get; set; } = new SubmitEvent();
 
         /// <summary>Raises onValueChanged when it changes, as typing does.</summary>
         public string text
@@ -397,7 +405,28 @@ namespace UnityEngine.UI
             Clamped
         }
 
+        public class ScrollRectEvent : UnityEvent<Vector2>
+        {
+        }
+
+        Vector2 position;
+
         public MovementType movementType { get; set; } = MovementType.Elastic;
+        public ScrollRectEvent onValueChanged { get; set; } = new ScrollRectEvent();
+
+        /// <summary>Raises onValueChanged when it changes, as scrolling does.</summary>
+        public Vector2 normalizedPosition
+        {
+            get { return position; }
+            set
+            {
+                if (value.x != position.x || value.y != position.y)
+                {
+                    position = value;
+                    onValueChanged.Invoke(value);
+                }
+            }
+        }
 
         public virtual void OnBeginDrag(PointerEventData eventData)
         {

@@ -83,6 +83,21 @@ namespace TexasHoldem.Tests
             }
         }
 
+        /// <summary>The object of that name (or path), once it is shown and its Start has run.</summary>
+        public static Transform Shown(string name)
+        {
+            GameObject found = null;
+            RunUntil(() => (found = GameObject.Find(name)) != null);
+            Engine.Step();
+            return found.transform;
+        }
+
+        /// <summary>Presses the Button at the path under the view.</summary>
+        public static void Press(Transform view, string path)
+        {
+            view.Find(path).GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+        }
+
         /// <summary>Runs frames until the condition holds; fails the test after the seconds.</summary>
         public static void RunUntil(Func<bool> condition, float seconds = 10f)
         {

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace TexasHoldem.Tests
@@ -65,18 +66,34 @@ namespace TexasHoldem.Tests
         }
 
         [Fact]
-        public void ChatPhrasesEmoticonsAndGameLog()
+        public void ChatViewSendsLinesQuickWordsAndEmoticonsAndGameLog()
         {
             GameServer.PlayerRecord p = GuestInRoom(5000);
-            Chat(Config.ChatType.kChatTypePhrase, "hello table");
+            ChatManager.ShowChatView();
+            Transform view = Game.Shown("ChatView");
+            Game.RunUntil(() => view.Find("ChatMsg").gameObject.activeSelf);
+            InputField input = view.Find("Input").GetComponent<InputField>();
+            input.text = "hello table";
+            input.onEndEdit.Invoke(input.text);
+            Game.RunUntil(() => view.Find("ChatMsg/Content").childCount == 1);
             Model.ChatInfo info = (Model.ChatInfo)ChatManager.Instance.ChatMsgs[0];
             Assert.Equal(p.NickName, info.name);
             Assert.Equal("hello table", info.msg);
+            Assert.EndsWith(":hello table", view.Find("ChatMsg/Content").GetChild(0).GetComponent<Text>().text);
+            Assert.Equal(string.Empty, input.text);
 
-            // an emoticon costs the small blind; an interaction costs one emoticon and goes to its target
-            Chat(Config.ChatType.kChatTypeEmoj, "18");
+            Game.Press(view, "QuickWordButton");
+            Assert.True(view.Find("QuickWord").gameObject.activeSelf);
+            Game.Press(view.Find("QuickWord/Content").GetChild(1), "Button");
+            Game.RunUntil(() => ChatManager.Instance.ChatMsgs.Count == 2);
+            Assert.Equal("Good luck!", ((Model.ChatInfo)ChatManager.Instance.ChatMsgs[0]).msg);
+
+            // an emoticon costs the small blind and closes the view; an interaction costs one emoticon and goes to its target
+            Game.Press(view, "ExpressionButton");
+            view.Find("Expression/SmileView/Content").GetChild(13).GetComponent<Button>().onClick.Invoke();
+            Game.RunUntil(() => ChatManager.Instance.ChatMsgs.Count == 3 && GameObject.Find("ChatView") == null);
+            Assert.Equal("18", ((Model.ChatInfo)ChatManager.Instance.ChatMsgs[0]).msg);
             Assert.Equal(5000ul - RoomDataCenter.Instance.blind.smallBlind, Player.Instance.GameChips);
-            Assert.Equal(2, ChatManager.Instance.ChatMsgs.Count);
             lock (Game.Server)
             {
                 p.Emticons = 2;
@@ -84,19 +101,17 @@ namespace TexasHoldem.Tests
             Chat(Config.ChatType.kChatTypeInteractiveEmoticons, "0|1|3", GameServer.Server.HouseUserId);
             Assert.Equal(1, Player.Instance.GameEmticons);
             Assert.Equal(GameServer.Server.HouseUserId, Last<Model.ChatInfo>(GameServer.Server.ChatCmd).targetId);
-            Assert.Equal(2, ChatManager.Instance.ChatMsgs.Count);
+            Assert.Equal(3, ChatManager.Instance.ChatMsgs.Count);
 
-            string logged = null;
-            ChatManager.ShowGameMsgDelegate show = msg => logged = msg;
-            ChatManager.Instance.showGameMsgDelegate += show;
             ChatManager.Instance.ShowGameMsg(GameMsgFormat.GameMsgType.kJoinRoom, "Bob", 0, 0, string.Empty);
-            ChatManager.Instance.showGameMsgDelegate -= show;
-            Assert.Equal(logged, ChatManager.Instance.GameMsgs[0]);
-            Assert.Contains("Bob", logged);
+            Assert.Contains("Bob", (string)ChatManager.Instance.GameMsgs[0]);
 
-            // the view closed for the player's turn is marked to open again after it
+            // the table log in its tab; the view closed for the player's turn is marked to open again after it
             ChatManager.ShowChatView();
-            Game.RunUntil(() => GameObject.Find("ChatView") != null);
+            Game.RunUntil(() => GameObject.Find("ChatView/ChatMsg") != null);
+            view = GameObject.Find("ChatView").transform;
+            Game.Press(view, "GameMsgButton");
+            Assert.Equal(ChatManager.Instance.GameMsgs[0], view.Find("GameMsg/Content").GetChild(0).GetComponent<Text>().text);
             ChatManager.Instance.CloseChatView();
             Game.RunUntil(() => GameObject.Find("ChatView") == null);
             Assert.True(ChatManager.Instance.isAutoClose);
@@ -185,7 +200,7 @@ namespace TexasHoldem.Tests
         }
 
         [Fact]
-        public void BankruptcyHelpPushSetsTheChips()
+        public void BankruptcyHelpPushSetsTheChipsAndShowsTheHelp()
         {
             GameServer.PlayerRecord p = GuestInRoom(0);
             BankuptManager.Instance.ToString();
@@ -194,9 +209,12 @@ namespace TexasHoldem.Tests
                 p.BankruptTimes = 2;
                 Game.Server.Bankrupt(p.UserId);
             }
-            Game.RunUntil(() => received.Any(r => r.Key == SocketCMD.SC_BANKUPT_INFO));
+            Transform view = Game.Shown("BankuptView(Clone)");
             Assert.Equal((ushort)GameServer.Server.BankruptHelp, Last<Model.BankuptInfo>(SocketCMD.SC_BANKUPT_INFO).helpMoney);
             Assert.Equal((ulong)GameServer.Server.BankruptHelp, Player.Instance.GameChips);
+            Assert.Contains(NumberFormatter.ValueToStringAddCommaMoney(GameServer.Server.BankruptHelp, true), view.Find("Text1").GetComponent<Text>().text);
+            Game.Press(view, "Ok");
+            Game.RunUntil(() => view == null);
 
             lock (Game.Server)
             {
@@ -206,53 +224,61 @@ namespace TexasHoldem.Tests
             Assert.Equal(0, Last<Model.BankuptInfo>(SocketCMD.SC_BANKUPT_INFO).helpMoney);
         }
 
+        static void Type(Transform view, string path, string text)
+        {
+            view.Find(path).GetComponent<InputField>().text = text;
+        }
+
         [Fact]
-        public void SafeBoxOpenSaveAndTake()
+        public void SafeBoxOpensWithItsPasswordSavesAndTakes()
         {
             GameServer.PlayerRecord p = GuestInRoom(50000);
             lock (Game.Server)
             {
                 p.BankPassword = "secret";
-            }
-            AMFManager.Instance.OpenBank(Utility.Md5Sum("wrong"));
-            Game.RunUntil(() => amfReplies.Count == 1);
-            Assert.Equal(-3, BankStatus.Instance.ReturnNo);
-            lock (Game.Server)
-            {
                 p.BankChips = 500;
             }
-            AMFManager.Instance.OpenBank(Utility.Md5Sum("secret"));
-            Game.RunUntil(() => amfReplies.Count == 2);
-            Assert.Equal(0, BankStatus.Instance.ReturnNo);
-            Assert.Equal(500ul, BankStatus.Instance.GameMoney);
+            PopupInfo info = new PopupInfo();
+            info.type = PopupType.SafeboxLogin;
+            PopupsManager.Instance.Add(info);
+            Transform login = Game.Shown("SafeBoxLogin(Clone)");
+            Game.RunUntil(() => login.Find("SafeBoxLoginTitle").GetComponent<Text>().text == LocalizeString.LocalizeStringKey("bank_box"));
+            Game.Press(login, "SafeBoxLoginHelp");
+            Game.Press(Game.Shown("SafeBoxHelp(Clone)"), "SafeBoxHelpClose");
+            Game.RunUntil(() => GameObject.Find("SafeBoxHelp(Clone)") == null);
 
-            BankStatus status = BankStatus.Instance;
-            status.Type = 1;
-            status.Flag = 1;
-            status.AmountChips = 30000;
-            status.PassWord = Utility.Md5Sum("secret");
-            SocketManager.Instance.SendPacket(SaveGetChipsCode.RequestSaveGetChips(status));
-            ushort cmd = (ushort)Model.Protocol.C2S_BANK_SAVEGET;
-            Game.RunUntil(() => received.Any(r => r.Key == cmd));
-            Model.SaveGetChipsResult saved = Last<Model.SaveGetChipsResult>(cmd);
-            Assert.Equal(1, saved.SuccessFlag);
-            Assert.Equal(30500ul, saved.BankChips);
-            Assert.Equal(20000ul, saved.MyChips);
+            Type(login, "SafeBoxLoginPassword", "wrong");
+            Game.Press(login, "SafeBoxLogin");
+            Game.RunUntil(() => amfReplies.Count == 1);
+            Assert.Equal(-3, BankStatus.Instance.ReturnNo);
+            Type(login, "SafeBoxLoginPassword", "secret");
+            login.Find("SafeBoxLoginPwdVisible").GetComponent<Toggle>().isOn = true;
+            Assert.Equal(InputField.InputType.Password, login.Find("SafeBoxLoginPassword").GetComponent<InputField>().inputType);
+            Game.Press(login, "SafeBoxLogin");
+            Transform save = Game.Shown("SafeBoxSave(Clone)");
+            Assert.Equal(NumberFormatter.ValueToStringAddCommaMoney(500), save.Find("BankChips").GetComponent<Text>().text);
 
-            status.Flag = 0;
-            status.AmountChips = 40000;
-            SocketManager.Instance.SendPacket(SaveGetChipsCode.RequestSaveGetChips(status));
-            Game.RunUntil(() => received.Count(r => r.Key == cmd) == 2);
-            Assert.Equal(0, Last<Model.SaveGetChipsResult>(cmd).SuccessFlag);
-            status.AmountChips = 10000;
-            SocketManager.Instance.SendPacket(SaveGetChipsCode.RequestSaveGetChips(status));
-            Game.RunUntil(() => received.Count(r => r.Key == cmd) == 3);
-            Assert.Equal(20500ul, Last<Model.SaveGetChipsResult>(cmd).BankChips);
+            // amounts are in ten thousands; more than the bank holds is not asked for
+            Type(save, "InputChipsAmount", "3");
+            Game.Press(save, "SaveChipsBtn");
+            Transform done = Game.Shown("GetChipsSuccessful(Clone)");
+            Assert.Equal(30500ul, BankStatus.Instance.GameMoney);
+            Assert.Equal(20000ul, Player.Instance.GameChips);
+            Assert.Equal(NumberFormatter.ValueToStringAddCommaMoney(30500), save.Find("BankChips").GetComponent<Text>().text);
+            Game.Press(done, "GetChipsSuccessfulClose");
+            Type(save, "InputChipsAmount", "4");
+            Game.Press(save, "GetChipsBtn");
+            Type(save, "InputChipsAmount", "1");
+            Game.Press(save, "GetChipsBtn");
+            Game.RunUntil(() => BankStatus.Instance.GameMoney == 20500);
             Assert.Equal(30000ul, p.Chips);
+            Assert.Equal(30000ul, Player.Instance.GameChips);
+            Game.Press(save, "SafeBoxSaveClose");
+            Game.RunUntil(() => login == null);
         }
 
         [Fact]
-        public void ReportAndGuestChipsMerge()
+        public void ReportViewAndGuestChipsMergeFromTheSettings()
         {
             GameServer.PlayerRecord p = GuestInRoom(1000);
             GameServer.PlayerRecord guest;
@@ -262,27 +288,37 @@ namespace TexasHoldem.Tests
                 guest.Uuid = "guest-uuid";
                 guest.Chips = 700;
             }
-            AMFManager.Instance.UserComplaints(guest.UserId.ToString(), string.Empty);
-            Game.RunUntil(() => amfReplies.Count == 1);
-            AMFManager.Instance.UserComplaints(guest.UserId.ToString(), "cheating");
-            Game.RunUntil(() => amfReplies.Count == 2);
-            AMFManager.Instance.DevolveChips("guest-uuid");
-            Game.RunUntil(() => amfReplies.Count == 3);
-            Assert.Equal("1", amfReplies[0]["returnNo"].ToString());
-            Assert.Equal("0", amfReplies[1]["returnNo"].ToString());
-            Assert.Equal("-2", amfReplies[2]["returnNo"].ToString());
+            PlayerInfoManager.Instance.ShowReportView(guest.UserId);
+            Transform report = Game.Shown("ReportView(Clone)");
+            Game.Press(report, "Report");
+            Type(report, "InputField", "cheating");
+            Game.Press(report, "Report");
+            Game.RunUntil(() => amfReplies.Count == 1 && report == null);
+            Assert.Equal("0", amfReplies[0]["returnNo"].ToString());
+            Assert.True(PlayerInfoManager.Instance.IsReprotedUid(guest.UserId));
 
+            // the settings' button opens the move of this device's guest chips to the Facebook account
+            PlayerPrefs.SetString("UUID", "guest-uuid");
+            Player.Instance.PlayerLoginType = Config.LoginType.kLoginTypeFb;
+            PopupInfo info = new PopupInfo();
+            info.type = PopupType.Setting;
+            PopupsManager.Instance.Add(info);
+            Game.Press(Game.Shown("SettingView(Clone)"), "Account/DevolveChipsButton");
+            Transform devolve = Game.Shown("DevolveChip(Clone)");
+            Game.Press(devolve, "Transfer");
+            Game.RunUntil(() => amfReplies.Count == 2);
             lock (Game.Server)
             {
                 p.FacebookId = "fb1";
             }
-            AMFManager.Instance.DevolveChips("guest-uuid");
+            Game.Press(devolve, "Transfer");
+            Game.RunUntil(() => amfReplies.Count == 3);
+            Game.Press(devolve, "Transfer");
             Game.RunUntil(() => amfReplies.Count == 4);
-            AMFManager.Instance.DevolveChips("guest-uuid");
-            Game.RunUntil(() => amfReplies.Count == 5);
-            Assert.Equal("0", amfReplies[3]["returnNo"].ToString());
-            Assert.Equal("-5", amfReplies[4]["returnNo"].ToString());
+            Assert.Equal(new[] { "-2", "0", "-5" }, amfReplies.Skip(1).Select(r => r["returnNo"].ToString()));
             Assert.Equal(1700ul, p.Chips);
+            Game.Press(devolve, "Close");
+            Game.RunUntil(() => devolve == null);
         }
     }
 }
