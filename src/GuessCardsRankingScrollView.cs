@@ -8,6 +8,7 @@ public class GuessCardsRankingScrollView : ReusingScrollView
 	void Start()
 	{
 		Singleton<GuessCardsManager>.Instance.loadRankingList += this.GetListCallback;
+		GetListCallback();
 	}
 
 	protected override void InitReusingScrollViewCells(InitScrollViewCellsCallback callback)

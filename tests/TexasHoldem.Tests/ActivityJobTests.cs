@@ -101,6 +101,15 @@ namespace TexasHoldem.Tests
         }
 
         [Fact]
+        public void CentreOpensWithTheDoubleRechargeAndEasterPages()
+        {
+            InHall();
+            Activity centre = OpenCentre(33, 32);
+            Assert.Equal(new[] { "DoubleRecharge(Clone)", "HappyEaster(Clone)" }, centre.PageGroup.GetComponentsInChildren<RectTransform>().Select(t => t.name).Where(n => n.EndsWith("(Clone)")).OrderBy(n => n));
+            Close(centre);
+        }
+
+        [Fact]
         public void AnEndedActivityLeavesAndARechargeResultReachesTheRechargeManagers()
         {
             PlayerRecord p = InHall();
@@ -196,16 +205,18 @@ namespace TexasHoldem.Tests
         {
             PlayerRecord p = InHall();
             PopupsManager.Instance.ChangeSceneClear("Room");
+            Player.Instance.playerInfo = new Model.PlayerInfo { userId = p.UserId, nickName = p.NickName };
             Game.Server.guessCardsRanking.Add(new System.Collections.Hashtable { { "uid", (double)p.UserId }, { "name", p.NickName }, { "fid", "" }, { "type", 1 }, { "bonus", 7000.0 } });
             GuessCardsManager.Instance.ShowGuessCardsView();
             GuessCardsRanking ranking = Shown<GuessCardsRanking>();
             Game.RunUntil(() => ranking.myPrizeTxt.text == NumberFormatter.ValueToStringAddCommaMoney(7000, true));
+            Assert.Equal(ranking.myPrizeTxt.text, Shown<GuessCardsRankingCell>().playerPrizeTxt.text);
             Assert.Equal(5000000ul, GuessCardsManager.Instance.maxBuyinLimit);
             GuessCardsManager.Instance.Hide();
             Assert.True(GuessCardsManager.Instance.isAutoHide);
             GuessCardsManager.Instance.ShowGuessCardsView();
             Assert.True(ranking.gameObject.activeInHierarchy);
-            ranking.CloseBtnClick();
+            Game.Press(ranking.transform, "Close");
             Game.RunUntil(() => Object.FindObjectOfType<GuessCardsRanking>() == null);
         }
 

@@ -149,6 +149,9 @@ namespace TexasHoldem.Tests
             Assert.Equal(Config.PokerType.kPokerTypeThreeOfKind, shownType);
             Model.CompareCardTypePlayerInfo mine = RoomLayoutManager.Instance.compareCardTypeInfo.players.Single(x => x.userId == Player.Instance.UserId);
             Assert.True(Model.CompareCardTypePlayerInfo.IsWiner(mine));
+            WinEffectResetText win = null;
+            Game.RunUntil(() => (win = UnityEngine.Object.FindObjectOfType<WinEffectResetText>()) != null);
+            Assert.Equal(Utility.CardTypeName(shownType), win.CardType.transform.Find("Text").GetComponent<UnityEngine.UI.Text>().text);
             Assert.Equal(bankRoll + 5 * bigBlind, RoomDataCenter.Instance.players.GetPlayerStatusInfo(Player.Instance.UserId).BankRoll);
             Assert.Equal(0, RoomDataCenter.Instance.state.Value);
             Assert.Empty(RoomDataCenter.Instance.bets.betData);
