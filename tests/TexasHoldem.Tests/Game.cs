@@ -83,6 +83,15 @@ namespace TexasHoldem.Tests
             }
         }
 
+        /// <summary>The object of that name (or path), once it is shown and its Start has run.</summary>
+        public static Transform Shown(string name)
+        {
+            GameObject found = null;
+            RunUntil(() => (found = GameObject.Find(name)) != null);
+            Engine.Step();
+            return found.transform;
+        }
+
         /// <summary>A copy of a prefab of a bundle, as the views that the code lacks (hall tabs, room buttons) make them.</summary>
         public static T Make<T>(string bundle, string prefab) where T : Component
         {
