@@ -97,6 +97,9 @@ public class AMFDataCache : Singleton<AMFDataCache>
                     case AMFKeys.AMF_METHOD_TEXASACTIVITY_SLOTMACHINEACTIVITYPOINTAWARD:
                         ParseSlotMachineRankingPointAward(result as IDictionary);
                         break;
+                    case AMFKeys.AMF_METHOD_TEXASACTIVITY_BIGSLOTMACHINEACTIVITYRANK:
+                        Singleton<BigSlotRankActivityManager>.Instance.ParseRanking(result as IDictionary);
+                        break;
                     case AMFKeys.AMF_METHOD_TEXASACTIVITY_GETMOBILEACTIVITYSTATUS:
                         Singleton<ActivityManager>.Instance.ParseActivityData(reply);
                         break;

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -37,6 +38,34 @@ public class BigSlotRankActivityManager : Singleton<BigSlotRankActivityManager>
         }
     }
 
+    /// <summary>The reply of bigSlotMachineActivityRank: the list, the pot and the player's points.</summary>
+    public void ParseRanking(IDictionary data)
+    {
+        if (data == null)
+        {
+            return;
+        }
+        bonus = Convert.ToUInt64(data["bonus"]);
+        userPoint = Convert.ToInt32(data["user_point"]);
+        bigSlotRankList.Clear();
+        foreach (IDictionary row in (data["rank"] as IList) ?? new ArrayList())
+        {
+            BigSlotRankItemModel item = new BigSlotRankItemModel();
+            item.ranking = Convert.ToInt32(row["ranking"]);
+            item.uid = Convert.ToString(row["uid"]);
+            item.utype = Convert.ToString(row["utype"]);
+            item.username = Convert.ToString(row["username"]);
+            item.nickname = Convert.ToString(row["nickname"]);
+            item.point = Convert.ToInt64(row["point"]);
+            item.bonus = Convert.ToInt64(row["bonus"]);
+            bigSlotRankList.Add(item);
+        }
+        if (loadMainRankingList != null)
+        {
+            loadMainRankingList();
+        }
+    }
+
     public void ShowBigSlotRankingAwardView()
     {
         PopupInfo info = new PopupInfo();
@@ -60,6 +89,30 @@ public class BigSlotRankActivityManager : Singleton<BigSlotRankActivityManager>
                     });
                     Singleton<PopupsManager>.Instance.Add(go, info);
                 }
+            }
+        });
+    }
+
+    /// <summary>The builder of PopupType.BigSlotRank: the big slot's weekly winners.</summary>
+    public static void ShowBigRankView(PopupInfo info)
+    {
+        ShowView("BigRankView", "bigrankview", info);
+    }
+
+    /// <summary>The builder of PopupType.BigSlotRankingToSlotView: this activity's ranking, seen from the big slot.</summary>
+    public static void ShowBigSlotRankingToSlotView(PopupInfo info)
+    {
+        ShowView("BigSlotRankingToSlotView", "bigslotrankingtoslotview", info);
+    }
+
+    static void ShowView(string assetName, string bundleName, PopupInfo info)
+    {
+        MonoBehaviorSingleton<AssetManager>.Instance.GetAssetBundle<GameObject>(assetName, bundleName, delegate (AssetLoadRequest requester)
+        {
+            GameObject prefab = requester == null ? null : requester.GetObject(assetName) as GameObject;
+            if (prefab != null)
+            {
+                Singleton<PopupsManager>.Instance.Add(UnityEngine.Object.Instantiate(prefab) as GameObject, info);
             }
         });
     }

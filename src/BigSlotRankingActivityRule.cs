@@ -103,6 +103,7 @@ public class BigSlotRankingActivityRule : MonoBehaviour
     {
         PopupInfo info = new PopupInfo();
         info.type = PopupType.BigSlotRankingPointTable;
+        info.isQueue = false;
         info.ResetApplyScenes_NoInLogin();
         Singleton<PopupsManager>.Instance.Add(info);
     }

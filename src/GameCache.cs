@@ -68,6 +68,19 @@ public static class GameCache
         return tips;
     }
 
+    /// <summary>Fetches the big-slot line colours from the server's config folder into the cache, as the loading tips are.</summary>
+    public static void RequestColors()
+    {
+        string url = new ServerUrl(Singleton<ProtocolDefault>.Instance.http, Singleton<DomainDefault>.Instance.domain, PathDefault.resourceConfigPath, colorURL).GetServerUrl();
+        HttpRequests.StartHttpRequest(url, null, (www, tag) =>
+        {
+            if (www.error == null && www.bytes != null)
+            {
+                File.WriteAllBytes(Path.Combine(Application.persistentDataPath, Path.GetFileName(colorURL)), www.bytes);
+            }
+        });
+    }
+
     public static List<ColorData> GetColors(string url)
     {
         List<ColorData> colors = new List<ColorData>();

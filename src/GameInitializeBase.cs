@@ -26,6 +26,7 @@ public class GameInitializeBase : MonoBehaviour
         Singleton<JackpotManager>.Instance.Init();
         Singleton<ChristmasActivityManager>.Instance.Init();
         Singleton<ChristmasRechargeManager>.Instance.Init();
+        Singleton<SlotManager>.Instance.InitSlotManager();
         Singleton<BigSlotManage>.Instance.InitSlotManager();
         Singleton<VersionUpdateManager>.Instance.RequestVersionUpdateXml();
 

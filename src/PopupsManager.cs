@@ -277,6 +277,12 @@ public class PopupsManager : Singleton<PopupsManager>
                 case PopupType.SafeboxLogin:
                     SafeBox.ShowSafeBoxLoginView(info);
                     break;
+                case PopupType.BigSlotRank:
+                    BigSlotRankActivityManager.ShowBigRankView(info);
+                    break;
+                case PopupType.BigSlotRankingToSlotView:
+                    BigSlotRankActivityManager.ShowBigSlotRankingToSlotView(info);
+                    break;
                 default:
                     Log.PrintLogWarring("no popup builder for " + info.type);
                     return false;

@@ -82,6 +82,7 @@ public class XMLResourceConfig : Singleton<XMLResourceConfig>
         requestResourceSuccessCounts = 0;
         Singleton<GiftManager>.Instance.RequestGiftConfig();
         Singleton<LoadingManager>.Instance.RequestLoadingTips();
+        GameCache.RequestColors();
         Singleton<VIPManager>.Instance.RequestVIPResourceConfig();
         RequestExpCardResourceConfig();
         RequestChestResourceConfig();

@@ -1,6 +1,6 @@
 // Stand-in for the game's web servers: the config files under data/flash/assets/config, each made
 // from the XML data file of the same name in Configs/ and served zlib-compressed (without the cipher
-// of the real files).
+// of the real files), and the text files of Configs/ (the big slot's line colours) as they are.
 using System;
 using System.IO;
 using System.IO.Compression;
@@ -23,6 +23,11 @@ namespace GameServer
             {
                 string data = file;
                 http[ConfigPath + System.IO.Path.GetFileNameWithoutExtension(file) + ".res"] = request => Compress(File.ReadAllBytes(data));
+            }
+            foreach (string file in Directory.GetFiles(folder, "*.txt"))
+            {
+                string data = file;
+                http[ConfigPath + System.IO.Path.GetFileName(file)] = request => File.ReadAllBytes(data);
             }
         }
 

@@ -261,10 +261,10 @@ namespace GameServer
             List<byte[]> hits = new List<byte[]>();
             for (int line = 0; line < lines; line++)
             {
-                uint pay = BigSlotLinePay(symbols, bigSlotLines[line], out int hit);
+                uint pay = BigSlotLinePay(symbols, bigSlotLines[line], buyIn, out int hit);
                 if (pay > 0)
                 {
-                    bonus += pay * buyIn;
+                    bonus += pay;
                     hits.Add(new[] { (byte)(line + 1), (byte)hit });
                 }
             }
@@ -318,8 +318,9 @@ namespace GameServer
             client.Send(0x40A1, body);
         }
 
-        /// <summary>What a line pays in line bets: the symbols in a row from the first reel, wilds standing for the first plain one.</summary>
-        static uint BigSlotLinePay(byte[,] symbols, int[] rows, out int hit)
+        /// <summary>What a line pays: the symbols in a row from the first reel, wilds standing for the first plain one; times the line
+        /// bet, but wilds alone pay the amounts that the rules view states (2 to 5 of them: 10, 100, 1,000, 10,000).</summary>
+        static uint BigSlotLinePay(byte[,] symbols, int[] rows, uint buyIn, out int hit)
         {
             byte first = BigSlotWild;
             hit = 0;
@@ -337,7 +338,7 @@ namespace GameServer
             {
                 return hit >= 2 ? (uint)Math.Pow(10, hit - 1) : 0;
             }
-            return hit < 3 ? 0 : bigSlotPays[first - 1] * (hit == 3 ? 1u : hit == 4 ? 4u : 20u);
+            return hit < 3 ? 0 : buyIn * bigSlotPays[first - 1] * (hit == 3 ? 1u : hit == 4 ? 4u : 20u);
         }
 
         ByteBuffer BigSlotRanking()

@@ -10,47 +10,8 @@ namespace TexasHoldem.Tests
 {
     public class SlotViewTests
     {
-        /// <summary>A player logged in on the game socket with these chips, the slot managers listening.</summary>
-        static GameServer.PlayerRecord Login(ulong chips)
-        {
-            GameServer.Server server = Game.Server;
-            Player player = Singleton<Player>.Instance;
-            bool online;
-            lock (server.clients)
-            {
-                online = server.clients.Any(c => c.UserId == player.UserId && c.Connected);
-            }
-            if (player.UserId == 0 || !online || !server.players.ContainsKey(player.UserId))
-            {
-                GameServer.PlayerRecord fresh = server.NewPlayer();
-                player.UserId = fresh.UserId;
-                player.Token = fresh.Token;
-                MonoBehaviorSingleton<SocketManager>.Instance.HttpLoginSuccese(GameServer.Server.Address, server.SocketPort.ToString());
-                Game.RunUntil(() =>
-                {
-                    lock (server.clients)
-                    {
-                        return server.clients.Any(c => c.UserId == fresh.UserId);
-                    }
-                });
-            }
-            GameServer.PlayerRecord me = server.players[player.UserId];
-            me.Chips = chips;
-            player.GameChips = chips;
-            System.Delegate listeners = Singleton<PacketDataManager>.Instance.SocketDataDecodeCompleteMethod;
-            if (listeners == null || !listeners.GetInvocationList().Any(d => d.Target == Singleton<SlotManager>.Instance))
-            {
-                Singleton<SlotManager>.Instance.InitSlotManager();
-            }
-            if (!Singleton<PacketDataManager>.Instance.SocketDataDecodeCompleteMethod.GetInvocationList().Any(d => d.Target == Singleton<BigSlotManage>.Instance))
-            {
-                Singleton<BigSlotManage>.Instance.InitSlotManager();
-            }
-            return me;
-        }
-
-        /// <summary>The room's slot layer, the table's small blind and the seat.</summary>
-        static SlotView OpenSlot(uint smallBlind, bool seated)
+        /// <summary>The room's slot layer and the slot opened on it.</summary>
+        static SlotView OpenSlot()
         {
             if (GameObject.Find("Canvas") == null)
             {
@@ -66,8 +27,6 @@ namespace TexasHoldem.Tests
                 manager.slotMachine.GetComponent<SlotView>().CloseSlot();
                 Engine.Step();
             }
-            Singleton<RoomDataCenter>.Instance.blind.smallBlind = smallBlind;
-            Singleton<Player>.Instance.IsSitdown = seated;
             manager.slotLevel = SlotLevel.Slot_Default;
             manager.ShowSlotView();
             Engine.RunUntil(() => manager.slotMachine != null, 5f);
@@ -83,8 +42,10 @@ namespace TexasHoldem.Tests
         [Fact]
         public void SlotOpensWhenSeatedAtTheTablesBetLevel()
         {
-            Login(100000);
-            SlotView view = OpenSlot(200, true);
+            Game.GuestInHall(100000);
+            Singleton<RoomDataCenter>.Instance.blind.smallBlind = 200;
+            Singleton<Player>.Instance.IsSitdown = true;
+            SlotView view = OpenSlot();
             Assert.True(view.transform.parent == GameObject.Find("Canvas/SlotLayer").transform);
             Assert.Equal(SlotLevel.Slot_Two_thousand, Singleton<SlotManager>.Instance.slotLevel);
             Assert.Equal("2,000", SlotTests.Find<Text>(view.gameObject, "Machine/Level/Text").text);
@@ -93,15 +54,22 @@ namespace TexasHoldem.Tests
         }
 
         [Fact]
-        public void SlotSpinsByTheLeverAndByTheAutoSpinAtTheChosenLevelThenShowsThePaytableAndCloses()
+        public void SlotSpinsInARoomByTheLeverAndByTheAutoSpinAtTheChosenLevelThenShowsThePaytableAndCloses()
         {
             GameServer.Server server = Game.Server;
-            GameServer.PlayerRecord me = Login(1000000);
+            GameServer.PlayerRecord me = Game.GuestInHall(1000000);
+            RoomManager.Instance.EnterRoom(Config.RoomType.kRoomTypeIntermediate, 1007);
+            Game.RunUntil(() => Game.Idle("Room") && RoomDataCenter.Instance.roomId.Value == 1007);
+            GameObject players = new GameObject("PlayersLayer", typeof(RectTransform));
+            players.AddComponent<PlayersLayerManager>();
+            RoomManager.Instance.Sitdown(0, 0, RoomDataCenter.Instance.minBuyIn.Value);
+            Game.RunUntil(() => Player.Instance.IsSitdown);
+            ulong chips = me.Chips;
             lock (server)
             {
                 server.slotPots[0] = 200000;
             }
-            SlotView view = OpenSlot(200, true);
+            SlotView view = OpenSlot();
             GameObject machine = view.gameObject;
             List<SlotResultInfo> results = new List<SlotResultInfo>();
             SlotManager.GetSlotResult count = info => results.Add(info);
@@ -125,7 +93,7 @@ namespace TexasHoldem.Tests
             UUIEventListener.Get(lever).onDragEnd(lever);
             Game.RunUntil(() => results.Count == 1 && touch.isRokerEnable, 15f);
             Assert.Equal(me.Chips, Singleton<Player>.Instance.GameChips);
-            Assert.Equal(1000000UL - 200 + results[0].slotMoney, me.Chips);
+            Assert.Equal(chips - 200 + results[0].slotMoney, me.Chips);
             Assert.Equal(results[0].slotMoney > 0, machine.transform.Find("Award").gameObject.activeSelf);
             Assert.Equal(NumberFormatter.ValueToStringAddCommaMoney(server.slotPots[0]), SlotTests.Find<Text>(machine, "Machine/PotValue").text);
             Game.RunUntil(() => leverRect.anchoredPosition3D.y > -191f);
@@ -154,13 +122,14 @@ namespace TexasHoldem.Tests
             Singleton<SlotManager>.Instance.GetSlotResultHandle -= count;
             SlotTests.Find<Button>(machine, "Machine/Close").onClick.Invoke();
             Game.RunUntil(() => !Singleton<SlotManager>.Instance.isOpen && machine == null);
+            Object.Destroy(players);
         }
 
         [Fact]
         public void BigSlotResumesFreeSpinsSpinsItsLinesAndKeepsItsMusicSwitches()
         {
             GameServer.Server server = Game.Server;
-            GameServer.PlayerRecord me = Login(100000);
+            GameServer.PlayerRecord me = Game.GuestInHall(100000);
             BigSlotManage slot = Singleton<BigSlotManage>.Instance;
             List<BigSlotResultInfo> results = new List<BigSlotResultInfo>();
             int inits = 0;
@@ -237,9 +206,9 @@ namespace TexasHoldem.Tests
             int bgCalls = 0;
             slot.bgMusicDelegate = () => bgCalls++;
             bg.isOn = !bg.isOn;
-            music.GetComponent<BigSlotMusicSetting>().ClickToggle(new BaseEventData { selectedObject = bg.gameObject });
+            bg.GetComponent<EventTrigger>().OnPointerClick(new PointerEventData { selectedObject = bg.gameObject });
             sfx.isOn = !sfx.isOn;
-            music.GetComponent<BigSlotMusicSetting>().ClickToggle(new BaseEventData { selectedObject = sfx.gameObject });
+            sfx.GetComponent<EventTrigger>().OnPointerClick(new PointerEventData { selectedObject = sfx.gameObject });
             Assert.Equal(1, bgCalls);
             GameObject again = SlotTests.Load("BigSlotMusicSetting", "bigslotmusicsetting");
             Engine.Step();
@@ -253,10 +222,33 @@ namespace TexasHoldem.Tests
         }
 
         [Fact]
+        public void BigSlotLinesTakeTheColoursThatTheLoginCached()
+        {
+            Game.GuestInHall(100000);
+            BigSlotManage slot = Singleton<BigSlotManage>.Instance;
+            GameObject line = new GameObject("Line", typeof(RectTransform));
+            for (int i = 1; i <= 5; i++)
+            {
+                new GameObject("Frame0" + i, typeof(RectTransform), typeof(Image)).transform.SetParent(line.transform, false);
+            }
+            slot.loadColorDateHandle = line.AddComponent<BigSlotLine>().SetColor;
+            Game.RunUntil(() =>
+            {
+                slot.LoadColorData();
+                return slot.colors.Count == BigSlotManage.colorNum;
+            });
+            Image frame = line.transform.Find("Frame05").GetComponent<Image>();
+            Assert.Equal(slot.colors[0].color, frame.color);
+            Assert.NotEqual(Color.white, frame.color);
+            slot.loadColorDateHandle = null;
+            Object.Destroy(line);
+        }
+
+        [Fact]
         public void BigSlotWeeklyWinnersAreRankedByTheirWinnings()
         {
             GameServer.Server server = Game.Server;
-            GameServer.PlayerRecord me = Login(100000);
+            GameServer.PlayerRecord me = Game.GuestInHall(100000);
             GameServer.PlayerRecord other = server.NewPlayer();
             server.bigSlotPlays[me.UserId] = new GameServer.Server.BigSlotPlay { WeekWon = 5000 };
             server.bigSlotPlays[other.UserId] = new GameServer.Server.BigSlotPlay { WeekWon = 90000000 };
@@ -275,11 +267,11 @@ namespace TexasHoldem.Tests
         }
 
         [Fact]
-        public void SlotRankingPopupListsPlayersAwardsPointsAndRulesAndTheBigSlotActivityShowsItsPointTable()
+        public void SlotRankingPopupListsPlayersAndItsTabsShowAwardsPointsAndRulesAndItCloses()
         {
             GameServer.Server server = Game.Server;
             PopupCanvas canvas = SlotTests.Canvas();
-            GameServer.PlayerRecord me = Login(100000);
+            GameServer.PlayerRecord me = Game.GuestInHall(100000);
             server.slotRankPointsOf[me.UserId] = new long[] { 100000, 0, 0, 0 };
             SlotMachineRankingManager ranking = Singleton<SlotMachineRankingManager>.Instance;
             MonoBehaviorSingleton<AMFManager>.Instance.SlotMachineRankingInfo();
@@ -298,26 +290,89 @@ namespace TexasHoldem.Tests
             Assert.Equal("1", SlotTests.Find<Text>(first.gameObject, "Ranking").text);
             Assert.Equal(NumberFormatter.ValueToStringAddCommaMoney(200000UL, true), SlotTests.Find<Text>(first.gameObject, "Award1").text);
 
-            SlotMachineRankingRules tabs = popup.GetComponent<SlotMachineRankingRules>();
-            tabs.PointsViewBtnChange();
+            SlotTests.Find<Button>(popup, "Tabs/Points").onClick.Invoke();
             Game.RunUntil(() => popup.transform.Find("Points/Content").childCount == 10);
             Assert.False(popup.transform.Find("Awards").gameObject.activeSelf);
             Assert.Equal("600", popup.transform.Find("Points/Content").GetChild(0).GetComponent<SlotMachineRankingPointListCell>().desc.text);
-            tabs.RulesViewBtnChange();
+            SlotTests.Find<Button>(popup, "Tabs/Rules").onClick.Invoke();
+            Assert.False(popup.transform.Find("Points").gameObject.activeSelf);
             Assert.Equal(LocalizeString.LocalizeStringKey("slot_machine_ranking_activity_rules1"), SlotTests.Find<Text>(popup, "Rules/Rule1").text);
-            tabs.CloseBtnClick();
+            SlotTests.Find<Button>(popup, "Tabs/Awards").onClick.Invoke();
+            Assert.True(popup.transform.Find("Awards").gameObject.activeSelf);
+            Assert.False(popup.transform.Find("Rules").gameObject.activeSelf);
+            SlotTests.Find<Button>(popup, "Close").onClick.Invoke();
             Game.RunUntil(() => popup == null);
+        }
 
+        static T Shown<T>() where T : Component
+        {
+            T found = null;
+            Game.RunUntil(() => (found = Object.FindObjectOfType<T>()) != null);
+            return found;
+        }
+
+        /// <summary>The big slot's screen opens its weekly winners (PopupType.BigSlotRank); the rest goes through the views' buttons.</summary>
+        static BigRankView OpenWinners()
+        {
+            PopupInfo info = new PopupInfo();
+            info.type = PopupType.BigSlotRank;
+            info.isQueue = false;
+            info.ResetApplyScenes_OnlyInBigSlot();
+            Singleton<PopupsManager>.Instance.Add(info);
+            BigRankView winners = Shown<BigRankView>();
+            Game.RunUntil(() => winners.ChangeBtn.gameObject.activeSelf);
+            return winners;
+        }
+
+        [Fact]
+        public void BigSlotRankingShowsTheServersPointsInItsViewsAndTheirButtonsOpenEachOtherTheActivityAndThePointTable()
+        {
+            GameServer.Server server = Game.Server;
+            server.OpenActivity(29, 3600);
+            GameServer.PlayerRecord me = Game.GuestInHall(100000);
+            GameServer.PlayerRecord other = server.NewPlayer();
+            server.bigSlotPlays[me.UserId] = new GameServer.Server.BigSlotPlay { Points = 750 };
+            server.bigSlotPlays[other.UserId] = new GameServer.Server.BigSlotPlay { Points = 9000, WeekWon = 5000 };
             BigSlotRankActivityManager activity = Singleton<BigSlotRankActivityManager>.Instance;
-            activity.pointsList.Clear();
-            activity.pointsList.Add(new BigSlotRankItemModel.PointsModel { high = 1, low = 1, point = 500 });
-            activity.pointsList.Add(new BigSlotRankItemModel.PointsModel { high = 2, low = 10, point = 100 });
-            GameObject page = SlotTests.Load("BigSlotRankingRule", "bigslotrankingrule");
-            Game.RunUntil(() => page.transform.Find("RuleViews/Points").childCount == 2);
-            BigSlotRankActivityPointsCell[] rows = page.GetComponentsInChildren<BigSlotRankActivityPointsCell>();
-            Assert.Equal("2-10", SlotTests.Find<Text>(rows[1].gameObject, "Ranking").text);
-            Assert.Equal("100", SlotTests.Find<Text>(rows[1].gameObject, "Point").text);
-            Object.Destroy(page);
+            ActivityManager.Instance.ReqActivities();
+            Game.RunUntil(() => activity.haveBigSlotRankingActivity);
+            SceneLoaderManager.LoadNoTaskOnlyScene(SceneLoaderManager.bigSlotSceneName);
+            Game.RunUntil(() => Game.Idle(SceneLoaderManager.bigSlotSceneName));
+            SlotTests.Canvas();
+
+            OpenWinners().ChangeBtn.onClick.Invoke();
+            BigSlotRankSlotRanking ranking = Shown<BigSlotRankSlotRanking>();
+            string points = LocalizeString.LocalizeStringKey("big_slot_ranking_activity_points") + ": ";
+            Game.RunUntil(() => ranking.MyPointsTxt.text == points + "750");
+            Assert.Null(Object.FindObjectOfType<BigRankView>());
+            Assert.Equal(750, activity.userPoint);
+            Assert.Equal(NumberFormatter.ValueToStringAddCommaMoney(server.bigSlotRankBonus, true), ranking.PotTxt.text);
+            Game.RunUntil(() => ranking.GetComponentsInChildren<BigSlotRankSlotRankingCell>().Length == 2);
+            Assert.Equal(new[] { points + "9,000", points + "750" }, ranking.GetComponentsInChildren<BigSlotRankSlotRankingCell>().Select(c => c.PointTxt.text));
+
+            // help: the activity centre on the ranking's page, whose list fills with the next reply
+            SlotTests.Find<Button>(ranking.gameObject, "Help").onClick.Invoke();
+            BigSlotRankingScrollView page = Shown<BigSlotRankingScrollView>();
+            Game.RunUntil(() => ranking == null);
+            OpenWinners().ChangeBtn.onClick.Invoke();
+            Game.RunUntil(() => page.GetComponentsInChildren<RankingCell>().Length == 2);
+            Assert.Equal("750", SlotTests.Find<Text>(page.GetComponentsInChildren<RankingCell>()[1].gameObject, "Points").text);
+            ranking = Shown<BigSlotRankSlotRanking>();
+            SlotTests.Find<Button>(ranking.gameObject, "Change").onClick.Invoke();
+            Singleton<PopupsManager>.Instance.Remove(Shown<BigRankView>().gameObject);
+            Game.RunUntil(() => ranking == null);
+
+            // the rules page over the activity centre: its point table opens at once, and each closes
+            GameObject rules = SlotTests.Load("BigSlotRankingRule", "bigslotrankingrule");
+            Game.RunUntil(() => rules.transform.Find("RuleViews/Points").childCount == 2);
+            Assert.Equal("2-10", SlotTests.Find<Text>(rules.GetComponentsInChildren<BigSlotRankActivityPointsCell>()[1].gameObject, "Ranking").text);
+            SlotTests.Find<Button>(rules, "PointTable").onClick.Invoke();
+            GameObject table = null;
+            Game.RunUntil(() => (table = GameObject.Find("BigSlotRankingPointTable(Clone)")) != null);
+            SlotTests.Find<Button>(table, "Close").onClick.Invoke();
+            SlotTests.Find<Button>(rules, "Close").onClick.Invoke();
+            Game.RunUntil(() => table == null && rules == null);
+            Singleton<PopupsManager>.Instance.Remove(Object.FindObjectOfType<Activity>().gameObject);
         }
     }
 }
