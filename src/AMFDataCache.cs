@@ -41,6 +41,9 @@ public class AMFDataCache : Singleton<AMFDataCache>
                     case AMFKeys.AMF_METHOD_TEXASUSER_MESSAGE:
                         ParseSystemMessages(result as IList);
                         break;
+                    case AMFKeys.AMF_METHOD_TEXASUSER_GETCUSTOMPROFILESTATUS:
+                        Singleton<PersonInfoChangeManager>.Instance.isChangeName = Convert.ToInt32(((IDictionary)result)["nickname_custom"]) != 0;
+                        break;
                 }
                 break;
             case AMFKeys.AMF_CLASS_TEXASPOKER:

@@ -24,32 +24,6 @@ public class RoomListManager : Singleton<RoomListManager>
     {
         Singleton<PacketDataManager>.Instance.SocketDataDecodeCompleteMethod += SocketDataDecodeCompleted;
 
-        if (PlayerPrefs.HasKey("RoomType"))
-        {
-            roomType = (Config.RoomType)PlayerPrefs.GetInt("RoomType");
-        }
-        else
-        {
-            ulong gameChips = Singleton<Player>.Instance.GameChips;
-
-            if (gameChips < 8000)
-            {
-                roomType = Config.RoomType.kRoomTypeBeginer;
-            }
-            else if (gameChips >= 8000 && gameChips < 80000)
-            {
-                roomType = Config.RoomType.kRoomTypePrimary;
-            }
-            else if (gameChips >= 80000 && gameChips < 1600000)
-            {
-                roomType = Config.RoomType.kRoomTypeIntermediate;
-            }
-            else
-            {
-                roomType = Config.RoomType.kRoomTypeAdvanced;
-            }
-        }
-
         allTypeRoomList = new List<List<Model.Room>>();
         for (int i = 0; i < 6; i++)
         {
@@ -359,6 +333,31 @@ public class RoomListManager : Singleton<RoomListManager>
 
     public void InitSettingValue()
     {
+        if (PlayerPrefs.HasKey("RoomType"))
+        {
+            roomType = (Config.RoomType)PlayerPrefs.GetInt("RoomType");
+        }
+        else
+        {
+            ulong gameChips = Singleton<Player>.Instance.GameChips;
+
+            if (gameChips < 8000)
+            {
+                roomType = Config.RoomType.kRoomTypeBeginer;
+            }
+            else if (gameChips >= 8000 && gameChips < 80000)
+            {
+                roomType = Config.RoomType.kRoomTypePrimary;
+            }
+            else if (gameChips >= 80000 && gameChips < 1600000)
+            {
+                roomType = Config.RoomType.kRoomTypeIntermediate;
+            }
+            else
+            {
+                roomType = Config.RoomType.kRoomTypeAdvanced;
+            }
+        }
         for (int i = 0; i < 10; i++)
         {
             if (i < 2)

@@ -12,9 +12,13 @@ public static class Timer
         return new[] { hours.ToString("00"), (seconds / 60 % 60).ToString("00"), (seconds % 60).ToString("00") };
     }
 
-    /// <summary>The seconds as the six digits of hh mm ss.</summary>
+    /// <summary>The seconds as the six digits of hh mm ss; a day or more: one element, the whole days.</summary>
     public static string[] GetCountDownTime(float countDownTime)
     {
+        if (countDownTime >= 86400f)
+        {
+            return new[] { ((int)countDownTime / 86400).ToString() };
+        }
         string digits = string.Concat(GetCountDownTime3String(countDownTime));
         string[] result = new string[digits.Length];
         for (int i = 0; i < digits.Length; i++)

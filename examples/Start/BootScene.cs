@@ -47,6 +47,13 @@ public static class BootScene
             Set(development, button[0], b);
         }
 
+        // the object that the code finds by name and the native side sends its messages to
+        GameObject dontDestory = Root<IOS>("DontDestory").gameObject;
+        dontDestory.AddComponent<IOSVerifyReceipt>();
+        dontDestory.AddComponent<GetPhoto>();
+        dontDestory.AddComponent<PurchaseCallback>();
+        dontDestory.AddComponent<FBApplink>();
+
         TexasHoldem texasHoldem = Root<TexasHoldem>("TexasHoldem");
         Set(texasHoldem, "gameInitialize", gameInitialize);
         Set(texasHoldem, "popupCanvas", popupCanvas);
