@@ -118,6 +118,9 @@ namespace TexasHoldem.Tests
             Game.Server.RechargeResult(p.UserId, "{\"data\":{\"gamemoney\":\"5000\",\"order_one_free_active\":\"1\",\"order_one_free_active_times\":\"1\",\"order_one_free_active_award\":\"2000\"}}");
             ChristmasRechargeAward award = Shown<ChristmasRechargeAward>();
             Assert.Equal(5000, ChristmasRechargeManager.Instance.rechargeChips);
+            // three recharges and one free award: two more to go, the recharge's chips in the text
+            Game.RunUntil(() => award.AwardDetails2.text != string.Empty);
+            Assert.Equal("You got <b>$5,000</b>. Recharge <b>2</b> more times to get <b>$5,000</b> free!", award.AwardDetails2.text);
             Assert.DoesNotContain(ActivityManager.Instance.specialActivitys, a => a.id == 7);
             Assert.Equal(1, Player.Instance.UserEx.isPay);
             PopupsManager.Instance.Remove(award.gameObject);

@@ -163,6 +163,23 @@ namespace TexasHoldem.Tests
         }
 
         [Fact]
+        public void TheRoomListsTierIsPickedFromTheChipsOfTheLogin()
+        {
+            GuestInHall();
+            GameServer.PlayerRecord record = Record(Singleton<Player>.Instance.UserId);
+            foreach (var tier in new[] { (20000UL, Config.RoomType.kRoomTypePrimary), (100000UL, Config.RoomType.kRoomTypeIntermediate) })
+            {
+                lock (Game.Server)
+                {
+                    record.Chips = tier.Item1;
+                }
+                GuestInHall();
+                Assert.Equal(tier.Item1, Singleton<Player>.Instance.GameChips);
+                Assert.Equal(tier.Item2, Singleton<RoomListManager>.Instance.CurrentRoomType);
+            }
+        }
+
+        [Fact]
         public void BackToTheLoginViewClearsTheLoginTypeAndClosesTheSocket()
         {
             GuestInHall();

@@ -37,10 +37,10 @@ namespace TexasHoldem.Tests
             GuestInHall();
             LoginManager.Instance.Logout();
             Game.RunUntil(() => !TaskManager.Instance.isExecuting && SceneLoaderManager.Instance.currentSceneName == "Login");
-            // the messages of the SDK and of the Java plugin
-            GameObject receiver = new GameObject("PurchaseCallback");
-            FBApplink applink = receiver.AddComponent<FBApplink>();
-            PurchaseCallback plugin = receiver.AddComponent<PurchaseCallback>();
+            // the messages of the SDK and of the Java plugin, to the boot scene's object that receives them
+            GameObject receiver = GameObject.Find("DontDestory");
+            FBApplink applink = receiver.GetComponent<FBApplink>();
+            PurchaseCallback plugin = receiver.GetComponent<PurchaseCallback>();
 
             // a link to this app's own uuid is not kept; another waits for the login and is parsed there
             applink.OnGetDeepLinkComplete("{\"deep_link\":\"evrebex%3A%2F%2Fuuid-" + IOSVersionDiffs.appId + "%3D42\"}");
@@ -61,7 +61,6 @@ namespace TexasHoldem.Tests
             Assert.Equal("gcm-7", Singleton<AndroidIAP>.Instance.gcmRegisteId);
             Assert.Equal("{\"msg\":\"chips\"}", PlayerPrefs.GetString("Gcm"));
             Assert.Equal("evrebex://room", PlayerPrefs.GetString("Applink"));
-            Object.Destroy(receiver);
         }
 
         [Fact]

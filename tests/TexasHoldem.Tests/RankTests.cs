@@ -98,6 +98,21 @@ namespace TexasHoldem.Tests
             Assert.False(weekly.signupImage.GetComponent<Button>().enabled);
             Object.Destroy(cell.gameObject);
             Object.Destroy(weekly.gameObject);
+
+            // three days away a new view counts down in days, two hours away in hours, minutes and seconds
+            foreach (long away in new long[] { 3 * 86400 + 500, 2 * 3600 + 500 })
+            {
+                lock (Game.Server)
+                {
+                    Game.Server.weeklyChampionships[0].StartTime = GameServer.Server.Now + away;
+                }
+                weekly = Make<WeeklyChampionshipView>("competition", "WeeklyChampionshipView");
+                Game.RunUntil(() => weekly.number.text != string.Empty);
+                Assert.Equal(away > 86400, weekly.countDownView2.activeSelf);
+                string shown = away > 86400 ? weekly.countdownDay.text : weekly.countdown1.text + weekly.countdown2.text + weekly.countdown3.text + weekly.countdown4.text;
+                Assert.Equal(away > 86400 ? "3" : "0208", shown);
+                Object.Destroy(weekly.gameObject);
+            }
         }
 
         [Fact]
@@ -266,14 +281,11 @@ namespace TexasHoldem.Tests
 
             string picture = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "rank_feedback.png");
             System.IO.File.WriteAllBytes(picture, new byte[] { 1, 2, 3 });
-            IOS ios = new GameObject("IOS").AddComponent<IOS>();
-            GameObject keep = GameObject.Find("DontDestory") ?? new GameObject("DontDestory");
-            if (keep.GetComponent<GetPhoto>() == null)
-            {
-                keep.AddComponent<GetPhoto>();
-            }
+            // the boot scene's object: its GetPhoto opens the library, the native side answers to its IOS
             view.AddPictureClick();
-            ios.CameraAndPhotoComplete("{\"normale\":\"" + picture + "\",\"small\":\"" + picture + "\",\"original\":\"" + picture + "\"}");
+            Assert.Equal(FeatureImage.feedback, Singleton<IOSUtility>.Instance.feature);
+            Assert.Same(GameObject.Find("DontDestory"), IOS.iosSDK.gameObject);
+            IOS.iosSDK.CameraAndPhotoComplete("{\"normale\":\"" + picture + "\",\"small\":\"" + picture + "\",\"original\":\"" + picture + "\"}");
             Game.RunUntil(() => Singleton<FeedbackManage>.Instance.SelectedImgTexture != null, 5f);
             view.titleInput.text = "Picture";
             view.contextInput.text = "See the picture";
@@ -292,7 +304,6 @@ namespace TexasHoldem.Tests
             Game.RunUntil(() => cell.transform.GetComponentsInChildren<FeedbackSubCell>().Length == 1);
             Assert.StartsWith("Thanks", cell.GetComponentInChildren<FeedbackSubCell>().contentText.text);
             view.Close();
-            Object.Destroy(ios.gameObject);
         }
 
         static Hashtable FirstFeedback(GameServer.PlayerRecord me)
@@ -354,9 +365,22 @@ namespace TexasHoldem.Tests
             Assert.Equal("Renamed", me.NickName);
             Assert.True(Singleton<PersonInfoChangeManager>.Instance.isChangeName);
 
+            // the next start (a new process knows of no rename) asks with the text for a renamed player
+            LoginManager.Instance.Logout();
+            Game.RunUntil(() => Game.Idle("Login"));
+            Singleton<PersonInfoChangeManager>.Instance.isChangeName = false;
+            LoginManager.Instance.TouristLoginTask();
+            Game.RunUntil(() => Game.Idle("Hall") && Singleton<PersonInfoChangeManager>.Instance.isChangeName);
+            Singleton<PopupsManager>.Instance.Add(new SureChangeNamePopupInfo("Again", "1", ""));
+            Game.RunUntil(() => GameObject.Find("SureChangeNameTip") != null);
+            Transform box = GameObject.Find("SureChangeNameTip").transform;
+            Assert.Equal(string.Format(LocalizeString.LocalizeStringKey("change_name_sure_again"), "Again"), box.Find("Msg").GetComponent<Text>().text);
+            box.Find("Cancel").GetComponent<Button>().onClick.Invoke();
+            Game.RunUntil(() => GameObject.Find("SureChangeNameTip") == null);
+
             string picture = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "rank_photo.png");
             System.IO.File.WriteAllBytes(picture, new byte[] { 7, 8, 9 });
-            IOS ios = new GameObject("IOS").AddComponent<IOS>();
+            IOS ios = IOS.iosSDK;
             Singleton<PopupsManager>.Instance.Add(new ChangePhotoFbPopupInfo(null));
             Press(PopupType.ChangePhotoFbTip);
             Assert.Equal(FeatureImage.profile, Singleton<IOSUtility>.Instance.feature);
@@ -368,7 +392,6 @@ namespace TexasHoldem.Tests
                 Assert.Equal(new byte[] { 7, 8, 9 }, Game.Server.profilePictures[me.UserId]);
                 Assert.Equal(1, me.PicCustom);
             }
-            Object.Destroy(ios.gameObject);
         }
 
         static void Press(PopupType box)

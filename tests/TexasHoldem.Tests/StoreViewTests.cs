@@ -49,7 +49,14 @@ namespace TexasHoldem.Tests
             Game.RunUntil(() => props.childCount == 1);
             ObjectCell card = props.GetChild(0).GetComponent<ObjectCell>();
             Assert.Equal("Double", card.frontTitleText.text);
-            Assert.EndsWith(": 10", card.priceText.text);
+            Assert.Equal("Coins: 10", card.priceText.text);
+            Engine.Step();
+            card.transform.Find("Front/Buy").GetComponent<Button>().onClick.Invoke();
+            Game.RunUntil(() => GameObject.Find("StoreBuyObject") != null);
+            Transform box = GameObject.Find("StoreBuyObject").transform;
+            Assert.Equal("Buy Double for 10 coins?", box.Find("Msg").GetComponent<Text>().text);
+            box.Find("Cancel").GetComponent<Button>().onClick.Invoke();
+            Game.RunUntil(() => GameObject.Find("StoreBuyObject") == null);
 
             view.Find("Close").GetComponent<Button>().onClick.Invoke();
             Game.RunUntil(() => canvas.transform.Find("StoreView(Clone)") == null);
