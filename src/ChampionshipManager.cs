@@ -19,6 +19,7 @@ public class ChampionshipManager : Singleton<ChampionshipManager>
     public ChampionshipRankingInfo championshipRankingInfo;
     public SitAndGoRankingInfo sitAndGoRankingInfo;
     public ChampionshipRankingUpdateInfo championshipRankingUpdateInfo;
+    public ChampionshipLastWinnerInfo lastWinnerInfo;
     private ChampionshipExtraDataList extraDataList;
 
     public Action weeklyChampionshipListCallback;
@@ -231,6 +232,13 @@ public class ChampionshipManager : Singleton<ChampionshipManager>
                     {
                         tips.UpdateRankingInfo();
                     }
+                }
+                break;
+            case 0x7150: // 上届冠军
+                lastWinnerInfo = (ChampionshipLastWinnerInfo)objectStruct;
+                if (Singleton<RoomEventSystem>.Instance.championshipLastWinnerHandler != null)
+                {
+                    Singleton<RoomEventSystem>.Instance.championshipLastWinnerHandler();
                 }
                 break;
             default:

@@ -129,6 +129,7 @@ public class OnlineAwardManager : Singleton<OnlineAwardManager>
                     // The stored info is cleared through the property, so no banner callback fires
                     // here. The later othersButtonImgFade call therefore receives null.
                     OnlineTimeAward = null;
+                    StopCountdown();
                     
 
                     // Type 0 sets GameChips from gameChips and shows the localized online_reward
@@ -176,6 +177,7 @@ public class OnlineAwardManager : Singleton<OnlineAwardManager>
                     // stopCountdown has to be false by the first tick, or no further tick would be
                     // scheduled.
                     this.isCheckOnlineAward = false;
+                    StopCountdown();
                     Countdown();
                 }
                 break;

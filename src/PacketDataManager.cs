@@ -60,6 +60,7 @@ public class PacketDataManager : Singleton<PacketDataManager>
         { 0x71A7, TimeoutActionInfo.DecodeTimeoutActionInfo },
         { 0x71A8, ChampionshipBlindChangeInfo.DecodeChampionshipBlindChangeInfo },
         { 0x71A9, ChampionshipRankingUpdateInfo.DecodeChampionshipRankingUpdateInfo },
+        { 0x7150, ChampionshipLastWinnerInfo.DecodeChampionshipLastWinnerInfo },
         { SocketCMD.SC_CHAMPIONSHIP_RANK_FINISH_BORADCAST, CompetitionResultBroadcastInfo.DecodeCompetitionResultBroadcastInfo },
         { SocketCMD.SC_CHAMPIONSHIP_REMAIN_MINUTE_BORADCAST, ChampionshipBroadcastInfo.DecodeChampionshipBroadcastInfo },
         { SocketCMD.SC_CHAMPIONSHIP_PREPARE_START_NOTICE, CompetitionPrepareBeginInfo.DecodeCompetitionPrepareBeginInfo },

@@ -12,6 +12,7 @@ public class PlayerView : MonoBehaviour
     [SerializeField] private GameObject winEffect;
     [SerializeField] private GameObject gift;
     [SerializeField] private GameObject[] bottomPokers = new GameObject[0];
+    [SerializeField] private GameObject championshipLastWinnerFlag;
 
     public Model.PlayerStatusInfo playerInfo;
     public bool isMe;
@@ -37,6 +38,7 @@ public class PlayerView : MonoBehaviour
         };
         ResetGiftDirection();
         AllStatusReset();
+        RefreshChampionshipLastWinnerFlag(info.userId);
     }
 
     public void RefreshChipText(ulong bankRoll)
@@ -214,5 +216,10 @@ public class PlayerView : MonoBehaviour
 
     public void RefreshChampionshipLastWinnerFlag(uint userId)
     {
+        if (championshipLastWinnerFlag != null)
+        {
+            Model.ChampionshipLastWinnerInfo winners = Singleton<ChampionshipManager>.Instance.lastWinnerInfo;
+            championshipLastWinnerFlag.SetActive(winners != null && winners.userIds.Contains(userId));
+        }
     }
 }

@@ -25,6 +25,14 @@ namespace GameServer
         public ulong challengeEnd;
         public readonly uint[] challengeValues = { 4, 3, 50000, 0, 0 };
 
+        /// <summary>The Christmas activity of a player: the progress (percent) of its dishes and the times it was shared.</summary>
+        public class ChristmasRecord
+        {
+            public readonly byte[] Dishes = new byte[3];
+            public ushort Shares;
+        }
+
+        public readonly Dictionary<uint, ChristmasRecord> christmas = new Dictionary<uint, ChristmasRecord>();
         readonly Dictionary<uint, byte[]> jackpotFlags = new Dictionary<uint, byte[]>();
         readonly Dictionary<uint, ushort[]> christmasAwards = new Dictionary<uint, ushort[]>();
 
@@ -227,21 +235,35 @@ namespace GameServer
                 return Reply(list);
             };
 
+            // the Christmas activity (27): its window as listed, the player's shares and dishes, a dish done at 100 %
             socket[4220] = (client, body) =>
             {
+                ChristmasRecord record;
+                if (!christmas.TryGetValue(client.UserId, out record))
+                {
+                    record = new ChristmasRecord();
+                    christmas[client.UserId] = record;
+                }
+                Hashtable row = null;
+                foreach (Hashtable a in activities)
+                {
+                    row = Convert.ToInt32(a["id"]) == 27 ? a : row;
+                }
                 ByteBuffer info = new ByteBuffer();
                 info.WriteUint(27);
-                info.WriteUlong((ulong)(Now - 86400));
-                info.WriteUlong((ulong)(Now + 86400));
-                info.WriteUshort(0);
-                info.WriteByte(3);
-                for (byte i = 0; i < 3; i++)
+                info.WriteUlong(row == null ? 0 : ulong.Parse((string)row["start_time"]));
+                info.WriteUlong(row == null ? 0 : ulong.Parse((string)row["end_time"]));
+                info.WriteUshort(record.Shares);
+                info.WriteByte((byte)record.Dishes.Length);
+                ushort done = 0;
+                for (int i = 0; i < record.Dishes.Length; i++)
                 {
-                    info.WriteByte((byte)(i == 0 ? 100 : 30 * i));
+                    info.WriteByte(record.Dishes[i]);
                     info.WriteByte(0);
                     info.WriteByte((byte)(i + 1));
+                    done |= (ushort)(record.Dishes[i] >= 100 ? 1 << i : 0);
                 }
-                info.WriteUshort(1);
+                info.WriteUshort(done);
                 client.Send(16596, info);
                 ushort[] award;
                 if (christmasAwards.TryGetValue(client.UserId, out award))

@@ -20,8 +20,32 @@ namespace GameServer
             public readonly HashSet<uint> Registered = new HashSet<uint>();
         }
 
+        /// <summary>A championship played to its end: its players in their finishing order (the winner first) and what each won.</summary>
+        public class ChampionshipResult
+        {
+            public Championship Championship;
+            public long Time;
+            public List<PlayerRecord> Order;
+            public ulong[] Bonuses;
+        }
+
+        /// <summary>The online reward of a player: the stages claimed today, the seconds of the stage on and when it is due.</summary>
+        class OnlineStage
+        {
+            public int Claimed;
+            public ushort Seconds;
+            public long Due;
+        }
+
+        /// <summary>The shares (percent) of a championship's pool, the fees of its sign-ups, that its first places win.</summary>
+        static readonly ulong[] PrizeShares = { 50, 30, 20 };
+        public const int OnlineStagesPerDay = 3;
+        public const uint OnlineChipsPerSecond = 10;
+
         public readonly List<Championship> dailyChampionships = new List<Championship>();
         public readonly List<Championship> weeklyChampionships = new List<Championship>();
+        public readonly List<ChampionshipResult> championshipResults = new List<ChampionshipResult>();
+        readonly Dictionary<uint, OnlineStage> onlineStages = new Dictionary<uint, OnlineStage>();
         /// <summary>System messages of each player: id, value, msg, type, f_nickname.</summary>
         public readonly Dictionary<uint, List<Hashtable>> messages = new Dictionary<uint, List<Hashtable>>();
         /// <summary>Feedback threads: the thread's fields, with "replies" holding the replies.</summary>
@@ -92,22 +116,47 @@ namespace GameServer
                 reply.WriteUshort((ushort)ch.FieldId);
                 reply.WriteUint((uint)ch.Registered.Count);
                 c.Send(0x71A4, reply);
+                SyncChips(c, p);
             };
-            // the online reward asked for: chips, then the next stage's time
+            // the last championships' winners: the winner of each kind's latest result
+            socket[0x7150] = (c, body) =>
+            {
+                List<uint> winners = championshipResults.GroupBy(r => r.Championship.FieldType).Select(g => g.Last().Order[0].UserId).Distinct().ToList();
+                ByteBuffer reply = new ByteBuffer();
+                reply.WriteByte((byte)winners.Count);
+                foreach (uint id in winners)
+                {
+                    reply.WriteUint(id);
+                }
+                c.Send(0x7150, reply);
+            };
+            // the online reward claimed: a stage not yet due answers its seconds left (0x7114); a due one pays its
+            // seconds' chips, answers them with the next stage's time (0x7113) and starts it (0x7114, or 0x7115 after the day's last)
             socket[0x7110] = (c, body) =>
             {
                 PlayerRecord p;
-                if (!players.TryGetValue(c.UserId, out p))
+                OnlineStage s;
+                if (!players.TryGetValue(c.UserId, out p) || !onlineStages.TryGetValue(c.UserId, out s))
                 {
+                    OnlineAwardTime(c.UserId, 0);
                     return;
                 }
-                p.Chips += 500;
+                if (s.Due > Now)
+                {
+                    SendOnlineTime(c, s);
+                    return;
+                }
+                ushort award = (ushort)(s.Seconds * OnlineChipsPerSecond);
+                ushort next = s.Claimed + 1 < OnlineStagesPerDay ? (ushort)(s.Seconds * 2) : (ushort)0;
+                s.Claimed++;
+                p.Chips += award;
                 ByteBuffer reply = new ByteBuffer();
                 reply.WriteByte(0);
-                reply.WriteUshort(500);
+                reply.WriteUshort(award);
                 reply.WriteUlong(p.Chips);
-                reply.WriteUshort(600);
+                reply.WriteUshort(next);
                 c.Send(0x7113, reply);
+                OnlineAwardTime(p.UserId, next);
             };
             // delete system messages: byte count, uint ids
             socket[0x71B0] = (c, body) =>
@@ -119,6 +168,7 @@ namespace GameServer
                     string msgId = body.ReadUint().ToString();
                     list.RemoveAll(m => (string)m["id"] == msgId);
                 }
+                SendMessageCount(c, list.Count);
             };
             // add friend: byte type, uint own id, uint other id; the other gets a request message
             socket[4107] = (c, body) =>
@@ -137,26 +187,34 @@ namespace GameServer
             {
                 int start = Convert.ToInt32(args[1]);
                 int length = Convert.ToInt32(args[2]);
-                return new ArrayList(WeeklyResults().Skip(start).Take(length).ToList());
+                return new ArrayList(ResultRows(false).Skip(start).Take(length).ToList());
             });
-            amf["TexasPoker.championshipListCount"] = args => ForPlayer(args, p => WeeklyResults().Count.ToString());
-            amf["TexasPoker.weeklyChampionshipList"] = args => ForPlayer(args, p => new ArrayList(WeeklyResults()));
+            amf["TexasPoker.championshipListCount"] = args => ForPlayer(args, p => ResultRows(false).Count.ToString());
+            amf["TexasPoker.weeklyChampionshipList"] = args => ForPlayer(args, p => new ArrayList(ResultRows(true)));
+            // the players of the results (weekly ones for type "1") by their firsts, seconds and thirds; the player's own places
             amf["TexasPoker.championshipRank"] = args => ForPlayer(args, p =>
             {
+                string weekly = Convert.ToString(args[1]);
+                List<ChampionshipResult> results = championshipResults.Where(r => weekly != "1" || r.Championship.FieldType >= 10).ToList();
                 ArrayList top = new ArrayList();
-                for (int i = 0; i < 12; i++)
+                foreach (PlayerRecord player in results.SelectMany(r => r.Order).Distinct()
+                    .OrderByDescending(x => Places(results, x, 1, 1)).ThenByDescending(x => Places(results, x, 2, 2)).ThenByDescending(x => Places(results, x, 3, 3)))
                 {
-                    top.Add(RankRow(20001 + (uint)i, "Player" + (i + 1), 12 - i));
+                    top.Add(RankRow(player, results, weekly));
                 }
-                Hashtable user = RankRow(p.UserId, p.NickName, 1);
-                user["play_times"] = "3";
-                user["last_rank"] = "2";
-                user["last_gametime"] = (Now - 86400).ToString();
-                user["gamemoney"] = "0";
-                user["gamegold"] = "0";
                 Hashtable data = new Hashtable();
-                data["user"] = user;
                 data["top"] = top;
+                List<ChampionshipResult> mine = results.Where(r => r.Order.Contains(p)).ToList();
+                if (mine.Count > 0)
+                {
+                    Hashtable user = RankRow(p, results, weekly);
+                    user["play_times"] = mine.Count.ToString();
+                    user["last_rank"] = (mine.Last().Order.IndexOf(p) + 1).ToString();
+                    user["last_gametime"] = mine.Last().Time.ToString();
+                    user["gamemoney"] = mine.Sum(r => (long)r.Bonuses[r.Order.IndexOf(p)]).ToString();
+                    user["gamegold"] = "0";
+                    data["user"] = user;
+                }
                 return data;
             });
             amf["TexasUser.getMessage"] = args => ForPlayer(args, p => new ArrayList(MessagesOf(p.UserId)));
@@ -240,48 +298,61 @@ namespace GameServer
             Client c = ClientOf(userId);
             if (c != null)
             {
-                ByteBuffer notice = new ByteBuffer();
-                notice.WriteByte((byte)list.Count);
-                c.Send(0x7111, notice);
+                SendMessageCount(c, list.Count);
             }
         }
 
-        static Hashtable RankRow(uint userId, string nickName, int firsts)
+        /// <summary>The new-message notice (0x7111) with the count of the player's messages: the client fetches the list.</summary>
+        static void SendMessageCount(Client c, int count)
         {
-            Hashtable row = new Hashtable();
-            row["uid"] = userId.ToString();
-            row["username"] = "";
-            row["utype"] = "1";
-            row["nickname"] = nickName;
-            row["rank_1"] = firsts.ToString();
-            row["rank_2"] = "1";
-            row["rank_3"] = "0";
-            row["rank_4_6"] = "2";
-            row["rank_7_10"] = "0";
-            row["is_weekly"] = "1";
-            return row;
+            ByteBuffer notice = new ByteBuffer();
+            notice.WriteByte((byte)count);
+            c.Send(0x7111, notice);
         }
 
-        List<Hashtable> WeeklyResults()
+        static int Places(IEnumerable<ChampionshipResult> results, PlayerRecord p, int best, int worst)
+        {
+            return results.Select(r => r.Order.IndexOf(p) + 1).Count(place => place >= best && place <= worst);
+        }
+
+        static Hashtable RankRow(PlayerRecord p, List<ChampionshipResult> results, string weekly)
+        {
+            return Row("uid", p.UserId.ToString(), "username", p.FacebookId ?? "", "utype", string.IsNullOrEmpty(p.FacebookId) ? "1" : "0", "nickname", p.NickName,
+                "rank_1", Places(results, p, 1, 1).ToString(), "rank_2", Places(results, p, 2, 2).ToString(), "rank_3", Places(results, p, 3, 3).ToString(),
+                "rank_4_6", Places(results, p, 4, 6).ToString(), "rank_7_10", Places(results, p, 7, 10).ToString(), "is_weekly", weekly);
+        }
+
+        /// <summary>The places of the results (of the weekly championships only, or of all), the latest result first.</summary>
+        List<Hashtable> ResultRows(bool weeklyOnly)
         {
             List<Hashtable> list = new List<Hashtable>();
-            for (int i = 0; i < 25; i++)
+            foreach (ChampionshipResult r in Enumerable.Reverse(championshipResults).Where(r => !weeklyOnly || r.Championship.FieldType >= 10))
             {
-                Hashtable row = new Hashtable();
-                row["id"] = (i + 1).ToString();
-                row["uid"] = (20001 + i).ToString();
-                row["username"] = "";
-                row["utype"] = "1";
-                row["nickname"] = "Winner" + (i + 1);
-                row["ranking"] = "1";
-                row["bonus"] = "5000000";
-                row["game_players"] = (40 + i).ToString();
-                row["game_type"] = "10";
-                row["game_timestamp"] = (Now - (i + 1) * 7 * 86400).ToString();
-                row["game_time"] = row["game_timestamp"];
-                list.Add(row);
+                for (int i = 0; i < r.Order.Count; i++)
+                {
+                    PlayerRecord p = r.Order[i];
+                    list.Add(Row("id", (list.Count + 1).ToString(), "uid", p.UserId.ToString(), "username", p.FacebookId ?? "",
+                        "utype", string.IsNullOrEmpty(p.FacebookId) ? "1" : "0", "nickname", p.NickName, "ranking", (i + 1).ToString(),
+                        "bonus", r.Bonuses[i].ToString(), "game_players", r.Championship.Registered.Count.ToString(),
+                        "game_type", r.Championship.FieldType.ToString(), "game_timestamp", r.Time.ToString(), "game_time", r.Time.ToString()));
+                }
             }
             return list;
+        }
+
+        /// <summary>A championship played to its end by its signed-up players in this order (the winner first): the first
+        /// places win their shares of the fees, the result is kept, and every client hears of the winner (0x7101).</summary>
+        public void FinishChampionship(uint fieldId, params PlayerRecord[] order)
+        {
+            Championship ch = dailyChampionships.Concat(weeklyChampionships).First(x => x.FieldId == fieldId);
+            ChampionshipResult result = new ChampionshipResult { Championship = ch, Time = Now, Order = order.ToList(), Bonuses = new ulong[order.Length] };
+            for (int i = 0; i < order.Length && i < PrizeShares.Length; i++)
+            {
+                result.Bonuses[i] = ch.Fee * (ulong)ch.Registered.Count * PrizeShares[i] / 100;
+                order[i].Chips += result.Bonuses[i];
+            }
+            championshipResults.Add(result);
+            ChampionshipWinner(order[0], ch.FieldType, result.Bonuses[0]);
         }
 
         object AddFeedback(PlayerRecord p, ArrayList args, string picture)
@@ -329,7 +400,7 @@ namespace GameServer
         }
 
         /// <summary>Sends a championship's winner to every client.</summary>
-        public void ChampionshipWinner(PlayerRecord winner, int competitionType, ulong bonus)
+        void ChampionshipWinner(PlayerRecord winner, int competitionType, ulong bonus)
         {
             ByteBuffer body = new ByteBuffer();
             body.WriteUint(winner.UserId);
@@ -376,14 +447,72 @@ namespace GameServer
             Broadcast(16428, body, c => c.UserId == userId);
         }
 
-        /// <summary>Starts the online reward's countdown of the player (seconds), or, with 0, says it is over for the day.</summary>
+        /// <summary>Starts the player's next online reward stage, due in the seconds (0x7114), or, with 0, says the day's
+        /// stages are over (0x7115).</summary>
         public void OnlineAwardTime(uint userId, ushort seconds)
         {
+            OnlineStage s;
+            if (!onlineStages.TryGetValue(userId, out s))
+            {
+                s = new OnlineStage();
+                onlineStages[userId] = s;
+            }
+            s.Seconds = seconds;
+            s.Due = Now + seconds;
+            if (seconds == 0)
+            {
+                onlineStages.Remove(userId);
+            }
+            Client c = ClientOf(userId);
+            if (c != null)
+            {
+                SendOnlineTime(c, s);
+            }
+        }
+
+        /// <summary>The seconds left of the stage (0x7114), or the day's stages over (0x7115).</summary>
+        void SendOnlineTime(Client c, OnlineStage s)
+        {
+            ushort left = (ushort)Math.Max(0, s.Due - Now);
             ByteBuffer body = new ByteBuffer();
-            body.WriteByte(1);
-            body.WriteUshort(seconds);
-            body.WriteUshort(seconds);
-            Broadcast(seconds == 0 ? (ushort)0x7115 : (ushort)0x7114, body, c => c.UserId == userId);
+            body.WriteByte((byte)(s.Claimed + 1));
+            body.WriteUshort(left);
+            body.WriteUshort(s.Seconds);
+            c.Send(s.Seconds == 0 ? (ushort)0x7115 : (ushort)0x7114, body);
+        }
+
+        /// <summary>Brings the client's chips in step with the record by a send-chips result (16424) of nothing sent,
+        /// whose handler takes the sender's chips and shows nothing else.</summary>
+        void SyncChips(Client c, PlayerRecord p)
+        {
+            ByteBuffer b = new ByteBuffer();
+            b.WriteByte(0);
+            b.WriteUint(0);
+            b.WriteUint(0);
+            b.WriteUint(SendChipsDayLimit - p.SentToday);
+            b.WriteUlong(p.Chips);
+            b.WriteUlong(p.Chips);
+            b.WriteUint((uint)Math.Min(p.Chips, uint.MaxValue));
+            b.WriteUint(p.UserId);
+            b.WriteUint(p.UserId);
+            c.Send(16424, b);
+        }
+
+        /// <summary>Brings the client's coins in step with the record by an online reward answer of type 1 (0x7113), whose
+        /// handler takes the coins and shows nothing; as it ends the client's countdown, the stage on is told again.</summary>
+        void SyncCoins(Client c, PlayerRecord p)
+        {
+            ByteBuffer b = new ByteBuffer();
+            b.WriteByte(1);
+            b.WriteUshort(0);
+            b.WriteUlong(p.Coins);
+            b.WriteUshort(0);
+            c.Send(0x7113, b);
+            OnlineStage s;
+            if (onlineStages.TryGetValue(p.UserId, out s))
+            {
+                SendOnlineTime(c, s);
+            }
         }
     }
 }

@@ -4,7 +4,7 @@
 // its chips or coins and the reply's data carries them (gamemoney, gamegold). The buy-objects request
 // (PropCode: type, id, count, receivers) takes the prop's sellgold from the served config files off
 // the buyer's coins and answers with the new-message notice (0x7111: count 1, then the new coins and
-// chips), or with error 9 when the coins are short and 11 for an unknown prop.
+// chips) and the coins (Ranks.cs SyncCoins), or with error 9 when the coins are short and 11 for an unknown prop.
 using System.IO;
 using System.Linq;
 using System.Xml.Linq;
@@ -87,6 +87,7 @@ namespace GameServer
             notice.WriteUlong(p.Coins);
             notice.WriteUlong(p.Chips);
             client.Send(DefineFactory.SERVER_NEW_TIP_INFO_NOTICE, notice);
+            SyncCoins(client, p);
         }
 
         static string ConfigFolder()

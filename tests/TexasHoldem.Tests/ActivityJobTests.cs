@@ -143,12 +143,26 @@ namespace TexasHoldem.Tests
         public void ChristmasPagesShowTheirDataAwardsAndExpiry()
         {
             PlayerRecord p = InHall();
+            XMLResourceConfig.Instance.RequestAllXMLConfig();
+            Game.RunUntil(() => XMLResourceConfig.Instance.chestTreasureList.Count > 0);
+            lock (Game.Server)
+            {
+                Game.Server.christmas[p.UserId] = new GameServer.Server.ChristmasRecord { Shares = 2 };
+                Game.Server.christmas[p.UserId].Dishes[0] = 100;
+                Game.Server.christmas[p.UserId].Dishes[1] = 40;
+            }
             Game.Server.ChristmasAward(p.UserId, 1, 1);
             Activity centre = OpenCentre(27);
             ChristmasActivity page = centre.PageGroup.GetComponentInChildren<ChristmasActivity>();
             Game.RunUntil(() => page.ActivityShareTimesTxt.text != string.Empty);
-            Assert.NotNull(ChristmasActivityManager.Instance.activityInfo);
-            PopupsManager.Instance.Remove(Shown<ChristmasActivitySmallAward>().gameObject);
+            Assert.Equal(string.Format(LocalizeString.LocalizeStringKey("christmas_activity_shares"), 2), page.ActivityShareTimesTxt.text);
+            ChristmasActivityInfo info = ChristmasActivityManager.Instance.activityInfo;
+            Assert.Equal(new byte[] { 100, 40, 0 }, info.nodeList.Select(n => n.process));
+            Assert.Equal(new[] { true, false, false }, info.nodeList.Select(n => n.isFinished));
+            // the chest's chip row: its id times its amount
+            ChristmasActivitySmallAward small = Shown<ChristmasActivitySmallAward>();
+            Game.RunUntil(() => small.AwardDetails.text == string.Format(LocalizeString.LocalizeStringKey("first_recharge_extra_chips"), NumberFormatter.ValueToStringAddCommaMoney(50000, true)));
+            PopupsManager.Instance.Remove(small.gameObject);
             Close(centre);
 
             Game.Server.ChristmasAward(p.UserId, 2, 1);

@@ -62,6 +62,7 @@ namespace TexasHoldem.Tests
             {
                 Game.Server.ResetChampionships();
                 me.Chips = 20000;
+                Singleton<Player>.Instance.GameChips = 20000;
             }
             ChampionshipManager championships = Singleton<ChampionshipManager>.Instance;
             championships.dailyChampionship = null;
@@ -81,6 +82,8 @@ namespace TexasHoldem.Tests
             Shown<ChampionshipSignupView>().SignupClick();
             Game.RunUntil(() => info.isRegisted);
             Assert.Equal(chips - info.fee, me.Chips);
+            // the fee reaches the chips that the next sign-up's check reads
+            Game.RunUntil(() => Singleton<Player>.Instance.GameChips == me.Chips);
             Assert.Equal(1u, info.player_num);
             // registered, and under five minutes before the start: the button enters the table
             Game.RunUntil(() => cell.signup.text == LocalizeString.LocalizeStringKey("championship_join3"));
@@ -93,6 +96,7 @@ namespace TexasHoldem.Tests
             Shown<WeeklyChampionshipSignupView>().SignupClick();
             Game.RunUntil(() => weekly.number.text == "1");
             Assert.True(championships.weeklyChampionship.championshipInfos[0].isRegisted);
+            Game.RunUntil(() => Singleton<Player>.Instance.GameChips == 20000 - info.fee - championships.weeklyChampionship.championshipInfos[0].fee);
             // days before the start, a registered player waits: the button is off
             Game.RunUntil(() => weekly.signup.text == LocalizeString.LocalizeStringKey("championship_join2"));
             Assert.False(weekly.signupImage.GetComponent<Button>().enabled);
@@ -104,19 +108,35 @@ namespace TexasHoldem.Tests
         public void RankingsLastResultsTipsAndBroadcasts()
         {
             GameServer.PlayerRecord me = InHall();
+            GameObject parent = Game.BannerParent();
+            GameServer.PlayerRecord second, third;
+            lock (Game.Server)
+            {
+                Game.Server.ResetChampionships();
+                second = Game.Server.NewPlayer();
+                third = Game.Server.NewPlayer();
+                foreach (GameServer.PlayerRecord p in new[] { me, second, third })
+                {
+                    Game.Server.weeklyChampionships[0].Registered.Add(p.UserId);
+                }
+                Game.Server.FinishChampionship(201, second, me, third);
+            }
+            Game.RunUntil(() => Game.ShownBanner(parent).Contains(GameObjectUtility.cutNickName(second.NickName)), 15f);
+            // the weekly ranking and the last results as the championship ended
             WeeklyGeneralRankingView ranking = Make<WeeklyGeneralRankingView>("competition", "WeeklyGeneralRankingView");
-            Game.RunUntil(() => ranking.playedCount.text == "3");
-            Assert.Equal(me.NickName, ranking.nickName.text);
-            Assert.Equal("4", ranking.winCount.text);
-            Assert.Equal(10, ranking.content.transform.childCount);
-            ranking.ScrollerValueChange(Vector2.zero);
-            Assert.Equal(12, ranking.content.transform.childCount);
+            Game.RunUntil(() => ranking.playedCount.text == "1");
+            Assert.Equal("2", ranking.lastResult.text);
+            Assert.Equal("0", ranking.firstCount.text);
+            Assert.Equal("1", ranking.winCount.text);
+            Game.RunUntil(() => ranking.content.transform.childCount == 3);
+            Game.RunUntil(() => ranking.content.GetComponentInChildren<WeeklyGeneralRankingCellView>().name.text == second.NickName);
 
             WeeklyLastResultView results = Make<WeeklyLastResultView>("competition", "WeeklyLastResultView");
-            Game.RunUntil(() => results.content.transform.childCount == 10);
-            results.ScrollerValueChange(Vector2.zero);
-            results.ScrollerValueChange(Vector2.zero);
-            Assert.Equal(25, results.content.transform.childCount);
+            Game.RunUntil(() => results.content.transform.childCount == 3);
+            WeeklyLastResultCellView[] rows = results.content.GetComponentsInChildren<WeeklyLastResultCellView>();
+            Game.RunUntil(() => rows[1].name.text == me.NickName);
+            Assert.Equal(NumberFormatter.ValueToStringAddCommaMoney(10000 * 3 * 30 / 100, true), rows[1].prizes.text);
+            Assert.Equal("3", rows[1].players.text);
 
             Singleton<ChampionshipManager>.Instance.championshipType = (byte)Config.ChampionshipType.kDaily500K;
             GameObject clock = new GameObject("BeginTimeCountdown");
@@ -131,22 +151,47 @@ namespace TexasHoldem.Tests
             }
             Game.RunUntil(() => tipsText.text == "3/20");
 
-            GameObject parent = Game.BannerParent();
             lock (Game.Server)
             {
                 Game.Server.ChampionshipCountdown((byte)Config.ChampionshipType.KDaily1M, 3, 102);
             }
             string name = LocalizeString.LocalizeStringKey("championship_name_100w");
             Game.RunUntil(() => Game.ShownBanner(parent).Contains(name) && Game.ShownBanner(parent).Contains("3"));
-            lock (Game.Server)
-            {
-                Game.Server.ChampionshipWinner(me, (int)Config.ChampionshipType.kWeekly5M, 5000000);
-            }
-            Game.RunUntil(() => Game.ShownBanner(parent).Contains(GameObjectUtility.cutNickName(me.NickName)), 15f);
             Object.Destroy(ranking.gameObject);
             Object.Destroy(results.gameObject);
             Object.Destroy(tips.gameObject);
             Object.Destroy(clock);
+            Object.Destroy(parent);
+        }
+
+        [Fact]
+        public void TheLastChampionshipsWinnerWearsTheWinnersFlagAtTheTable()
+        {
+            GameServer.PlayerRecord me = InHall();
+            RoomManager rooms = Singleton<RoomManager>.Instance;
+            SocketManager.Instance.SendPacket(RoomCode.RequestEnterRoom(Config.RoomType.kRoomTypeBeginer, 1001));
+            Game.RunUntil(() => RoomDataCenter.Instance.roomId.Value == 1001);
+            GameObject layer = new GameObject("PlayersLayer", typeof(RectTransform));
+            layer.AddComponent<PlayersLayerManager>();
+            SocketManager.Instance.SendPacket(RoomCode.RequestSit(0, 0, 400));
+            System.Func<uint, GameObject> flag = id => layer.GetComponentsInChildren<PlayerView>().Where(v => v.playerInfo.userId == id)
+                .Select(v => v.transform.Find("ChampionshipLastWinnerFlag").gameObject).FirstOrDefault();
+            Game.RunUntil(() => flag(me.UserId) != null && flag(GameServer.Server.HouseUserId) != null);
+            Assert.False(flag(me.UserId).activeSelf);
+            GameObject parent = Game.BannerParent();
+            lock (Game.Server)
+            {
+                GameServer.Server.Championship daily = Game.Server.dailyChampionships[0];
+                daily.Registered.Add(me.UserId);
+                Game.Server.FinishChampionship(daily.FieldId, me);
+            }
+            Game.RunUntil(() => Game.ShownBanner(parent).Contains(GameObjectUtility.cutNickName(me.NickName)), 15f);
+            // asked as the login asks: the winner's seat shows the flag, the other players' do not
+            SocketManager.Instance.SendPacket(ChampionshipCode.LastChampionshipWinnerPlayer());
+            Game.RunUntil(() => flag(me.UserId).activeSelf);
+            Assert.False(flag(GameServer.Server.HouseUserId).activeSelf);
+            SocketManager.Instance.SendPacket(RoomCode.RequestOutRoom());
+            Object.Destroy(layer);
             Object.Destroy(parent);
         }
 
@@ -181,7 +226,7 @@ namespace TexasHoldem.Tests
         }
 
         [Fact]
-        public void OnlineRewardCountsDownAndItsAwardShowsABanner()
+        public void OnlineRewardTellsAnEarlyClaimItsSecondsLeftAndPaysItsStageWhenDue()
         {
             GameServer.PlayerRecord me = InHall();
             OnlineAwardManager online = Singleton<OnlineAwardManager>.Instance;
@@ -190,15 +235,21 @@ namespace TexasHoldem.Tests
                 Game.Server.OnlineAwardTime(me.UserId, 3);
             }
             Game.RunUntil(() => online.OnlineTimeAward != null && online.OnlineTimeAward.time == 2);
+            Model.OnlineTimeInfo stage = online.OnlineTimeAward;
+            ulong chips = me.Chips;
+            MonoBehaviorSingleton<SocketManager>.Instance.SendPacket(OnlineAwardCode.RequestOnlineReward());
+            Game.RunUntil(() => online.OnlineTimeAward != stage);
+            Assert.InRange(online.OnlineTimeAward.time, 1, 2);
+            Assert.Equal(chips, me.Chips);
             Game.RunUntil(() => online.OnlineTimeAward.time == 0, 5f);
 
             GameObject parent = Game.BannerParent();
-            ulong chips = me.Chips;
             MonoBehaviorSingleton<SocketManager>.Instance.SendPacket(OnlineAwardCode.RequestOnlineReward());
-            Game.RunUntil(() => online.isCheckOnlineAward);
-            Assert.Equal(chips + 500, Singleton<Player>.Instance.GameChips);
-            Assert.Null(online.OnlineTimeAward);
-            Game.RunUntil(() => Game.ShownBanner(parent) == string.Format(LocalizeString.LocalizeStringKey("online_reward"), 500));
+            // three seconds' chips, and the next stage of twice the time
+            ulong award = 3 * GameServer.Server.OnlineChipsPerSecond;
+            Game.RunUntil(() => Singleton<Player>.Instance.GameChips == chips + award && me.Chips == chips + award);
+            Game.RunUntil(() => Game.ShownBanner(parent) == string.Format(LocalizeString.LocalizeStringKey("online_reward"), award));
+            Game.RunUntil(() => online.OnlineTimeAward != null && online.OnlineTimeAward.thisStageTime == 6);
             Object.Destroy(parent);
         }
 
@@ -230,20 +281,17 @@ namespace TexasHoldem.Tests
             }
             Game.RunUntil(() => view.messageContent.GetComponentsInChildren<MessageItemView>().Length == 2);
 
-            MessageItemView deleted = view.messageContent.GetComponentsInChildren<MessageItemView>()[0];
-            deleted.DeleteMessage();
-            // the delete goes over the socket and its refresh over HTTP: a refresh answered first lists the
-            // message once more, so the list is fetched again once the server has it
-            Game.RunUntil(() => deleted == null);
-            Game.RunUntil(() =>
+            // each delete is followed by the server's new-message notice, on which the list is fetched again
+            for (int left = 1; left >= 0; left--)
             {
+                MessageItemView deleted = view.messageContent.GetComponentsInChildren<MessageItemView>()[0];
+                deleted.DeleteMessage();
+                Game.RunUntil(() => deleted == null && view.messageContent.GetComponentsInChildren<MessageItemView>().Length == left);
                 lock (Game.Server)
                 {
-                    return Game.Server.messages[me.UserId].Count == 2;
+                    Assert.Equal(left + 1, Game.Server.messages[me.UserId].Count);
                 }
-            });
-            MonoBehaviorSingleton<AMFManager>.Instance.GetSystemMsg();
-            Game.RunUntil(() => view.messageContent.GetComponentsInChildren<MessageItemView>().Length == 1);
+            }
             view.Close();
         }
 

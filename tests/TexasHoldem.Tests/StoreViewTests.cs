@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.UI;
@@ -11,16 +12,22 @@ namespace TexasHoldem.Tests
     /// <summary>The store popup and its tabs; the Adjust reports; the purchase check.</summary>
     public class StoreViewTests
     {
-        [Fact]
-        public void StoreShowsOneCellAProductInTheCodesOrderAndThePropCards()
+        static PopupCanvas Canvas()
         {
-            GameServer.Server server = Game.Server;
             PopupCanvas canvas = Object.FindObjectOfType<PopupCanvas>();
             if (canvas == null)
             {
                 canvas = new GameObject("PopupCanvas", typeof(RectTransform)).AddComponent<PopupCanvas>();
             }
             Game.RunUntil(() => canvas.initialized);
+            return canvas;
+        }
+
+        [Fact]
+        public void StoreShowsOneCellAProductInTheCodesOrderAndThePropCards()
+        {
+            GameServer.Server server = Game.Server;
+            PopupCanvas canvas = Canvas();
             StoreManager.Instance.GetProductPriceDelegate = id => id == "chips_3" ? "EUR 9" : null;
             XMLResourceConfig.Instance.expList.Clear();
             XMLResourceConfig.Instance.expList.Add(new XMLConfig.ExpCard { id = 1, type = 2, name = "Double", sellGold = 10 });
@@ -54,6 +61,44 @@ namespace TexasHoldem.Tests
             view.Find("Close").GetComponent<Button>().onClick.Invoke();
             Game.RunUntil(() => canvas.transform.Find("StoreView(Clone)") == null);
             Assert.True(StoreManager.Instance.storeViewScript == null);
+        }
+
+        [Fact]
+        public void TwoPropBuysTakeTheServersCoinsAndTheThirdIsCheckedAgainstWhatIsLeft()
+        {
+            Canvas();
+            GameServer.PlayerRecord me = Game.Server.NewPlayer();
+            me.Coins = 25;
+            Player.Instance.UserId = me.UserId;
+            Player.Instance.Token = me.Token;
+            Player.Instance.GameCoins = 25;
+            OnlineAwardManager.Instance.Init();
+            SocketManager.Instance.HttpLoginSuccese(GameServer.Server.Address, Game.Server.SocketPort.ToString());
+            XMLResourceConfig.Instance.expList.Clear();
+            XMLResourceConfig.Instance.expList.Add(new XMLConfig.ExpCard { id = 1, type = 2, name = "Double", sellGold = 10 });
+            StoreManager.Instance.ShowStoreView(false, null, Config.StoreOpenType.kStoreOpenTypeProps);
+            Game.RunUntil(() => StoreManager.Instance.storeViewScript != null);
+            Transform view = StoreManager.Instance.storeViewScript.transform;
+            ObjectCell card = null;
+            Game.RunUntil(() => (card = view.GetComponentsInChildren<ObjectCell>().FirstOrDefault(c => c.frontTitleText.text == "Double")) != null);
+            Engine.Step();
+            foreach (ulong left in new ulong[] { 15, 5 })
+            {
+                card.transform.Find("Front/Buy").GetComponent<Button>().onClick.Invoke();
+                Game.RunUntil(() => GameObject.Find(PopupType.StoreBuyObject.ToString()) != null);
+                GameObject.Find(PopupType.StoreBuyObject.ToString()).transform.Find("Sure").GetComponent<Button>().onClick.Invoke();
+                Game.RunUntil(() => Player.Instance.GameCoins == left);
+                Assert.Equal(left, me.Coins);
+            }
+            // five coins left: the store's own check refuses the third
+            card.transform.Find("Front/Buy").GetComponent<Button>().onClick.Invoke();
+            Game.RunUntil(() => GameObject.Find(PopupType.StoreBuyObject.ToString()) != null);
+            GameObject.Find(PopupType.StoreBuyObject.ToString()).transform.Find("Sure").GetComponent<Button>().onClick.Invoke();
+            Game.RunUntil(() => view.Find("NormalTipMessage") != null);
+            Assert.Equal(5ul, me.Coins);
+            view.Find("Close").GetComponent<Button>().onClick.Invoke();
+            Game.RunUntil(() => view == null);
+            SocketManager.Instance.DisconnectSocket();
         }
 
         [Fact]
@@ -101,12 +146,7 @@ namespace TexasHoldem.Tests
         [Fact]
         public void ReceiptIsUnpaidUnlessATestSetsTheServerToPaid()
         {
-            PopupCanvas canvas = Object.FindObjectOfType<PopupCanvas>();
-            if (canvas == null)
-            {
-                canvas = new GameObject("PopupCanvas", typeof(RectTransform)).AddComponent<PopupCanvas>();
-            }
-            Game.RunUntil(() => canvas.initialized);
+            PopupCanvas canvas = Canvas();
             GameServer.PlayerRecord p = Game.Server.NewPlayer();
             Player.Instance.UserId = p.UserId;
             IOSVerifyReceipt verify = new GameObject("Verify").AddComponent<IOSVerifyReceipt>();
