@@ -99,7 +99,7 @@ namespace TexasHoldem.Tests
                 {
                     Game.Server.weeklyChampionships[0].StartTime = GameServer.Server.Now + away;
                 }
-                weekly = Make<WeeklyChampionshipView>("competition", "WeeklyChampionshipView");
+                weekly = Game.Make<WeeklyChampionshipView>("competition", "WeeklyChampionshipView");
                 Game.RunUntil(() => weekly.number.text != string.Empty);
                 Assert.Equal(away > 86400, weekly.countDownView2.activeSelf);
                 string shown = away > 86400 ? weekly.countdownDay.text : weekly.countdown1.text + weekly.countdown2.text + weekly.countdown3.text + weekly.countdown4.text;
