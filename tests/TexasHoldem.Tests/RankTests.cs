@@ -178,7 +178,9 @@ namespace TexasHoldem.Tests
             Assert.Equal(12, ranking.content.transform.childCount);
 
             WeeklyLastResultView results = Game.Make<WeeklyLastResultView>("competition", "WeeklyLastResultView");
-            Game.RunUntil(() => results.content.transform.childCount == 3);
+            Game.RunUntil(() => results.content.transform.childCount == 10);
+            ScrollDown(results);
+            Assert.Equal(12, results.content.transform.childCount);
             WeeklyLastResultCellView[] rows = results.content.GetComponentsInChildren<WeeklyLastResultCellView>();
             Game.RunUntil(() => rows[1].name.text == me.NickName);
             Assert.Equal(NumberFormatter.ValueToStringAddCommaMoney(10000 * 12 * 30 / 100, true), rows[1].prizes.text);
