@@ -3,6 +3,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text;
 
 namespace GameServer
@@ -18,6 +19,9 @@ namespace GameServer
         public readonly List<Hashtable> jackpotWinners = new List<Hashtable>();
         public uint jackpotRoomId;
         public const uint JackpotCost = 1000;
+        /// <summary>The jackpot's rule: a hand of these types (Config.PokerType 1 royal flush, 2 straight flush, 3 four of a kind)
+        /// shown down by a player in the jackpot for the hand wins this share (percent) of the pot.</summary>
+        public static readonly uint[] JackpotShares = { 0, 100, 10, 1 };
 
         /// <summary>The challenge (four kings): its window and its five values: the times to make the hand, the hand
         /// (Config.PokerType), the prize, the prize received (more than 0 once done) and the times made so far.</summary>
@@ -130,6 +134,57 @@ namespace GameServer
                 body.WriteUlong(p.Chips);
             }
             Broadcast(16598, body, c => c.UserId == userId);
+        }
+
+        /// <summary>A hand shown down by a player: the open challenge counts it if it is of the challenge's hand type and pays
+        /// its prize at the challenge's times; the jackpot pays a player in it for the hand its share for the hand type (0x7103).</summary>
+        void HandShown(Table t, TableSeat seat)
+        {
+            PlayerRecord p = seat.player;
+            uint type = (uint)Evaluate(seat, t.board).PokerType;
+            if (challengeEnd > (ulong)Now && challengeValues[3] == 0 && type == challengeValues[1] && ++challengeValues[4] == challengeValues[0])
+            {
+                ChallengeProgress(p.UserId, challengeValues[4], challengeValues[2]);
+            }
+            byte[] flags;
+            if (type == 0 || type >= JackpotShares.Length || !jackpotFlags.TryGetValue(p.UserId, out flags) || flags[1] == 0)
+            {
+                return;
+            }
+            uint prize = (uint)((ulong)jackpotPot * JackpotShares[type] / 100);
+            jackpotPot -= prize;
+            p.Chips += prize;
+            AddJackpotWinner(p, prize, "0x" + string.Concat(BestFive(seat, t.board).Select(card => card.ToString("D2"))));
+            ByteBuffer win = new ByteBuffer();
+            win.WriteUint(p.UserId);
+            win.WriteUlong(prize);
+            win.WriteByte((byte)type);
+            win.WriteString(p.NickName);
+            win.WriteByte(p.Gender);
+            win.WriteByte((byte)(string.IsNullOrEmpty(p.FacebookId) ? 1 : 0));
+            win.WriteString(p.FacebookId);
+            Broadcast(SocketCMD.SC_WIN_JACKPOT_INFO_ON_ROOM, win, c => true);
+            SendJackpotPot(t.clients);
+        }
+
+        /// <summary>The five of the seat's cards and the board that make its best hand.</summary>
+        static byte[] BestFive(TableSeat seat, List<byte> board)
+        {
+            List<byte> all = seat.cards.Concat(board).ToList();
+            IEnumerable<byte[]> fives = from a in Enumerable.Range(0, all.Count) from b in Enumerable.Range(a + 1, all.Count - a - 1)
+                select all.Where((card, i) => i != a && i != b).ToArray();
+            return fives.OrderByDescending(five => Evaluate(new TableSeat { cards = five }, new List<byte>()).Value).First();
+        }
+
+        /// <summary>The jackpot's pot (16439) to the clients.</summary>
+        void SendJackpotPot(IEnumerable<Client> to)
+        {
+            ByteBuffer pot = new ByteBuffer();
+            pot.WriteUint(jackpotPot);
+            foreach (Client c in to)
+            {
+                c.Send(16439, pot);
+            }
         }
 
         /// <summary>The challenge starts (16600) for every client.</summary>
@@ -293,9 +348,7 @@ namespace GameServer
                 buy.WriteByte(flags[0]);
                 buy.WriteByte(flags[1]);
                 client.Send(16437, buy);
-                ByteBuffer pot = new ByteBuffer();
-                pot.WriteUint(jackpotPot);
-                client.Send(16439, pot);
+                SendJackpotPot(new[] { client });
                 ByteBuffer enabled = new ByteBuffer();
                 enabled.WriteUint(jackpotRoomId);
                 client.Send(16588, enabled);

@@ -1,6 +1,8 @@
 // Stand-in for the game's room server: the room list, quick start, enter and leave a room, sit and
-// stand, and the hands of a table, played against one house player that checks or calls. A player whose
-// socket closes keeps a seat, and logs in again to it; a player standing leaves the room.
+// stand, and the hands of a table, played against one house player that checks or calls; a hand's end
+// gives exp, counts the challenge and pays the jackpot, and a player left with less than any table needs
+// gets the bankruptcy help. A player whose socket closes keeps a seat, and logs in again to it; a player
+// standing leaves the room.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -49,6 +51,9 @@ namespace GameServer
         public readonly List<Table> tables = new List<Table>();
         readonly Dictionary<Client, Table> clientTables = new Dictionary<Client, Table>();
         public const uint HouseUserId = 1;
+        /// <summary>The socket error codes (0x4000) of a sit on a taken seat and of a quick start with no table to afford.</summary>
+        public const byte ErrorSeatTaken = 1;
+        public const byte ErrorQuickStart = 22;
         /// <summary>Cards to deal in the next hand instead of a shuffled deck: first cards, second cards (from the small blind on), then the board.</summary>
         public List<byte> StackedDeck;
         /// <summary>Milliseconds from a table cleared to its next hand.</summary>
@@ -147,6 +152,10 @@ namespace GameServer
             {
                 EnterTable(c, best);
             }
+            else
+            {
+                SendError(c, ErrorQuickStart);
+            }
         }
 
         void EnterTable(Client c, Table t)
@@ -241,8 +250,16 @@ namespace GameServer
         {
             Table t;
             PlayerRecord p = Record(c);
-            if (p == null || !clientTables.TryGetValue(c, out t) || seatNo >= t.maxPlayers || t.seats[seatNo] != null
-                || t.seats.Any(s => s != null && s.player.UserId == p.UserId))
+            if (p == null || !clientTables.TryGetValue(c, out t) || seatNo >= t.maxPlayers)
+            {
+                return;
+            }
+            if (t.seats[seatNo] != null)
+            {
+                SendError(c, ErrorSeatTaken);
+                return;
+            }
+            if (t.seats.Any(s => s != null && s.player.UserId == p.UserId))
             {
                 return;
             }
@@ -448,6 +465,7 @@ namespace GameServer
             t.currentBet = t.bigBlind;
             t.minRaise = t.bigBlind;
             t.turn = order.Count > 2 ? order[2] : order[0];
+            uint pot = jackpotPot;
             foreach (Client c in t.clients)
             {
                 TableSeat me = t.seats.FirstOrDefault(s => s != null && s.client == c && s.inHand);
@@ -459,18 +477,19 @@ namespace GameServer
                 b.WriteUlong(t.bigBlind);
                 b.WriteByte(me != null ? me.cards[0] : (byte)0);
                 b.WriteByte(me != null ? me.cards[1] : (byte)0);
-                // the jackpot's auto-buy pays each hand at its begin, from the chips off the table, or fails
+                // the jackpot's auto-buy pays each hand at its begin, from the chips off the table, or fails and
+                // is off, as the game takes it; the hand is in the jackpot only if bought
                 byte[] flags;
                 bool bought = false;
-                if (me != null && jackpotFlags.TryGetValue(c.UserId, out flags) && flags[0] == 1)
+                if (me != null && jackpotFlags.TryGetValue(c.UserId, out flags))
                 {
-                    bought = me.player.Chips >= JackpotCost;
+                    bought = flags[0] == 1 && me.player.Chips >= JackpotCost;
                     if (bought)
                     {
                         me.player.Chips -= JackpotCost;
                         jackpotPot += JackpotCost;
                     }
-                    flags[1] = (byte)(bought ? 1 : 0);
+                    flags[0] = flags[1] = (byte)(bought ? 1 : 0);
                 }
                 b.WriteUint(bought ? 1u : 0u);
                 b.WriteUlong(bought ? me.player.Chips : 0);
@@ -483,6 +502,10 @@ namespace GameServer
                 }
                 WriteAction(b, t, c.UserId);
                 c.Send(16393, b);
+            }
+            if (jackpotPot != pot)
+            {
+                SendJackpotPot(t.clients);
             }
             HouseTurn(t);
         }
@@ -510,7 +533,7 @@ namespace GameServer
             b.WriteByte(t.turn);
             if (!t.playing || me == null || !me.inHand || me.folded || me.bankRoll == 0)
             {
-                b.WriteByte(6);
+                b.WriteByte(7);
                 return;
             }
             uint toCall = t.currentBet - me.bet;
@@ -700,6 +723,12 @@ namespace GameServer
                 s.bet = 0;
             }
             List<byte> hand = HandSeats(t);
+            // what no one called goes back to its bettor before the pots are built
+            List<uint> totals = hand.Select(s => t.seats[s].total).OrderByDescending(x => x).ToList();
+            TableSeat top = t.seats[hand.First(s => t.seats[s].total == totals[0])];
+            uint uncalled = totals.Count > 1 ? totals[0] - totals[1] : 0;
+            top.total -= uncalled;
+            top.bankRoll += uncalled;
             Dictionary<byte, ulong> won = hand.ToDictionary(s => s, s => 0ul);
             List<ulong> pools = new List<ulong>();
             bool showdown = live.Count > 1;
@@ -738,7 +767,7 @@ namespace GameServer
                     b.WriteByte((byte)(won[s] > 0 ? 0x7F : 0));
                     b.WriteUlong(won[s]);
                     b.WriteUint(seat.bankRoll);
-                    b.WriteUint(won[s] > 0 ? 10u : 2u);
+                    b.WriteUint(HandExp(won[s]));
                 }
             }
             else
@@ -751,7 +780,7 @@ namespace GameServer
                     b.WriteByte(s);
                     b.WriteUlong(won[s]);
                     b.WriteUint(t.seats[s].bankRoll);
-                    b.WriteUint(won[s] > 0 ? 10u : 2u);
+                    b.WriteUint(HandExp(won[s]));
                 }
             }
             b.WriteByte((byte)pools.Count);
@@ -760,7 +789,21 @@ namespace GameServer
                 b.WriteUlong(pot);
             }
             Broadcast(t, (ushort)(showdown ? 16404 : 16405), b);
+            foreach (byte s in hand.Where(s => players.ContainsKey(t.seats[s].player.UserId)))
+            {
+                if (showdown && !t.seats[s].folded)
+                {
+                    HandShown(t, t.seats[s]);
+                }
+                AddExp(t.seats[s].player.UserId, HandExp(won[s]));
+            }
             ClearTable(t);
+        }
+
+        /// <summary>The exp that a hand gives a player: more for a win.</summary>
+        static uint HandExp(ulong won)
+        {
+            return won > 0 ? 10u : 2u;
         }
 
         void ClearTable(Table t)
@@ -795,6 +838,7 @@ namespace GameServer
             }
             if (broke.Count > 0)
             {
+                List<PlayerRecord> gone = broke.Select(i => t.seats[i].player).ToList();
                 pop.WriteByte((byte)broke.Count);
                 foreach (byte i in broke)
                 {
@@ -805,6 +849,11 @@ namespace GameServer
                     t.seats[i] = null;
                 }
                 Broadcast(t, 16426, pop);
+                // off the table with less than any table needs: bankrupt
+                foreach (PlayerRecord p in gone.Where(p => p.Chips < tables.Min(x => x.minBuy)))
+                {
+                    Bankrupt(p.UserId);
+                }
             }
             t.nextHand = new System.Threading.Timer(_ =>
             {

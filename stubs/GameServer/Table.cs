@@ -15,6 +15,9 @@ namespace GameServer
         public const uint SendChipsDayLimit = 50000;
         public const ushort BankruptHelp = 2000;
         public const byte BankruptTimesPerDay = 3;
+        /// <summary>The socket error codes (0x4000) of a send of a wrong count and of one that the day's limit or the receiver refuses.</summary>
+        public const byte ErrorSendChipsCount = 16;
+        public const byte ErrorSendChipsLimited = 17;
 
         void RegisterTable()
         {
@@ -33,7 +36,7 @@ namespace GameServer
                 }
                 if (type == 1)
                 {
-                    ulong cost = t.roomType >= 4 ? 200ul : t.smallBlind;
+                    ulong cost = t.roomType >= 6 ? 200ul : t.smallBlind;
                     if (p.Chips < cost)
                     {
                         return;
@@ -62,7 +65,7 @@ namespace GameServer
                 }
             };
 
-            // send chips: uint receiver, uint chips; the result to sender and receiver
+            // send chips: uint receiver, uint chips; the result to sender and receiver, or a socket error
             socket[4111] = (c, b) =>
             {
                 uint receiverId = b.ReadUint();
@@ -72,8 +75,18 @@ namespace GameServer
                 {
                     return;
                 }
+                // one send is at most what the game's GetMaxSendChips allows for the sender's chips
+                if (chips == 0 || chips > (sender.Chips < 105 ? 100 : sender.Chips < 1050 ? 1000 : 10000) || chips > sender.Chips)
+                {
+                    SendError(c, ErrorSendChipsCount);
+                    return;
+                }
                 uint success = receiver.RefuseChips ? 0 : Math.Min(chips, SendChipsDayLimit - sender.SentToday);
-                success = (uint)Math.Min(success, sender.Chips);
+                if (success == 0)
+                {
+                    SendError(c, ErrorSendChipsLimited);
+                    return;
+                }
                 sender.Chips -= success;
                 receiver.Chips += success;
                 sender.SentToday += success;
@@ -97,7 +110,7 @@ namespace GameServer
                 }
             };
 
-            // dealer tip: uint money, taken from the seat (or the account) and broadcast to the room
+            // dealer tip: uint money, taken from the seat (or the account) and broadcast to the room with the chips off the table
             socket[4171] = (c, b) =>
             {
                 uint money = b.ReadUint();
@@ -108,7 +121,6 @@ namespace GameServer
                     return;
                 }
                 TableSeat seat = t.seats.FirstOrDefault(s => s != null && s.player == p);
-                ulong left;
                 if (seat != null)
                 {
                     if (seat.bankRoll < money)
@@ -116,7 +128,6 @@ namespace GameServer
                         return;
                     }
                     seat.bankRoll -= money;
-                    left = seat.bankRoll;
                 }
                 else
                 {
@@ -125,13 +136,12 @@ namespace GameServer
                         return;
                     }
                     p.Chips -= money;
-                    left = p.Chips;
                 }
                 ByteBuffer r = new ByteBuffer();
                 r.WriteUint(money);
                 r.WriteUint(p.UserId);
                 r.WriteByte(seat == null ? (byte)255 : (byte)Array.IndexOf(t.seats, seat));
-                r.WriteUlong(left);
+                r.WriteUlong(p.Chips);
                 r.WriteString(p.NickName);
                 foreach (Client other in t.clients.ToArray())
                 {

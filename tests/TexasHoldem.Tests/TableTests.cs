@@ -7,7 +7,7 @@ using Xunit;
 
 namespace TexasHoldem.Tests
 {
-    /// <summary>The jobs beside the table (chat, chat ban, chips, dealer tip, bankruptcy help, safe box, report, guest chips) in room 1002.</summary>
+    /// <summary>The jobs beside the table (chat, chat ban, chips, dealer tip, safe box, report, guest chips) in room 1002.</summary>
     public class TableTests : IDisposable
     {
         readonly List<KeyValuePair<ushort, object>> received = new List<KeyValuePair<ushort, object>>();
@@ -104,6 +104,21 @@ namespace TexasHoldem.Tests
             Assert.False(ChatManager.Instance.isAutoClose);
             Assert.Empty(ChatManager.Instance.ChatMsgs);
             Assert.Empty(ChatManager.Instance.GameMsgs);
+
+            // in a room of the fourth type an emoticon still costs the small blind: 200 only from the gold high rooms on
+            RoomManager.Instance.EnterRoom(Config.RoomType.kRoomTypeAdvanced, 1010);
+            Game.RunUntil(() => Game.Idle("Room") && RoomDataCenter.Instance.roomId.Value == 1010);
+            lock (Game.Server)
+            {
+                p.Chips = 50000;
+            }
+            Player.Instance.GameChips = 50000;
+            ExpressionController cell = new GameObject("Expression").AddComponent<ExpressionController>();
+            cell.expressionId = 18;
+            cell.ClickCell();
+            Game.RunUntil(() => ChatManager.Instance.ChatMsgs.Count == 1);
+            Assert.Equal(50000ul - RoomDataCenter.Instance.blind.smallBlind, Player.Instance.GameChips);
+            UnityEngine.Object.Destroy(cell.gameObject);
         }
 
         [Fact]
@@ -132,37 +147,46 @@ namespace TexasHoldem.Tests
         }
 
         [Fact]
-        public void SendChipsDayLimitAndRefusal()
+        public void SendChipsUpToTheMaxAndTheBannersOfTheDayLimitAndARefusal()
         {
             GameServer.PlayerRecord p = GuestInRoom(100000);
+            GameObject banners = Game.BannerParent();
             GameServer.PlayerRecord other;
             lock (Game.Server)
             {
                 other = Game.Server.NewPlayer();
             }
-            SendChipsManager.Instance.RequestSendChip(other.UserId, 45000);
+            // more than one send may carry is refused whole
+            SendChipsManager.Instance.RequestSendChip(other.UserId, SendChipsManager.Instance.GetMaxSendChips() + 1);
+            Game.RunUntil(() => received.Any(r => r.Key == GameServer.Server.ErrorCmd));
+            SendChipsManager.Instance.RequestSendChip(other.UserId, 10000);
             Game.RunUntil(() => received.Any(r => r.Key == 16424));
-            Assert.Equal(55000ul, Player.Instance.GameChips);
-            Assert.Equal(5000u, SendChipsManager.Instance.dayLimited);
-
-            SendChipsManager.Instance.RequestSendChip(other.UserId, 8000);
-            Game.RunUntil(() => received.Count(r => r.Key == 16424) == 2);
-            Model.SendChipInfo info = Last<Model.SendChipInfo>(16424);
-            Assert.Equal(5000u, info.successMoney);
-            Assert.Equal(3000u, info.failMoney);
-            Assert.Equal(50000ul, Player.Instance.GameChips);
-            Assert.Equal(0u, SendChipsManager.Instance.dayLimited);
-            Assert.Equal(20000ul + 50000, other.Chips);
+            Assert.Equal(90000ul, Player.Instance.GameChips);
+            Assert.Equal(40000u, SendChipsManager.Instance.dayLimited);
 
             lock (Game.Server)
             {
-                p.SentToday = 0;
                 other.RefuseChips = true;
             }
             SendChipsManager.Instance.RequestSendChip(other.UserId, 100);
-            Game.RunUntil(() => received.Count(r => r.Key == 16424) == 3);
-            Assert.Equal(0u, Last<Model.SendChipInfo>(16424).successMoney);
-            Assert.Equal(50000ul, Player.Instance.GameChips);
+            Game.RunUntil(() => Game.ShownBanner(banners) == LocalizeString.LocalizeStringKey("givemoney_err_player_cannot_accept"));
+
+            // 45,000 sent today: 5,000 of 8,000 go, then the day's limit is used up
+            lock (Game.Server)
+            {
+                other.RefuseChips = false;
+                p.SentToday = 45000;
+            }
+            SendChipsManager.Instance.RequestSendChip(other.UserId, 8000);
+            Game.RunUntil(() => received.Count(r => r.Key == 16424) == 2);
+            Model.SendChipInfo info = Last<Model.SendChipInfo>(16424);
+            Assert.Equal(new uint[] { 5000, 3000, 0 }, new[] { info.successMoney, info.failMoney, SendChipsManager.Instance.dayLimited });
+            Assert.Equal(85000ul, Player.Instance.GameChips);
+            SendChipsManager.Instance.RequestSendChip(other.UserId, 100);
+            Game.RunUntil(() => Game.ShownBanner(banners) == LocalizeString.LocalizeStringKey("give_chips_limit_sender"));
+            Assert.Equal(85000ul, p.Chips);
+            Assert.Equal(20000ul + 15000, other.Chips);
+            UnityEngine.Object.Destroy(banners);
         }
 
         [Fact]
@@ -182,28 +206,15 @@ namespace TexasHoldem.Tests
             Chat(Config.ChatType.kChatTypePhrase, "after");
             Assert.Single(received.Where(r => r.Key == 16514));
             Assert.Equal(5000ul - bigBlind, p.Chips);
-        }
 
-        [Fact]
-        public void BankruptcyHelpPushSetsTheChips()
-        {
-            GameServer.PlayerRecord p = GuestInRoom(0);
-            BankuptManager.Instance.ToString();
-            lock (Game.Server)
-            {
-                p.BankruptTimes = 2;
-                Game.Server.Bankrupt(p.UserId);
-            }
-            Game.RunUntil(() => received.Any(r => r.Key == SocketCMD.SC_BANKUPT_INFO));
-            Assert.Equal((ushort)GameServer.Server.BankruptHelp, Last<Model.BankuptInfo>(SocketCMD.SC_BANKUPT_INFO).helpMoney);
-            Assert.Equal((ulong)GameServer.Server.BankruptHelp, Player.Instance.GameChips);
-
-            lock (Game.Server)
-            {
-                Game.Server.Bankrupt(p.UserId);
-            }
-            Game.RunUntil(() => received.Count(r => r.Key == SocketCMD.SC_BANKUPT_INFO) == 2);
-            Assert.Equal(0, Last<Model.BankuptInfo>(SocketCMD.SC_BANKUPT_INFO).helpMoney);
+            // seated, the tip comes off the seat, and the answer keeps the chips off the table
+            uint buyIn = RoomDataCenter.Instance.minBuyIn.Value;
+            RoomManager.Instance.Sitdown(0, 0, buyIn);
+            Game.RunUntil(() => received.Any(r => r.Key == 16393));
+            DealerTipManager.Instance.TouchDealerTipButton();
+            Game.RunUntil(() => received.Count(r => r.Key == 16514) == 2);
+            Assert.Equal(5000ul - bigBlind - buyIn, Last<Model.DealerTipInfo>(16514).gameMoney);
+            Assert.Equal(5000ul - bigBlind - buyIn, Player.Instance.GameChips);
         }
 
         [Fact]
