@@ -246,16 +246,19 @@ namespace TexasHoldem.Tests
             Game.RunUntil(() => JackpotManager.Instance.IsBuyJackpot);
             SocketManager.Instance.SendPacket(RoomCode.RequestEnterRoom(Config.RoomType.kRoomTypeBeginer, 1002));
             SocketManager.Instance.SendPacket(RoomCode.RequestSit(0, 0, 400));
-            // 500 off the table: the hand's buy fails
+            // 500 off the table: the hand's buy fails, and the auto-buy is off
             Game.RunUntil(() => Game.ShownBanner(banners) == LocalizeString.LocalizeStringKey("all_happy_failed"), 30f);
+            Assert.False(JackpotManager.Instance.IsBuyJackpot);
 
             SocketManager.Instance.SendPacket(RoomCode.RequestStandup());
             GameServer.Server.Table table = Game.Server.tables.Single(t => t.roomId == 1002);
             Game.RunUntil(() => !table.seats.Any(seat => seat != null && seat.player == p));
             lock (Game.Server)
             {
-                p.Chips = GameServer.Server.JackpotCost + 400;
+                p.Chips = 2 * GameServer.Server.JackpotCost + 400;
             }
+            SocketManager.Instance.SendPacket(JackPotCode.RequestJackPot(Config.JackPotType.kLoop));
+            Game.RunUntil(() => JackpotManager.Instance.IsBuyJackpot);
             SocketManager.Instance.SendPacket(RoomCode.RequestSit(0, 0, 400));
             // the next hand's buy takes the rest, and the chips come back with the hand's begin
             Game.RunUntil(() => p.Chips == 0 && Player.Instance.GameChips == 0);

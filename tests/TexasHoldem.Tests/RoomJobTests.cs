@@ -8,7 +8,7 @@ using Xunit;
 
 namespace TexasHoldem.Tests
 {
-    /// <summary>The room jobs beside the hand itself: change room, quick bets, the hand shown, auto buy-in and removal, profiles and interactions.</summary>
+    /// <summary>The room jobs beside the hand itself: change room, quick bets, the hand shown, auto buy-in, removal and bankruptcy, what a shown-down hand wins (jackpot, challenge, exp), profiles and interactions.</summary>
     public class RoomJobTests : IDisposable
     {
         readonly List<KeyValuePair<ushort, object>> received = new List<KeyValuePair<ushort, object>>();
@@ -41,7 +41,7 @@ namespace TexasHoldem.Tests
         }
 
 
-        /// <summary>A new guest with these chips in the room (standing), with the room scene's players layer.</summary>
+        /// <summary>A new guest with these chips in the room (standing), with the room scene's players layer; the packets recorded from here.</summary>
         GameServer.PlayerRecord GuestInRoom(ulong chips, Config.RoomType type, uint roomId)
         {
             GameServer.PlayerRecord p = Game.GuestInHall(chips);
@@ -50,6 +50,8 @@ namespace TexasHoldem.Tests
             GameObject players = new GameObject("PlayersLayer", typeof(RectTransform));
             players.AddComponent<PlayersLayerManager>();
             scene.Add(players);
+            // what the last test's leaving brought is not this test's
+            received.Clear();
             return p;
         }
 
@@ -138,11 +140,9 @@ namespace TexasHoldem.Tests
             Assert.Equal(7000ul, Player.Instance.GameChips);
         }
 
-        [Fact]
-        public void QuickBetsOfBigBlindsRaiseByThem()
+        /// <summary>The room scene's action board (inactive): its controller, with the raise button and view of its manual buttons.</summary>
+        ActionBoardController ActionBoard()
         {
-            GuestInRoom(10000, Config.RoomType.kRoomTypePrimary, 1006);
-            // the room scene's action board and quick bets
             GameObject board = new GameObject("ActionBoard");
             board.SetActive(false);
             scene.Add(board);
@@ -160,10 +160,22 @@ namespace TexasHoldem.Tests
                 typeof(ActionBoardController).GetField(f.Key, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(controller, f.Value);
                 f.Value.gameObject.SetActive(true);
             }
+            controller.gameObject.SetActive(true);
+            return controller;
+        }
+
+        [Fact]
+        public void QuickBetsOfBigBlindsRaiseByThem()
+        {
+            GuestInRoom(10000, Config.RoomType.kRoomTypePrimary, 1006);
+            // the room scene's action board and quick bets
+            GameObject board = ActionBoard().transform.parent.gameObject;
+            Button raise = board.transform.Find("Raise").GetComponent<Button>();
+            GameObject raiseView = board.transform.Find("RaiseView").gameObject;
+            Text raiseText = raiseView.transform.Find("Value").GetComponent<Text>();
             GameObject bg = new GameObject("Bg");
             Button[] bets = Enumerable.Range(1, 4).Select(i => Button(null, "BetButton" + i)).ToArray();
             QuickBet quick = Make<QuickBet>(board, "QuickBet", "bet_1", bets[0], "bet_2", bets[1], "bet_3", bets[2], "bet_4", bets[3], "bgImage", bg);
-            controller.gameObject.SetActive(true);
             quick.gameObject.SetActive(true);
             board.SetActive(true);
             uint bigBlind = RoomDataCenter.Instance.blind.bigBlind;
@@ -192,11 +204,16 @@ namespace TexasHoldem.Tests
         }
 
         [Fact]
-        public void MyHandShownAfterAWinThenAutoBuyInThenRemovedWhenBroke()
+        public void MyHandShownAfterAWinThenAutoBuyInThenRemovedWhenBrokeAndBankrupt()
         {
             // room 1001 is fresh: the house is dealer and small blind first, and folds to my big blind
             GameServer.PlayerRecord p = GuestInRoom(800, Config.RoomType.kRoomTypeBeginer, 1001);
             uint buyIn = RoomDataCenter.Instance.minBuyIn.Value;
+            ActionBoardController board = ActionBoard();
+            board.transform.parent.gameObject.SetActive(true);
+            bool hiddenWhenAllIn = false;
+            ActionBoardManager.ActionBoardChanged changed = info => hiddenWhenAllIn |= info.avInfo.playerActionType == (byte)Config.BoardActionType.kBoardActionTypeNull && !board.gameObject.activeSelf;
+            ActionBoardManager.Instance.actionBoardChangedHandler += changed;
             lock (Game.Server)
             {
                 Game.Server.HouseFolds = true;
@@ -204,6 +221,8 @@ namespace TexasHoldem.Tests
             Deck("2c As 7d Ah Ad Kc 9s 4h 3d");
             RoomManager.Instance.Sitdown(0, 0, buyIn);
             Game.RunUntil(() => Got(16405) && Got(16403));
+            // the small blind's call is all that my big blind's extra chips met: one pot, the rest back to me
+            Assert.Equal(new List<ulong> { 2ul * RoomDataCenter.Instance.blind.smallBlind }, ((Model.DiscompareCardTypeInfo)received.Last(r => r.Key == 16405).Value).pools);
             Assert.True(ActionBoardManager.Instance.ShowHand);
             new GameObject().AddComponent<ShowHandCard>().TouchShowHandCard();
             Game.RunUntil(() => Got(16455));
@@ -221,6 +240,8 @@ namespace TexasHoldem.Tests
             Game.RunUntil(MyTurn);
             ActionBoardManager.Instance.RequestChipIn(Config.ChipInType.kChipInTypeAllin);
             Game.RunUntil(() => Got(16495));
+            Assert.True(hiddenWhenAllIn, "all in, the board is hidden on the house's turn");
+            ActionBoardManager.Instance.actionBoardChangedHandler -= changed;
             Assert.Equal(buyIn, RoomDataCenter.Instance.players.GetPlayerStatusInfo(Player.Instance.UserId).BankRoll);
             Assert.Equal(800ul - 2 * buyIn, Player.Instance.GameChips);
 
@@ -232,8 +253,59 @@ namespace TexasHoldem.Tests
             Game.RunUntil(() => Got(16426));
             Assert.Null(RoomDataCenter.Instance.players.GetPlayerStatusInfo(Player.Instance.UserId));
             Assert.NotNull(RoomDataCenter.Instance.players.GetPlayerStatusInfo(GameServer.Server.HouseUserId));
-            Assert.Equal(0ul, Player.Instance.GameChips);
             Assert.False(ActionBoardManager.Instance.ShowQuickBet);
+
+            // with less than any table needs, bankrupt: the day's help in its popup
+            BankruptView bankrupt = null;
+            Game.RunUntil(() => (bankrupt = UnityEngine.Object.FindObjectOfType<BankruptView>()) != null);
+            Assert.Contains(NumberFormatter.ValueToStringAddCommaMoney(GameServer.Server.BankruptHelp, true), bankrupt.transform.Find("Text1").GetComponent<Text>().text);
+            Assert.Equal((ulong)GameServer.Server.BankruptHelp, Player.Instance.GameChips);
+            bankrupt.transform.Find("Ok").GetComponent<Button>().onClick.Invoke();
+            Game.RunUntil(() => UnityEngine.Object.FindObjectOfType<BankruptView>() == null);
+        }
+
+        [Fact]
+        public void AShownDownRoyalFlushWinsTheJackpotCompletesTheChallengeAndLevelsUp()
+        {
+            // room 1007 is fresh: the house is dealer and small blind, and calls; I check to the river
+            GameServer.PlayerRecord p = GuestInRoom(45000, Config.RoomType.kRoomTypeIntermediate, 1007);
+            GameObject banners = Game.BannerParent();
+            lock (Game.Server)
+            {
+                // the challenge: one royal flush for 50,000; five exp short of level 2
+                new uint[] { 1, (uint)Config.PokerType.kPokerTypeRoyalFlush, 50000, 0, 0 }.CopyTo(Game.Server.challengeValues, 0);
+                p.Exp = GameServer.Server.LevelEndExp(1) - 5;
+            }
+            Game.Server.OpenActivity(1000, 3600);
+            ActivityManager.Instance.ReqActivities();
+            Game.RunUntil(() => ChallengeManager.Instance.isChallengeOpen);
+            JackpotManager.Instance.BuyJackPot(Config.JackPotType.kLoop);
+            Game.RunUntil(() => JackpotManager.Instance.IsBuyJackpot && JackpotManager.Instance.jackPotBankInfo != null);
+            uint pot = JackpotManager.Instance.jackPotBankInfo.pot;
+
+            Deck("2c Ah 7d Kh Qh Jh Th 2d 3s");
+            RoomManager.Instance.Sitdown(0, 0, RoomDataCenter.Instance.minBuyIn.Value);
+            // the hand's auto-buy makes the pot grow, and its push says so
+            Game.RunUntil(() => Got(16393) && JackpotManager.Instance.jackPotBankInfo.pot == pot + GameServer.Server.JackpotCost);
+            for (int street = 0; street < 4; street++)
+            {
+                Game.RunUntil(() => received.Count(r => r.Key >= 16395 && r.Key <= 16397) == street && MyTurn());
+                ActionBoardManager.Instance.RequestChipIn(Config.ChipInType.kChipInTypeCheck);
+            }
+            Game.RunUntil(() => Got(SocketCMD.SC_WIN_JACKPOT_INFO_ON_ROOM));
+            Model.JackPotPrizeInfo prize = (Model.JackPotPrizeInfo)received.Single(r => r.Key == SocketCMD.SC_WIN_JACKPOT_INFO_ON_ROOM).Value;
+            Assert.Equal(new ulong[] { pot + GameServer.Server.JackpotCost, (ulong)Config.PokerType.kPokerTypeRoyalFlush }, new[] { prize.prize, (ulong)prize.winType });
+            Game.RunUntil(() => Game.ShownBanner(banners).Contains(NumberFormatter.ValueToStringAddCommaMoney(prize.prize, true)) && JackpotManager.Instance.jackPotBankInfo.pot == 0);
+
+            // the challenge's prize, and the hand's exp makes level 2
+            Game.RunUntil(() => GameObject.Find("PrizesView") != null);
+            LevelUpView levelUp = null;
+            Game.RunUntil(() => (levelUp = UnityEngine.Object.FindObjectOfType<LevelUpView>()) != null);
+            Assert.Equal("2", levelUp.level.text);
+            Assert.Equal(p.Chips, Player.Instance.GameChips);
+            levelUp.Close();
+            PopupsManager.Instance.Remove(GameObject.Find("PrizesView"));
+            UnityEngine.Object.Destroy(banners);
         }
 
         [Fact]

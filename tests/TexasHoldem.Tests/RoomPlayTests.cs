@@ -69,6 +69,13 @@ namespace TexasHoldem.Tests
             RoomListManager.Instance.InitSettingValue();
         }
 
+        /// <summary>The text of the tip shown (NormalTipMessage), or empty.</summary>
+        static string Tip()
+        {
+            GameObject msg = GameObject.Find("NormalTipMessage/Msg");
+            return msg == null ? string.Empty : msg.GetComponent<UnityEngine.UI.Text>().text;
+        }
+
         [Fact]
         public void QuickStartSitStandAndLeaveToTheRoomList()
         {
@@ -76,6 +83,12 @@ namespace TexasHoldem.Tests
             RoomManager.Instance.QuickStart();
             Game.RunUntil(() => true);
             Assert.True(Game.Idle("Hall"), "too few chips: no room");
+
+            // enough for the client's check, less than any table's minimum buy: the server's error brings back the hall and its tip
+            p.Chips = 300;
+            Player.Instance.GameChips = 300;
+            RoomManager.Instance.QuickStart();
+            Game.RunUntil(() => Game.Idle("Hall") && Tip() == LocalizeString.LocalizeStringKey("quick_start_error"));
 
             p.Chips = 5000;
             Player.Instance.GameChips = 5000;
@@ -93,6 +106,8 @@ namespace TexasHoldem.Tests
             Assert.InRange(RoomDataCenter.Instance.players.GetPlayerStatusInfo(Player.Instance.UserId).BankRoll, minBuyIn - bigBlind, minBuyIn);
             Assert.Equal(5000ul - minBuyIn, Player.Instance.GameChips);
             Game.RunUntil(() => received.Contains(16393));
+            RoomManager.Instance.Sitdown(0, RoomDataCenter.Instance.players.GetPlayerStatusInfo(GameServer.Server.HouseUserId).seatNo, minBuyIn);
+            Game.RunUntil(() => Tip() == LocalizeString.LocalizeStringKey("sitdown_seat_has_person"));
 
             // standing up in the hand folds it: the big blind is lost
             RoomManager.Instance.Standup();
