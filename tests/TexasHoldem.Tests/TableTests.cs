@@ -327,6 +327,11 @@ namespace TexasHoldem.Tests
             Assert.Equal(1700ul, p.Chips);
             Game.Press(devolve, "Close");
             Game.RunUntil(() => devolve == null);
+
+            // and its help button shows the hands
+            PopupsManager.Instance.Add(info);
+            Game.Press(Game.Shown("SettingView(Clone)"), "Help/CardType");
+            Game.Shown("HandsView(Clone)");
         }
     }
 }
