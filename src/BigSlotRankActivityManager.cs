@@ -92,28 +92,4 @@ public class BigSlotRankActivityManager : Singleton<BigSlotRankActivityManager>
             }
         });
     }
-
-    /// <summary>The builder of PopupType.BigSlotRank: the big slot's weekly winners.</summary>
-    public static void ShowBigRankView(PopupInfo info)
-    {
-        ShowView("BigRankView", "bigrankview", info);
-    }
-
-    /// <summary>The builder of PopupType.BigSlotRankingToSlotView: this activity's ranking, seen from the big slot.</summary>
-    public static void ShowBigSlotRankingToSlotView(PopupInfo info)
-    {
-        ShowView("BigSlotRankingToSlotView", "bigslotrankingtoslotview", info);
-    }
-
-    static void ShowView(string assetName, string bundleName, PopupInfo info)
-    {
-        MonoBehaviorSingleton<AssetManager>.Instance.GetAssetBundle<GameObject>(assetName, bundleName, delegate (AssetLoadRequest requester)
-        {
-            GameObject prefab = requester == null ? null : requester.GetObject(assetName) as GameObject;
-            if (prefab != null)
-            {
-                Singleton<PopupsManager>.Instance.Add(UnityEngine.Object.Instantiate(prefab) as GameObject, info);
-            }
-        });
-    }
 }

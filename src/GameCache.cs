@@ -49,9 +49,15 @@ public static class GameCache
         PlayerPrefs.Save();
     }
 
+    /// <summary>Where the file of the url is cached.</summary>
+    public static string CachePath(string url)
+    {
+        return Path.Combine(Application.persistentDataPath, Path.GetFileName(url));
+    }
+
     static string[] CachedLines(string url)
     {
-        string path = Path.Combine(Application.persistentDataPath, Path.GetFileName(url));
+        string path = CachePath(url);
         return File.Exists(path) ? File.ReadAllLines(path) : new string[0];
     }
 
@@ -76,7 +82,7 @@ public static class GameCache
         {
             if (www.error == null && www.bytes != null)
             {
-                File.WriteAllBytes(Path.Combine(Application.persistentDataPath, Path.GetFileName(colorURL)), www.bytes);
+                File.WriteAllBytes(CachePath(colorURL), www.bytes);
             }
         });
     }

@@ -52,6 +52,6 @@ public class LoadingManager : Singleton<LoadingManager>
             }
             Singleton<XMLResourceConfig>.Instance.loadingTips.Add(tip.desc);
         }
-        File.WriteAllLines(Path.Combine(Application.persistentDataPath, Path.GetFileName(GameCache.tipsConfigURL)), Singleton<XMLResourceConfig>.Instance.loadingTips);
+        File.WriteAllLines(GameCache.CachePath(GameCache.tipsConfigURL), Singleton<XMLResourceConfig>.Instance.loadingTips);
     }
 }

@@ -183,6 +183,19 @@ public class PopupsManager : Singleton<PopupsManager>
 
     PopupInfo opening;
 
+    /// <summary>The builder of a view that is only its prefab: the copy of the asset of the bundle.</summary>
+    static void Build(string assetName, string bundleName, PopupInfo info)
+    {
+        MonoBehaviorSingleton<AssetManager>.Instance.GetAssetBundle<GameObject>(assetName, bundleName, delegate(AssetLoadRequest requester)
+        {
+            GameObject prefab = requester == null ? null : requester.GetObject(assetName) as GameObject;
+            if (prefab != null)
+            {
+                Singleton<PopupsManager>.Instance.Add(UnityEngine.Object.Instantiate(prefab) as GameObject, info);
+            }
+        });
+    }
+
     /// <summary>Starts the builder of the type; false if the type has none.</summary>
     bool Open(PopupInfo info)
     {
@@ -276,13 +289,13 @@ public class PopupsManager : Singleton<PopupsManager>
                     ChangePhotoFB.ShowChangePhotoFbTip(info);
                     break;
                 case PopupType.SafeboxLogin:
-                    SafeBox.ShowSafeBoxLoginView(info);
+                    Build("SafeBoxLogin", SafeBox.saveboxAssetBundleName, info);
                     break;
                 case PopupType.BigSlotRank:
-                    BigSlotRankActivityManager.ShowBigRankView(info);
+                    Build("BigRankView", "bigrankview", info);
                     break;
                 case PopupType.BigSlotRankingToSlotView:
-                    BigSlotRankActivityManager.ShowBigSlotRankingToSlotView(info);
+                    Build("BigSlotRankingToSlotView", "bigslotrankingtoslotview", info);
                     break;
                 default:
                     Log.PrintLogWarring("no popup builder for " + info.type);

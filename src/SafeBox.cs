@@ -422,17 +422,4 @@ public class SafeBox : MonoBehaviour
         FinsiLoad();
         loadEffect = null;
     }
-
-    /// <summary>The builder of PopupType.SafeboxLogin: the password view of the safe box.</summary>
-    public static void ShowSafeBoxLoginView(PopupInfo info)
-    {
-        MonoBehaviorSingleton<AssetManager>.Instance.GetAssetBundle<GameObject>("SafeBoxLogin", saveboxAssetBundleName, delegate(AssetLoadRequest requester)
-        {
-            GameObject prefab = requester == null ? null : requester.GetObject("SafeBoxLogin") as GameObject;
-            if (prefab != null)
-            {
-                Singleton<PopupsManager>.Instance.Add(Instantiate(prefab) as GameObject, info);
-            }
-        });
-    }
 }

@@ -306,22 +306,14 @@ namespace UnityEngine.UI
             get { return on; }
             set
             {
-                if (value == on)
-                {
-                    return;
-                }
-                on = value;
-                if (on && group != null && !Engine.buildingAsset)
+                if (value && group != null && !Engine.buildingAsset)
                 {
                     foreach (Toggle other in Engine.roots.ToList().SelectMany(r => r.GetComponentsInChildren<Toggle>()).Where(t => t != this && t.group == group))
                     {
                         other.isOn = false;
                     }
                 }
-                if (!Engine.buildingAsset)
-                {
-                    onValueChanged.Invoke(on);
-                }
+                onValueChanged.Change(ref on, value);
             }
         }
     }
