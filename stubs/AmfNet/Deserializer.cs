@@ -1,12 +1,14 @@
 // Stand-in for the AMF serializer library that Fuel.AmfNet names: reads an AMF packet.
 // AMF0 values, and AMF3 values after the AMF0 switch marker. Objects (anonymous, typed, ECMA
-// arrays, AMF3 arrays with named keys) become a Hashtable keyed by string, arrays an ArrayList,
-// AMF0 numbers and AMF3 doubles a double, AMF3 integers an int, ByteArrays a byte[], dates a UTC DateTime.
+// arrays, AMF3 arrays with named keys) become an OrderedDictionary keyed by string, its keys in
+// their order on the wire; arrays an ArrayList, AMF0 numbers and AMF3 doubles a double, AMF3
+// integers an int, ByteArrays a byte[], dates a UTC DateTime.
 
 using System;
 using System.Buffers.Binary;
 using System.Collections;
 using System.Collections.Generic;
+using System.Collections.Specialized;
 using System.Globalization;
 using System.IO;
 using System.Text;
@@ -118,9 +120,9 @@ namespace Fuel.AmfNet
             }
         }
 
-        private Hashtable ReadAmf0Object()
+        private OrderedDictionary ReadAmf0Object()
         {
-            Hashtable obj = new Hashtable();
+            OrderedDictionary obj = new OrderedDictionary();
             amf0Objects.Add(obj);
             for (string key = ReadUtf(ReadU16()); key.Length > 0; key = ReadUtf(ReadU16()))
             {
@@ -184,10 +186,10 @@ namespace Fuel.AmfNet
             }
             int slot = objects.Count;
             objects.Add(null);
-            Hashtable named = null;
+            OrderedDictionary named = null;
             for (string key = ReadAmf3String(); key.Length > 0; key = ReadAmf3String())
             {
-                named ??= new Hashtable();
+                named ??= new OrderedDictionary();
                 named[key] = ReadAmf3();
             }
             int count = header >> 1;
@@ -236,7 +238,7 @@ namespace Fuel.AmfNet
             {
                 throw new InvalidDataException("AMF3: externalizable objects are not supported");
             }
-            Hashtable obj = new Hashtable();
+            OrderedDictionary obj = new OrderedDictionary();
             objects.Add(obj);
             foreach (string name in t.Names)
             {

@@ -1,6 +1,7 @@
 // Stand-in for the AMF serializer library that Fuel.AmfNet names: writes an AMF packet.
 // Requests are written as AMF0 (the arguments as a strict array; a byte[] goes through the
-// AMF3 switch marker as a ByteArray); responses carry their data as an AMF3 value.
+// AMF3 switch marker as a ByteArray); responses carry their data as an AMF3 value. An object's
+// keys go in the order that its dictionary lists them: as they were put, for an OrderedDictionary.
 
 using System;
 using System.Buffers.Binary;

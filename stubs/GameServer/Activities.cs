@@ -3,6 +3,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Collections.Specialized;
 using System.Linq;
 using System.Text;
 
@@ -47,9 +48,9 @@ namespace GameServer
 
         /// <summary>Opens an activity (a row of activities, which mobiActivityStatus lists) until the seconds have
         /// passed, with the fields its page reads.</summary>
-        public Hashtable OpenActivity(int id, long seconds)
+        public OrderedDictionary OpenActivity(int id, long seconds)
         {
-            Hashtable a = new Hashtable();
+            OrderedDictionary a = new OrderedDictionary();
             a["id"] = (double)id;
             a["start_time"] = (Now - 86400).ToString();
             a["end_time"] = (Now + seconds).ToString();
@@ -94,7 +95,7 @@ namespace GameServer
         {
             lock (this)
             {
-                foreach (Hashtable a in activities.ToArray())
+                foreach (IDictionary a in activities.ToArray())
                 {
                     if (Convert.ToInt32(a["id"]) == id)
                     {
@@ -252,7 +253,7 @@ namespace GameServer
         {
             amf["TexasActivity.mobiActivityStatus"] = args => ForPlayer(args, p =>
             {
-                Hashtable data = new Hashtable();
+                OrderedDictionary data = new OrderedDictionary();
                 data["time"] = (double)Now;
                 data["activtiys"] = new ArrayList(activities);
                 return data;
@@ -299,8 +300,8 @@ namespace GameServer
                     record = new ChristmasRecord();
                     christmas[client.UserId] = record;
                 }
-                Hashtable row = null;
-                foreach (Hashtable a in activities)
+                IDictionary row = null;
+                foreach (IDictionary a in activities)
                 {
                     row = Convert.ToInt32(a["id"]) == 27 ? a : row;
                 }

@@ -37,7 +37,7 @@ namespace GameServer
         static readonly uint[] bigSlotPays = { 2, 3, 4, 5, 8, 10, 20 };
 
         public readonly uint[] slotPots = { 200000, 2000000, 20000000, 200000000, 2000000000 };
-        public readonly Random slotRandom = new Random();
+        public Random slotRandom = new Random();
 
         /// <summary>A player's free spins of the big slot, and the big slot's weekly winnings and ranking points.</summary>
         public class BigSlotPlay
@@ -318,11 +318,13 @@ namespace GameServer
             client.Send(0x40A1, body);
         }
 
-        /// <summary>What a line pays: the symbols in a row from the first reel, wilds standing for the first plain one; times the line
-        /// bet, but wilds alone pay the amounts that the rules view states (2 to 5 of them: 10, 100, 1,000, 10,000).</summary>
+        /// <summary>What a line pays: the symbols in a row from the first reel, wilds standing for the first plain one, times the line
+        /// bet; the leading wilds alone pay the amounts that the rules view states (2 to 5 of them: 10, 100, 1,000, 10,000), and
+        /// the higher of the two wins is paid, its symbols the hit.</summary>
         static uint BigSlotLinePay(byte[,] symbols, int[] rows, uint buyIn, out int hit)
         {
             byte first = BigSlotWild;
+            int wilds = 0;
             hit = 0;
             for (int c = 0; c < 5; c++)
             {
@@ -332,13 +334,13 @@ namespace GameServer
                     break;
                 }
                 first = s == BigSlotWild ? first : s;
+                wilds += first == BigSlotWild ? 1 : 0;
                 hit++;
             }
-            if (first == BigSlotWild)
-            {
-                return hit >= 2 ? (uint)Math.Pow(10, hit - 1) : 0;
-            }
-            return hit < 3 ? 0 : buyIn * bigSlotPays[first - 1] * (hit == 3 ? 1u : hit == 4 ? 4u : 20u);
+            uint alone = wilds >= 2 ? (uint)Math.Pow(10, wilds - 1) : 0;
+            uint pay = first == BigSlotWild || hit < 3 ? 0 : buyIn * bigSlotPays[first - 1] * (hit == 3 ? 1u : hit == 4 ? 4u : 20u);
+            hit = alone > pay ? wilds : hit;
+            return Math.Max(alone, pay);
         }
 
         ByteBuffer BigSlotRanking()

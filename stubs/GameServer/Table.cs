@@ -207,7 +207,8 @@ namespace GameServer
                 }
                 return reply;
             };
-            // mergeGuestAccountChips(token, uuid): the guest of that uuid gives its chips to the Facebook account
+            // mergeGuestAccountChips(token, uuid): the guest of that uuid gives its chips to the Facebook account, whose client
+            // is brought in step with the new total (SyncChips)
             amf["TexasUser.mergeGuestAccountChips"] = args =>
             {
                 Hashtable reply = ForPlayer(args, p => null);
@@ -236,6 +237,11 @@ namespace GameServer
                     player.Chips += guest.Chips;
                     guest.Chips = 0;
                     guest.Merged = true;
+                    Client c = ClientOf(player.UserId);
+                    if (c != null)
+                    {
+                        SyncChips(c, player);
+                    }
                 }
                 reply["returnNo"] = code;
                 return reply;

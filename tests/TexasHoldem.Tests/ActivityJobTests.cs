@@ -141,6 +141,23 @@ namespace TexasHoldem.Tests
         }
 
         [Fact]
+        public void TheActivityListComesInTheServersKeyOrderAndCountsDownFromItsTime()
+        {
+            InHall();
+            Game.Server.OpenActivity(3, 3600);
+            Game.Server.OpenActivity(28, 7200);
+            System.Collections.IDictionary data = null;
+            AMFManager.AmfCallbackDelegateMethod cb = (c, m, d) => data = m == "mobiActivityStatus" ? (System.Collections.IDictionary)((System.Collections.IDictionary)d)["data"] : data;
+            AMFManager.Instance.AmfCallbackDelegate += cb;
+            ActivityManager.Instance.ReqActivities();
+            Game.RunUntil(() => data != null);
+            AMFManager.Instance.AmfCallbackDelegate -= cb;
+            Assert.Equal(new[] { "time", "activtiys" }, data.Keys.Cast<string>());
+            Assert.Equal(new[] { "id", "start_time", "end_time", "min", "max", "type", "start_at" }, ((System.Collections.IDictionary)((System.Collections.IList)data["activtiys"])[0]).Keys.Cast<string>());
+            Assert.InRange(ChristmasRechargeManager.Instance.abm.LeftTime, 7190, 7200);
+        }
+
+        [Fact]
         public void RechargePromotionPageShowsItsRangeAndDates()
         {
             InHall();

@@ -221,6 +221,43 @@ namespace TexasHoldem.Tests
             slot.GetResultInfoHandle = null;
         }
 
+        /// <summary>The big slot's draws, in the order the stand-in draws them (reel by reel, top row first).</summary>
+        class Draws : System.Random
+        {
+            readonly Queue<int> draws;
+
+            public Draws(params int[] values)
+            {
+                draws = new Queue<int>(values);
+            }
+
+            public override int Next(int maxValue)
+            {
+                return draws.Dequeue();
+            }
+        }
+
+        [Fact]
+        public void BigSlotLeadingWildsPayTheHigherOfTheWildsAloneAndTheSymbolTheyStandFor()
+        {
+            GameServer.Server server = Game.Server;
+            Game.GuestInHall(100000);
+            BigSlotManage slot = Singleton<BigSlotManage>.Instance;
+            BigSlotResultInfo result = null;
+            slot.GetResultInfoHandle = info => result = info;
+            // the middle row, line 1: wild (70) wild wild 1 (0) 2 (10); three wilds pay 100, four 1s at a line bet of 2 pay 16
+            server.slotRandom = new Draws(30, 70, 30, 40, 70, 40, 50, 70, 50, 60, 0, 60, 30, 10, 30);
+            slot.freeFlag = 0;
+            slot.LineNum = 1;
+            slot.BetType = BigSlotBetType.BigSlot_Two;
+            slot.SendPlayRequire();
+            Game.RunUntil(() => result != null);
+            server.slotRandom = new System.Random();
+            slot.GetResultInfoHandle = null;
+            Assert.Equal(100u, result.bonus);
+            Assert.Equal(3, result.lineDatas.Single().hit_num);
+        }
+
         [Fact]
         public void BigSlotLinesTakeTheColoursThatTheLoginCached()
         {

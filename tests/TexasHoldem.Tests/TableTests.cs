@@ -321,6 +321,8 @@ namespace TexasHoldem.Tests
             }
             Game.Press(devolve, "Transfer");
             Game.RunUntil(() => amfReplies.Count == 3);
+            // the shown chips follow the merge
+            Game.RunUntil(() => Player.Instance.GameChips == 1700);
             Game.Press(devolve, "Transfer");
             Game.RunUntil(() => amfReplies.Count == 4);
             Assert.Equal(new[] { "-2", "0", "-5" }, amfReplies.Skip(1).Select(r => r["returnNo"].ToString()));
