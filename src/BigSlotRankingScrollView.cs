@@ -7,6 +7,8 @@ public class BigSlotRankingScrollView : ReusingScrollView
     private void Start()
     {
         Singleton<BigSlotRankActivityManager>.Instance.loadMainRankingList += GetListCallback;
+        GetListCallback();
+        MonoBehaviorSingleton<AMFManager>.Instance.BigSlotMachineActivityRank();
     }
 
     protected override void InitReusingScrollViewCells(InitScrollViewCellsCallback callback)
@@ -49,6 +51,15 @@ public class BigSlotRankingScrollView : ReusingScrollView
     {
         rankingList = Singleton<BigSlotRankActivityManager>.Instance.bigSlotRankList;
         Reload(rankingList);
+    }
+
+    public void RulesBtnClick()
+    {
+        PopupInfo info = new PopupInfo();
+        info.isQueue = false;
+        info.type = PopupType.BigSlotRankingRules;
+        info.ResetApplyScenes_NoInLogin();
+        Singleton<PopupsManager>.Instance.Add(info);
     }
 
     void OnDestroy()

@@ -297,6 +297,9 @@ public class PopupsManager : Singleton<PopupsManager>
                 case PopupType.BigSlotRankingToSlotView:
                     Build("BigSlotRankingToSlotView", "bigslotrankingtoslotview", info);
                     break;
+                case PopupType.BigSlotRankingRules:
+                    Build("BigSlotRankingRule", "bigslotrankingrule", info);
+                    break;
                 default:
                     Log.PrintLogWarring("no popup builder for " + info.type);
                     return false;

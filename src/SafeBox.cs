@@ -189,6 +189,7 @@ public class SafeBox : MonoBehaviour
                         SaveChipsBtn = GameObjectUtility.GameObjectBindingButtonOnClick(SafeBoxSaveDlg.gameObject, SaveChipsBtnPath, SaveChipsBtnClick);
                         GetChipsBtn = GameObjectUtility.GameObjectBindingButtonOnClick(SafeBoxSaveDlg.gameObject, GetChipsBtnPath, GetChipsBtnClick);
                         SafeBoxSaveCloseBtn = GameObjectUtility.GameObjectBindingButtonOnClick(SafeBoxSaveDlg.gameObject, SafeBoxSaveCloseBtnPath, SafeBoxSaveCloseBtnClick);
+                        ChipsAmountInput.onValueChanged.AddListener(delegate { AmountChipsInputChange(); });
 
                         Singleton<PacketDataManager>.Instance.SocketDataDecodeCompleteMethod += new PacketDataManager.SocketDataDecodeCompleteDelegate(SocketDataDecodeCompleted);
 

@@ -194,8 +194,10 @@ namespace TexasHoldem.Tests
             centre = OpenCentre();
             ChristmasRecharge recharge = centre.PageGroup.GetComponentInChildren<ChristmasRecharge>();
             Game.Press(recharge, "RuleBtn");
-            Game.RunUntil(() => GameObject.Find("ChristmasRechargeRule(Clone)") != null);
-            PopupsManager.Instance.Remove("ChristmasRechargeRule(Clone)");
+            Transform rule = Game.Shown("ChristmasRechargeRule(Clone)");
+            Assert.StartsWith("Recharge in the store", TextAt(rule, "Rules"));
+            Game.Press(rule, "Close");
+            Game.RunUntil(() => rule == null);
             Game.Press(recharge, "RechargeBtn");
             Game.RunUntil(() => GameObject.Find("StoreView(Clone)") != null);
             Game.Press(GameObject.Find("StoreView(Clone)").transform, "Close");
@@ -268,11 +270,15 @@ namespace TexasHoldem.Tests
             players.transform.Find("Scrollbar").GetComponent<Scrollbar>().value = 0;
             Game.RunUntil(() => players.content.transform.childCount == 12);
 
+            // it opens on the winners: the rules hidden, their tab unlit; the rules tab swaps the panes
             JackpotView view = Object.FindObjectOfType<JackpotView>();
+            Assert.False(view.rules.GetComponent<Outline>().enabled || view.transform.Find("Rules").gameObject.activeSelf);
             view.rules.GetComponent<Toggle>().isOn = true;
+            Assert.False(players.gameObject.activeSelf);
             Assert.False(view.friends.GetComponent<Toggle>().isOn);
             Assert.False(view.friends.GetComponent<Outline>().enabled);
             JackpotRuleView rules = Shown<JackpotRuleView>();
+            Assert.True(rules.gameObject.activeSelf);
             rules.buyJackpot.isOn = true;
             Game.RunUntil(() => JackpotManager.Instance.IsBuyJackpot && JackpotManager.Instance.jackPotBankInfo != null);
             rules.buyJackpot.isOn = false;

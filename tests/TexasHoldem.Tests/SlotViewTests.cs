@@ -350,27 +350,27 @@ namespace TexasHoldem.Tests
             Game.RunUntil(() => ranking.GetComponentsInChildren<BigSlotRankSlotRankingCell>().Length == 2);
             Assert.Equal(new[] { points + "9,000", points + "750" }, ranking.GetComponentsInChildren<BigSlotRankSlotRankingCell>().Select(c => c.PointTxt.text));
 
-            // help: the activity centre on the ranking's page, whose list fills with the next reply
+            // help: the activity centre on the ranking's page, which shows the list and asks for a fresh one
+            server.bigSlotPlays[me.UserId].Points = 800;
             SlotTests.Find<Button>(ranking.gameObject, "Help").onClick.Invoke();
             BigSlotRankingScrollView page = Shown<BigSlotRankingScrollView>();
-            Game.RunUntil(() => ranking == null);
+            Game.RunUntil(() => ranking == null && page.GetComponentsInChildren<RankingCell>().Length == 2 && SlotTests.Find<Text>(page.GetComponentsInChildren<RankingCell>()[1].gameObject, "Points").text == "800");
             OpenWinners().ChangeBtn.onClick.Invoke();
-            Game.RunUntil(() => page.GetComponentsInChildren<RankingCell>().Length == 2);
-            Assert.Equal("750", SlotTests.Find<Text>(page.GetComponentsInChildren<RankingCell>()[1].gameObject, "Points").text);
             ranking = Shown<BigSlotRankSlotRanking>();
             SlotTests.Find<Button>(ranking.gameObject, "Change").onClick.Invoke();
             Singleton<PopupsManager>.Instance.Remove(Shown<BigRankView>().gameObject);
             Game.RunUntil(() => ranking == null);
 
-            // the rules page over the activity centre: its point table opens at once, and each closes
-            GameObject rules = SlotTests.Load("BigSlotRankingRule", "bigslotrankingrule");
+            // the page's rules button: the rules over the activity centre, whose point table opens at once; each closes
+            SlotTests.Find<Button>(page.transform.parent.gameObject, "RuleBtn").onClick.Invoke();
+            GameObject rules = Shown<BigSlotRankingActivityRule>().gameObject;
             Game.RunUntil(() => rules.transform.Find("RuleViews/Points").childCount == 2);
             Assert.Equal("2-10", SlotTests.Find<Text>(rules.GetComponentsInChildren<BigSlotRankActivityPointsCell>()[1].gameObject, "Ranking").text);
             SlotTests.Find<Button>(rules, "PointTable").onClick.Invoke();
             GameObject table = null;
             Game.RunUntil(() => (table = GameObject.Find("BigSlotRankingPointTable(Clone)")) != null);
             SlotTests.Find<Button>(table, "Close").onClick.Invoke();
-            SlotTests.Find<Button>(rules, "Close").onClick.Invoke();
+            SlotTests.Find<Button>(rules, "Back").onClick.Invoke();
             Game.RunUntil(() => table == null && rules == null);
             Singleton<PopupsManager>.Instance.Remove(Object.FindObjectOfType<Activity>().gameObject);
         }

@@ -268,6 +268,7 @@ namespace TexasHoldem.Tests
 
             // amounts are in ten thousands; more than the bank holds is not asked for
             Type(save, "InputChipsAmount", "3");
+            Assert.Equal("0,000", save.Find("InputChipsAmountFixed").GetComponent<Text>().text);
             Game.Press(save, "SaveChipsBtn");
             Transform done = Game.Shown("GetChipsSuccessful(Clone)");
             Assert.Equal(30500ul, BankStatus.Instance.GameMoney);
