@@ -121,6 +121,35 @@ public class ChampionshipManager : Singleton<ChampionshipManager>
     }
 
     /// <summary>
+    /// 超时框：第几次超时，255 为离开牌桌；按钮回到牌局
+    /// </summary>
+    public void ShowTimeoutView(PopupInfo info)
+    {
+        string content = timeoutActionInfo.current_num == 255 ? LocalizeString.LocalizeStringKey("timeout_leave_game") : string.Format(LocalizeString.LocalizeStringKey("timeout_trust"), timeoutActionInfo.current_num + "/" + timeoutActionInfo.total_num);
+        Singleton<BoxMangager>.Instance.CreateConfirmBox(content, string.Empty, null, LocalizeString.LocalizeStringKey("back_game"), false, PopupType.CompetitionTimeOutView, null);
+    }
+
+    /// <summary>
+    /// 锦标赛名次框：名次和奖金
+    /// </summary>
+    public void ShowChampionshipRankingView(PopupInfo info)
+    {
+        string title = string.Format(LocalizeString.LocalizeStringKey("championship_gameover_title"), championshipRankingInfo.ranking);
+        string content = championshipRankingInfo.award_money > 0 ? string.Format(LocalizeString.LocalizeStringKey("championship_gameover_title2"), NumberFormatter.ValueToStringAddCommaMoney((ulong)championshipRankingInfo.award_money, true)) : LocalizeString.LocalizeStringKey("championship_rank_no_award_money");
+        Singleton<BoxMangager>.Instance.CreateConfirmBoxOneOkButton(content, title, false, PopupType.ChampionshipRankingView, null);
+    }
+
+    /// <summary>
+    /// 坐满即玩名次框：前三名的名次和奖金
+    /// </summary>
+    public void ShowSitAndGoRankingView(PopupInfo info)
+    {
+        string[] places = { "eliminiation_first", "eliminiation_second", "eliminiation_third" };
+        string content = sitAndGoRankingInfo.money > 0 ? string.Format(LocalizeString.LocalizeStringKey("eliminiation_third_award"), LocalizeString.LocalizeStringKey(places[sitAndGoRankingInfo.rank - 1]), NumberFormatter.ValueToStringAddCommaMoney((ulong)sitAndGoRankingInfo.money, true)) : LocalizeString.LocalizeStringKey("championship_rank_no_award_money");
+        Singleton<BoxMangager>.Instance.CreateConfirmBoxOneOkButton(content, string.Empty, false, PopupType.SitAndGoRanking, null);
+    }
+
+    /// <summary>
     /// 退出坐满即玩：确认后离开，离开后不回比赛大厅
     /// </summary>
     public void SitAndGoLogout()

@@ -80,4 +80,13 @@ public class FirstRechargeChestMananger : Singleton<FirstRechargeChestMananger>
         info.ResetApplyScenes_NoInLogin();
         Singleton<PopupsManager>.Instance.Add(info);
     }
+
+    /// <summary>
+    /// 首充奖励框：宝箱的奖励
+    /// </summary>
+    public void ShowFirstRechargeAwardView(PopupInfo info)
+    {
+        List<string> awards = awardList.ConvertAll(a => Singleton<ActivityManager>.Instance.ParseAwardType(a.objectType, a.tId, a.tId * a.amount));
+        Singleton<BoxMangager>.Instance.CreateConfirmBoxOneOkButton(string.Join("\n", awards), LocalizeString.LocalizeStringKey("first_recharge_successful"), false, PopupType.FirstRechargeAward, null);
+    }
 }

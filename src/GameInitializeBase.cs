@@ -24,6 +24,7 @@ public class GameInitializeBase : MonoBehaviour
         Singleton<BannerManager>.Instance.Init();
         Singleton<MessageManager>.Instance.Init();
         Singleton<JackpotManager>.Instance.Init();
+        Singleton<ChampionshipManager>.Instance.Init();
         Singleton<ChristmasActivityManager>.Instance.Init();
         Singleton<ChristmasRechargeManager>.Instance.Init();
         Singleton<SlotManager>.Instance.InitSlotManager();

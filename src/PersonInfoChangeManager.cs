@@ -97,4 +97,12 @@ public class PersonInfoChangeManager : Singleton<PersonInfoChangeManager>
             }
         });
     }
+
+    /// <summary>
+    /// 不能再改名
+    /// </summary>
+    public static void ShowCantChangeNameTip(PopupInfo info)
+    {
+        Singleton<BoxMangager>.Instance.CreateConfirmBoxOneOkButton(LocalizeString.LocalizeStringKey("change_name_cant"), string.Empty, false, PopupType.CantChangeNickNameTip, null);
+    }
 }

@@ -297,6 +297,21 @@ public class PopupsManager : Singleton<PopupsManager>
                 case PopupType.BigSlotRankingToSlotView:
                     Build("BigSlotRankingToSlotView", "bigslotrankingtoslotview", info);
                     break;
+                case PopupType.ChampionshipRankingView:
+                    Singleton<ChampionshipManager>.Instance.ShowChampionshipRankingView(info);
+                    break;
+                case PopupType.SitAndGoRanking:
+                    Singleton<ChampionshipManager>.Instance.ShowSitAndGoRankingView(info);
+                    break;
+                case PopupType.CompetitionTimeOutView:
+                    Singleton<ChampionshipManager>.Instance.ShowTimeoutView(info);
+                    break;
+                case PopupType.FirstRechargeAward:
+                    Singleton<FirstRechargeChestMananger>.Instance.ShowFirstRechargeAwardView(info);
+                    break;
+                case PopupType.CantChangeNickNameTip:
+                    PersonInfoChangeManager.ShowCantChangeNameTip(info);
+                    break;
                 default:
                     Log.PrintLogWarring("no popup builder for " + info.type);
                     return false;

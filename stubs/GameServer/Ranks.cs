@@ -341,7 +341,8 @@ namespace GameServer
         }
 
         /// <summary>A championship played to its end by its signed-up players in this order (the winner first): the first
-        /// places win their shares of the fees, the result is kept, and every client hears of the winner (0x7101).</summary>
+        /// places win their shares of the fees, the result is kept, every client hears of the winner (0x7101), and each
+        /// connected finisher of their place and prize (0x71A6 at a sit-and-go table, else 0x71A5) and chips.</summary>
         public void FinishChampionship(uint fieldId, params PlayerRecord[] order)
         {
             Championship ch = dailyChampionships.Concat(weeklyChampionships).First(x => x.FieldId == fieldId);
@@ -353,6 +354,20 @@ namespace GameServer
             }
             championshipResults.Add(result);
             ChampionshipWinner(order[0], ch.FieldType, result.Bonuses[0]);
+            for (int i = 0; i < order.Length; i++)
+            {
+                Client c = ClientOf(order[i].UserId);
+                if (c == null)
+                {
+                    continue;
+                }
+                Table t;
+                ByteBuffer body = new ByteBuffer();
+                body.WriteUint((uint)i + 1);
+                body.WriteUint((uint)result.Bonuses[i]);
+                c.Send(clientTables.TryGetValue(c, out t) && t.roomType >= 7 && t.roomType <= 8 ? (ushort)0x71A6 : (ushort)0x71A5, body);
+                SyncChips(c, order[i]);
+            }
         }
 
         object AddFeedback(PlayerRecord p, ArrayList args, string picture)
@@ -419,6 +434,16 @@ namespace GameServer
             body.WriteUint(ranking);
             body.WriteUint(leftPlayers);
             Broadcast(0x71A9, body, c => c.UserId == userId);
+        }
+
+        /// <summary>A championship timeout of the player (0x71A7): the count of their timeouts and the total allowed, or 255
+        /// when they are taken off the table.</summary>
+        public void ChampionshipTimeout(uint userId, byte count, byte total)
+        {
+            ByteBuffer body = new ByteBuffer();
+            body.WriteByte(count);
+            body.WriteByte(total);
+            Broadcast(0x71A7, body, c => c.UserId == userId);
         }
 
         /// <summary>Adds exp; on reaching a new level, sends the level-up with its award.</summary>

@@ -345,12 +345,12 @@ namespace GameServer
             clientTables.Remove(c);
         }
 
-        /// <summary>Opens a championship table (type 9, on no room list) and gives its id.</summary>
-        public uint OpenChampionshipTable()
+        /// <summary>Opens a championship table (type 9, or a sit-and-go's 7 or 8; on no room list) and gives its id.</summary>
+        public uint OpenChampionshipTable(byte roomType = 9)
         {
             lock (this)
             {
-                Table t = new Table { roomId = 9001 + (uint)tables.Count(x => x.roomType == 9), roomType = 9, smallBlind = 10, bigBlind = 20, minBuy = 400, maxBuy = 4000 };
+                Table t = new Table { roomId = 9001 + (uint)tables.Count(x => x.roomType > 6), roomType = roomType, smallBlind = 10, bigBlind = 20, minBuy = 400, maxBuy = 4000 };
                 t.seats = new TableSeat[t.maxPlayers];
                 tables.Add(t);
                 return t.roomId;

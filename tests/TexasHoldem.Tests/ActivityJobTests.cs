@@ -134,6 +134,11 @@ namespace TexasHoldem.Tests
             Assert.Equal("You got <b>$5,000</b>. Recharge <b>2</b> more times to get <b>$5,000</b> free!", award.AwardDetails2.text);
             Assert.DoesNotContain(ActivityManager.Instance.specialActivitys, a => a.id == 7);
             Assert.Equal(1, Player.Instance.UserEx.isPay);
+            // the first recharge's chest: its awards in their box, closed by its button
+            Transform first = Game.Shown("FirstRechargeAward");
+            Assert.StartsWith(string.Format(LocalizeString.LocalizeStringKey("first_recharge_extra_chips"), NumberFormatter.ValueToStringAddCommaMoney(50000, true)) + "\n", first.Find("Msg").GetComponent<Text>().text);
+            Game.Press(first, "Sure");
+            Game.RunUntil(() => first == null);
             Game.Press(award, "RechargeAgain");
             Game.RunUntil(() => award == null && GameObject.Find("StoreView(Clone)") != null);
             Game.Press(GameObject.Find("StoreView(Clone)").transform, "Close");

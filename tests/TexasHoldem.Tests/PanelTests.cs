@@ -137,10 +137,14 @@ namespace TexasHoldem.Tests
             Assert.DoesNotContain("Exception", log.ToString());
             Assert.NotNull(canvas.transform.Find("ScreenshooterView/FreeSummary(Clone)"));
             Assert.NotNull(canvas.transform.Find("Effect_bigslot_megawin(Clone)"));
-            foreach (string popup in new[] { "LevelUpView(Clone)", "SureChangeNameTip", "ChangePhotoFbTip", "BigSlotRankingAward(Clone)", "ChristmasRechargeAward(Clone)", "SureView" })
+            foreach (string popup in new[] { "LevelUpView(Clone)", "SureChangeNameTip", "ChangePhotoFbTip", "BigSlotRankingAward(Clone)", "ChristmasRechargeAward(Clone)", "SureView", "FirstRechargeAward" })
             {
                 Assert.NotNull(Popup(popup));
             }
+            // Btn5's can't-change-name box, closed by its button
+            Assert.Equal(LocalizeString.LocalizeStringKey("change_name_cant"), Popup("CantChangeNickNameTip/Msg").GetComponent<Text>().text);
+            Game.Press(Popup("CantChangeNickNameTip"), "Sure");
+            Game.RunUntil(() => Popup("CantChangeNickNameTip") == null);
 
             button(0).onClick.Invoke();
             Engine.Step();

@@ -18,6 +18,9 @@ namespace TexasHoldem.Tests
             {
                 Singleton<Player>.Instance.PlayerLoginType = Config.LoginType.kLoginTypeNull;
                 BootScene.Load();
+                // from the boot on (its managers made): whether the championships' manager holds the first login's last winners
+                Game.RunUntil(() => Object.FindObjectOfType<GameInitializeBase>().initialized);
+                PacketDataManager.Instance.SocketDataDecodeCompleteMethod += FirstWinners;
             }
             Game.RunUntil(() => !TaskManager.Instance.isExecuting, 30f);
             if (SceneLoaderManager.Instance.currentSceneName != "Hall" || !SocketManager.Instance.IsSocketConnect())
@@ -33,6 +36,17 @@ namespace TexasHoldem.Tests
             lock (s)
             {
                 return s.players[Singleton<Player>.Instance.UserId];
+            }
+        }
+
+        static bool? firstWinnersHeld;
+
+        static void FirstWinners(ushort cmd, object objectStruct)
+        {
+            if (cmd == 0x7150)
+            {
+                PacketDataManager.Instance.SocketDataDecodeCompleteMethod -= FirstWinners;
+                firstWinnersHeld = Singleton<ChampionshipManager>.Instance.lastWinnerInfo == objectStruct;
             }
         }
 
@@ -106,6 +120,14 @@ namespace TexasHoldem.Tests
                 Assert.Equal(away > 86400 ? "3" : "0208", shown);
                 Object.Destroy(weekly.gameObject);
             }
+        }
+
+        [Fact]
+        public void TheBootStartsTheChampionshipManagerSoTheFirstLoginsLastWinnersReachIt()
+        {
+            InHall();
+            Game.RunUntil(() => firstWinnersHeld.HasValue);
+            Assert.True(firstWinnersHeld.Value);
         }
 
         [Fact]

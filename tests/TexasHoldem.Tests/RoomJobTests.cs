@@ -308,6 +308,71 @@ namespace TexasHoldem.Tests
             UnityEngine.Object.Destroy(banners);
         }
 
+        static Transform Box(PopupType type, string text)
+        {
+            Transform box = Game.Shown(type.ToString());
+            Assert.Equal(text, box.Find("Msg").GetComponent<Text>().text);
+            return box;
+        }
+
+        static void Close(Transform box)
+        {
+            Game.Press(box, "Sure");
+            Game.RunUntil(() => box == null);
+        }
+
+        [Fact]
+        public void AChampionshipsEndShowsMyPlaceAndPrizeWithMyChipsAndLeavingGoesBackToTheChampionships()
+        {
+            // second of two at a sit-and-go table
+            GameServer.PlayerRecord p = GuestInRoom(5000, Config.RoomType.kRoomTypeSitAndGo100, Game.Server.OpenChampionshipTable(7));
+            GameServer.PlayerRecord other;
+            GameServer.Server.Championship daily;
+            lock (Game.Server)
+            {
+                Game.Server.ResetChampionships();
+                daily = Game.Server.dailyChampionships[0];
+                other = Game.Server.NewPlayer();
+                daily.Registered.UnionWith(new[] { p.UserId, other.UserId });
+                Game.Server.FinishChampionship(daily.FieldId, other, p);
+            }
+            Close(Box(PopupType.SitAndGoRanking, string.Format(LocalizeString.LocalizeStringKey("eliminiation_third_award"), LocalizeString.LocalizeStringKey("eliminiation_second"), NumberFormatter.ValueToStringAddCommaMoney(daily.Fee * 2 * 30 / 100, true))));
+            Game.RunUntil(() => Player.Instance.GameChips == p.Chips);
+
+            // the winner at a championship table, then out of the room to the championships
+            RoomManager.Instance.EnterRoom(Config.RoomType.kRoomTypeChampionship, Game.Server.OpenChampionshipTable());
+            Game.RunUntil(() => Game.Idle("Room") && RoomManager.Instance.roomType == Config.RoomType.kRoomTypeChampionship);
+            GameObject top = new GameObject("TopLayer");
+            scene.Add(top);
+            Button leave = Button(top, "OutRoom");
+            Make<TopLayerButtons>(top, "Buttons", "outRoomButton", leave).gameObject.SetActive(true);
+            lock (Game.Server)
+            {
+                Game.Server.FinishChampionship(daily.FieldId, p, other);
+            }
+            Transform box = Box(PopupType.ChampionshipRankingView, string.Format(LocalizeString.LocalizeStringKey("championship_gameover_title2"), NumberFormatter.ValueToStringAddCommaMoney(daily.Fee * 2 * 50 / 100, true)));
+            Assert.Equal(string.Format(LocalizeString.LocalizeStringKey("championship_gameover_title"), 1), box.Find("Title").GetComponent<Text>().text);
+            Close(box);
+            Game.RunUntil(() => Player.Instance.GameChips == p.Chips);
+            leave.onClick.Invoke();
+            Game.RunUntil(() => Game.Idle("Competition"));
+            Assert.False(ChampionshipManager.Instance.isChampionshipFinish);
+        }
+
+        [Fact]
+        public void AChampionshipTimeoutShowsItsBoxUntilBackToTheGameOrTakenOff()
+        {
+            GameServer.PlayerRecord p = GuestInRoom(5000, Config.RoomType.kRoomTypeChampionship, Game.Server.OpenChampionshipTable());
+            Game.Server.ChampionshipTimeout(p.UserId, 1, 3);
+            Transform box = Box(PopupType.CompetitionTimeOutView, string.Format(LocalizeString.LocalizeStringKey("timeout_trust"), "1/3"));
+            Assert.Equal(LocalizeString.LocalizeStringKey("back_game"), box.Find("Sure/Text").GetComponent<Text>().text);
+            Close(box);
+            Game.Server.ChampionshipTimeout(p.UserId, 255, 3);
+            box = Box(PopupType.CompetitionTimeOutView, LocalizeString.LocalizeStringKey("timeout_leave_game"));
+            ChampionshipManager.Instance.RemoveTimeoutView();
+            Game.RunUntil(() => box == null);
+        }
+
         [Fact]
         public void ProfilesOpenAndAnInteractionIsThrownOrTheStoreOffered()
         {
