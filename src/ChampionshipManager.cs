@@ -123,7 +123,7 @@ public class ChampionshipManager : Singleton<ChampionshipManager>
     /// <summary>
     /// 超时框：第几次超时，255 为离开牌桌；按钮回到牌局
     /// </summary>
-    public void ShowTimeoutView(PopupInfo info)
+    public void ShowCompetitionTimeOutView(PopupInfo info)
     {
         string content = timeoutActionInfo.current_num == 255 ? LocalizeString.LocalizeStringKey("timeout_leave_game") : string.Format(LocalizeString.LocalizeStringKey("timeout_trust"), timeoutActionInfo.current_num + "/" + timeoutActionInfo.total_num);
         Singleton<BoxMangager>.Instance.CreateConfirmBox(content, string.Empty, null, LocalizeString.LocalizeStringKey("back_game"), false, PopupType.CompetitionTimeOutView, null);

@@ -307,7 +307,7 @@ public class PopupsManager : Singleton<PopupsManager>
                     Singleton<ChampionshipManager>.Instance.ShowSitAndGoRankingView(info);
                     break;
                 case PopupType.CompetitionTimeOutView:
-                    Singleton<ChampionshipManager>.Instance.ShowTimeoutView(info);
+                    Singleton<ChampionshipManager>.Instance.ShowCompetitionTimeOutView(info);
                     break;
                 case PopupType.FirstRechargeAward:
                     Singleton<FirstRechargeChestMananger>.Instance.ShowFirstRechargeAwardView(info);
