@@ -365,7 +365,7 @@ namespace GameServer
                 ByteBuffer body = new ByteBuffer();
                 body.WriteUint((uint)i + 1);
                 body.WriteUint((uint)result.Bonuses[i]);
-                c.Send(clientTables.TryGetValue(c, out t) && t.roomType >= 7 && t.roomType <= 8 ? (ushort)0x71A6 : (ushort)0x71A5, body);
+                c.Send(clientTables.TryGetValue(c, out t) && Utility.IsSitAndGoRoom(t.roomType) ? (ushort)0x71A6 : (ushort)0x71A5, body);
                 SyncChips(c, order[i]);
             }
         }
