@@ -169,6 +169,7 @@ public class ActivityManager : Singleton<ActivityManager>
 				}
 				else if (ID == (int)ActivityType.kActivityTypeBigSlotRanking)
 				{
+                    Singleton<ScheduledDispatcher>.Instance.Discard(Singleton<BigSlotRankActivityManager>.Instance.abm);
                     Singleton<BigSlotRankActivityManager>.Instance.abm.LeftTime = m.endDate - ServerTime;
                     Singleton<BigSlotRankActivityManager>.Instance.countDown = m.endDate - ServerTime;
                     Singleton<BigSlotRankActivityManager>.Instance.abm.LeftTimeSynedDlegate = Singleton<BigSlotRankActivityManager>.Instance.CountDown;

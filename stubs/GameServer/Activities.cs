@@ -255,7 +255,15 @@ namespace GameServer
             {
                 OrderedDictionary data = new OrderedDictionary();
                 data["time"] = (double)Now;
-                data["activtiys"] = new ArrayList(activities);
+                ArrayList open = new ArrayList();
+                foreach (IDictionary a in activities.ToArray())
+                {
+                    if (long.Parse((string)a["end_time"]) > Now)
+                    {
+                        open.Add(a);
+                    }
+                }
+                data["activtiys"] = open;
                 return data;
             });
             amf["TexasActivity.getOrderOneFreeActivityStatus"] = args =>

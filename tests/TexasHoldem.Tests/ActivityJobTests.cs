@@ -163,6 +163,31 @@ namespace TexasHoldem.Tests
         }
 
         [Fact]
+        public void AnEndedActivityIsGoneFromTheNextList()
+        {
+            InHall();
+            Game.Server.OpenActivity(3, 3600);
+            Game.Server.OpenActivity(33, 1);
+            System.DateTime start = System.DateTime.UtcNow;
+            Game.RunUntil(() => (System.DateTime.UtcNow - start).TotalSeconds > 2);
+            Activity centre = OpenCentre();
+            Assert.Equal(1, centre.PageGroup.transform.childCount);
+            Close(centre);
+        }
+
+        [Fact]
+        public void TheBigSlotRankingsTimeLeftFollowsTheServersEndHoweverOftenTheCentreOpens()
+        {
+            InHall();
+            long end = long.Parse((string)Game.Server.OpenActivity(29, 600)["end_time"]);
+            Close(OpenCentre());
+            Close(OpenCentre());
+            System.DateTime start = System.DateTime.UtcNow;
+            Game.RunUntil(() => (System.DateTime.UtcNow - start).TotalSeconds > 4);
+            Assert.InRange(BigSlotRankActivityManager.Instance.abm.LeftTime, end - GameServer.Server.Now - 1, end - GameServer.Server.Now + 1);
+        }
+
+        [Fact]
         public void RechargePromotionPageShowsItsRangeAndDates()
         {
             InHall();
@@ -301,6 +326,8 @@ namespace TexasHoldem.Tests
             Assert.False(view.friends.GetComponent<Outline>().enabled);
             JackpotRuleView rules = Shown<JackpotRuleView>();
             Assert.True(rules.gameObject.activeSelf);
+            Assert.Contains("1,000 chips", rules.rules.text);
+            Assert.Contains("Royal flush: 100%", rules.details.text);
             rules.buyJackpot.isOn = true;
             Game.RunUntil(() => JackpotManager.Instance.IsBuyJackpot && JackpotManager.Instance.jackPotBankInfo != null);
             rules.buyJackpot.isOn = false;

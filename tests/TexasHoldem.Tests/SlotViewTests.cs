@@ -406,6 +406,8 @@ namespace TexasHoldem.Tests
             SlotTests.Find<Button>(rules, "PointTable").onClick.Invoke();
             GameObject table = null;
             Game.RunUntil(() => (table = GameObject.Find("BigSlotRankingPointTable(Clone)")) != null);
+            Game.RunUntil(() => SlotTests.Find<Text>(table, "Title").text != string.Empty);
+            Assert.Equal(LocalizeString.LocalizeStringKey("big_slot_ranking_activity_table"), SlotTests.Find<Text>(table, "Title").text);
             SlotTests.Find<Button>(table, "Close").onClick.Invoke();
             SlotTests.Find<Button>(rules, "Back").onClick.Invoke();
             Game.RunUntil(() => table == null && rules == null);
