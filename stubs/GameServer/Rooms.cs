@@ -77,14 +77,24 @@ namespace GameServer
                 }
             }
             socket[0x7140] = (c, b) => QuickStart(c);
+            // an enter naming a championship that the player signed up for opens its table at the first entry and seats them
             socket[0x7141] = (c, b) =>
             {
-                b.ReadByte();
+                byte roomType = b.ReadByte();
                 uint roomId = b.ReadUint();
                 Table t = tables.Find(x => x.roomId == roomId);
+                bool signedUp = dailyChampionships.Concat(weeklyChampionships).Any(x => x.FieldId == roomId && x.Registered.Contains(c.UserId));
+                if (t == null && signedUp)
+                {
+                    t = OpenChampionshipTable(roomId, roomType);
+                }
                 if (t != null)
                 {
                     EnterTable(c, t);
+                }
+                if (signedUp)
+                {
+                    Sit(c, (byte)Array.IndexOf(t.seats, null), t.minBuy);
                 }
             };
             socket[0x7142] = (c, b) =>
@@ -345,16 +355,13 @@ namespace GameServer
             clientTables.Remove(c);
         }
 
-        /// <summary>Opens a championship table (type 9, or a sit-and-go's 7 or 8; on no room list) and gives its id.</summary>
-        public uint OpenChampionshipTable(byte roomType = 9)
+        /// <summary>Opens a championship's table: its field id is the table's id, with the room type that its first entry names.</summary>
+        Table OpenChampionshipTable(uint fieldId, byte roomType)
         {
-            lock (this)
-            {
-                Table t = new Table { roomId = 9001 + (uint)tables.Count(x => x.roomType > 6), roomType = roomType, smallBlind = 10, bigBlind = 20, minBuy = 400, maxBuy = 4000 };
-                t.seats = new TableSeat[t.maxPlayers];
-                tables.Add(t);
-                return t.roomId;
-            }
+            Table t = new Table { roomId = fieldId, roomType = roomType, smallBlind = 10, bigBlind = 20, minBuy = 400, maxBuy = 4000 };
+            t.seats = new TableSeat[t.maxPlayers];
+            tables.Add(t);
+            return t;
         }
 
         /// <summary>A championship's blind raise: the table's next hands take the new blinds, and its players hear of it (0x71A8).</summary>

@@ -507,23 +507,30 @@ namespace TexasHoldem.Tests
         [Fact]
         public void ACompetitionsBlindRaiseShowsItsBannerAndTheNextHandTakesIt()
         {
-            InHall();
+            GameServer.PlayerRecord me = InHall();
+            uint fieldId;
+            lock (Game.Server)
+            {
+                Game.Server.ResetChampionships();
+                fieldId = Game.Server.dailyChampionships[0].FieldId;
+                Game.Server.dailyChampionships[0].Registered.Add(me.UserId);
+            }
+            RoomManager rooms = Singleton<RoomManager>.Instance;
+            rooms.EnterRoomDelaySidown(Config.RoomType.kRoomTypeChampionship, fieldId);
+            Game.RunUntil(() => Game.Idle("Room") && rooms.roomType == Config.RoomType.kRoomTypeChampionship && rooms.State == GameState.Playing);
             GameObject parent = Game.BannerParent();
             TopLayerManager top = new GameObject("TopLayer", typeof(RectTransform)).AddComponent<TopLayerManager>();
-            uint roomId = Game.Server.OpenChampionshipTable();
-            RoomManager rooms = Singleton<RoomManager>.Instance;
-            SocketManager.Instance.SendPacket(RoomCode.RequestEnterRoom(Config.RoomType.kRoomTypeChampionship, roomId));
-            Game.RunUntil(() => rooms.roomType == Config.RoomType.kRoomTypeChampionship);
-            Game.Server.RaiseBlinds(roomId, 50, 100);
+            Game.Server.RaiseBlinds(fieldId, 50, 100);
             string blinds = NumberFormatter.ValueToStringIntKMB(50, true) + "/" + NumberFormatter.ValueToStringIntKMB(100, true);
             Game.RunUntil(() => Game.ShownBanner(parent) == string.Format(LocalizeString.LocalizeStringKey("eliminiation_blind_change"), blinds));
             // the raise waits for the next hand's begin
             Assert.Equal(20u, Singleton<RoomDataCenter>.Instance.blind.bigBlind);
-            SocketManager.Instance.SendPacket(RoomCode.RequestSit(0, 0, 400));
+            ActionBoardManager.Instance.RequestChipIn(Config.ChipInType.kChipInTypeFold);
             Game.RunUntil(() => Singleton<ChampionshipManager>.Instance.blindChangeInfo == null);
             Assert.Equal(100u, Singleton<RoomDataCenter>.Instance.blind.bigBlind);
             Assert.Equal(50u, Singleton<RoomDataCenter>.Instance.blind.smallBlind);
-            SocketManager.Instance.SendPacket(RoomCode.RequestOutRoom());
+            rooms.OutRoom();
+            Game.RunUntil(() => Game.Idle("Competition"));
             Object.Destroy(top.gameObject);
             Object.Destroy(parent);
         }

@@ -322,47 +322,42 @@ namespace TexasHoldem.Tests
         }
 
         [Fact]
-        public void AChampionshipsEndShowsMyPlaceAndPrizeWithMyChipsAndLeavingGoesBackToTheChampionships()
+        public void ASignedUpPlayersEnterSeatsThemAtTheChampionshipsTableWhereItsTimeoutsAndEndShowTheirBoxes()
         {
-            // second of two at a sit-and-go table
-            GameServer.PlayerRecord p = GuestInRoom(5000, Config.RoomType.kRoomTypeSitAndGo100, Game.Server.OpenChampionshipTable(7));
+            GameServer.PlayerRecord p = Game.GuestInHall(5000);
             GameServer.PlayerRecord other;
-            GameServer.Server.Championship daily;
+            GameServer.Server.Championship daily, sitAndGo;
             lock (Game.Server)
             {
                 Game.Server.ResetChampionships();
                 daily = Game.Server.dailyChampionships[0];
+                sitAndGo = Game.Server.dailyChampionships[1];
                 other = Game.Server.NewPlayer();
                 daily.Registered.UnionWith(new[] { p.UserId, other.UserId });
-                Game.Server.FinishChampionship(daily.FieldId, other, p);
+                sitAndGo.Registered.UnionWith(new[] { p.UserId, other.UserId });
             }
-            Close(Box(PopupType.SitAndGoRanking, string.Format(LocalizeString.LocalizeStringKey("eliminiation_third_award"), LocalizeString.LocalizeStringKey("eliminiation_second"), NumberFormatter.ValueToStringAddCommaMoney(daily.Fee * 2 * 30 / 100, true))));
-            Game.RunUntil(() => Player.Instance.GameChips == p.Chips);
-
-            // the winner at a championship table, then out of the room to the championships
-            RoomManager.Instance.EnterRoom(Config.RoomType.kRoomTypeChampionship, Game.Server.OpenChampionshipTable());
-            Game.RunUntil(() => Game.Idle("Room") && RoomManager.Instance.roomType == Config.RoomType.kRoomTypeChampionship);
-            GameObject top = new GameObject("TopLayer");
-            scene.Add(top);
-            Button leave = Button(top, "OutRoom");
-            Make<TopLayerButtons>(top, "Buttons", "outRoomButton", leave).gameObject.SetActive(true);
+            // second of two at a sit-and-go table
+            RoomManager.Instance.EnterRoomDelaySidown(Config.RoomType.kRoomTypeSitAndGo100, sitAndGo.FieldId);
+            Game.RunUntil(() => Game.Idle("Room") && RoomManager.Instance.roomType == Config.RoomType.kRoomTypeSitAndGo100);
             lock (Game.Server)
             {
-                Game.Server.FinishChampionship(daily.FieldId, p, other);
+                Game.Server.FinishChampionship(sitAndGo.FieldId, other, p);
             }
-            Transform box = Box(PopupType.ChampionshipRankingView, string.Format(LocalizeString.LocalizeStringKey("championship_gameover_title2"), NumberFormatter.ValueToStringAddCommaMoney(daily.Fee * 2 * 50 / 100, true)));
-            Assert.Equal(string.Format(LocalizeString.LocalizeStringKey("championship_gameover_title"), 1), box.Find("Title").GetComponent<Text>().text);
-            Close(box);
+            Close(Box(PopupType.SitAndGoRanking, string.Format(LocalizeString.LocalizeStringKey("eliminiation_third_award"), LocalizeString.LocalizeStringKey("eliminiation_second"), NumberFormatter.ValueToStringAddCommaMoney(sitAndGo.Fee * 2 * 30 / 100, true))));
             Game.RunUntil(() => Player.Instance.GameChips == p.Chips);
-            leave.onClick.Invoke();
-            Game.RunUntil(() => Game.Idle("Competition"));
-            Assert.False(ChampionshipManager.Instance.isChampionshipFinish);
-        }
 
-        [Fact]
-        public void AChampionshipTimeoutShowsItsBoxUntilBackToTheGameOrTakenOff()
-        {
-            GameServer.PlayerRecord p = GuestInRoom(5000, Config.RoomType.kRoomTypeChampionship, Game.Server.OpenChampionshipTable());
+            // the championship cell's Enter: seated at the championship's table
+            ChampionshipManager championships = ChampionshipManager.Instance;
+            championships.dailyChampionship = null;
+            championships.ChampionshipList(1);
+            Game.RunUntil(() => championships.dailyChampionship != null);
+            ChampionshipCellView cell = Game.Make<ChampionshipCellView>("competition", "ChampionshipCellView");
+            scene.Add(cell.gameObject);
+            cell.info = championships.dailyChampionship.championshipInfos[0];
+            Game.RunUntil(() => cell.countdown4.text != string.Empty);
+            Game.Press(cell, "Button");
+            Game.RunUntil(() => Game.Idle("Room") && RoomDataCenter.Instance.roomId.Value == daily.FieldId && RoomDataCenter.Instance.players.GetPlayerStatusInfo(p.UserId) != null);
+            Assert.Equal(Config.RoomType.kRoomTypeChampionship, RoomManager.Instance.roomType);
             Game.Server.ChampionshipTimeout(p.UserId, 1, 3);
             Transform box = Box(PopupType.CompetitionTimeOutView, string.Format(LocalizeString.LocalizeStringKey("timeout_trust"), "1/3"));
             Assert.Equal(LocalizeString.LocalizeStringKey("back_game"), box.Find("Sure/Text").GetComponent<Text>().text);
@@ -371,6 +366,23 @@ namespace TexasHoldem.Tests
             box = Box(PopupType.CompetitionTimeOutView, LocalizeString.LocalizeStringKey("timeout_leave_game"));
             ChampionshipManager.Instance.RemoveTimeoutView();
             Game.RunUntil(() => box == null);
+
+            // the winner, then out of the room to the championships
+            GameObject top = new GameObject("TopLayer");
+            scene.Add(top);
+            Button leave = Button(top, "OutRoom");
+            Make<TopLayerButtons>(top, "Buttons", "outRoomButton", leave).gameObject.SetActive(true);
+            lock (Game.Server)
+            {
+                Game.Server.FinishChampionship(daily.FieldId, p, other);
+            }
+            box = Box(PopupType.ChampionshipRankingView, string.Format(LocalizeString.LocalizeStringKey("championship_gameover_title2"), NumberFormatter.ValueToStringAddCommaMoney(daily.Fee * 2 * 50 / 100, true)));
+            Assert.Equal(string.Format(LocalizeString.LocalizeStringKey("championship_gameover_title"), 1), box.Find("Title").GetComponent<Text>().text);
+            Close(box);
+            Game.RunUntil(() => Player.Instance.GameChips == p.Chips);
+            leave.onClick.Invoke();
+            Game.RunUntil(() => Game.Idle("Competition"));
+            Assert.False(ChampionshipManager.Instance.isChampionshipFinish);
         }
 
         [Fact]
