@@ -5,16 +5,18 @@ using ConfirmationBox;
 /// <summary>
 /// Confirm boxes: a message, an optional title, one OK button or a left and a right button, and an
 /// optional close button. A pressed button calls its handler with its ButtonIndex, then the box
-/// closes; the close button only closes it. One box of a PopupType is open at a time.
+/// closes; the close button only closes it. One box of a PopupType is open at a time. A popup's
+/// builder hands the box its PopupInfo, and the box is that popup (its queue, its scenes); without
+/// one the box opens at once, in every scene.
 /// </summary>
 public class BoxMangager : Singleton<BoxMangager>
 {
     public const string boxAssetName = "ConfirmBox";
     public const string boxAssetBundleName = "confirmbox";
 
-    public void CreateConfirmBoxOneOkButton(string content, string title, bool withClose, PopupType popupType, TouchBoxButton handler)
+    public void CreateConfirmBoxOneOkButton(string content, string title, bool withClose, PopupType popupType, TouchBoxButton handler, PopupInfo info = null)
     {
-        Create(content, title, null, LocalizeString.LocalizeStringKey("OK"), withClose, popupType, null, handler);
+        Create(content, title, null, LocalizeString.LocalizeStringKey("OK"), withClose, popupType, null, handler, info);
     }
 
     public void CreateConfirmBox(string content, string title, bool withClose, PopupType popupType, TouchBoxButton handler)
@@ -27,13 +29,13 @@ public class BoxMangager : Singleton<BoxMangager>
         CreateConfirmBox(content, title, leftButtonTitle, rightButtonTitle, withClose, popupType, handler, handler);
     }
 
-    public void CreateConfirmBox(string content, string title, string leftButtonTitle, string rightButtonTitle, bool withClose, PopupType popupType, TouchBoxButton leftHandler, TouchBoxButton rightHandler)
+    public void CreateConfirmBox(string content, string title, string leftButtonTitle, string rightButtonTitle, bool withClose, PopupType popupType, TouchBoxButton leftHandler, TouchBoxButton rightHandler, PopupInfo info = null)
     {
-        Create(content, title, leftButtonTitle, rightButtonTitle, withClose, popupType, leftHandler, rightHandler);
+        Create(content, title, leftButtonTitle, rightButtonTitle, withClose, popupType, leftHandler, rightHandler, info);
     }
 
     /// <summary>A null leftButtonTitle makes a box with the right (OK) button alone.</summary>
-    void Create(string content, string title, string leftButtonTitle, string rightButtonTitle, bool withClose, PopupType popupType, TouchBoxButton leftHandler, TouchBoxButton rightHandler)
+    void Create(string content, string title, string leftButtonTitle, string rightButtonTitle, bool withClose, PopupType popupType, TouchBoxButton leftHandler, TouchBoxButton rightHandler, PopupInfo info)
     {
         MonoBehaviorSingleton<AssetManager>.Instance.GetAssetBundle<GameObject>(boxAssetName, boxAssetBundleName, (AssetLoadRequest requester) =>
         {
@@ -65,9 +67,12 @@ public class BoxMangager : Singleton<BoxMangager>
                 text.ThaiTextFont();
             }
 
-            PopupInfo info = new PopupInfo();
-            info.type = popupType;
-            info.isQueue = false;
+            if (info == null)
+            {
+                info = new PopupInfo();
+                info.type = popupType;
+                info.isQueue = false;
+            }
             info.dimissType = PopupInfo.DimissType.kDimissTypeButton;
             Singleton<PopupsManager>.Instance.Add(box, info);
         });

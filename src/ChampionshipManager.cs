@@ -126,7 +126,7 @@ public class ChampionshipManager : Singleton<ChampionshipManager>
     public void ShowCompetitionTimeOutView(PopupInfo info)
     {
         string content = timeoutActionInfo.current_num == 255 ? LocalizeString.LocalizeStringKey("timeout_leave_game") : string.Format(LocalizeString.LocalizeStringKey("timeout_trust"), timeoutActionInfo.current_num + "/" + timeoutActionInfo.total_num);
-        Singleton<BoxMangager>.Instance.CreateConfirmBox(content, string.Empty, null, LocalizeString.LocalizeStringKey("back_game"), false, PopupType.CompetitionTimeOutView, null);
+        Singleton<BoxMangager>.Instance.CreateConfirmBox(content, string.Empty, null, LocalizeString.LocalizeStringKey("back_game"), false, PopupType.CompetitionTimeOutView, null, null, info);
     }
 
     /// <summary>
@@ -136,7 +136,7 @@ public class ChampionshipManager : Singleton<ChampionshipManager>
     {
         string title = string.Format(LocalizeString.LocalizeStringKey("championship_gameover_title"), championshipRankingInfo.ranking);
         string content = championshipRankingInfo.award_money > 0 ? string.Format(LocalizeString.LocalizeStringKey("championship_gameover_title2"), NumberFormatter.ValueToStringAddCommaMoney((ulong)championshipRankingInfo.award_money, true)) : LocalizeString.LocalizeStringKey("championship_rank_no_award_money");
-        Singleton<BoxMangager>.Instance.CreateConfirmBoxOneOkButton(content, title, false, PopupType.ChampionshipRankingView, null);
+        Singleton<BoxMangager>.Instance.CreateConfirmBoxOneOkButton(content, title, false, PopupType.ChampionshipRankingView, null, info);
     }
 
     /// <summary>
@@ -146,7 +146,7 @@ public class ChampionshipManager : Singleton<ChampionshipManager>
     {
         string[] places = { "eliminiation_first", "eliminiation_second", "eliminiation_third" };
         string content = sitAndGoRankingInfo.money > 0 ? string.Format(LocalizeString.LocalizeStringKey("eliminiation_third_award"), LocalizeString.LocalizeStringKey(places[sitAndGoRankingInfo.rank - 1]), NumberFormatter.ValueToStringAddCommaMoney((ulong)sitAndGoRankingInfo.money, true)) : LocalizeString.LocalizeStringKey("championship_rank_no_award_money");
-        Singleton<BoxMangager>.Instance.CreateConfirmBoxOneOkButton(content, string.Empty, false, PopupType.SitAndGoRanking, null);
+        Singleton<BoxMangager>.Instance.CreateConfirmBoxOneOkButton(content, string.Empty, false, PopupType.SitAndGoRanking, null, info);
     }
 
     /// <summary>

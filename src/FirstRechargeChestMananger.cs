@@ -87,6 +87,6 @@ public class FirstRechargeChestMananger : Singleton<FirstRechargeChestMananger>
     public void ShowFirstRechargeAwardView(PopupInfo info)
     {
         List<string> awards = awardList.ConvertAll(a => Singleton<ActivityManager>.Instance.ParseAwardType(a.objectType, a.tId, a.tId * a.amount));
-        Singleton<BoxMangager>.Instance.CreateConfirmBoxOneOkButton(string.Join("\n", awards), LocalizeString.LocalizeStringKey("first_recharge_successful"), false, PopupType.FirstRechargeAward, null);
+        Singleton<BoxMangager>.Instance.CreateConfirmBoxOneOkButton(string.Join("\n", awards), LocalizeString.LocalizeStringKey("first_recharge_successful"), false, PopupType.FirstRechargeAward, null, info);
     }
 }

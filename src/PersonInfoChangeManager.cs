@@ -103,6 +103,6 @@ public class PersonInfoChangeManager : Singleton<PersonInfoChangeManager>
     /// </summary>
     public static void ShowCantChangeNameTip(PopupInfo info)
     {
-        Singleton<BoxMangager>.Instance.CreateConfirmBoxOneOkButton(LocalizeString.LocalizeStringKey("change_name_cant"), string.Empty, false, PopupType.CantChangeNickNameTip, null);
+        Singleton<BoxMangager>.Instance.CreateConfirmBoxOneOkButton(LocalizeString.LocalizeStringKey("change_name_cant"), string.Empty, false, PopupType.CantChangeNickNameTip, null, info);
     }
 }

@@ -87,13 +87,9 @@ namespace TexasHoldem.Tests
             Assert.Equal("c.apk", versions.fileName);
         }
 
-        [Fact]
-        public void TestPanelStepsEachGroupThroughTheRealServicesAndWrapsRound()
+        /// <summary>The hall's test panel on a canvas, with its buttons Btn1 to Btn14 and Close.</summary>
+        static GameObject TestPanel()
         {
-            GuestInHall();
-            TextWriter console = Console.Out;
-            StringWriter log = new StringWriter();
-            Console.SetOut(log);
             GameObject canvas = new GameObject("Canvas", typeof(RectTransform));
             GameObject panel = new GameObject("ScreenshooterView", typeof(RectTransform));
             panel.transform.SetParent(canvas.transform, false);
@@ -103,6 +99,18 @@ namespace TexasHoldem.Tests
             }
             panel.AddComponent<ScreenshooterView>();
             Engine.Step();
+            return panel;
+        }
+
+        [Fact]
+        public void TestPanelStepsEachGroupThroughTheRealServicesAndWrapsRound()
+        {
+            GuestInHall();
+            TextWriter console = Console.Out;
+            StringWriter log = new StringWriter();
+            Console.SetOut(log);
+            GameObject panel = TestPanel();
+            GameObject canvas = panel.transform.parent.gameObject;
             Func<int, Button> button = i => panel.transform.Find(i == 0 ? "Close" : "Btn" + i).GetComponent<Button>();
             GameObject banners = Singleton<BannerManager>.Instance.bannerLayerParent;
 
@@ -149,6 +157,41 @@ namespace TexasHoldem.Tests
             button(0).onClick.Invoke();
             Engine.Step();
             Assert.Null(canvas.transform.Find("ScreenshooterView"));
+        }
+
+        [Fact]
+        public void Btn8sRoomOnlyRankingBoxesOpenOneAfterAnotherInTheRoomAndGoWhenItIsLeft()
+        {
+            Game.GuestInHall(5000);
+            GameObject panel = TestPanel();
+            Button btn8 = panel.transform.Find("Btn8").GetComponent<Button>();
+            // steps 0 to 11: with banners and two timeout boxes, a sit-and-go's ranking and three championship rankings, each for the room only
+            for (int step = 0; step < 12; step++)
+            {
+                btn8.onClick.Invoke();
+            }
+            RoomManager.Instance.EnterRoom(Config.RoomType.kRoomTypeBeginer, 1002);
+            Game.RunUntil(() => Game.Idle("Room"));
+            Transform box = Game.Shown("SitAndGoRanking");
+            Engine.RunUntil(() => false, 0.3f);
+            Assert.Null(GameObject.Find("ChampionshipRankingView"));
+            Game.Press(box, "Sure");
+            // its button opens the first championship's box, not replaced by the next until its own button
+            box = Game.Shown("ChampionshipRankingView");
+            Engine.RunUntil(() => false, 0.3f);
+            Assert.True(box != null);
+            Game.Press(box, "Sure");
+            Game.RunUntil(() => box == null);
+            box = Game.Shown("ChampionshipRankingView");
+            // leaving the room takes the second and drops the third
+            RoomManager.Instance.ExecuteOutRoom();
+            Game.RunUntil(() => !TaskManager.Instance.isExecuting && !Game.Idle("Room") && box == null);
+            Engine.RunUntil(() => false, 0.3f);
+            Assert.Null(GameObject.Find("ChampionshipRankingView"));
+            // no panel, box or banner left for the panel's other test
+            Object.Destroy(panel.transform.parent.gameObject);
+            Singleton<PopupsManager>.Instance.Remove("CompetitionTimeOutView");
+            Singleton<BannerManager>.Instance.Clear();
         }
     }
 }
