@@ -451,6 +451,8 @@ namespace TexasHoldem.Tests
             steps.isEndPlay = false;
             steps.SendStepChange(StepChange.enterRoom);
             steps.SendStepChange(StepChange.enterRoom);
+            // the calls go out side by side: the next waits for this one's answer, so the server's last step is endPlay
+            Game.RunUntil(() => me.Step == (int)StepChange.enterRoom && reports >= 1);
             steps.SendStepChange(StepChange.endPlay);
             Game.RunUntil(() => me.Step == (int)StepChange.endPlay && reports >= 2);
             Engine.RunUntil(() => false, 1f);
