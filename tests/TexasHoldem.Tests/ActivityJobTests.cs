@@ -168,8 +168,7 @@ namespace TexasHoldem.Tests
             InHall();
             Game.Server.OpenActivity(3, 3600);
             Game.Server.OpenActivity(33, 1);
-            System.DateTime start = System.DateTime.UtcNow;
-            Game.RunUntil(() => (System.DateTime.UtcNow - start).TotalSeconds > 2);
+            Engine.Run(2f);
             Activity centre = OpenCentre();
             Assert.Equal(1, centre.PageGroup.transform.childCount);
             Close(centre);
@@ -182,8 +181,7 @@ namespace TexasHoldem.Tests
             long end = long.Parse((string)Game.Server.OpenActivity(29, 600)["end_time"]);
             Close(OpenCentre());
             Close(OpenCentre());
-            System.DateTime start = System.DateTime.UtcNow;
-            Game.RunUntil(() => (System.DateTime.UtcNow - start).TotalSeconds > 4);
+            Engine.Run(4f);
             Assert.InRange(BigSlotRankActivityManager.Instance.abm.LeftTime, end - GameServer.Server.Now - 1, end - GameServer.Server.Now + 1);
         }
 
