@@ -274,7 +274,7 @@ namespace GameServer
                 return;
             }
             buyIn = Math.Max(buyIn, t.minBuy);
-            if (p.Chips < buyIn)
+            if (!Utility.IsCompetition(t.roomType) && p.Chips < buyIn)
             {
                 return;
             }
@@ -291,9 +291,13 @@ namespace GameServer
             }
         }
 
+        /// <summary>Seats a player with the buy as their stack; at a competition table the fee has paid for it, so their own chips stay.</summary>
         void SeatPlayer(Table t, byte seatNo, PlayerRecord p, Client c, uint buyIn)
         {
-            p.Chips -= buyIn;
+            if (!Utility.IsCompetition(t.roomType))
+            {
+                p.Chips -= buyIn;
+            }
             t.seats[seatNo] = new TableSeat { player = p, client = c, bankRoll = buyIn };
             ByteBuffer b = new ByteBuffer();
             WriteStatus(b, t, seatNo);
@@ -326,7 +330,10 @@ namespace GameServer
             {
                 t.dead += seat.total;
             }
-            seat.player.Chips += seat.bankRoll;
+            if (!Utility.IsCompetition(t.roomType))
+            {
+                seat.player.Chips += seat.bankRoll;
+            }
             t.seats[seatNo] = null;
             ByteBuffer b = new ByteBuffer();
             b.WriteUint(userId);

@@ -346,7 +346,11 @@ namespace TexasHoldem.Tests
             Close(Box(PopupType.SitAndGoRanking, string.Format(LocalizeString.LocalizeStringKey("eliminiation_third_award"), LocalizeString.LocalizeStringKey("eliminiation_second"), NumberFormatter.ValueToStringAddCommaMoney(sitAndGo.Fee * 2 * 30 / 100, true))));
             Game.RunUntil(() => Player.Instance.GameChips == p.Chips);
 
-            // the championship cell's Enter: seated at the championship's table
+            // the championship cell's Enter: seated at the championship's table with the table's buy, the player's own 300 chips untouched
+            lock (Game.Server)
+            {
+                p.Chips = 300;
+            }
             ChampionshipManager championships = ChampionshipManager.Instance;
             championships.dailyChampionship = null;
             championships.ChampionshipList(1);
@@ -358,6 +362,7 @@ namespace TexasHoldem.Tests
             Game.Press(cell, "Button");
             Game.RunUntil(() => Game.Idle("Room") && RoomDataCenter.Instance.roomId.Value == daily.FieldId && RoomDataCenter.Instance.players.GetPlayerStatusInfo(p.UserId) != null);
             Assert.Equal(Config.RoomType.kRoomTypeChampionship, RoomManager.Instance.roomType);
+            Assert.Equal(300ul, p.Chips);
             Game.Server.ChampionshipTimeout(p.UserId, 1, 3);
             Transform box = Box(PopupType.CompetitionTimeOutView, string.Format(LocalizeString.LocalizeStringKey("timeout_trust"), "1/3"));
             Assert.Equal(LocalizeString.LocalizeStringKey("back_game"), box.Find("Sure/Text").GetComponent<Text>().text);
@@ -382,6 +387,7 @@ namespace TexasHoldem.Tests
             Game.RunUntil(() => Player.Instance.GameChips == p.Chips);
             leave.onClick.Invoke();
             Game.RunUntil(() => Game.Idle("Competition"));
+            Assert.Equal(300ul + daily.Fee * 2 * 50 / 100, p.Chips);
             Assert.False(ChampionshipManager.Instance.isChampionshipFinish);
         }
 
