@@ -307,6 +307,7 @@ public class AssetManager : MonoBehaviorSingleton<AssetManager>
 					}
 					else{
 						Log.PrintLog("AssetLoad error: " + bundle.error);
+						assetRequsts.Remove(requester.bundleName);
 					}
 
 				}
@@ -421,7 +422,7 @@ public class AssetManager : MonoBehaviorSingleton<AssetManager>
 				firstLoadRequester.originalRequester = originalRequester;
 				
 			}
-			if(req != null && callBack != null){
+			if(firstLoadRequester != null && callBack != null){
 				if(req.requesters.Count > 0){
 					foreach(Requester item in req.requesters){
 						if(item.requester != null && item.callBack != null){

@@ -90,13 +90,44 @@ namespace TexasHoldem.Tests
             assets.Unload("audioroom");
             GameObject owner = new GameObject("owner");
             AssetLoadRequest owned = null;
-            AssetLoadRequest plain = null;
+            List<AssetLoadRequest> plain = new List<AssetLoadRequest>();
             assets.GetAssetBundle<AudioClip>("check", "audioroom", owner, r => owned = owned ?? r);
-            assets.GetAssetBundle<AudioClip>("fold", "audioroom", r => plain = plain ?? r);
-            Game.RunUntil(() => owned != null && plain != null);
-            Assert.Same(owned, plain);
-            Assert.NotNull(plain.GetObject("fold"));
+            assets.GetAssetBundle<AudioClip>("fold", "audioroom", r => plain.Add(r));
+            Game.RunUntil(() => owned != null && plain.Count > 0);
+            Engine.Run(0.2f);
+            // the second request, made while the first downloads, is answered once, by the download
+            Assert.Same(owned, Assert.Single(plain));
+            Assert.NotNull(owned.GetObject("fold"));
             UnityEngine.Object.Destroy(owner);
+        }
+
+        [Fact]
+        public void AFailedBundleDownloadIsTriedAgainByTheNextRequest()
+        {
+            string host = "http://127.0.0.1:" + Game.Server.HttpPort;
+            AssetManager assets = MonoBehaviorSingleton<AssetManager>.Instance;
+            assets.Unload("confirmbox");
+            AssetLoadRequest failed = null;
+            AssetLoadRequest again = null;
+            System.Net.Sockets.TcpListener probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            probe.Start();
+            int deadPort = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            Environment.SetEnvironmentVariable("TEXAS_SERVER_URL", "http://127.0.0.1:" + deadPort);
+            try
+            {
+                assets.GetAssetBundle<GameObject>("ConfirmBox", "confirmbox", r => failed = r);
+                Game.RunUntil(() => failed != null);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("TEXAS_SERVER_URL", host);
+            }
+            Assert.Null(failed.bundle);
+            assets.GetAssetBundle<GameObject>("ConfirmBox", "confirmbox", r => again = r);
+            Game.RunUntil(() => again != null);
+            Assert.NotNull(again.GetObject("ConfirmBox"));
+            assets.Unload("confirmbox");
         }
     }
 }
