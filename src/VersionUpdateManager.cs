@@ -16,7 +16,7 @@ public class VersionUpdateManager : Singleton<VersionUpdateManager>
 
     public void RequestVersionUpdateXml()
     {
-        string url = "http://" + VersionUpdateUrl.host + "/" + PathDefault.loginPath + "/" + VersionUpdateUrl.countryPath + "/" + VersionUpdateUrl.fileName;
+        string url = "https://" + VersionUpdateUrl.host + "/" + PathDefault.loginPath + "/" + VersionUpdateUrl.countryPath + "/" + VersionUpdateUrl.fileName;
         HttpRequests.StartHttpRequest(url, VersionUpdateUrl.fileName, (WWW www, string tag) =>
         {
             if (string.IsNullOrEmpty(www.error))
@@ -62,12 +62,12 @@ public class VersionUpdateManager : Singleton<VersionUpdateManager>
         else if (downloadPath.StartsWith("/"))
         {
             fileName = downloadPath.Substring(downloadPath.LastIndexOf("/")+1);
-            return "http://" + VersionUpdateUrl.host + downloadPath;
+            return "https://" + VersionUpdateUrl.host + downloadPath;
         }
         else
         {
             fileName = downloadPath;
-            return "http://" + VersionUpdateUrl.host + "/" + PathDefault.loginPath +
+            return "https://" + VersionUpdateUrl.host + "/" + PathDefault.loginPath +
                 "/" + VersionUpdateUrl.countryPath + "/" + downloadPath;
         }
     }

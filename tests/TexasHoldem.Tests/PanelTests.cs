@@ -77,13 +77,13 @@ namespace TexasHoldem.Tests
             Assert.StartsWith("A new version is available", Popup("VersionDownload").Find("Msg").GetComponent<Text>().text);
             Popup("VersionDownload").Find("Sure").GetComponent<Button>().onClick.Invoke();
             Assert.Equal("TexasHoldem.apk", versions.fileName);
-            Assert.Equal("http://" + VersionUpdateUrl.host + "/android/brasil/TexasHoldem.apk", versions.GetDownloadUrl());
+            Assert.Equal("https://" + VersionUpdateUrl.host + "/android/brasil/TexasHoldem.apk", versions.GetDownloadUrl());
 
             // a full URL or a path from the host's root is taken as it is
             versions.result.Url = "https://cdn.example/apk/b.apk";
             Assert.Equal("https://cdn.example/apk/b.apk", versions.GetDownloadUrl());
             versions.result.Url = "/apk/c.apk";
-            Assert.Equal("http://" + VersionUpdateUrl.host + "/apk/c.apk", versions.GetDownloadUrl());
+            Assert.Equal("https://" + VersionUpdateUrl.host + "/apk/c.apk", versions.GetDownloadUrl());
             Assert.Equal("c.apk", versions.fileName);
         }
 
