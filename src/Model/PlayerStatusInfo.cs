@@ -118,9 +118,6 @@ namespace Model
             playerStatus.nickName = buffer.ReadString(playerStatus.nickNameLen);
             playerStatus.facebookNameLen = buffer.ReadUshort();
             playerStatus.facebookName = buffer.ReadString(playerStatus.facebookNameLen);
-            // The ushort after the Facebook name is read and discarded so that the next read gets
-            // the city length.
-            buffer.ReadUshort();
             playerStatus.cityLen = buffer.ReadUshort();
             playerStatus.city = buffer.ReadString(playerStatus.cityLen);
             playerStatus.otherLen = buffer.ReadUshort();

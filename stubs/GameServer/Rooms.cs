@@ -243,7 +243,6 @@ namespace GameServer
             b.WriteUint(s.player.Exp);
             b.WriteString(s.player.NickName);
             b.WriteString(s.player.FacebookName);
-            b.WriteUshort(0);
             b.WriteString("");
             b.WriteString("");
         }

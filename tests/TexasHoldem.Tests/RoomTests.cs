@@ -215,6 +215,23 @@ namespace TexasHoldem.Tests
         }
 
         [Fact]
+        public void APlayerEnteringATableReadsEachSeatedPlayer()
+        {
+            using (TableClient me = new TableClient(1000))
+            using (TableClient other = new TableClient(1000))
+            {
+                Model.RoomInfo room = Enter(me, 1001);
+                me.Send(RoomCode.RequestSit(0, 0, room.minBuyIn));
+                me.Expect(16393);
+                Model.RoomInfo seen = Enter(other, 1001);
+                Assert.Equal(new[] { me.player.UserId, GameServer.Server.HouseUserId }, seen.players.Select(p => p.userId));
+                Assert.Equal(me.player.NickName, seen.players[0].nickName);
+                Assert.All(seen.players, p => Assert.Equal(string.Empty, p.city + p.other));
+                Assert.Equal(2, seen.bets.Count);
+            }
+        }
+
+        [Fact]
         public void AFoldEndsTheHandWithoutShowdownAndAnAllInRunsOutTheBoard()
         {
             using (TableClient me = new TableClient(1000))
