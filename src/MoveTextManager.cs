@@ -107,6 +107,10 @@ public class MoveTextManager : MonoBehaviour
                 this.isCreateNumber = 0;
                 this.isPlay = false;
                 this.IsLoop();
+                if (!this.isLoop)
+                {
+                    this.Init();
+                }
             }
         }
         else
@@ -160,7 +164,7 @@ public class MoveTextManager : MonoBehaviour
     void OnDestroy()
     {
         CancelInvoke();
-        isFirst = false;
+        isFirst = true;
     }
     #endregion
 }

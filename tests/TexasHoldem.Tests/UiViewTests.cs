@@ -102,6 +102,42 @@ namespace TexasHoldem.Tests
             Object.Destroy(clock);
         }
 
+        [Fact]
+        public void ScrollingTextShowsAMessageQueuedWhileTheLastOneScrolls()
+        {
+            GameObject root = new GameObject("MoveText", typeof(RectTransform));
+            root.SetActive(false);
+            GameObject mask = new GameObject("Mask", typeof(RectTransform), typeof(Mask));
+            mask.transform.SetParent(root.transform, false);
+            GameObject template = new GameObject("Text", typeof(RectTransform));
+            template.SetActive(false);
+            template.transform.SetParent(mask.transform, false);
+            MoveCompenent move = template.AddComponent<MoveCompenent>();
+            Set(move, "contextTxt", template.AddComponent<Text>());
+            Set(move, "trans", template.GetComponent<RectTransform>());
+            MoveTextCache cache = root.AddComponent<MoveTextCache>();
+            Set(cache, "textTemplate", template.GetComponent<Text>());
+            Set(cache, "parentNode", mask.transform);
+            MoveTextManager manager = root.AddComponent<MoveTextManager>();
+            Set(manager, "textCache", cache);
+            manager.showAreaSize = new Vector2(200, 80);
+            manager.playSpeed = -500f;
+            root.SetActive(true);
+            Engine.Step();
+
+            manager.EnqueueMessage(new System.Collections.Generic.List<string> { "first" });
+            MoveCompenent shown = mask.GetComponentsInChildren<MoveCompenent>().Single();
+            Game.RunUntil(() => shown.StartPlayEvent == null);
+            manager.EnqueueMessage(new System.Collections.Generic.List<string> { "second" });
+            Game.RunUntil(() => mask.GetComponentsInChildren<Text>().Any(t => t.text == "second"), 3f);
+            Object.Destroy(root);
+        }
+
+        static void Set(Component component, string field, object value)
+        {
+            component.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(component, value);
+        }
+
         static string ShownBanner(GameObject parent)
         {
             Text[] texts = parent.GetComponentsInChildren<Text>().Where(t => t.name == "ContentText").ToArray();
