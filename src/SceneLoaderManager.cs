@@ -175,6 +175,7 @@ public class SceneLoaderManager : MonoBehaviorSingleton<SceneLoaderManager>
         if (null == sceneLoader)
         {
             Debug.LogWarning("scene loader is null!");
+            MonoBehaviorSingleton<TaskManager>.Instance.TaskCompleted(TaskName.UnloadScene);
         }
         else
         {

@@ -180,6 +180,15 @@ namespace TexasHoldem.Tests
         }
 
         [Fact]
+        public void ALoginFromASceneThatHasNoLoaderStillReachesTheHall()
+        {
+            AtLogin();
+            SceneLoaderManager.Instance.RemoveSceneLoaderScript("Login");
+            LoginManager.Instance.TouristLoginTask();
+            Game.RunUntil(() => Game.Idle("Hall") && SocketManager.Instance.IsSocketConnect());
+        }
+
+        [Fact]
         public void BackToTheLoginViewClearsTheLoginTypeAndClosesTheSocket()
         {
             GuestInHall();
