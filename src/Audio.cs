@@ -3,8 +3,8 @@
  * named asset bundle. Awake runs Init, which finds or adds the AudioSource and applies the current
  * Setting mute and volume. OnEnable and OnDisable keep SetSound and SetMute subscribed to
  * Setting's change events while the component is active. PlayAudio sets looping, asks AssetManager
- * for the bundle and, in the load callback, plays a copy of the clip and schedules that copy's
- * destruction, with a timed stop for the reel-spin clip.
+ * for the bundle and, in the load callback, plays a copy of the clip and, unless it loops, schedules
+ * that copy's destruction, with a timed stop for the reel-spin clip.
  */
 using UnityEngine;
 using System.Collections;
@@ -78,7 +78,7 @@ public class Audio : MonoBehaviour
                             m_AudioSource.Play();
                             // The reel-spin clip is cut off by time: 6.6 s when resultInfo reports
                             // specialSymbol above 2 (say 3), otherwise 4.1 s, and stopClip stops
-                            // the source at the same moment the copy is destroyed.
+                            // the source, if it still plays that copy, when the copy is destroyed.
                             if (soundName.Equals("slotwheelrun"))
                             {
                                 float time = 0;
@@ -91,13 +91,13 @@ public class Audio : MonoBehaviour
                                 {
                                     time = 4.1f;
                                 }
-                                StartCoroutine(stopClip(time));
+                                StartCoroutine(stopClip(time, audioClip));
                                 Destroy(audioClip, time);
                             }
-                            else
+                            else if (!loop)
                             {
-                                // Other clips are destroyed once their own length has passed, so a
-                                // 1.5 s clip goes 1.5 s after Play.
+                                // Other clips that do not loop are destroyed once their own length
+                                // has passed, so a 1.5 s clip goes 1.5 s after Play.
                                 Destroy(audioClip, audioClip.length);
                             }
 
@@ -125,6 +125,7 @@ public class Audio : MonoBehaviour
                             // The loaded clip serves only as a signal: once the load succeeds,
                             // whatever the source is playing is stopped.
                             m_AudioSource.Stop();
+                            Destroy(audioClip);
                         }
                     }
                 }
@@ -132,10 +133,10 @@ public class Audio : MonoBehaviour
         });
     }
 
-    IEnumerator stopClip(float time)
+    IEnumerator stopClip(float time, AudioClip clip)
     {
         yield return new WaitForSeconds(time);
-        if (null != m_AudioSource)
+        if (null != m_AudioSource && m_AudioSource.clip == clip)
         {
             m_AudioSource.Stop();
         }
@@ -143,7 +144,7 @@ public class Audio : MonoBehaviour
 
     public void PlayAudioBigSlot(string soundName, bool loop)
     {
-        PlayAudio(soundName, false, "audiobigslot");
+        PlayAudio(soundName, loop, "audiobigslot");
     }
 
     public void PlayAudio(string soundName)

@@ -128,7 +128,7 @@ public class IOS : MonoBehaviour
         }
 
         Singleton<IOSUtility>.Instance.feature = FeatureImage.NULL;
-
+        wwworiginal.Dispose();
     }
 
     #endregion

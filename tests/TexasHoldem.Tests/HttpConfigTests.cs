@@ -72,6 +72,8 @@ namespace TexasHoldem.Tests
             Game.RunUntil(() => music.isPlaying);
             Assert.StartsWith("slotbgmusic", music.clip.name);
             Assert.True(music.loop);
+            Engine.Run(1.5f);
+            Assert.True(music.clip != null, "a looping clip stays past its length");
             Singleton<Setting>.Instance.SettingAudio(0f);
             Assert.True(source.mute && music.mute);
             Singleton<Setting>.Instance.SettingAudio(1f);
