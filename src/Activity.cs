@@ -152,6 +152,7 @@ public class Activity : ActivitySwipe
         }
 
         activities = activitiesTmp;
+        activityCount = activities.Count;
         #endregion
 		}
 
@@ -366,7 +367,7 @@ public class Activity : ActivitySwipe
 								{
 									if ((haveEasterActivity && isEasterActivityOK) || !haveEasterActivity)
 									{
-										if (isActivityPageTagObjOK)
+										if (isActivityPageTagObjOK && !isLoaded)
 										{
 											ShowActivityCenter();
 										}
@@ -553,6 +554,8 @@ public class Activity : ActivitySwipe
 			MonoBehaviorSingleton<AssetManager>.Instance.Unload("christmasrecharge");
 			MonoBehaviorSingleton<AssetManager>.Instance.Unload("slotmachineranking");
 			MonoBehaviorSingleton<AssetManager>.Instance.Unload("challenge");
+			MonoBehaviorSingleton<AssetManager>.Instance.Unload("doublerecharge");
+			MonoBehaviorSingleton<AssetManager>.Instance.Unload("happyeaster");
 		}
 	}
 	

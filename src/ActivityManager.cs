@@ -73,7 +73,8 @@ public class ActivityManager : Singleton<ActivityManager>
                     {
                         if(commonActivitys[i].id == (int)ActivityType.kActivityTypeChristmasActivity)
                         {
-                            commonActivitys.RemoveAt(i);
+                            allVisibleActivitys.Remove(commonActivitys[i]);
+                            commonActivitys.RemoveAt(i--);
                         }
                     }
                 }
@@ -150,7 +151,7 @@ public class ActivityManager : Singleton<ActivityManager>
                     {
                         if (key.Equals("min")) rechargePromotionManager.minPrize = Convert.ToInt64((double)data[key]);
                         else if (key.Equals("max")) rechargePromotionManager.maxPrize = Convert.ToInt64((double)data[key]);
-                        else if (key.Equals("type")) rechargePromotionManager.type = (int)data[key];
+                        else if (key.Equals("type")) rechargePromotionManager.type = Convert.ToInt32(data[key]);
                         else if (key.Equals("start_at")) rechargePromotionManager.startRecharge = long.Parse(Convert.ToString(data["start_at"]));
                     }
                 }

@@ -101,7 +101,7 @@ class ChallengeManager : Singleton<ChallengeManager>
 		{
 			if(info.values[3] > 0)
 			{
-				return;
+				continue;
 			}
 			long left = (long)(info.endTime - challengeData.sysTime);
 			long delta = (System.DateTime.Now.Ticks - ChallengeManager.Instance.deviceTime) / 10000000;

@@ -258,7 +258,9 @@ public class ChristmasActivity: UnityEngine.MonoBehaviour {
 			{
 				dishs[index].GetComponent<DishOnClick>().taskId = 7;
 			}
+			dishs[index].GetComponent<DishOnClick>().clickDishDelegate -= DishOnClick;
 			dishs[index].GetComponent<DishOnClick>().clickDishDelegate += DishOnClick;
+			dishs[index].GetComponent<DishOnClick>().clickForkDelegate -= ForkOnClick;
 			dishs[index].GetComponent<DishOnClick>().clickForkDelegate += ForkOnClick;
 		}	
 	}

@@ -51,6 +51,7 @@ public class FeedbackCell : BaseView
             submitImage.onClick.AddListener(() =>
             {
                 FeedbackManage.Instance.isReplyAddPicture = true;
+                FeedbackManage.Instance.replyFeedbackImageCompletedHandler -= ReadFeedbackImageCompleted;
                 FeedbackManage.Instance.replyFeedbackImageCompletedHandler += ReadFeedbackImageCompleted;
 
                 GameObject dontDestoryObj = GameObject.Find("DontDestory");
@@ -94,6 +95,7 @@ public class FeedbackCell : BaseView
     private void OnDisable()
     {
         FeedbackManage.Instance.replyFeedbackImageCompletedHandler -= ReadFeedbackImageCompleted;
+        FeedbackManage.Instance.ShowFeedbackDetailHandle -= UnfoldCell;
     }
     public void ReadFeedbackImageCompleted(Texture2D texture2d)
     {
@@ -123,6 +125,7 @@ public class FeedbackCell : BaseView
                 feedbackViewObj.GetComponent<FeedbackView>().FeedbackRemove(FeedbackRemoveType.RemoveInputField);
                 totalHeight = checkHeight;
                 showDetail = true;
+                RemoveAllSubCells();
                 ShowSubInfo();
                 replyBtn.gameObject.SetActive(false);
                 showInput = true;
@@ -254,6 +257,7 @@ public class FeedbackCell : BaseView
         }
         else
         {
+            FeedbackManage.Instance.ShowFeedbackDetailHandle -= UnfoldCell;
             Reset(showDetail, false);
             feedbackViewObj.GetComponent<FeedbackView>().CalculatePos();
         }

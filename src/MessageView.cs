@@ -1,7 +1,7 @@
 /*
- * Popup that lists the player's system messages. Start shows a loading effect, subscribes
- * RefreshView to the manager's getMessageCallback and loads the row prefab. Only once the prefab
- * is in does it request the message list, so the first refresh has a prefab to clone. RefreshView
+ * Popup that lists the player's system messages. Start shows a loading effect and loads the row
+ * prefab. Only once the prefab is in does it subscribe RefreshView to the manager's getMessageCallback
+ * and request the message list, so every refresh has a prefab to clone. RefreshView
  * clears the old rows and filters the cached messages. It then either shows the empty tip or
  * builds one MessageItemView per message under messageContent. OnDestroy unsubscribes and unloads
  * the message bundle.
@@ -36,8 +36,6 @@ public class MessageView : MonoBehaviour {
     {
         loadEffect = Singleton<LoadEffectManage>.Instance.LoadEffect(new Vector2(200, -300), this.gameObject.transform);
         
-        Singleton<MessageManager>.Instance.getMessageCallback += RefreshView;
-
         GameObjectUtility.GameObjectChildBindingButtonOnClick(this.gameObject, "Close", Close);
 
         if (messageItemPrefs == null)
@@ -53,6 +51,7 @@ public class MessageView : MonoBehaviour {
                     if (obj != null)
                     {
                         messageItemPrefs = obj;
+                        Singleton<MessageManager>.Instance.getMessageCallback += RefreshView;
                         MonoBehaviorSingleton<AMFManager>.Instance.GetSystemMsg();
                     }
                 }

@@ -43,6 +43,10 @@ public class SlipEvent : MonoBehaviour {
     void onDown(GameObject obj)
     {
         svc.isPress = true;
+        if (Input.touchCount == 0)
+        {
+            return;
+        }
         pos = Input.touches[0].position;
         lastPos = pos;
 

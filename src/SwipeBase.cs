@@ -230,7 +230,7 @@ public abstract class SwipeBase : BaseView
 
     public void Reset(float x)
     {
-        if(slipObjs[curPage].GetComponent<RectTransform>().anchoredPosition3D.x <= posCaches[curPage].x)
+        if(slipObjs[curPage].GetComponent<RectTransform>().anchoredPosition3D.x <= posCaches[curPage].x - curPage * slipSize)
         {
             slipDir = MoveDirection.Right;
         }

@@ -75,7 +75,7 @@ namespace Model
                 }
             }
 
-            if (totalExp == 0)
+            if (totalExp == 0 || lastInfo.levelExp == 0)
             {
                 return 0;
             }

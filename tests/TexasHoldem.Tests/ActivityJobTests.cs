@@ -103,6 +103,22 @@ namespace TexasHoldem.Tests
         }
 
         [Fact]
+        public void TwoActivitiesOfAKindShowTheCentreOnce()
+        {
+            InHall();
+            // the order keeps one of two first recharges
+            Activity centre = OpenCentre(28, 28);
+            Assert.Equal(1, centre.PageGroup.transform.childCount);
+            Close(centre);
+            // each one's page loaded: the centre is shown once, a dot a listed activity
+            InHall();
+            centre = OpenCentre(29, 29);
+            Engine.Run(1f);
+            Assert.Equal(2, centre.PointGroup.transform.childCount);
+            Close(centre);
+        }
+
+        [Fact]
         public void CentreOpensWithTheDoubleRechargeAndEasterPages()
         {
             InHall();
@@ -189,7 +205,9 @@ namespace TexasHoldem.Tests
         public void RechargePromotionPageShowsItsRangeAndDates()
         {
             InHall();
-            Activity centre = OpenCentre(3);
+            // its type a number as the other fields come: a double
+            Game.Server.OpenActivity(3, 3600)["type"] = 1.0;
+            Activity centre = OpenCentre();
             RechargePromotion page = centre.PageGroup.GetComponentInChildren<RechargePromotion>();
             Game.RunUntil(() => TextAt(page, "ActivityDate") != string.Empty);
             Assert.Equal("+" + NumberFormatter.ValueToStringWithPercent(0.1f) + "~" + NumberFormatter.ValueToStringWithPercent(0.5f), TextAt(page, "PromotionArea"));

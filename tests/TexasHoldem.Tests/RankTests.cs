@@ -406,6 +406,16 @@ namespace TexasHoldem.Tests
             cell.TouchedCell();
             Game.RunUntil(() => cell.transform.GetComponentsInChildren<FeedbackSubCell>().Length == 1);
             Assert.StartsWith("Thanks", cell.GetComponentInChildren<FeedbackSubCell>().contentText.text);
+            // the reply's input under the thread shown once
+            Game.Press(cell, "ReplyButton");
+            Engine.Step();
+            Assert.Single(cell.GetComponentsInChildren<FeedbackSubCell>());
+            // the cell's picture button pressed twice: a closed cell hears no picture
+            cell.submitImage.onClick.Invoke();
+            cell.submitImage.onClick.Invoke();
+            cell.gameObject.SetActive(false);
+            Assert.Null(Singleton<FeedbackManage>.Instance.replyFeedbackImageCompletedHandler);
+            cell.gameObject.SetActive(true);
             Game.Press(view, "Close");
             Game.RunUntil(() => view == null);
         }
