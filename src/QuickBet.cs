@@ -17,6 +17,8 @@ public class QuickBet : MonoBehaviour
     [SerializeField] private GameObject bgImage;
 
     private static Dictionary<string, int> qc;
+    // the big blind that the labels show, that the bets are made of
+    private uint blind;
 
 
     private void Awake()
@@ -45,7 +47,7 @@ public class QuickBet : MonoBehaviour
         bet_4.onClick.AddListener(() => { TouchedBet(bet_4.gameObject.name); });
         GameObjectUtility.AddClickEffect(bet_4.gameObject);
 
-        uint blind = (Singleton<RoomDataCenter>.Instance).blind.bigBlind;
+        blind = (Singleton<RoomDataCenter>.Instance).blind.bigBlind;
         GameObjectUtility.ReplaceButtonTextContent(bet_1.gameObject,
             NumberFormatter.ValueToStringKMB(blind * bet_1_Factor, 2));
         GameObjectUtility.ReplaceButtonTextContent(bet_2.gameObject,
@@ -63,7 +65,7 @@ public class QuickBet : MonoBehaviour
 
     public void GameBegin(GameBeginInfo info)
     {
-        uint blind = 0;
+        blind = 0;
         if ((Singleton<ChampionshipManager>.Instance).blindChangeInfo != null)
         {
             blind = (Singleton<ChampionshipManager>.Instance).blindChangeInfo.bigBlind;
@@ -119,7 +121,7 @@ public class QuickBet : MonoBehaviour
 
         if (factor != 0)
         {
-            ulong bet = (Singleton<RoomDataCenter>.Instance).blind.bigBlind * factor;
+            ulong bet = blind * factor;
             (Singleton<ActionBoardManager>.Instance).SelectQuickBet(bet);
         }
     }

@@ -379,7 +379,11 @@ public class RoomListManager : Singleton<RoomListManager>
         {
             return null;
         }
-        int num = int.Parse(roomId);
+        int num;
+        if (!int.TryParse(roomId, out num))
+        {
+            return null;
+        }
         if (num < 0)
         {
             num = 0;
@@ -397,6 +401,12 @@ public class RoomListManager : Singleton<RoomListManager>
     {
         lock (hashArray)
         {
+            // a room that no list holds any more (closed, or replaced by a newer push) leaves the index
+            Predicate<Model.Room> gone = r => !allTypeRoomList.Exists(typeRooms => typeRooms.Contains(r));
+            foreach (List<Model.Room> keyList in hashArray)
+            {
+                keyList.RemoveAll(gone);
+            }
             Int64 count = rooms.Count;
             for (int i = 0; i < count; i++)
             {

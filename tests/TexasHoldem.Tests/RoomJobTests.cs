@@ -204,6 +204,38 @@ namespace TexasHoldem.Tests
         }
 
         [Fact]
+        public void QuickBetsAfterACompetitionsBlindRaiseBetWhatTheyShow()
+        {
+            GameServer.PlayerRecord me = Game.GuestInHall(10000);
+            uint fieldId;
+            lock (Game.Server)
+            {
+                Game.Server.ResetChampionships();
+                fieldId = Game.Server.dailyChampionships[0].FieldId;
+                Game.Server.dailyChampionships[0].Registered.Add(me.UserId);
+            }
+            RoomManager.Instance.EnterRoomDelaySidown(Config.RoomType.kRoomTypeChampionship, fieldId);
+            Game.RunUntil(() => Game.Idle("Room") && RoomManager.Instance.State == GameState.Playing);
+            GameObject board = ActionBoard().transform.parent.gameObject;
+            Text raiseText = board.transform.Find("RaiseView/Value").GetComponent<Text>();
+            Button[] bets = Enumerable.Range(1, 4).Select(i => Button(null, "BetButton" + i)).ToArray();
+            Make<QuickBet>(board, "QuickBet", "bet_1", bets[0], "bet_2", bets[1], "bet_3", bets[2], "bet_4", bets[3], "bgImage", new GameObject("Bg")).gameObject.SetActive(true);
+            board.SetActive(true);
+
+            // the raise holds from the next hand on: its quick bets show and bet five of the new big blind
+            Game.Server.RaiseBlinds(fieldId, 50, 100);
+            Game.RunUntil(() => ChampionshipManager.Instance.blindChangeInfo != null);
+            ActionBoardManager.Instance.RequestChipIn(Config.ChipInType.kChipInTypeFold);
+            Game.RunUntil(() => Got(16403));
+            NextHand(fieldId);
+            Game.RunUntil(() => bets[1].GetComponentInChildren<Text>().text == NumberFormatter.ValueToStringKMB(500, 2) && MyTurn());
+            bets[1].onClick.Invoke();
+            Assert.Equal(NumberFormatter.ValueToStringIntKMB(500, true), raiseText.text);
+            RoomManager.Instance.OutRoom();
+            Game.RunUntil(() => Game.Idle("Competition"));
+        }
+
+        [Fact]
         public void MyHandShownAfterAWinThenAutoBuyInThenRemovedWhenBrokeAndBankrupt()
         {
             // room 1001 is fresh: the house is dealer and small blind first, and folds to my big blind

@@ -62,11 +62,26 @@ namespace TexasHoldem.Tests
             List<Model.Room> rooms = RoomListManager.Instance.GetRoomBySort(Config.RoomType.kRoomTypeBeginer, Config.RoomListSort.kRoomListIdNegative);
             Assert.Equal(rooms.Select(r => r.roomId).OrderByDescending(id => id), rooms.Select(r => r.roomId));
             Assert.Equal(1001u, RoomListManager.Instance.SearchRooms("1001").Single().roomId);
+            Assert.Null(RoomListManager.Instance.SearchRooms("1oo1"));
             RoomListManager.Instance.ChangeRoomListSetting((Config.RoomListSetting)9, false);
             Assert.Equal(new uint[] { 1001, 1002 }, RoomListManager.Instance.GetRoomsWithType(Config.RoomType.kRoomTypeBeginer).Select(r => r.roomId).OrderBy(id => id));
             RoomListManager.Instance.ChangeRoomListSetting(Config.RoomListSetting.kRoomListHideTypeShowEmpty, true);
             Assert.All(RoomListManager.Instance.GetRoomsWithType(Config.RoomType.kRoomTypeBeginer) ?? new List<Model.Room>(), r => Assert.NotEqual(0u, r.currentPlayerCounts));
             RoomListManager.Instance.InitSettingValue();
+
+            // a room closed by the next push (a later login) is no longer found
+            GameServer.Server.Table closed;
+            lock (Game.Server)
+            {
+                closed = Game.Server.tables.Find(t => t.roomId == 1003);
+                Game.Server.tables.Remove(closed);
+            }
+            Game.GuestInHall(5000);
+            lock (Game.Server)
+            {
+                Game.Server.tables.Insert(2, closed);
+            }
+            Game.RunUntil(() => RoomListManager.Instance.SearchRooms("1003").Count == 0);
         }
 
         /// <summary>The text of the tip shown (NormalTipMessage), or empty.</summary>
