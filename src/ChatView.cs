@@ -388,6 +388,9 @@ public class ChatView : MonoBehaviour {
 
     //新的游戏消息
     private void RefreshGameMsg(string msg) {
+        if (!isLoadGameMsg) {
+            return;
+        }
         LoadGameMsg(msg, false);
         gamemsgPage.currentCount++;
         StartCoroutine(ChangeMsgScrollValue(scrollbarGameMsg));
@@ -416,6 +419,9 @@ public class ChatView : MonoBehaviour {
 
     //显示聊天Info
     public void ShowChatMsg(Model.ChatInfo chatInfo) {
+        if (!isLoadChatMsg) {
+            return;
+        }
         var type = (Config.ChatType)chatInfo.type;
         switch (type) {
             case Config.ChatType.kChatTypePhrase:

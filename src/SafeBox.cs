@@ -377,6 +377,11 @@ public class SafeBox : MonoBehaviour
 
                     FinsiLoad();
                 }
+                else
+                {
+                    FinsiLoad();
+                    NormalTipMessage.ShowNormalTipMessage(gameObject, LocalizeString.LocalizeStringKey(Singleton<BankStatus>.Instance.Flag == 1 ? "bank_deposit_tips" : "bank_get_tips"));
+                }
                 break;
         }
     }
@@ -420,6 +425,7 @@ public class SafeBox : MonoBehaviour
     void OnDestroy()
     {
         Singleton<AMFDataCache>.Instance.AMFDataCacheParsedComplatedDelegate -= new AMFDataCache.AMFDataCacheParsedComplated(AMFDataComplatedDelegate);
+        Singleton<PacketDataManager>.Instance.SocketDataDecodeCompleteMethod -= new PacketDataManager.SocketDataDecodeCompleteDelegate(SocketDataDecodeCompleted);
         FinsiLoad();
         loadEffect = null;
     }

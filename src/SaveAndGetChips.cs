@@ -54,6 +54,11 @@ public class SaveAndGetChips : MonoBehaviour
     {
     }
 
+    void OnDestroy()
+    {
+        Singleton<PacketDataManager>.Instance.SocketDataDecodeCompleteMethod -= new PacketDataManager.SocketDataDecodeCompleteDelegate(SocketDataDecodeCompleted);
+    }
+
     public void GetChipsBtnClick()
     {
         if (ChipsAmountInput == null)

@@ -106,15 +106,27 @@ namespace TexasHoldem.Tests
             ChatManager.Instance.ShowGameMsg(GameMsgFormat.GameMsgType.kJoinRoom, "Bob", 0, 0, string.Empty);
             Assert.Contains("Bob", (string)ChatManager.Instance.GameMsgs[0]);
 
-            // the table log in its tab; the view closed for the player's turn is marked to open again after it
+            // the table log in its tab, each line once, the newest last, also one that came before the tab was opened;
+            // the view closed for the player's turn is marked to open again after it
             ChatManager.ShowChatView();
             Game.RunUntil(() => GameObject.Find("ChatView/ChatMsg") != null);
             view = GameObject.Find("ChatView").transform;
+            ChatManager.Instance.ShowGameMsg(GameMsgFormat.GameMsgType.kJoinRoom, "Ann", 0, 0, string.Empty);
             Game.Press(view, "GameMsgButton");
-            Assert.Equal(ChatManager.Instance.GameMsgs[0], view.Find("GameMsg/Content").GetChild(0).GetComponent<Text>().text);
+            Transform log = view.Find("GameMsg/Content");
+            Assert.Equal(new[] { ChatManager.Instance.GameMsgs[1], ChatManager.Instance.GameMsgs[0] }, Enumerable.Range(0, log.childCount).Select(i => log.GetChild(i).GetComponent<Text>().text));
             ChatManager.Instance.CloseChatView();
             Game.RunUntil(() => GameObject.Find("ChatView") == null);
             Assert.True(ChatManager.Instance.isAutoClose);
+            // it opens again on the log's tab; a chat line that comes before its own tab is opened shows there once
+            ChatManager.ShowChatView();
+            Game.RunUntil(() => GameObject.Find("ChatView/GameMsg") != null);
+            view = GameObject.Find("ChatView").transform;
+            Chat(Config.ChatType.kChatTypePhrase, "once");
+            Game.Press(view, "ChatMsgButton");
+            Assert.Equal(ChatManager.Instance.ChatMsgs.Count, view.Find("ChatMsg/Content").childCount);
+            ChatManager.Instance.CloseChatView();
+            Game.RunUntil(() => GameObject.Find("ChatView") == null);
             ChatManager.Instance.ClearChatMsg();
             Assert.False(ChatManager.Instance.isAutoClose);
             Assert.Empty(ChatManager.Instance.ChatMsgs);
@@ -266,6 +278,13 @@ namespace TexasHoldem.Tests
             Transform save = Game.Shown("SafeBoxSave(Clone)");
             Assert.Equal(NumberFormatter.ValueToStringAddCommaMoney(500), save.Find("BankChips").GetComponent<Text>().text);
 
+            // an empty amount marks the field until it is focused
+            Game.Press(save, "SaveChipsBtn");
+            GameObject stroke = save.Find("SafeBoxSaveBg/InputStroke").gameObject;
+            Assert.True(stroke.activeSelf);
+            save.Find("InputChipsAmount").GetComponent<InputField>().ActivateInputField();
+            Game.RunUntil(() => !stroke.activeSelf);
+
             // amounts are in ten thousands; more than the bank holds is not asked for
             Type(save, "InputChipsAmount", "3");
             Assert.Equal("0,000", save.Find("InputChipsAmountFixed").GetComponent<Text>().text);
@@ -282,8 +301,31 @@ namespace TexasHoldem.Tests
             Game.RunUntil(() => BankStatus.Instance.GameMoney == 20500);
             Assert.Equal(30000ul, p.Chips);
             Assert.Equal(30000ul, Player.Instance.GameChips);
+
+            // a save that the server refuses (the chips went meanwhile) ends the spinner and tells why
+            lock (Game.Server)
+            {
+                p.Chips = 0;
+            }
+            Type(save, "InputChipsAmount", "1");
+            Game.Press(save, "SaveChipsBtn");
+            Game.RunUntil(() => login.Find("LoadEffect") == null && login.GetComponentsInChildren<Text>().Any(t => t.name == "Msg" && t.text == LocalizeString.LocalizeStringKey("bank_deposit_tips")));
+            lock (Game.Server)
+            {
+                p.Chips = 30000;
+            }
             Game.Press(save, "SafeBoxSaveClose");
             Game.RunUntil(() => login == null);
+
+            // a box closed by its login's close button while the bank is open leaves no handler of its replies behind
+            PopupsManager.Instance.Add(info);
+            login = Game.Shown("SafeBoxLogin(Clone)");
+            Type(login, "SafeBoxLoginPassword", "secret");
+            Game.Press(login, "SafeBoxLogin");
+            Game.Shown("SafeBoxSave(Clone)");
+            Game.Press(login, "SafeBoxLoginClose");
+            Game.RunUntil(() => login == null);
+            Assert.DoesNotContain(PacketDataManager.Instance.SocketDataDecodeCompleteMethod.GetInvocationList(), d => d.Target is SafeBox);
         }
 
         [Fact]
