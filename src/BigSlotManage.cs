@@ -186,14 +186,12 @@ public class BigSlotManage : Singleton<BigSlotManage> {
                     return;
                 }
             }
-        } else {
-            LevelInit();
-            if (GetIniResultHandle != null) {
-                GetIniResultHandle(iniResultInfo);
-            }
-            BigSlotState = BigSlotState.BigSlot_normal;
-
         }
+        LevelInit();
+        if (GetIniResultHandle != null) {
+            GetIniResultHandle(iniResultInfo);
+        }
+        BigSlotState = BigSlotState.BigSlot_normal;
 
     }
 

@@ -114,7 +114,7 @@ public class SlotBase : BaseView
 					temp.GetComponent<SlotCell>().controller = slots[i];
 					slots[i].slotObjs[j] = temp;
 					temp.GetComponent<SlotCell>().index = (byte)j;
-					temp.GetComponent<SlotCell>().slotType = (byte)(j + 1);
+					temp.GetComponent<SlotCell>().slotType = (byte)(types[i, j] + 1);
 				}
 
 			}

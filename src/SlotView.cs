@@ -392,6 +392,13 @@ public class SlotView : SlotBase
     IEnumerator DelayRoker()
     {
         yield return new WaitForSeconds(1f);
+        if (current_autoTimes == 0)
+        {
+            state = SlotMachineState.SlotDefault;
+            tm.isRokerEnable = true;
+            tm.isAutoTen = false;
+            yield break;
+        }
         state = SlotMachineState.SlotRequire;
         tm.AutoRoker();
 
@@ -459,6 +466,7 @@ public class SlotView : SlotBase
                 {
                     int not = orders[ram][j];
                     slots[i].slotObjs[j].GetComponent<Image>().sprite = sprites[not];
+                    slots[i].slotObjs[j].GetComponent<SlotCell>().slotType = (byte)(not + 1);
                 }
             }
             else

@@ -49,6 +49,8 @@ namespace TexasHoldem.Tests
             Assert.True(view.transform.parent == GameObject.Find("Canvas/SlotLayer").transform);
             Assert.Equal(SlotLevel.Slot_Two_thousand, Singleton<SlotManager>.Instance.slotLevel);
             Assert.Equal("2,000", SlotTests.Find<Text>(view.gameObject, "Machine/Level/Text").text);
+            // each cell's type is the symbol that it shows
+            Assert.All(view.GetComponentsInChildren<SlotCell>(), c => Assert.Same(view.sprites[c.slotType - 1], c.GetComponent<Image>().sprite));
             view.CloseSlot();
             Game.RunUntil(() => !Singleton<SlotManager>.Instance.isOpen);
         }
@@ -111,6 +113,15 @@ namespace TexasHoldem.Tests
             Assert.Equal(spins, results.Count);
             Assert.Equal(me.Chips, Singleton<Player>.Instance.GameChips);
 
+            // a cancel in the wait between two auto spins sends no further spin
+            auto.onClick.Invoke();
+            Game.RunUntil(() => results.Count == spins + 1 && view.animationFinishTimes == 21, 15f);
+            auto.onClick.Invoke();
+            Engine.RunUntil(() => false, 3f);
+            Assert.Equal(spins + 1, results.Count);
+            Assert.True(touch.isRokerEnable && !touch.isAutoTen);
+            Assert.Equal(me.Chips, Singleton<Player>.Instance.GameChips);
+
             SlotTests.Find<Button>(machine, "Machine/Help").onClick.Invoke();
             Game.RunUntil(() => machine.transform.Find("Help/Rules").childCount == 9);
             Assert.False(machine.transform.Find("Machine").gameObject.activeSelf);
@@ -170,6 +181,11 @@ namespace TexasHoldem.Tests
             Game.RunUntil(() => inits == 2);
             Assert.Equal(0, slot.freeTime);
             Assert.Equal(9, slot.LineNum);
+            Assert.Equal(BigSlotBetType.BigSlot_Twenty, slot.BetType);
+            // an init whose one entry has no free spins left starts the slot as one with none
+            slot.BetType = BigSlotBetType.BigSlot_Two;
+            slot.FreshIniResultInfo(new BigSlotIniResultInfo { slotFreeDatas = { new BigSlotFreeSubData { line_num = 5, buyIn = 200 } } });
+            Assert.Equal(3, inits);
             Assert.Equal(BigSlotBetType.BigSlot_Twenty, slot.BetType);
             slot.LineNum = 10;
             Assert.Equal(1, slot.LineNum);
