@@ -83,6 +83,7 @@ public class BigSlotRankSlotRanking : MonoBehaviour
         }
 
         int length = rankingList.Count;
+        haveMyDate = false;
 
         for (int i = 0; i < length; i++)
         {

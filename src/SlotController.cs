@@ -33,7 +33,9 @@ public class SlotController
 			{
 				if (slotObjs[j].GetComponent<Transform>().position.y > slotObjs[j + 1].GetComponent<Transform>().position.y)
 				{
-					var temp = new GameObject();
+					var temp = slotObjs[j];
+					slotObjs[j] = slotObjs[j + 1];
+					slotObjs[j + 1] = temp;
 				}
 			}
 		}

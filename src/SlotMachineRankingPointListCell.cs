@@ -44,6 +44,7 @@ public class SlotMachineRankingPointListCell : MonoBehaviour
         else
         {
             image02Text.gameObject.SetActive(false);
+            image02.gameObject.SetActive(true);
             image02.sprite = tex2;
         }
     }

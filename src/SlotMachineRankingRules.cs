@@ -184,7 +184,7 @@ public class SlotMachineRankingRules : MonoBehaviour
         {
             MonoBehaviorSingleton<AssetManager>.Instance.GetAssetBundle<GameObject>("SlotMachineRankingPointListItem", "slotmachinerankingpointlistitem", delegate (AssetLoadRequest requester)
             {
-                if (requester != null && this != null)
+                if (requester != null && this != null && SlotRuleCells.Count == 0)
                 {
                     UnityEngine.Object prefabObject = requester.GetObject("SlotMachineRankingPointListItem");
                     if (prefabObject != null)
@@ -346,6 +346,7 @@ public class SlotMachineRankingRules : MonoBehaviour
             MonoBehaviorSingleton<AssetManager>.Instance.Unload("slotmachinerankingrules");
 
             MonoBehaviorSingleton<AssetManager>.Instance.Unload("slotmachinerankingawardlistitem");
+            MonoBehaviorSingleton<AssetManager>.Instance.Unload("slotmachinerankingpointlistitem");
         }
 
         if (Singleton<ActivityManager>.Instance.backBtnStatusDelegate != null)

@@ -54,6 +54,7 @@ public class SlotRuleCell : BaseView
         else
         {
             image02Text.gameObject.SetActive(false);
+            image02.gameObject.SetActive(true);
             image02.sprite = tex2;
         }
         if (tex3 == null)
@@ -65,6 +66,7 @@ public class SlotRuleCell : BaseView
         else
         {
             image03Text.gameObject.SetActive(false);
+            image03.gameObject.SetActive(true);
             image03.sprite = tex3;
         }
 
