@@ -402,10 +402,11 @@ public class RoomListManager : Singleton<RoomListManager>
         lock (hashArray)
         {
             // a room that no list holds any more (closed, or replaced by a newer push) leaves the index
-            Predicate<Model.Room> gone = r => !allTypeRoomList.Exists(typeRooms => typeRooms.Contains(r));
+            HashSet<Model.Room> held = new HashSet<Model.Room>();
+            allTypeRoomList.ForEach(held.UnionWith);
             foreach (List<Model.Room> keyList in hashArray)
             {
-                keyList.RemoveAll(gone);
+                keyList.RemoveAll(r => !held.Contains(r));
             }
             Int64 count = rooms.Count;
             for (int i = 0; i < count; i++)
