@@ -31,9 +31,8 @@ public class AdjustManager : Singleton<AdjustManager>
         {
             return;
         }
-        string token = AdjustConfigs.login;
-        AdjustEvent t = new AdjustEvent(token);
-        Adjust.trackEvent(t);
+        AdjustEvent adjustEvent = new AdjustEvent(AdjustConfigs.login);
+        Adjust.trackEvent(adjustEvent);
 
         PlayerPrefs.SetString(adjustEventPlay10TimeKey, ApplicationManager.GetTimeStamp() + "");
     }
@@ -65,10 +64,9 @@ public class AdjustManager : Singleton<AdjustManager>
 
         if(price > 0.0f)
         {
-            string token = AdjustConfigs.buyIAP;
-            AdjustEvent t = new AdjustEvent(token);
-            t.setRevenue((double)price, "USD");
-            Adjust.trackEvent(t);
+            AdjustEvent adjustEvent = new AdjustEvent(AdjustConfigs.buyIAP);
+            adjustEvent.setRevenue(price, "USD");
+            Adjust.trackEvent(adjustEvent);
         }
     }
 
@@ -98,9 +96,8 @@ public class AdjustManager : Singleton<AdjustManager>
 
         if(rounds >= 10)
         {
-            string token = AdjustConfigs.play10;
-            AdjustEvent t = new AdjustEvent(token);
-            Adjust.trackEvent(t);
+            AdjustEvent adjustEvent = new AdjustEvent(AdjustConfigs.play10);
+            Adjust.trackEvent(adjustEvent);
         }
 
         PlayerPrefs.SetInt(adjustEventPlay10RoundKey, rounds);

@@ -118,24 +118,24 @@ public class AndroidIAP : Singleton<AndroidIAP>
         }
     }
 
-    public void OnQueryInventorySucceeded(string s)
+    public void OnQueryInventorySucceeded(string json)
     {
-        if (string.IsNullOrEmpty(s))
+        if (string.IsNullOrEmpty(json))
         {
             return;
         }
 
-        Log.PrintLog("++++++++++++++++++++++++JsonParse: " + s);
+        Log.PrintLog("++++++++++++++++++++++++JsonParse: " + json);
         try
         {
-            IList jsonMap = JsonMapper.ToObject(s);
-            int count = jsonMap.Count;
+            IList items = JsonMapper.ToObject(json);
+            int count = items.Count;
             for (int j = 0; j < count; j++)
             {
-                IDictionary v = jsonMap[j] as IDictionary;
-                if (v.Contains("productId") && v.Contains("price"))
+                IDictionary item = items[j] as IDictionary;
+                if (item.Contains("productId") && item.Contains("price"))
                 {
-                    GoogleProduct product = new GoogleProduct(v["productId"].ToString(), v["price"].ToString());
+                    GoogleProduct product = new GoogleProduct(item["productId"].ToString(), item["price"].ToString());
                     products.Add(product);
                 }
             }

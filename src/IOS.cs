@@ -47,7 +47,7 @@ public class IOS : MonoBehaviour
     {
         Log.PrintLog("CameraAndPhotoComplete:" + json);
 
-        IDictionary args = (IDictionary)JsonMapper.ToObject(json);
+        IDictionary args = JsonMapper.ToObject(json);
         if (args == null) { return; }
 
         foreach (string key in args.Keys)
@@ -138,7 +138,7 @@ public class IOS : MonoBehaviour
     public void GetProductPrice(string json)
     {
 
-        IDictionary args = (IDictionary)JsonMapper.ToObject(json);
+        IDictionary args = JsonMapper.ToObject(json);
 
         string productId = null;
         string price = null;

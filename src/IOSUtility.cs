@@ -54,8 +54,7 @@ public class IOSUtility : Singleton<IOSUtility>
     }
     public string GetAppShortVersion()
     {
-        string appVersion = ApplicationManager.AppVersion();
-        return appVersion;
+        return ApplicationManager.AppVersion();
     }
 
     public void LocalNotif (string args)
@@ -65,7 +64,7 @@ public class IOSUtility : Singleton<IOSUtility>
 
     public bool DeeplinkUUID(string url)
     {
-        bool isdDeeplinkUUID = false;
+        bool isDeeplinkUUID = false;
         if (string.IsNullOrEmpty(url))
         {
             Log.PrintLogWarring("DeeplinkUUID url is null");
@@ -73,8 +72,8 @@ public class IOSUtility : Singleton<IOSUtility>
         }
         if (url.Contains("uuid-" + IOSVersionDiffs.appId))
         {
-            isdDeeplinkUUID = true;
+            isDeeplinkUUID = true;
         }
-        return isdDeeplinkUUID;
+        return isDeeplinkUUID;
     }
 }

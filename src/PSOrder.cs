@@ -23,8 +23,8 @@ public class PSOrder : MonoBehaviour {
 			canvas.sortingOrder = order;
 		} else {
 			Renderer[] renderers = GetComponentsInChildren<Renderer> ();
-			foreach (var Renderer in renderers)
-				Renderer.sortingOrder = order;
+			foreach (var renderer in renderers)
+				renderer.sortingOrder = order;
 
 			SkinnedMeshRenderer[] skinMeshRenders = GetComponentsInChildren<SkinnedMeshRenderer> ();
 			foreach (var skinMeshRender in skinMeshRenders)

@@ -28,9 +28,9 @@ public class PurchaseCallback : MonoBehaviour
         FBEvent.LogPurchaseCancelledEvent(productId);
     }
 
-    public void OnQueryInventorySucceeded(string s)
+    public void OnQueryInventorySucceeded(string json)
     {
-        Singleton<AndroidIAP>.Instance.OnQueryInventorySucceeded(s);
+        Singleton<AndroidIAP>.Instance.OnQueryInventorySucceeded(json);
     }
 
     public void GetGcmId( string id )
