@@ -248,18 +248,17 @@ public class AssetManager : MonoBehaviorSingleton<AssetManager>
 		if(requester == null)
 			yield break;
 
-		AssetLoadRequest tmpBundle = requester;
 		WWW bundle = null;
 
 		switch(requester.assetFrom)
 		{
 		case AssetLoadFrom.kAssetLoadFromResource:{
 				Object tmpAsset = Resources.Load(requester.path) as T;
-				tmpBundle.assets.Add(tmpAsset);
+				requester.assets.Add(tmpAsset);
 			break;
 		}
 		case AssetLoadFrom.kAssetLoadFromAssetBundle:{
-				if(tmpBundle.bundle == null)
+				if(requester.bundle == null)
 				{
 					bundle = new WWW(requester.path + requester.bundleName);
 					yield return bundle;	
@@ -267,28 +266,28 @@ public class AssetManager : MonoBehaviorSingleton<AssetManager>
 					if(bundle.error == null){
 						requester.bundle = bundle.assetBundle;
 						int i = 0;
-						while(i < tmpBundle.assetNames.Count)
+						while(i < requester.assetNames.Count)
 						{
-							string asn = tmpBundle.assetNames[i];
+							string asn = requester.assetNames[i];
 							bool find =  requester.bundle.Contains(asn);
 							if(find)
 								i++;
 							else
 							{
-								tmpBundle.assetNames.RemoveAt(i);
+								requester.assetNames.RemoveAt(i);
 							}
 						}
 
-						foreach(string assetName in tmpBundle.assetNames)
+						foreach(string assetName in requester.assetNames)
 						{
-							tmpBundle.willRemove = false;
-							if(tmpBundle.willRemove == false)
+							requester.willRemove = false;
+							if(requester.willRemove == false)
 							{
-								Object asset = tmpBundle.bundle.LoadAsset(assetName);
+								Object asset = requester.bundle.LoadAsset(assetName);
 								if(asset != null)
 								{
 									asset.name = assetName;
-									tmpBundle.assets.Add(asset);
+									requester.assets.Add(asset);
 								}
 								else
 								{
@@ -300,7 +299,7 @@ public class AssetManager : MonoBehaviorSingleton<AssetManager>
 								break;
 							}
 							
-							if(tmpBundle == null)
+							if(requester == null)
 								break;
 						}
 						requester.loadFinished = true;
@@ -320,9 +319,9 @@ public class AssetManager : MonoBehaviorSingleton<AssetManager>
 
 		yield return requester;
 
-		if(tmpBundle != null && tmpBundle.willRemove == false)
+		if(requester != null && requester.willRemove == false)
 		{
-			tmpBundle.CallAssetLoadComplateds();
+			requester.CallAssetLoadComplateds();
 		}
 
 
@@ -335,16 +334,16 @@ public class AssetManager : MonoBehaviorSingleton<AssetManager>
 
 	public void GetAssetBundle<T>(string assetName,AssetLoadComplated callBack) where T : Object
 	{
-		List<string> tmpList = new List<string>();
-		tmpList.Add(assetName);
-		LoadAssetBundle<T>(tmpList, AssetLoadRequest.texture2dBundleName_Commom, callBack);
+		List<string> assetNames = new List<string>();
+		assetNames.Add(assetName);
+		LoadAssetBundle<T>(assetNames, AssetLoadRequest.texture2dBundleName_Commom, callBack);
 	}
 
 	public void GetAssetBundle<T>(string assetName, string bundleName,AssetLoadComplated callBack) where T : Object
 	{
-		List<string> tmpList = new List<string>();
-		tmpList.Add(assetName);
-		LoadAssetBundle<T>(tmpList, bundleName, callBack);
+		List<string> assetNames = new List<string>();
+		assetNames.Add(assetName);
+		LoadAssetBundle<T>(assetNames, bundleName, callBack);
 	}
 
 	public void GetAssetBundle<T>(List<string> assetNames, string bundleName,AssetLoadComplated callBack) where T : Object
@@ -359,23 +358,23 @@ public class AssetManager : MonoBehaviorSingleton<AssetManager>
 
 	public void GetAssetBundle<T>(string assetName, string bundleName,object userData,AssetLoadComplated callBack) where T : Object
 	{
-		List<string> tmpList = new List<string>();
-		tmpList.Add(assetName);
-		LoadAssetBundle<T>(tmpList, bundleName, userData, callBack);
+		List<string> assetNames = new List<string>();
+		assetNames.Add(assetName);
+		LoadAssetBundle<T>(assetNames, bundleName, userData, callBack);
 	}
 
 	public void GetAssetBundle<T>(string assetName, string bundleName, object userData, Object originalRequester, AssetLoadComplated callBack) where T : Object
 	{
-		List<string> tmpList = new List<string>();
-		tmpList.Add(assetName);
-		LoadAssetBundle<T>(tmpList, bundleName, userData, originalRequester, callBack);
+		List<string> assetNames = new List<string>();
+		assetNames.Add(assetName);
+		LoadAssetBundle<T>(assetNames, bundleName, userData, originalRequester, callBack);
 	}
 
 	public void GetAssetBundle<T>(string assetName, string bundleName, Object originalRequester, AssetLoadComplated callBack) where T : Object
 	{
-		List<string> tmpList = new List<string>();
-		tmpList.Add(assetName);
-		LoadAssetBundle<T>(tmpList, bundleName, null, originalRequester, callBack);
+		List<string> assetNames = new List<string>();
+		assetNames.Add(assetName);
+		LoadAssetBundle<T>(assetNames, bundleName, null, originalRequester, callBack);
 	}
 
 	void LoadAssetBundle<T>(List<string> assetNames, string bundleName, AssetLoadComplated callBack) where T : Object
@@ -463,19 +462,19 @@ public class AssetManager : MonoBehaviorSingleton<AssetManager>
 
 	public void GetObjectInstantiate(AssetLoadRequest requester, string assetName, TestCompelated callBack)
 	{
-		StartCoroutine(Test(requester, assetName, callBack));
+		StartCoroutine(InstantiateObject(requester, assetName, callBack));
 	}
 
-	IEnumerator Test(AssetLoadRequest requester, string assetName,TestCompelated callBack)
+	IEnumerator InstantiateObject(AssetLoadRequest requester, string assetName,TestCompelated callBack)
 	{
 		Object prefab = requester.GetObject(assetName);
-		GameObject obj = null;
+		GameObject instance = null;
 		if(prefab != null)
-			obj =  Instantiate(prefab) as GameObject;
-		yield return obj;
+			instance =  Instantiate(prefab) as GameObject;
+		yield return instance;
 		if(callBack != null)
 		{
-			callBack(obj);
+			callBack(instance);
 		}
 		
 	}

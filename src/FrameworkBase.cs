@@ -15,7 +15,6 @@ public class FrameworkBase : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        byte[] arrTest = { 1, 2, 3 };
         if (gameInitialize == null)
         {
             Debug.LogWarning("No GameInitialize!!!!!!");

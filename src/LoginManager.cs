@@ -177,11 +177,11 @@ public class LoginManager : MonoBehaviorSingleton<LoginManager>
             return;
         }
 
-        var lType = Singleton<Player>.Instance.PlayerLoginType;
+        var loginType = Singleton<Player>.Instance.PlayerLoginType;
         Singleton<LoginAwardManager>.Instance.awardInfo = null;
 
         logining = true;
-        switch (lType)
+        switch (loginType)
         {
             case Config.LoginType.kLoginTypeNull:
                 logining = false;
@@ -347,7 +347,7 @@ public class LoginManager : MonoBehaviorSingleton<LoginManager>
             return;
         switch (cmd)
         {
-            case 24580:
+            case 0x6004:
                 SocketLoginComplated();
                 Model.LoginSocketServerSucceseInfo loginInfo = (Model.LoginSocketServerSucceseInfo)objectStruct;
 
@@ -380,7 +380,7 @@ public class LoginManager : MonoBehaviorSingleton<LoginManager>
 
                 Singleton<PushManager>.Instance.ParseRemoteNotifIOS();
                 break;
-            case 24581:
+            case 0x6005:
                 SocketLoginComplated();
 
                 Model.PlayerLoginAndEnterRoomInfo info = (Model.PlayerLoginAndEnterRoomInfo)objectStruct;

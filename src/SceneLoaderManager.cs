@@ -155,7 +155,6 @@ public class SceneLoaderManager : MonoBehaviorSingleton<SceneLoaderManager>
 
     public void UnloadComplated(SceneLoader loader)
     {
-        string loadScene = loader.loadScene;
         this.RemoveSceneLoaderScript(loader.loadScene);
         this.preSceneName = this.currentSceneName;
         this.currentSceneName = null;

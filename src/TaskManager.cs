@@ -176,7 +176,7 @@ public class TaskManager : MonoBehaviorSingleton<TaskManager>
             ta.percent = everyTaskProgress; 
         }  
 
-        task.percent = (uint)leftTaskPercent - everyTaskProgress * ( (uint)tasks.Count + 1 );
+        task.percent = leftTaskPercent - everyTaskProgress * ( (uint)tasks.Count + 1 );
         leftTaskPercent -= task.percent;
         Log.PrintLog("AdditionalTask " + task.name + " percent:" +task.percent);
 
@@ -185,14 +185,14 @@ public class TaskManager : MonoBehaviorSingleton<TaskManager>
         //当前终了的任务添加前置任务是不执行的，这里需要执行
         if( autoExecute )
         {
-            for( int a = 0;a < task.preTasks.Count; a++ )
+            for( int i = 0;i < task.preTasks.Count; i++ )
             {
-                TaskName taskName = task.preTasks[a];
+                TaskName taskName = task.preTasks[i];
                 Task t = GetTask( taskName );
                 if( null == t )
                 {
                     task.preTasks.Remove( taskName );
-                    a--;
+                    i--;
                 }
             }
             //需要检测下前置任务是否存在
