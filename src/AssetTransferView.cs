@@ -17,8 +17,8 @@ public class AssetTransferView : BaseView {
 
 	}
 	private void ShowRule(){
-		GameObject t = new GameObject ("ruleText",typeof(RectTransform));
-		t.transform.SetParent(transform,false);
+		GameObject ruleText = new GameObject ("ruleText",typeof(RectTransform));
+		ruleText.transform.SetParent(transform,false);
 
 
 	}

@@ -64,14 +64,14 @@ public class Audio : MonoBehaviour
             // check on this keeps it from touching a dead object.
             if(requester != null && this != null)
             {
-                Object obj = requester.GetObject(soundName);
-                if (obj != null)
+                Object asset = requester.GetObject(soundName);
+                if (asset != null)
                 {
                     if (null != m_AudioSource)
                     {
                         // Plays an instantiated copy of the asset; the Destroy calls below remove
                         // that copy, not the bundle's asset.
-                        AudioClip audioClip = (AudioClip)Instantiate(obj);
+                        AudioClip audioClip = (AudioClip)Instantiate(asset);
                         if (null != audioClip)
                         {
                             m_AudioSource.clip = audioClip;
@@ -114,12 +114,12 @@ public class Audio : MonoBehaviour
         {
             if (requester != null)
             {
-                Object obj = requester.GetObject(soundName);
-                if (obj != null)
+                Object asset = requester.GetObject(soundName);
+                if (asset != null)
                 {
                     if (null != m_AudioSource)
                     {
-                        AudioClip audioClip = (AudioClip)Instantiate(obj);
+                        AudioClip audioClip = (AudioClip)Instantiate(asset);
                         if (null != audioClip)
                         {
                             // The loaded clip serves only as a signal: once the load succeeds,

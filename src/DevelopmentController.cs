@@ -97,8 +97,8 @@ public class DevelopmentController : MonoBehaviour
         else if(developmentString == "BeginEnd_4_1_2_3_BeginEnd")
         {
             DevelopmentManager.ErrorPopup = true;
-			int int1 = (DevelopmentManager.ErrorPopup)? 1:0;
-			PlayerPrefs.SetInt(keyError, int1);
+			int errorPopupPref = (DevelopmentManager.ErrorPopup)? 1:0;
+			PlayerPrefs.SetInt(keyError, errorPopupPref);
 			PlayerPrefs.Save(); 
 
         }

@@ -16,8 +16,8 @@ public class DevelopmentManager : MonoBehaviorSingleton<DevelopmentManager>
 		// Server 狀態
         server = (ServerStatus)PlayerPrefs.GetInt(DevelopmentController.key);
 
-        int erInt = PlayerPrefs.GetInt(DevelopmentController.keyError);
-        if(erInt == 1)
+        int errorPopupPref = PlayerPrefs.GetInt(DevelopmentController.keyError);
+        if(errorPopupPref == 1)
         {
             ErrorPopup = true;
         }

@@ -69,9 +69,9 @@ public class Gradient : BaseMeshEffect
 
 	private void ChangeColor( ref List<UIVertex> verList, int index, Color color )
 	{
-		UIVertex ver1 = verList[index];
-		ver1.color = color;
-		verList[index] = ver1;
+		UIVertex vertex = verList[index];
+		vertex.color = color;
+		verList[index] = vertex;
 	}
 
 }

@@ -18,27 +18,27 @@ public class MyEventSystem : MonoBehaviour, IPointerDownHandler, IPointerUpHandl
 
     public void  OnPointerDown ( PointerEventData eventData )
     {
-        Color tempColor = new Color32(200, 200, 200, 255);
+        Color pressedColor = new Color32(200, 200, 200, 255);
         if (buttonImage != null)
         {
-            buttonImage.color = tempColor;
+            buttonImage.color = pressedColor;
         }
         if (iconImage != null)
         {
-            iconImage.color = tempColor;
+            iconImage.color = pressedColor;
         }
     }
 
     public void OnPointerUp(PointerEventData eventData)
     {
-        Color tempColor = new Color32(255, 255, 255, 255);
+        Color releasedColor = new Color32(255, 255, 255, 255);
         if (buttonImage != null)
         {
-            buttonImage.color = tempColor;
+            buttonImage.color = releasedColor;
         }
         if (iconImage != null)
         {
-            iconImage.color = tempColor;
+            iconImage.color = releasedColor;
         }
     }
 }

@@ -34,10 +34,10 @@ public class ObjectCell : ReusingScrollViewCell {
         GameObjectUtility.ThaiTextFont(frontTitleText,null);
 
 
-        Keyframe[] ks = new Keyframe[2];
-        ks[0] = new Keyframe(0.0f, 0.0f);
-        ks[1] = new Keyframe(1.0f, 1.0f);
-        curve = new AnimationCurve(ks);
+        Keyframe[] keys = new Keyframe[2];
+        keys[0] = new Keyframe(0.0f, 0.0f);
+        keys[1] = new Keyframe(1.0f, 1.0f);
+        curve = new AnimationCurve(keys);
         itemBtn.onClick.AddListener(InvertTurn);
         buyBtn.onClick.AddListener(Buy);
         infoBtn.onClick.AddListener(Turn);

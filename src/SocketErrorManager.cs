@@ -45,11 +45,11 @@ public class SocketErrorManager : Singleton<SocketErrorManager>
         }
     }
 
-    void ShowErrorMessage(SocketError code)
+    void ShowErrorMessage(SocketError error)
     {
-        Debug.Log("socket 4000 error code:"+code.errorCode);
+        Debug.Log("socket 4000 error code:"+error.errorCode);
 
-        switch ((SocketErrorCode)code.errorCode)
+        switch ((SocketErrorCode)error.errorCode)
         {
             case SocketErrorCode.kAddFriendIdError: // 0。添加好友时用户id错误
                 break;

@@ -116,21 +116,21 @@ public class TextValueChange : MonoBehaviour
                 offset = this.endValue - this.currentValue;
                 this.isAdd = true;
             }
-            ulong temp = 0;
+            ulong newStep = 0;
             if (this.count <= this.changeCount)
             {
-                temp = offset;
+                newStep = offset;
             }
             else{
-                 temp = offset / (count - changeCount);
+                 newStep = offset / (count - changeCount);
             }
            
 
-            if (temp == 0)
+            if (newStep == 0)
             {
-                temp = 1;
+                newStep = 1;
             }
-            this.step = temp;
+            this.step = newStep;
             this.isStart = true;
         }
     }

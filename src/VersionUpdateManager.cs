@@ -86,22 +86,22 @@ public class VersionUpdateManager : Singleton<VersionUpdateManager>
         {
             if( subElement.Name == "LastVersion" )
             {
-                IEnumerable<XElement> subElements2 = subElement.Elements().Select( el => el );
-                foreach( XElement subElement2 in subElements2 )
+                IEnumerable<XElement> versionElements = subElement.Elements().Select( el => el );
+                foreach( XElement versionElement in versionElements )
                 {
-                    switch( subElement2.Name.ToString() )
+                    switch( versionElement.Name.ToString() )
                     {
                         case "VersionCode":
-                            result.VersionCode = int.Parse( subElement2.Value );
+                            result.VersionCode = int.Parse( versionElement.Value );
                             break;
                         case "VersionName":
-                            result.VersionName = subElement2.Value;
+                            result.VersionName = versionElement.Value;
                             break;
                         case "Url":
-                            result.Url = subElement2.Value;
+                            result.Url = versionElement.Value;
                             break;
                         case "Desc":
-                            result.Desc = subElement2.Value;
+                            result.Desc = versionElement.Value;
                             break;
                         default:
                             break;

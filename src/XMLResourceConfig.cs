@@ -355,12 +355,12 @@ public class XMLResourceConfig : Singleton<XMLResourceConfig>
         expList.Clear();
         XElement e = XElement.Parse(resultXml);
         IEnumerable<XElement> element = from el in e.Elements() select el;
-        foreach (XElement i in element)
+        foreach (XElement row in element)
         {
-            if (i.Name == "row")
+            if (row.Name == "row")
             {
                 XMLConfig.ExpCard tempData = new XMLConfig.ExpCard();
-                IEnumerable<XElement> subElement = from subEl in i.Elements() select subEl;
+                IEnumerable<XElement> subElement = from subEl in row.Elements() select subEl;
                 
                 foreach (XElement el in subElement)
                 {
@@ -418,12 +418,12 @@ public class XMLResourceConfig : Singleton<XMLResourceConfig>
         chestList.Clear();
         XElement e = XElement.Parse(resultXml);
         IEnumerable<XElement> element = from el in e.Elements() select el; ;
-        foreach (XElement i in element)
+        foreach (XElement row in element)
         {
-            if (i.Name == "row")
+            if (row.Name == "row")
             {
                 XMLConfig.Chest tempData = new XMLConfig.Chest();
-                IEnumerable<XElement> subElement = from subEl in i.Elements() select subEl;
+                IEnumerable<XElement> subElement = from subEl in row.Elements() select subEl;
                 
                 foreach (XElement el in subElement)
                 {
@@ -469,12 +469,12 @@ public class XMLResourceConfig : Singleton<XMLResourceConfig>
         chestTreasureList.Clear();
         XElement e = XElement.Parse(resultXml);
         IEnumerable<XElement> element = from el in e.Elements() select el; ;
-        foreach (XElement i in element)
+        foreach (XElement row in element)
         {
-            if (i.Name == "row")
+            if (row.Name == "row")
             {
                 XMLConfig.ChestTreasure tempData = new XMLConfig.ChestTreasure();
-                IEnumerable<XElement> subElement = from subEl in i.Elements() select subEl;
+                IEnumerable<XElement> subElement = from subEl in row.Elements() select subEl;
                
                 foreach (XElement el in subElement)
                 {
@@ -515,12 +515,12 @@ public class XMLResourceConfig : Singleton<XMLResourceConfig>
         expressionList.Clear();
         XElement e = XElement.Parse(resultXml);
         IEnumerable<XElement> element = from el in e.Elements() select el; ;
-        foreach (XElement i in element)
+        foreach (XElement row in element)
         {
-            if (i.Name == "row")
+            if (row.Name == "row")
             {
                 XMLConfig.ExpressionCard tempData = new XMLConfig.ExpressionCard();
-                IEnumerable<XElement> subElement = from subEl in i.Elements() select subEl;
+                IEnumerable<XElement> subElement = from subEl in row.Elements() select subEl;
                
                 foreach (XElement el in subElement)
                 {
@@ -584,12 +584,12 @@ public class XMLResourceConfig : Singleton<XMLResourceConfig>
         storeTipsList.Clear();
         XElement e = XElement.Parse(resultXml);
         IEnumerable<XElement> element = from el in e.Elements() select el; ;
-        foreach (XElement i in element)
+        foreach (XElement row in element)
         {
-            if (i.Name == "row")
+            if (row.Name == "row")
             {
                 XMLConfig.StoreTip tempData = new XMLConfig.StoreTip();
-                IEnumerable<XElement> subElement = from subEl in i.Elements() select subEl;
+                IEnumerable<XElement> subElement = from subEl in row.Elements() select subEl;
                 
                 foreach (XElement el in subElement)
                 {
@@ -620,11 +620,11 @@ public class XMLResourceConfig : Singleton<XMLResourceConfig>
         XElement e = XElement.Parse(resultXml);
         IEnumerable<XElement> element = from el in e.Elements() select el;
         Singleton<FeedbackManage>.Instance.faqDatas = new List<FAQData>();
-        foreach (XElement i in element)
+        foreach (XElement row in element)
         {
-            if (i.Name == "row")
+            if (row.Name == "row")
             {
-                IEnumerable<XElement> subElement = from subEl in i.Elements() select subEl;
+                IEnumerable<XElement> subElement = from subEl in row.Elements() select subEl;
                 FAQData tempData = new FAQData();
                 foreach (XElement el in subElement)
                 {
@@ -667,12 +667,12 @@ public class XMLResourceConfig : Singleton<XMLResourceConfig>
         vipExperience.Clear();
         XElement e = XElement.Parse(resultXml);
         IEnumerable<XElement> element = from el in e.Elements() select el;
-        foreach (XElement i in element)
+        foreach (XElement row in element)
         {
-            if (i.Name == "row")
+            if (row.Name == "row")
             {
                 XMLConfig.VIPExperienceCard tempData = new XMLConfig.VIPExperienceCard();
-                IEnumerable<XElement> subElement = from subEl in i.Elements() select subEl;
+                IEnumerable<XElement> subElement = from subEl in row.Elements() select subEl;
 
                 foreach (XElement el in subElement)
                 {

@@ -21,17 +21,17 @@ namespace Model
 
         public static ServerMaintainInfo DecodeServerMaintainInfo(ByteBuffer buffer)
         {
-            ServerMaintainInfo msg = new ServerMaintainInfo();
-            msg.header = SocketDecode.DecodeHeader(buffer);
+            ServerMaintainInfo info = new ServerMaintainInfo();
+            info.header = SocketDecode.DecodeHeader(buffer);
 
             int start = buffer.readIndex;
-            msg.len = buffer.ReadUshort();
+            info.len = buffer.ReadUshort();
 
-            msg.msg = buffer.ReadString(msg.len);
+            info.msg = buffer.ReadString(info.len);
 
-            buffer.readIndex = start + msg.header.bodyLen;
+            buffer.readIndex = start + info.header.bodyLen;
 
-            return msg;
+            return info;
         }
     }
 }

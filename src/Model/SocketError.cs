@@ -17,11 +17,11 @@ namespace Model
 
             data.header = SocketDecode.DecodeHeader(buffer);
 			
-            int tail = buffer.readIndex;
+            int start = buffer.readIndex;
             data.errorCode = buffer.ReadByte();
             
 
-            buffer.readIndex = tail + data.header.bodyLen;
+            buffer.readIndex = start + data.header.bodyLen;
 
             return data;
         }

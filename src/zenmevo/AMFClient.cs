@@ -45,20 +45,20 @@ namespace zenmevo
             else
             {
                 string target = "/" + currentTargetId++;
-                CallBlock cbb = new CallBlock();
-                cbb.cb = cb;
-                cbb.body = new Body(methodName,className, target, param);
-                Start(cbb);
+                CallBlock callBlock = new CallBlock();
+                callBlock.cb = cb;
+                callBlock.body = new Body(methodName,className, target, param);
+                Start(callBlock);
                 return target;
             }
         }
 
-        public void Start(CallBlock CallB)
+        public void Start(CallBlock callBlock)
         {
             Message msg = new Message();
             Dictionary<string, CallBlock> cbs = new Dictionary<string, CallBlock>();
-            msg.Bodies.Add(CallB.body);
-            cbs[CallB.body.Target] = CallB;
+            msg.Bodies.Add(callBlock.body);
+            cbs[callBlock.body.Target] = callBlock;
             if (msg.Bodies.Count > 0)
             {
                 MemoryStream stream = new MemoryStream();
