@@ -16,8 +16,7 @@ public class LevelManager : Singleton<LevelManager> {
 
     public LevelManager()
 	{
-        Singleton<PacketDataManager>.Instance.SocketDataDecodeCompleteMethod +=
-            new PacketDataManager.SocketDataDecodeCompleteDelegate(SocketDataDecodeCompleted);
+        Singleton<PacketDataManager>.Instance.SocketDataDecodeCompleteMethod += SocketDataDecodeCompleted;
         
     }
 
@@ -60,7 +59,7 @@ public class LevelManager : Singleton<LevelManager> {
                     Singleton<Player>.Instance.GameCoins = levelUpInfo.gameCoins;
 
                     //FaceBook Event
-                    FBEvent.LogAchievedLevelEvent ("" + currentLevelInfo.level + ("" + string.Empty));
+                    FBEvent.LogAchievedLevelEvent (currentLevelInfo.level.ToString());
                 }
                 break;
             default:
@@ -86,22 +85,22 @@ public class LevelManager : Singleton<LevelManager> {
 
     public void ShowLevelUpTip(LevelUpInfo lInfo)
     {
-        string text = "upgrade_msg21";
+        string key = "upgrade_msg21";
         string msg = string.Empty;
         string formatMsg = string.Empty;
         if (lInfo.nextLevelAwardCoins == 0)
         {
-            text = "upgrade_msg2";
+            key = "upgrade_msg2";
         }
         else if (lInfo.nextLevelAwardCoins == 1)
         {
-            text = "upgrade_msg21";
+            key = "upgrade_msg21";
         }
         else
         {
-            text = "upgrade_next_msg22";
+            key = "upgrade_next_msg22";
         }
-        msg = LocalizeString.LocalizeStringKey(text);
+        msg = LocalizeString.LocalizeStringKey(key);
         if (lInfo.nextLevelAwardCoins == 0)
         {
             formatMsg = string.Format(msg, NumberFormatter.ValueToStringAddCommaMoney(lInfo.nextLevelAwardChips));
@@ -127,7 +126,7 @@ public class LevelManager : Singleton<LevelManager> {
         }
         uint totalExp = expValue;
         uint level = TotleExpToLevel(totalExp);
-        uint currentLevel = (uint)(level - 1 < 0 ? 0 : level - 1);
+        uint currentLevel = level - 1 < 0 ? 0 : level - 1;
 
         if (info.levels.Count <= level - 1)
         {
@@ -189,7 +188,7 @@ public class LevelManager : Singleton<LevelManager> {
         uint totalExp = expValue;
         uint level = TotleExpToLevel(totalExp);
 
-        uint currentLevel = (uint)(level - 1 < 0 ? 0 : level - 1);
+        uint currentLevel = level - 1 < 0 ? 0 : level - 1;
 
         LevelDataInfo.LevelInfo currentLevelInfo = (LevelDataInfo.LevelInfo)info.levels[(int)(level - 1)];
 
@@ -211,7 +210,7 @@ public class LevelManager : Singleton<LevelManager> {
     {
         uint totleCurrentExp = TotleExpToCurrentExp(expValue);
         uint totleLevelExp = TotleExpToCurrentLevelMaxExp(expValue);
-        return (float)totleCurrentExp / (float)totleLevelExp;
+        return (float)totleCurrentExp / totleLevelExp;
     }
 
     #endregion

@@ -48,7 +48,7 @@ public class LevelUpView : MonoBehaviour {
             haveCoin.transform.FindChild("Coins/Text").GetComponent<Text>().text = coinMoney.ToString();
         }
 
-        level.text = "" + LevelManager.TotleExpToLevel(info.exp) + ("" + string.Empty);
+        level.text = LevelManager.TotleExpToLevel(info.exp).ToString();
     }
 
     public void Close() {

@@ -40,11 +40,11 @@ namespace Model
 
             for (int i = 0; i < info.maxLevel; i++)
             {
-                LevelInfo numInfo;
-                numInfo = new LevelInfo();
-                numInfo.level = buffer.ReadByte();
-                numInfo.levelExp = buffer.ReadUint();
-                info.levels.Add(numInfo);
+                LevelInfo levelInfo;
+                levelInfo = new LevelInfo();
+                levelInfo.level = buffer.ReadByte();
+                levelInfo.levelExp = buffer.ReadUint();
+                info.levels.Add(levelInfo);
             }
             buffer.readIndex = bufferIndex + info.header.bodyLen;
             return info;
@@ -55,7 +55,6 @@ namespace Model
         /// </summary>
         public float ExpSliderScaleValue(uint expValue)
         {
-            float scaleV = 0.0f;
             uint totalExp = expValue;
             LevelInfo lastInfo;
             lastInfo = new LevelInfo();
@@ -81,7 +80,7 @@ namespace Model
             }
 
             //上一级的经验值
-            return scaleV = (float)totalExp / (float)lastInfo.levelExp;
+            return (float)totalExp / lastInfo.levelExp;
         }
 
         /// <summary>
@@ -117,8 +116,7 @@ namespace Model
             for (int i = 0; i < levels.Count; i++)
             {
                 LevelInfo info = (LevelInfo)levels[i];
-                uint v = info.level;
-                if (lv == v)
+                if (lv == info.level)
                 {
                     lastInfo = info;
                     break;
