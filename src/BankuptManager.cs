@@ -16,7 +16,7 @@ public class BankuptManager : Singleton<BankuptManager>{
 	
 	public void SocketDataDecodeCompleted(ushort cmd,object objectStruct){
 		switch (cmd){
-			case (ushort)SocketCMD.SC_BANKUPT_INFO:
+			case SocketCMD.SC_BANKUPT_INFO:
 			{
 				buInfo = (Model.BankuptInfo)objectStruct;
                 Singleton<Player>.Instance.GameChips = buInfo.gameChips;

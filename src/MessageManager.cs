@@ -39,7 +39,7 @@ public class MessageManager : Singleton<MessageManager> {
     {
         switch (cmd)
         {
-            case (ushort)DefineFactory.SERVER_NEW_TIP_INFO_NOTICE:
+            case DefineFactory.SERVER_NEW_TIP_INFO_NOTICE:
                 
                 // A new-message notice that arrives while isBuyObject is set is ignored. The flag
                 // is cleared either way, so only the one notice after a purchase is skipped.
@@ -51,7 +51,7 @@ public class MessageManager : Singleton<MessageManager> {
                
                 Singleton<StoreManager>.Instance.isBuyObject=false;
                 break;
-            case (ushort)DefineFactory.SERVER_GET_MAINTAIN_INFO_RES:
+            case DefineFactory.SERVER_GET_MAINTAIN_INFO_RES:
                 break;
             default:
                 break;

@@ -15,7 +15,7 @@ public class OnlineAwardCode
     /// <returns></returns>
     public static Packet RequestOnlineReward()
     {
-        ByteBuffer header = Model.SocketCode.PacketHeader((ushort)DefineFactory.CLIENT_ONLINE_AWARD_ALERT_REQ);
+        ByteBuffer header = Model.SocketCode.PacketHeader(DefineFactory.CLIENT_ONLINE_AWARD_ALERT_REQ);
 
         ByteBuffer body = new ByteBuffer();
 

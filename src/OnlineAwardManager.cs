@@ -122,7 +122,7 @@ public class OnlineAwardManager : Singleton<OnlineAwardManager>
     {
         switch (cmd)
         {
-            case (ushort)DefineFactory.SERVER_ONLINE_AWARD_ANS:
+            case DefineFactory.SERVER_ONLINE_AWARD_ANS:
                 {
                     OnlineAwardInfo info = (OnlineAwardInfo)objectStruct;
 
@@ -169,7 +169,7 @@ public class OnlineAwardManager : Singleton<OnlineAwardManager>
                     break;
                 }
 
-            case (ushort)DefineFactory.SERVER_ONLINE_AWARD_TIME_MSG:
+            case DefineFactory.SERVER_ONLINE_AWARD_TIME_MSG:
                 {
                     OnlineTimeAward = (OnlineTimeInfo)objectStruct;
                     stopCountdown = false;
@@ -181,7 +181,7 @@ public class OnlineAwardManager : Singleton<OnlineAwardManager>
                     Countdown();
                 }
                 break;
-            case (ushort)DefineFactory.SERVER_ONLINE_OR_NEXT_DAY_RES:
+            case DefineFactory.SERVER_ONLINE_OR_NEXT_DAY_RES:
                 {
                     OnlineTimeAward = (OnlineTimeInfo)objectStruct;
 
