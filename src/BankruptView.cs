@@ -18,20 +18,16 @@ public class BankruptView : MonoBehaviour {
 
         if (info.helpMoney == 0)
         {
-            string amout = "bankrupt_gethelp_no_chance";
-            Text1.text = LocalizeString.LocalizeStringKey(amout);
+            Text1.text = LocalizeString.LocalizeStringKey("bankrupt_gethelp_no_chance");
         }
         else
         {
-            string amout1 = "bankrupt_gethelp_money";
-            string amout2 = "bankrupt_gethelp_send_chips";
-            string amout = LocalizeString.LocalizeStringKey(amout1) + "\n" + LocalizeString.LocalizeStringKey(amout2);
-            amout = Utility.FormatKeywordColor(amout, "<color=#FFFF00E6>");
+            string format = LocalizeString.LocalizeStringKey("bankrupt_gethelp_money") + "\n" + LocalizeString.LocalizeStringKey("bankrupt_gethelp_send_chips");
+            format = Utility.FormatKeywordColor(format, "<color=#FFFF00E6>");
             string moneyStr = NumberFormatter.ValueToStringAddCommaMoney(info.helpMoney, true);
-            Text1.text = string.Format(amout, moneyStr);
+            Text1.text = string.Format(format, moneyStr);
         }
-        string amout3 = "bankrupt_gethelp_fance";
-        Text2.text = LocalizeString.LocalizeStringKey(amout3);
+        Text2.text = LocalizeString.LocalizeStringKey("bankrupt_gethelp_fance");
         Button Ok = gameObject.transform.FindChild("Ok").gameObject.GetComponent<Button>();
         Ok.onClick.AddListener(Touched);
         Text Text3 = gameObject.transform.FindChild("Ok/Text").gameObject.GetComponent<Text>();

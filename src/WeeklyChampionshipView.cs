@@ -165,7 +165,7 @@ public class WeeklyChampionshipView : MonoBehaviour
         second.text = NumberFormatter.ValueToStringAddCommaMoney((ulong)(title * 0.4), true);
         third.text = NumberFormatter.ValueToStringAddCommaMoney((ulong)(title * 0.2), true);
         number.text = info.player_num.ToString();
-        startTime.text = LocalizeString.LocalizeStringKey("championship_start_time")+ LocalizeTime.TimeFormatYMDHM((long)info.start_time);
+        startTime.text = LocalizeString.LocalizeStringKey("championship_start_time")+ LocalizeTime.TimeFormatYMDHM(info.start_time);
         if (info.start_time > Singleton<ChampionshipManager>.Instance.weeklyChampionship.tm)
         {
             countDownTime = info.start_time - Singleton<ChampionshipManager>.Instance.weeklyChampionship.tm;
@@ -294,13 +294,11 @@ public class WeeklyChampionshipView : MonoBehaviour
 
     void ChampionshipApplyCallback()
     {
-        Model.ChampionshipApplyInfo info2 = Singleton<ChampionshipManager>.Instance.championshipApplyInfo;
-        ushort field_id = info2.field_id;
-        uint apply_num = info2.apply_num;
+        Model.ChampionshipApplyInfo applyInfo = Singleton<ChampionshipManager>.Instance.championshipApplyInfo;
 
-        if (info.field_id == field_id)
+        if (info.field_id == applyInfo.field_id)
         {
-            info.player_num = apply_num;
+            info.player_num = applyInfo.apply_num;
             info.isRegisted = true;
             number.text = info.player_num.ToString();
         }

@@ -24,7 +24,6 @@ public class WeeklyGeneralRankingCellView : MonoBehaviour
         byte userType = byte.Parse(info.utype);
         uint userId = uint.Parse(info.uid);
         string userName = info.username;
-        byte sex = 0;
 
         photo.GetComponent<LoadPhoto>().RefreshPlayerPhoto(userType, userId, userName, 0);
 

@@ -29,7 +29,6 @@ public class WeeklyLastResultCellView : MonoBehaviour
         }    
         uint userId = uint.Parse(info.uid);
         string userName = info.username;
-        byte sex = 0;
         
         photo.GetComponent<LoadPhoto>().RefreshPlayerPhoto(userType, userId, userName, 0);
         
