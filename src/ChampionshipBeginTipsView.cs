@@ -50,11 +50,11 @@ public class ChampionshipBeginTipsView : MonoBehaviour
         GameObject obj = GameObject.Find(name);
         if (obj != null)
         {
-            CountDownTimer curPros = obj.GetComponent<CountDownTimer>();
+            CountDownTimer timer = obj.GetComponent<CountDownTimer>();
 
-            if (curPros != null)
+            if (timer != null)
             {
-                float countdown = curPros.CurrentTime;
+                float countdown = timer.CurrentTime;
                 RefreshCountdownText(countdown);
             }
             else
@@ -71,11 +71,11 @@ public class ChampionshipBeginTipsView : MonoBehaviour
 
     void RefreshCountdownText(float countDownTime)
     {
-        string[] s = Timer.GetCountDownTime(countDownTime);
+        string[] countdowns = Timer.GetCountDownTime(countDownTime);
         // 防止时间小于1小时时出现空格
-        if (s.Length == 6)
+        if (countdowns.Length == 6)
         {
-            string time = s[0] + s[1] + ":" + s[2] + s[3] + ":" + s[4] + s[5];
+            string time = countdowns[0] + countdowns[1] + ":" + countdowns[2] + countdowns[3] + ":" + countdowns[4] + countdowns[5];
             tips.text = this.msg + "  " + time;
             GameObjectUtility.ThaiTextFont(tips);
         }

@@ -162,10 +162,10 @@ public class ChampionshipCellView : MonoBehaviour
 
     void UpdateCountDown()
     {
-        CountDownTimer curPros = this.gameObject.GetComponent<CountDownTimer>();
-        if (curPros != null)
+        CountDownTimer timer = this.gameObject.GetComponent<CountDownTimer>();
+        if (timer != null)
         {
-            countDownTime = curPros.CurrentTime;
+            countDownTime = timer.CurrentTime;
         }
 
         string[] ss = Timer.GetCountDownTime(countDownTime);

@@ -41,7 +41,7 @@ public class FeedbackCell : BaseView
         sendObj.GetComponent<Button>().onClick.AddListener(SendReplyInfo);
         feedbackViewObj = GameObject.Find("FeedbackView(Clone)");
         stateTextObject.GetComponent<Text>().text = LocalizeString.LocalizeStringKey("feedback_click_open");
-        replyBtn.GetComponent<Text>().text = LocalizeString.LocalizeStringKey("faq_replied"); ;
+        replyBtn.GetComponent<Text>().text = LocalizeString.LocalizeStringKey("faq_replied");
 
         GameObjectUtility.ThaiTextFont(stateTextObject.GetComponent<Text>());
         GameObjectUtility.ThaiTextFont(replyBtn.GetComponent<Text>());
@@ -168,8 +168,8 @@ public class FeedbackCell : BaseView
         problemContext.SetActive(true);
         GameObjectUtility.ThaiTextFont(replyInputObj.GetComponentsInChildren<Text>()[0]);
         GameObjectUtility.ThaiTextFont(sendObj.GetComponentInChildren<Text>());
-        replyInputObj.GetComponentsInChildren<Text>()[0].text = LocalizeString.LocalizeStringKey("faq_content"); ;
-        sendObj.GetComponentInChildren<Text>().text = LocalizeString.LocalizeStringKey("faq_send"); ;
+        replyInputObj.GetComponentsInChildren<Text>()[0].text = LocalizeString.LocalizeStringKey("faq_content");
+        sendObj.GetComponentInChildren<Text>().text = LocalizeString.LocalizeStringKey("faq_send");
         replyInputObj.GetComponent<RectTransform>().anchoredPosition3D = new Vector3(replyInputObj.GetComponent<RectTransform>().anchoredPosition3D.x, -totalHeight, 0);
         float replyInputObjHeight = replyInputObj.GetComponent<RectTransform>().sizeDelta.y;
         totalHeight += replyInputObjHeight / 2;
@@ -209,17 +209,17 @@ public class FeedbackCell : BaseView
     public void RefreshData(FeedbackData.DataInfo info, GameObject subCellPrfb)
     {
         float hPos = 145;
-        int subCellCunt = 0;
+        int subCellCount = 0;
 
         foreach (FeedbackData.SubDataInfo sInfo in info.subDatas)
         {
-            GameObject subCells = GameObject.Instantiate(subCellPrfb);
-            FeedbackSubCell fsCell = subCells.GetComponent<FeedbackSubCell>();
+            GameObject subCell = GameObject.Instantiate(subCellPrfb);
+            FeedbackSubCell subCellView = subCell.GetComponent<FeedbackSubCell>();
 
-            subCells.transform.SetParent(this.gameObject.transform, false);
-            fsCell.Refresh(sInfo);
-            RectTransform rect = subCells.GetComponent<RectTransform>();
-            if (subCellCunt == 0)
+            subCell.transform.SetParent(this.gameObject.transform, false);
+            subCellView.Refresh(sInfo);
+            RectTransform rect = subCell.GetComponent<RectTransform>();
+            if (subCellCount == 0)
             {
                 rect.anchoredPosition = new Vector2(31, -hPos);
             }
@@ -229,12 +229,12 @@ public class FeedbackCell : BaseView
             }
             hPos = hPos + rect.sizeDelta.y;
             hPos += 8;
-            subCellCunt += 1;
+            subCellCount += 1;
         }
         RectTransform trans = this.gameObject.GetComponent<RectTransform>();
         trans.sizeDelta = new Vector2(trans.sizeDelta.x, hPos);
 
-        if (subCellCunt > 0)
+        if (subCellCount > 0)
         {
             showDetail = true;
         }

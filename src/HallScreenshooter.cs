@@ -619,10 +619,10 @@ public class HallScreenshooter : Screenshooter
 			 case 8:
 				index_8++;
                 ShowBanner(string.Format(LocalizeString.EnglishStringKey("eliminiation_third_award"), LocalizeString.EnglishStringKey("eliminiation_third"), NumberFormatter.ValueToStringAddCommaMoney(1000, true)), string.Empty, string.Empty, string.Empty, string.Empty, string.Empty);
-                Model.SitAndGoRankingInfo s = new Model.SitAndGoRankingInfo();
-                s.rank = 3;
-                s.money = 1000;
-                Singleton<ChampionshipManager>.Instance.sitAndGoRankingInfo = s;
+                Model.SitAndGoRankingInfo sitAndGoInfo = new Model.SitAndGoRankingInfo();
+                sitAndGoInfo.rank = 3;
+                sitAndGoInfo.money = 1000;
+                Singleton<ChampionshipManager>.Instance.sitAndGoRankingInfo = sitAndGoInfo;
                 Singleton<ChampionshipManager>.Instance.SitAndGoRanking();
 				break;
 			 case 9:
@@ -645,10 +645,10 @@ public class HallScreenshooter : Screenshooter
                 break;
 			 case 11:
 				index_8++;
-                Model.ChampionshipRankingInfo s1 = new Model.ChampionshipRankingInfo();
-                s1.ranking = 4;
-                s1.award_money = 1000;
-                Singleton<ChampionshipManager>.Instance.championshipRankingInfo = s1;
+                Model.ChampionshipRankingInfo fourthRankInfo = new Model.ChampionshipRankingInfo();
+                fourthRankInfo.ranking = 4;
+                fourthRankInfo.award_money = 1000;
+                Singleton<ChampionshipManager>.Instance.championshipRankingInfo = fourthRankInfo;
                 Singleton<ChampionshipManager>.Instance.ChampionshipRank();
                 ShowBanner(string.Format(LocalizeString.EnglishStringKey("championship_gameover_title2"), NumberFormatter.ValueToStringAddCommaMoney(1000, true)), string.Empty, string.Empty, string.Empty, string.Empty, string.Empty);
                 break;
@@ -915,11 +915,11 @@ public class HallScreenshooter : Screenshooter
                 break;
             case 4:
                 index_12++;
-                ChristmasActivityAwardInfo SsmallInfo = new ChristmasActivityAwardInfo();
-                SsmallInfo.smallGiftID = 152;
-                SsmallInfo.isSmall = true;
-                SsmallInfo.type = 1;
-                Singleton<ChristmasActivityManager>.Instance.awardInfo = SsmallInfo;
+                ChristmasActivityAwardInfo smallInfo = new ChristmasActivityAwardInfo();
+                smallInfo.smallGiftID = 152;
+                smallInfo.isSmall = true;
+                smallInfo.type = 1;
+                Singleton<ChristmasActivityManager>.Instance.awardInfo = smallInfo;
                 Singleton<ChristmasActivityManager>.Instance.ParseSmallAward();
                 Singleton<ChristmasActivityManager>.Instance.ShowChristmasActivitySmallAwardView();
                 break;

@@ -76,7 +76,7 @@ public class MessageView : MonoBehaviour {
             MonoBehaviorSingleton<AssetManager>.Instance.Unload(MessageManager.messageAssetBundlName);
         }
 
-        FinsiLoad();
+        FinishLoad();
         loadEffect = null;
     }
 
@@ -85,7 +85,7 @@ public class MessageView : MonoBehaviour {
     /// </summary>
     public void RefreshView()
     {
-        FinsiLoad();
+        FinishLoad();
 
         DeleteAllMessages();
 
@@ -129,11 +129,11 @@ public class MessageView : MonoBehaviour {
     /// <param name="msgInfos"></param>
     public void AddMsgList(List<SystemMsgInfo> msgInfos)
     {
-        int msgInfoLengt = msgInfos.Count;
+        int msgInfoCount = msgInfos.Count;
 
         Transform msgParent = messageContent.transform;
 
-        for (int i = 0; i < msgInfoLengt; i++)
+        for (int i = 0; i < msgInfoCount; i++)
         {
             // Each row is a clone of the prefab loaded in Start. Its scale is set to the parent's,
             // and its MessageItemView is filled from the matching message.
@@ -156,7 +156,7 @@ public class MessageView : MonoBehaviour {
     /// </summary>
     public void Close()
     {        
-        FinsiLoad();
+        FinishLoad();
         loadEffect = null;
         Singleton<PopupsManager>.Instance.Remove(this.gameObject);
     }
@@ -189,7 +189,7 @@ public class MessageView : MonoBehaviour {
     /// Ends the loading effect if one was started. It is called on refresh, close and destroy, so
     /// the effect is stopped however the view ends.
     /// </summary>
-    private void FinsiLoad()
+    private void FinishLoad()
     {
         if (loadEffect!=null)
         {

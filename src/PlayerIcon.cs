@@ -30,10 +30,10 @@ public class PlayerIcon : MonoBehaviour {
 			MonoBehaviorSingleton<AssetManager>.Instance.GetAssetBundle<Texture2D>(defaultIconName, "spriteasset", this, (AssetLoadRequest requester)=>{
 				if(requester != null)
 				{
-					Sprite tempSprite = requester.GetSprite(defaultIconName);
-					if(null != tempSprite)
+					Sprite sprite = requester.GetSprite(defaultIconName);
+					if(null != sprite)
 					{
-						SetIconImage(tempSprite);
+						SetIconImage(sprite);
 					}
 				}
 				GetIconFromWWW (this.gender, userId, this.uType, this.fbId);

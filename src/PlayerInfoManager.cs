@@ -43,10 +43,10 @@ public class PlayerInfoManager : Singleton<PlayerInfoManager> {
         // Stored before queueing because the prefab is built later, in the PopupInfo overload,
         // which copies this value into the view.
         touchedOtherPlayerInfo = info;
-        PopupInfo tmp = new PopupInfo();
-        tmp.type = PopupType.OtherPlayerInfoView;
-        tmp.ResetApplyScenes_OnlyInRoom();
-        Singleton<PopupsManager>.Instance.Add(tmp);
+        PopupInfo popupInfo = new PopupInfo();
+        popupInfo.type = PopupType.OtherPlayerInfoView;
+        popupInfo.ResetApplyScenes_OnlyInRoom();
+        Singleton<PopupsManager>.Instance.Add(popupInfo);
 
     }
 
@@ -54,14 +54,14 @@ public class PlayerInfoManager : Singleton<PlayerInfoManager> {
 	{
         MonoBehaviorSingleton<AssetManager>.Instance.GetAssetBundle<GameObject>(
             playerInfoViewName, playerInfoAssetBundleName,
-            delegate(AssetLoadRequest obj)
+            delegate(AssetLoadRequest requester)
         {
-            if (obj != null)
+            if (requester != null)
             {
                 // With no stored info the bundle still loads, but no view is created.
                 if (touchedOtherPlayerInfo != null)
                 {
-                    var prefab = obj.GetObject(playerInfoViewName);
+                    var prefab = requester.GetObject(playerInfoViewName);
                     if (prefab != null)
                     {
                         GameObject go = Object.Instantiate(prefab) as GameObject;
@@ -81,21 +81,21 @@ public class PlayerInfoManager : Singleton<PlayerInfoManager> {
 
 	public void ShowSelfInfoView()
 	{
-        PopupInfo tmp = new PopupInfo();
-        tmp.type = PopupType.SelfInfoView;
-        tmp.ResetApplyScenes_OnlyInRoom();
-        Singleton<PopupsManager>.Instance.Add(tmp);
+        PopupInfo popupInfo = new PopupInfo();
+        popupInfo.type = PopupType.SelfInfoView;
+        popupInfo.ResetApplyScenes_OnlyInRoom();
+        Singleton<PopupsManager>.Instance.Add(popupInfo);
     }
 	
 	public void ShowSelfInfoView( PopupInfo info )
 	{
         MonoBehaviorSingleton<AssetManager>.Instance.GetAssetBundle<GameObject>(
             selfInfoAssetName, myInfoAssetBundleName,
-            delegate(AssetLoadRequest obj)
+            delegate(AssetLoadRequest requester)
         {
-            if (obj != null)
+            if (requester != null)
             {
-                var prefab = obj.GetObject(selfInfoAssetName);
+                var prefab = requester.GetObject(selfInfoAssetName);
                 if (prefab != null)
                 {
                     GameObject go = Object.Instantiate(prefab) as GameObject;
@@ -111,23 +111,23 @@ public class PlayerInfoManager : Singleton<PlayerInfoManager> {
     public void ShowReportView(uint userId)
     {
         touchedUserId = userId;
-        PopupInfo tmp = new PopupInfo();
+        PopupInfo popupInfo = new PopupInfo();
         // Unlike the two profile popups, this one is flagged not to queue.
-        tmp.isQueue = false;
-        tmp.type = PopupType.ReportView;
-        tmp.ResetApplyScenes_OnlyInRoom();
-        Singleton<PopupsManager>.Instance.Add(tmp);
+        popupInfo.isQueue = false;
+        popupInfo.type = PopupType.ReportView;
+        popupInfo.ResetApplyScenes_OnlyInRoom();
+        Singleton<PopupsManager>.Instance.Add(popupInfo);
     }
 
     public void ShowReportView(PopupInfo info)
     {
         MonoBehaviorSingleton<AssetManager>.Instance.GetAssetBundle<GameObject>(
              reportView, reportBundleName,
-            delegate(AssetLoadRequest obj)
+            delegate(AssetLoadRequest requester)
         {
-            if (obj != null)
+            if (requester != null)
             {
-                var prefab = obj.GetObject(reportView);
+                var prefab = requester.GetObject(reportView);
                 if (prefab != null)
                 {
                     GameObject go = Object.Instantiate(prefab) as GameObject;

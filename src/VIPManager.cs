@@ -14,9 +14,9 @@ public class VIPManager : Singleton<VIPManager>
     //get vip list
     public void RequestVIPResourceConfig()
     {
-        string mallResourceUrl = ServerAddressManager.GetXmlConfigUrl(XmlResourceType.kXmlResourceTypeVipConfig);
+        string vipResourceUrl = ServerAddressManager.GetXmlConfigUrl(XmlResourceType.kXmlResourceTypeVipConfig);
         
-        HttpRequests.StartHttpRequest( mallResourceUrl, null, ( WWW www,string tag ) =>
+        HttpRequests.StartHttpRequest( vipResourceUrl, null, ( WWW www,string tag ) =>
                 {
                     if( www.error != null )
                     {
@@ -56,54 +56,54 @@ public class VIPManager : Singleton<VIPManager>
             {
                 VIPCard card = new VIPCard();
 
-                IEnumerable<XElement> subElements2 = subElement.Elements().Select( el => el );
-                foreach( XElement subElement2 in subElements2 )
+                IEnumerable<XElement> fieldElements = subElement.Elements().Select( el => el );
+                foreach( XElement fieldElement in fieldElements )
                 {
-                    switch( subElement2.Name.ToString() )
+                    switch( fieldElement.Name.ToString() )
                     {
                         case "id":
-                        card.id = int.Parse( subElement2.Value );
+                        card.id = int.Parse( fieldElement.Value );
                         break;
                         case "money":
-                        card.firstGetMoney = int.Parse( subElement2.Value );
+                        card.firstGetMoney = int.Parse( fieldElement.Value );
                         break;
                         case "dailymoney":
-                        card.dayMoney = int.Parse( subElement2.Value );
+                        card.dayMoney = int.Parse( fieldElement.Value );
                         break;
                         case "days":
-                        card.days = int.Parse( subElement2.Value );
+                        card.days = int.Parse( fieldElement.Value );
                         break;
                         case "sellgold":
-                        card.sellGold = int.Parse( subElement2.Value );
+                        card.sellGold = int.Parse( fieldElement.Value );
                         break;
                         case "viplevel":
-                        card.vipLevel = int.Parse( subElement2.Value );
+                        card.vipLevel = int.Parse( fieldElement.Value );
                         break;
                         case "visible":
-                        card.visible = int.Parse( subElement2.Value );
+                        card.visible = int.Parse( fieldElement.Value );
                         break;
                         case "name":
-                        card.name = subElement2.Value;
+                        card.name = fieldElement.Value;
                         break;
                         case "desc":
-                        string desc = subElement2.Value;
+                        string desc = fieldElement.Value;
                         desc = desc.Replace( "|","\n" );
                         card.desc = desc;
                         break;
                         case "filepath":
-                        card.filePath = subElement2.Value;
+                        card.filePath = fieldElement.Value;
                         break;
                         case "file268x372":
-                        card.file268x372 = subElement2.Value;
+                        card.file268x372 = fieldElement.Value;
                         break;
                         case "file280x480":
-                        card.file280x480 = subElement2.Value;
+                        card.file280x480 = fieldElement.Value;
                         break;
                         case "file460x544":
-                        card.file460x544 = subElement2.Value;
+                        card.file460x544 = fieldElement.Value;
                         break;
                         case "file200x128":
-                        card.file200x128 = subElement2.Value;
+                        card.file200x128 = fieldElement.Value;
                         break;
                         default:
                         break;

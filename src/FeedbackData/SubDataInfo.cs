@@ -22,10 +22,10 @@ namespace FeedbackData
 
         public string subId
         {
-            get { return _parentId; }
-            set { _parentId = value; }
+            get { return _subId; }
+            set { _subId = value; }
         }
-        private string _parentId;
+        private string _subId;
 
         public string id
         {
