@@ -49,51 +49,51 @@ public class SlotBase : BaseView
 	protected Vector3[,] targetPos;
 	public iTween.EaseType easetype;
 	protected Dictionary<int, Vector3> coordinates = new Dictionary<int, Vector3>();
-	protected Dictionary<int, Vector3> tp = new Dictionary<int, Vector3>();
+	protected Dictionary<int, Vector3> targetPositions = new Dictionary<int, Vector3>();
 
 	protected Dictionary<int, Vector3> SetPos(float start, int number, float imageHeight, float imageWidth, float spacing)
 	{
-		var p = new Dictionary<int, Vector3>();
+		var positions = new Dictionary<int, Vector3>();
 
 		for (int i = 0; i < number; i++)
 		{
 			var pos = new Vector3(imageWidth / 2, start + i * (imageHeight + spacing), 0);
-			p.Add(i, pos);
+			positions.Add(i, pos);
 		}
 
-		var temp = p[2];
+		var topPos = positions[2];
 		for (int i = 0; i < number; i++)
 		{
-			Vector3 keyPos = new Vector3(imageWidth / 2, temp.y - i * (imageHeight + spacing), 0);
-			tp.Add(i, keyPos);
+			Vector3 keyPos = new Vector3(imageWidth / 2, topPos.y - i * (imageHeight + spacing), 0);
+			targetPositions.Add(i, keyPos);
 		}
 
-		return p;
+		return positions;
 	}
 
 	protected Dictionary<int, Vector3> SetPos(int index, float start, int number, float imageHeight, float imageWidth, float spacing)
 	{
-		var p = new Dictionary<int, Vector3>();
+		var positions = new Dictionary<int, Vector3>();
 
 		for (int i = 0; i < number; i++)
 		{
 			var pos = new Vector3(imageWidth / 2, start + i * (imageHeight + spacing), 0);
-			p.Add(i, pos);
+			positions.Add(i, pos);
 		}
 
-		var temp = p[index];
+		var topPos = positions[index];
 		for (int i = 0; i < number; i++)
 		{
-			Vector3 keyPos = new Vector3(imageWidth / 2, temp.y - i * (imageHeight + spacing), 0);
-			tp.Add(i, keyPos);
+			Vector3 keyPos = new Vector3(imageWidth / 2, topPos.y - i * (imageHeight + spacing), 0);
+			targetPositions.Add(i, keyPos);
 		}
 
-		return p;
+		return positions;
 	}
 
-	protected void InitSlot(int x, int y, Transform[] node, Sprite[] sprtes, GameObject[,] objs, Dictionary<int, Vector3> pos, SlotController[] slots)
+	protected void InitSlot(int x, int y, Transform[] node, Sprite[] sprites, GameObject[,] objs, Dictionary<int, Vector3> pos, SlotController[] slots)
 	{
-		this.sprArray = sprtes;
+		this.sprArray = sprites;
 
 		var types = GetNewRangeList();
 
@@ -103,18 +103,18 @@ public class SlotBase : BaseView
 			{
 				if (slotCellPrefab != null)
 				{
-					var temp = GameObject.Instantiate(slotCellPrefab);
-					temp.transform.SetParent(node[i], false);
-					objs[i, j] = temp;
+					var cell = GameObject.Instantiate(slotCellPrefab);
+					cell.transform.SetParent(node[i], false);
+					objs[i, j] = cell;
 
-					temp.GetComponent<Image>().sprite = sprtes[types[i, j]];
-					temp.GetComponent<Image>().SetNativeSize();
-					temp.GetComponent<RectTransform>().anchoredPosition3D = pos[j];
-					temp.AddComponent(typeof(SlotCell));
-					temp.GetComponent<SlotCell>().controller = slots[i];
-					slots[i].slotObjs[j] = temp;
-					temp.GetComponent<SlotCell>().index = (byte)j;
-					temp.GetComponent<SlotCell>().slotType = (byte)(types[i, j] + 1);
+					cell.GetComponent<Image>().sprite = sprites[types[i, j]];
+					cell.GetComponent<Image>().SetNativeSize();
+					cell.GetComponent<RectTransform>().anchoredPosition3D = pos[j];
+					cell.AddComponent(typeof(SlotCell));
+					cell.GetComponent<SlotCell>().controller = slots[i];
+					slots[i].slotObjs[j] = cell;
+					cell.GetComponent<SlotCell>().index = (byte)j;
+					cell.GetComponent<SlotCell>().slotType = (byte)(types[i, j] + 1);
 				}
 
 			}
@@ -139,8 +139,8 @@ public class SlotBase : BaseView
 		{
 			for (int j = 0; j < y; j++)
 			{
-				var temp = objs[i, j].GetComponent<SlotCell>().slotType;
-				if (temp == types[i])
+				var slotType = objs[i, j].GetComponent<SlotCell>().slotType;
+				if (slotType == types[i])
 				{
 					objs[i, j].GetComponent<SlotCell>().SetIsToggle(true);
 				}
@@ -158,8 +158,8 @@ public class SlotBase : BaseView
 		{
 			for (int j = 0; j < y; j++)
 			{
-				var temp = objs[i, j].GetComponent<SlotCell>().slotType;
-				if (temp == types[i, j])
+				var slotType = objs[i, j].GetComponent<SlotCell>().slotType;
+				if (slotType == types[i, j])
 				{
 					objs[i, j].GetComponent<SlotCell>().SetIsToggle(true);
 				}
@@ -229,7 +229,7 @@ public class SlotBase : BaseView
 
 	protected void MaterialManage(bool isNeed, Material material)
 	{
-		if (isNeed == true)
+		if (isNeed)
 		{
 			foreach (var item in objs)
 			{
@@ -267,62 +267,62 @@ public class SlotBase : BaseView
 
 	protected byte[,] GetNewList()
 	{
-		byte[,] temp = new byte[slotListNumber, slotTypeNumber];
-		List<int> arr = new List<int>();
+		byte[,] result = new byte[slotListNumber, slotTypeNumber];
+		List<int> column = new List<int>();
 		for (int i = rewardResult.GetLowerBound(0); i <= rewardResult.GetUpperBound(0); i++)
 		{
-			arr.Clear();
+			column.Clear();
 
 			for (int j = rewardResult.GetLowerBound(1); j <= rewardResult.GetUpperBound(1); j++)
 			{
-				arr.Add(rewardResult[i, j]);
-				temp[i, j] = rewardResult[i, j];
+				column.Add(rewardResult[i, j]);
+				result[i, j] = rewardResult[i, j];
 			}
 
 			for (int j = rewardResult.GetUpperBound(1) + 1; j < slotTypeNumber; j++)
 			{
-				int t = GetValue(arr, (slotTypeNumber + 1));
-				arr.Add(t);
-				temp[i, j] = (byte)t;
+				int value = GetValue(column, (slotTypeNumber + 1));
+				column.Add(value);
+				result[i, j] = (byte)value;
 			}
 		}
-		return temp;
+		return result;
 	}
 
 	private byte[,] GetNewRangeList()
 	{
-		byte[,] t = new byte[slotListNumber, slotTypeNumber];
+		byte[,] types = new byte[slotListNumber, slotTypeNumber];
 
-		for (int i = t.GetLowerBound(0); i <= t.GetUpperBound(0); i++)
+		for (int i = types.GetLowerBound(0); i <= types.GetUpperBound(0); i++)
 		{
-			List<byte> temp = new List<byte>();
-			for (byte h = 0; h < slotTypeNumber; h++)
+			List<byte> remaining = new List<byte>();
+			for (byte type = 0; type < slotTypeNumber; type++)
 			{
-				temp.Add(h);
+				remaining.Add(type);
 			}
 
-			for (int j = t.GetLowerBound(1); j <= t.GetUpperBound(1); j++)
+			for (int j = types.GetLowerBound(1); j <= types.GetUpperBound(1); j++)
 			{
-				var m = UnityEngine.Random.Range(0, temp.Count);
-				var n = temp[m];
+				var pick = UnityEngine.Random.Range(0, remaining.Count);
+				var picked = remaining[pick];
 
-				temp.RemoveAt(m);
-				t[i, j] = n;
+				remaining.RemoveAt(pick);
+				types[i, j] = picked;
 			}
 		}
 
-		return t;
+		return types;
 	}
 
 	private int GetValue(List<int> arr, int len)
 	{
-		int temp = UnityEngine.Random.Range(1, len);
-		if (arr.Contains(temp))
+		int value = UnityEngine.Random.Range(1, len);
+		if (arr.Contains(value))
 		{
-			temp = GetValue(arr, len);
+			value = GetValue(arr, len);
 		}
 
-		return temp;
+		return value;
 	}
 
 	protected void CalcutePos(GameObject[] objs, int index)
@@ -342,8 +342,8 @@ public class SlotBase : BaseView
 
 		for (int i = 0; i < objs.Length; i++)
 		{
-			int r = rewardResult[index, i];
-			objs[i].GetComponent<Image>().sprite = sprArray[r - 1];
+			int type = rewardResult[index, i];
+			objs[i].GetComponent<Image>().sprite = sprArray[type - 1];
 		}
 
 		MoveToTarget(objs);
@@ -360,11 +360,9 @@ public class SlotBase : BaseView
 
 		for (int i = objs.Length - 1; i >= 0; i--)
 		{
-			int k = i;
+			anchor.GetComponent<RectTransform>().anchoredPosition3D = targetPositions[i];
 
-			anchor.GetComponent<RectTransform>().anchoredPosition3D = tp[k];
-
-			iTween.MoveTo(objs[k], iTween.Hash("time", rotationTime, "position", anchor.transform.position,
+			iTween.MoveTo(objs[i], iTween.Hash("time", rotationTime, "position", anchor.transform.position,
 				"easetype", easetype, "oncomplete", "FinishAnimation", "oncompletetarget",
 				base.gameObject, "islocal", false));
 		}

@@ -31,8 +31,8 @@ public class SlotCell : BaseView
 				}
 				else
 				{
-					var temp = transform.localPosition.y + controller.speed;
-					if (temp >= posY)
+					var nextY = transform.localPosition.y + controller.speed;
+					if (nextY >= posY)
 					{
 						GetComponent<RectTransform>().anchoredPosition3D = new Vector3(GetComponent<RectTransform>().anchoredPosition3D.x, 0);
 

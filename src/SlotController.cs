@@ -55,15 +55,15 @@ public class SlotScrollModel
 	public float[] decelerateTimes;
 	public float scrollSpeed;
 	public float extraTime;
-	public Material ma;
+	public Material material;
 
-	public SlotScrollModel(float[] accelerateTimes, float[] durationTimes, float[] decelerateTimes, float speed, float extraTime, Material ma)
+	public SlotScrollModel(float[] accelerateTimes, float[] durationTimes, float[] decelerateTimes, float speed, float extraTime, Material material)
 	{
 		this.scrollSpeed = speed;
 		this.accelerateTimes = accelerateTimes;
 		this.decelerateTimes = decelerateTimes;
 		this.durationTimes = durationTimes;
 		this.extraTime = extraTime;
-		this.ma = ma;
+		this.material = material;
 	}
 }

@@ -82,15 +82,15 @@ public class SlotDebug : SlotBase
 		}
 	}
 
-	private void SetSlotData(GameObject go, int slot, bool active)
+	private void SetSlotData(GameObject go, int count, bool active)
 	{
-		var t = go.transform;
-		var childCount = t.childCount;
-		var num = Mathf.Min(childCount, slot);
+		var parent = go.transform;
+		var childCount = parent.childCount;
+		var num = Mathf.Min(childCount, count);
 
 		for (int i = 0; i < num; i++)
 		{
-			t.GetChild(i).gameObject.SetActive(active);
+			parent.GetChild(i).gameObject.SetActive(active);
 		}
 	}
 

@@ -59,7 +59,7 @@ public class SlotMachineRankingRules : MonoBehaviour
                 }
                 else
                 {
-                    AwardTypeTxt[i].text = NumberFormatter.ValueToStringAddCommaMoney((ulong)(200.0f * System.Math.Pow(10.0f, (double)(i - 1))), true);
+                    AwardTypeTxt[i].text = NumberFormatter.ValueToStringAddCommaMoney((ulong)(200.0f * System.Math.Pow(10.0f, i - 1)), true);
                 }
             }
         }
@@ -192,8 +192,7 @@ public class SlotMachineRankingRules : MonoBehaviour
                         int count = 10;
                         for (int i = 0; i < count; i++)
                         {
-                            GameObject item;
-                            item = Instantiate(prefabObject) as GameObject;
+                            GameObject item = Instantiate(prefabObject) as GameObject;
                             item.transform.SetParent(RuleNode.transform, false);
                             item.GetComponent<RectTransform>().anchoredPosition3D = new Vector3(0, -60 * i, 0);
                             SlotRuleCells.Add(item);

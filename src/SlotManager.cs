@@ -63,15 +63,15 @@ public class SlotManager : Singleton<SlotManager>
 
 							if (requester != null)
 							{
-								var temp = requester.GetObject(slotAssetName);
-								if (temp != null)
+								var prefabObject = requester.GetObject(slotAssetName);
+								if (prefabObject != null)
 								{
-									var o = GameObject.Instantiate(temp) as GameObject;
-									slotMachine = o;
+									var view = GameObject.Instantiate(prefabObject) as GameObject;
+									slotMachine = view;
 									var node = GameObject.Find("Canvas/SlotLayer");
 									if (node != null)
 									{
-										o.transform.SetParent(node.transform, false);
+										view.transform.SetParent(node.transform, false);
 									}
 								}
 							}
@@ -138,43 +138,43 @@ public class SlotManager : Singleton<SlotManager>
 			if (Singleton<Player>.Instance.GameChips >= GetSlotLevelValue(slotLevel) && Singleton<Player>.Instance.GameChips >= GetSlotLevelChips())
 			{
 				int gameChips = (int)Mathf.Max(GetSlotLevelValue(slotLevel), GetSlotLevelChips());
-				SetDefaultSlotLevel((int)gameChips);
+				SetDefaultSlotLevel(gameChips);
 			}
 			else if (Singleton<Player>.Instance.GameChips >= Mathf.Min(GetSlotLevelValue(slotLevel), GetSlotLevelChips())
 				&& Singleton<Player>.Instance.GameChips < Mathf.Max(GetSlotLevelValue(slotLevel), GetSlotLevelChips()))
 			{
 				int gameChips = (int)Mathf.Min(GetSlotLevelValue(slotLevel), GetSlotLevelChips());
-				SetDefaultSlotLevel((int)gameChips);
+				SetDefaultSlotLevel(gameChips);
 			}
 		}
 	}
 
 	public uint GetSlotLevelChips()
 	{
-		uint slotLevel = 200;
+		uint chips = 200;
 		var smallBlind = Singleton<RoomDataCenter>.Instance.blind.smallBlind;
 		if (smallBlind < 200)
 		{
-			slotLevel = GetSlotLevelValue(SlotLevel.Slot_Two_hundred);
+			chips = GetSlotLevelValue(SlotLevel.Slot_Two_hundred);
 		}
 		else if (smallBlind >= 200 && smallBlind < 2000)
 		{
-			slotLevel = GetSlotLevelValue(SlotLevel.Slot_Two_thousand);
+			chips = GetSlotLevelValue(SlotLevel.Slot_Two_thousand);
 		}
 		else if (smallBlind >= 2000 && smallBlind < 20000)
 		{
-			slotLevel = GetSlotLevelValue(SlotLevel.Slot_Twenty_thousand);
+			chips = GetSlotLevelValue(SlotLevel.Slot_Twenty_thousand);
 		}
 		else if (smallBlind >= 20000 && smallBlind < 200000)
 		{
-			slotLevel = GetSlotLevelValue(SlotLevel.Slot_TwoHundred_thousand);
+			chips = GetSlotLevelValue(SlotLevel.Slot_TwoHundred_thousand);
 		}
 		else if (smallBlind >= 200000)
 		{
-			slotLevel = GetSlotLevelValue(SlotLevel.Slot_Two_million);
+			chips = GetSlotLevelValue(SlotLevel.Slot_Two_million);
 		}
 
-		return slotLevel;
+		return chips;
 	}
 
 	public void SetDefaultSlotLevel(int chips)

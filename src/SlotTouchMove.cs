@@ -99,15 +99,15 @@ public class SlotTouchMove : TouchMoveBase {
                 yMoveDistance = Input.touches[0].position.y - startFingerPos.y;
                 startFingerPos = Input.touches[0].position;
                
-                float yy = obj.GetComponent<RectTransform>().anchoredPosition3D.y + yMoveDistance;
+                float newY = obj.GetComponent<RectTransform>().anchoredPosition3D.y + yMoveDistance;
 
 
-                if (yy >= maxValue)
+                if (newY >= maxValue)
                 {
                     obj.GetComponent<RectTransform>().anchoredPosition3D = new Vector3(obj.GetComponent<RectTransform>().anchoredPosition3D.x,
                         maxValue, 0);
                 }
-                else if (yy <= minValue)
+                else if (newY <= minValue)
                 {
                     obj.GetComponent<RectTransform>().anchoredPosition3D = new Vector3(obj.GetComponent<RectTransform>().anchoredPosition3D.x,
                         minValue, 0);

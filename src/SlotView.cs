@@ -100,7 +100,7 @@ public class SlotView : SlotBase
 
     
     //拉动条
-    SlotTouchMove tm;
+    SlotTouchMove touchMove;
 
    
     public List<GameObject> slotLevelList;
@@ -116,15 +116,15 @@ public class SlotView : SlotBase
     //初始化
     protected override void Init()
     {
-        RefreshActivityDecorateion(Singleton<ChristmasRechargeManager>.Instance.isRecharged == 1 ? true : false);
+        RefreshActivityDecorateion(Singleton<ChristmasRechargeManager>.Instance.isRecharged == 1);
         Singleton<SlotManager>.Instance.SlotLevelInit();
         Singleton<SlotManager>.Instance.currentRoomId = (int)Singleton<RoomDataCenter>.Instance.roomId.Value;
         Singleton<SlotManager>.Instance.startPos = transform.position;
-        tm = barBtn.GetComponent<SlotTouchMove>();
-        tm.FinishHandle = Roker;
-        tm.StartHandle = StartPoker;
-        tm.isRokerEnable = true;
-        tm.isAutoTen = false; 
+        touchMove = barBtn.GetComponent<SlotTouchMove>();
+        touchMove.FinishHandle = Roker;
+        touchMove.StartHandle = StartPoker;
+        touchMove.isRokerEnable = true;
+        touchMove.isAutoTen = false; 
         FinishSlotHandle = FinishSlot;
         slotTypeNumber = 7;
         slotListNumber = 3;
@@ -193,7 +193,7 @@ public class SlotView : SlotBase
    
     void Roker()
     {   
-        if (tm.isAutoTen&& state == SlotMachineState.SlotRequire)
+        if (touchMove.isAutoTen&& state == SlotMachineState.SlotRequire)
         {
             if (current_autoTimes > 0)
             {
@@ -214,7 +214,7 @@ public class SlotView : SlotBase
                         {
                             if (state == SlotMachineState.SlotDefault)
                             {
-                                tm.isRokerEnable = false;
+                                touchMove.isRokerEnable = false;
                                 state = SlotMachineState.SlotRequire;
                                 Singleton<SlotManager>.Instance.SendPlaySlot();
                             }
@@ -257,7 +257,7 @@ public class SlotView : SlotBase
     protected void SlotMove(SlotScrollModel scrollData, SlotController[] slots, ref bool isRun, StopSlotCallBack callback)
     {
       
-        int oneSlotIsStop = 0;
+        int stoppedSlots = 0;
 
         showAwardTime += Time.deltaTime;
         
@@ -305,8 +305,8 @@ public class SlotView : SlotBase
     
             else
             {
-                oneSlotIsStop++;
-                if (oneSlotIsStop == slots.Length && state == SlotMachineState.SlotRun)
+                stoppedSlots++;
+                if (stoppedSlots == slots.Length && state == SlotMachineState.SlotRun)
                 {
                     state = SlotMachineState.SlotEnd;
                     
@@ -341,7 +341,7 @@ public class SlotView : SlotBase
         {
             getAwardView.SetActive(true);
             rewardText.text = NumberFormatter.ValueToStringAddCommaMoney(slotMoney);
-            if (tm.isAutoTen && current_autoTimes > 0)
+            if (touchMove.isAutoTen && current_autoTimes > 0)
             {
                 Invoke("HideReward", 3f);
             }
@@ -368,8 +368,8 @@ public class SlotView : SlotBase
             else
             {
                 state = SlotMachineState.SlotDefault;
-                tm.isRokerEnable = true;
-                tm.isAutoTen = false;
+                touchMove.isRokerEnable = true;
+                touchMove.isAutoTen = false;
                 audoTenBtn.GetComponentInChildren<Text>().text = LocalizeString.LocalizeStringKey("slot_start"); 
                 current_autoTimes = 0;
                 NormalTipMessage.ShowNormalTipMessage(LocalizeString.LocalizeStringKey("slot_toast_noenough_money"));
@@ -379,8 +379,8 @@ public class SlotView : SlotBase
         else
         {
             state = SlotMachineState.SlotDefault;  
-            tm.isRokerEnable = true;
-            tm.isAutoTen = false;
+            touchMove.isRokerEnable = true;
+            touchMove.isAutoTen = false;
             audoTenBtn.GetComponentInChildren<Text>().text = LocalizeString.LocalizeStringKey("slot_start"); 
         }
 
@@ -395,12 +395,12 @@ public class SlotView : SlotBase
         if (current_autoTimes == 0)
         {
             state = SlotMachineState.SlotDefault;
-            tm.isRokerEnable = true;
-            tm.isAutoTen = false;
+            touchMove.isRokerEnable = true;
+            touchMove.isAutoTen = false;
             yield break;
         }
         state = SlotMachineState.SlotRequire;
-        tm.AutoRoker();
+        touchMove.AutoRoker();
 
     }
 
@@ -409,8 +409,8 @@ public class SlotView : SlotBase
         int length = slots.Length;
         for (int i = 0; i < length; i++)
         {
-            int length1 = slots[i].slotObjs.Length;
-            for (int y = 0; y < length1; y++)
+            int cellCount = slots[i].slotObjs.Length;
+            for (int y = 0; y < cellCount; y++)
             {
 
                 slots[i].slotObjs[y].GetComponent<RectTransform>().anchoredPosition3D = coordinates[y];
@@ -459,14 +459,14 @@ public class SlotView : SlotBase
         for (int i = 0; i < listLength; i++)
         {
             int length = slots[i].slotObjs.Length;
-            int ram = UnityEngine.Random.Range(0, orders.Count);
-            if (orders.Count > ram)
+            int orderIndex = UnityEngine.Random.Range(0, orders.Count);
+            if (orders.Count > orderIndex)
             {
                 for (int j = 0; j < length; j++)
                 {
-                    int not = orders[ram][j];
-                    slots[i].slotObjs[j].GetComponent<Image>().sprite = sprites[not];
-                    slots[i].slotObjs[j].GetComponent<SlotCell>().slotType = (byte)(not + 1);
+                    int spriteIndex = orders[orderIndex][j];
+                    slots[i].slotObjs[j].GetComponent<Image>().sprite = sprites[spriteIndex];
+                    slots[i].slotObjs[j].GetComponent<SlotCell>().slotType = (byte)(spriteIndex + 1);
                 }
             }
             else
@@ -474,7 +474,7 @@ public class SlotView : SlotBase
                 Debug.LogError("error!");
             }
    
-            orders.RemoveAt(ram);
+            orders.RemoveAt(orderIndex);
         }
     }
 
@@ -616,9 +616,9 @@ public class SlotView : SlotBase
                             state = SlotMachineState.SlotRequire;
                             current_autoTimes = autoTimes;
                             audoTenBtn.GetComponentInChildren<Text>().text = LocalizeString.LocalizeStringKey("dialog_cancel");
-                            tm.isAutoTen = true;
-                            tm.isRokerEnable = false;
-                            tm.AutoRoker();
+                            touchMove.isAutoTen = true;
+                            touchMove.isRokerEnable = false;
+                            touchMove.AutoRoker();
                         }
                         else
                         {
@@ -678,18 +678,18 @@ public class SlotView : SlotBase
     void ShowRules()
     {
         
-        uint seed = Singleton<SlotManager>.Instance.GetSlotLevelValue(Singleton<SlotManager>.Instance.slotLevel);
+        uint bet = Singleton<SlotManager>.Instance.GetSlotLevelValue(Singleton<SlotManager>.Instance.slotLevel);
         string[] txt = new string[]
             {
                 LocalizeString.LocalizeStringKey("slot_pot_title") + " " + NumberFormatter.ValueToStringWithPercent(0.6f),
                 LocalizeString.LocalizeStringKey("slot_pot_title") + " " + NumberFormatter.ValueToStringWithPercent(0.4f),
                 LocalizeString.LocalizeStringKey("slot_pot_title") + " " + NumberFormatter.ValueToStringWithPercent(0.3f),
-                NumberFormatter.ValueToStringAddCommaMoney(seed*100u),
-                NumberFormatter.ValueToStringAddCommaMoney(seed*50u),
-                NumberFormatter.ValueToStringAddCommaMoney(seed*30u),
-                NumberFormatter.ValueToStringAddCommaMoney(seed*10u),
-                NumberFormatter.ValueToStringAddCommaMoney(seed*2u),
-                NumberFormatter.ValueToStringAddCommaMoney(Convert.ToUInt64((float)seed*0.5f))
+                NumberFormatter.ValueToStringAddCommaMoney(bet*100u),
+                NumberFormatter.ValueToStringAddCommaMoney(bet*50u),
+                NumberFormatter.ValueToStringAddCommaMoney(bet*30u),
+                NumberFormatter.ValueToStringAddCommaMoney(bet*10u),
+                NumberFormatter.ValueToStringAddCommaMoney(bet*2u),
+                NumberFormatter.ValueToStringAddCommaMoney(Convert.ToUInt64(bet*0.5f))
             };
         if (ruleNode.GetComponentsInChildren<Transform>().Length < 3)
         {
@@ -814,11 +814,11 @@ public class SlotView : SlotBase
 
     void FreshSynSlotPotInfo(SynSlotPotInfo info)
     {
-        int posistion = (int)Singleton<SlotManager>.Instance.slotLevel - 1;
-        if (info != null && posistion < info.pots.Count)
+        int levelIndex = (int)Singleton<SlotManager>.Instance.slotLevel - 1;
+        if (info != null && levelIndex < info.pots.Count)
         {
-            UInt32 potInfo = info.pots[posistion];
-            PotValueText.text = NumberFormatter.ValueToStringAddCommaMoney(potInfo);
+            UInt32 potValue = info.pots[levelIndex];
+            PotValueText.text = NumberFormatter.ValueToStringAddCommaMoney(potValue);
         }
 
 

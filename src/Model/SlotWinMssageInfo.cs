@@ -40,7 +40,7 @@ namespace Model
             SlotWinMssageInfo data = new SlotWinMssageInfo();
 
             data.header = SocketDecode.DecodeHeader(buffer);
-            int tail = buffer.readIndex;
+            int index = buffer.readIndex;
 
             data.comoType = buffer.ReadByte();
             for (int i = 0; i < 3; i++)
@@ -61,7 +61,7 @@ namespace Model
             data.utype = buffer.ReadByte();
             data.uid = buffer.ReadUint();
 
-            buffer.readIndex = tail + data.header.bodyLen;
+            buffer.readIndex = index + data.header.bodyLen;
             return data;
         }
     }
