@@ -122,10 +122,10 @@ public class BigRankView : BaseView{
         {
             if(requester != null)
             {
-                UnityEngine.Object inst = requester.GetObject("BigSlotRankCell");
-                if (inst != null)
+                UnityEngine.Object prefabObject = requester.GetObject("BigSlotRankCell");
+                if (prefabObject != null)
                 {
-                    objPrefab = inst as GameObject;
+                    objPrefab = prefabObject as GameObject;
 
                     Singleton<BigSlotManage>.Instance.GetRankingHandle = new BigSlotManage.GetRanking(FreshData);
                     Singleton<BigSlotManage>.Instance.GetRankData();
@@ -165,11 +165,11 @@ public class BigRankView : BaseView{
     public void ChangeBtnClick()
     {
         //open new view
-        PopupInfo pi = new PopupInfo();
-        pi.isQueue = false;
-        pi.type = PopupType.BigSlotRankingToSlotView;
-        pi.ResetApplyScenes_OnlyInBigSlot();
-        Singleton<PopupsManager>.Instance.Add(pi);
+        PopupInfo info = new PopupInfo();
+        info.isQueue = false;
+        info.type = PopupType.BigSlotRankingToSlotView;
+        info.ResetApplyScenes_OnlyInBigSlot();
+        Singleton<PopupsManager>.Instance.Add(info);
         //close this
         Singleton<PopupsManager>.Instance.Remove(this.gameObject);
     }

@@ -69,8 +69,8 @@ public class BigRuleView : BaseView{
 
         if(page02Txt[3].GetComponent<Text>().preferredHeight > 260)
         {
-            Transform t = gameObject.transform.FindChild("Rule02/RulesDescScrollView");
-            t.GetComponent<ScrollRect>().movementType = ScrollRect.MovementType.Elastic;
+            Transform scrollView = gameObject.transform.FindChild("Rule02/RulesDescScrollView");
+            scrollView.GetComponent<ScrollRect>().movementType = ScrollRect.MovementType.Elastic;
 
             RectTransform rectTransform = gameObject.transform.FindChild("Rule02/RulesDescScrollView/Viewport/Content").GetComponent<RectTransform>();
             rectTransform.sizeDelta = new Vector2(0,page02Txt[3].GetComponent<Text>().preferredHeight);
@@ -78,16 +78,16 @@ public class BigRuleView : BaseView{
         
         if (page01Txt[3].GetComponent<Text>().preferredHeight > 270)
         {
-            Transform t = gameObject.transform.FindChild("Rule01/Wild/WildDescScrollView");
-            t.GetComponent<ScrollRect>().movementType = ScrollRect.MovementType.Elastic;
+            Transform scrollView = gameObject.transform.FindChild("Rule01/Wild/WildDescScrollView");
+            scrollView.GetComponent<ScrollRect>().movementType = ScrollRect.MovementType.Elastic;
 
             RectTransform rectTransform = gameObject.transform.FindChild("Rule01/Wild/WildDescScrollView/Viewport/Content").GetComponent<RectTransform>();
             rectTransform.sizeDelta = new Vector2(0, page01Txt[3].GetComponent<Text>().preferredHeight);
         }
         if (page01Txt[1].GetComponent<Text>().preferredHeight > 270)
         {
-            Transform t = gameObject.transform.FindChild("Rule01/FreeSpins/FreeSpinsDescScrollView");
-            t.GetComponent<ScrollRect>().movementType = ScrollRect.MovementType.Elastic;
+            Transform scrollView = gameObject.transform.FindChild("Rule01/FreeSpins/FreeSpinsDescScrollView");
+            scrollView.GetComponent<ScrollRect>().movementType = ScrollRect.MovementType.Elastic;
 
             RectTransform rectTransform = gameObject.transform.FindChild("Rule01/FreeSpins/FreeSpinsDescScrollView/Viewport/Content").GetComponent<RectTransform>();
             rectTransform.sizeDelta = new Vector2(0, page01Txt[1].GetComponent<Text>().preferredHeight);

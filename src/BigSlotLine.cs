@@ -14,16 +14,14 @@ public class BigSlotLine : BaseView {
         maskList = new List<Mask>();
         specalMask =  new Dictionary<string, GameObject>();
         frameObjs = new GameObject[5];
-        int num = gameObject.GetComponentsInChildren<Mask>().Length;
-        Mask[] mask = new Mask[num];
-        mask = gameObject.GetComponentsInChildren<Mask>();
-        for (int i = 0; i < num; i++) {
-            if (mask[i].name.Contains("Specal")) {
-                string key = mask[i].name.Substring(mask[i].name.Length - 1);
-                specalMask.Add(key,mask[i].gameObject);
+        Mask[] masks = gameObject.GetComponentsInChildren<Mask>();
+        for (int i = 0; i < masks.Length; i++) {
+            if (masks[i].name.Contains("Specal")) {
+                string key = masks[i].name.Substring(masks[i].name.Length - 1);
+                specalMask.Add(key,masks[i].gameObject);
               
             } else {
-                maskList.Add(mask[i]);
+                maskList.Add(masks[i]);
             }
           
         }
@@ -87,17 +85,17 @@ public class BigSlotLine : BaseView {
 
     public void SetColor() {
         for (int i = 0; i < maskList.Count; i++) {
-            Transform tm = maskList[i].transform.FindChild("LineType0" + (index + 1));
-            if (tm != null) {
-                tm.GetComponent<Image>().color = Singleton<BigSlotManage>.Instance.colors[index].color;
+            Transform lineType = maskList[i].transform.FindChild("LineType0" + (index + 1));
+            if (lineType != null) {
+                lineType.GetComponent<Image>().color = Singleton<BigSlotManage>.Instance.colors[index].color;
                 maskList[i].gameObject.SetActive(false);
             }
         }
         if (specalMask.Count > 0) {
             foreach (string key in specalMask.Keys) {
-                Transform tm = specalMask[key].transform.FindChild("LineType0" + (index + 1));
-                if (tm != null) {
-                    tm.GetComponent<Image>().color = Singleton<BigSlotManage>.Instance.colors[index].color;
+                Transform lineType = specalMask[key].transform.FindChild("LineType0" + (index + 1));
+                if (lineType != null) {
+                    lineType.GetComponent<Image>().color = Singleton<BigSlotManage>.Instance.colors[index].color;
                     specalMask[key].SetActive(false);
                 }
             }

@@ -219,9 +219,7 @@ public class BigSlotManage : Singleton<BigSlotManage> {
     }
 
     public uint GetBetTypeValue() {
-        uint value = 0;
-        value = GetBetTypeValue(betType);
-        return value;
+        return GetBetTypeValue(betType);
     }
 
     public uint GetBetTypeValue(BigSlotBetType type) {
@@ -231,7 +229,7 @@ public class BigSlotManage : Singleton<BigSlotManage> {
                 value = 2;
                 break;
             case BigSlotBetType.BigSlot_Twenty:
-                value = BigSlotManage.MegaWin;
+                value = 20;
                 break;
             case BigSlotBetType.BigSlot_Two_hundred:
                 value = 200;

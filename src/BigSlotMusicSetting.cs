@@ -34,18 +34,18 @@ public class BigSlotMusicSetting : MonoBehaviour {
     }
 
     public void ClickToggle(BaseEventData eventData) {
-        GameObject tmp = eventData.selectedObject;
-        if (tmp == null) return;
-        switch (tmp.name) {
+        GameObject toggleObject = eventData.selectedObject;
+        if (toggleObject == null) return;
+        switch (toggleObject.name) {
             case "BgMusic":
-                GameCache.ModifySetting<bool>(GameSettingType.BigSlotBgMusic, tmp.GetComponent<Toggle>().isOn);
+                GameCache.ModifySetting<bool>(GameSettingType.BigSlotBgMusic, toggleObject.GetComponent<Toggle>().isOn);
                 if (Singleton<BigSlotManage>.Instance.bgMusicDelegate != null) {
                     Singleton<BigSlotManage>.Instance.bgMusicDelegate();
                 }
                 break;
             case "SFXMusic":
-                GameCache.ModifySetting<bool>(GameSettingType.BigSlotSFXMusic, !tmp.GetComponent<Toggle>().isOn);
-                if (tmp.GetComponent<Toggle>().isOn == false && Singleton<BigSlotManage>.Instance.sfxMusicDelegate != null) {
+                GameCache.ModifySetting<bool>(GameSettingType.BigSlotSFXMusic, !toggleObject.GetComponent<Toggle>().isOn);
+                if (toggleObject.GetComponent<Toggle>().isOn == false && Singleton<BigSlotManage>.Instance.sfxMusicDelegate != null) {
                     Singleton<BigSlotManage>.Instance.sfxMusicDelegate();
                 }
                 break;

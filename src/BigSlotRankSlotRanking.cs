@@ -39,9 +39,6 @@ public class BigSlotRankSlotRanking : MonoBehaviour
         Singleton<AMFDataCache>.Instance.AMFDataCacheParsedComplatedDelegate += AMFDataComplatedDelegate;
     }
 
-    private static Dictionary<string, int> rb = null;
-    private static Dictionary<string, int> rc = null;
-
     public void AMFDataComplatedDelegate(string className, string methodName)
     {
         switch (className)
@@ -122,8 +119,8 @@ public class BigSlotRankSlotRanking : MonoBehaviour
             }
             if (MyIcon != null)
             {
-                PlayerIcon pi = MyIcon.GetComponent<PlayerIcon>();
-                pi.RefreshPlayerIcon(Singleton<Player>.Instance.playerInfo.sex, Singleton<Player>.Instance.playerInfo.userId, Singleton<Player>.Instance.playerInfo.userType, Singleton<Player>.Instance.FacebookId);
+                PlayerIcon icon = MyIcon.GetComponent<PlayerIcon>();
+                icon.RefreshPlayerIcon(Singleton<Player>.Instance.playerInfo.sex, Singleton<Player>.Instance.playerInfo.userId, Singleton<Player>.Instance.playerInfo.userType, Singleton<Player>.Instance.FacebookId);
             }
         }
     }
@@ -143,10 +140,10 @@ public class BigSlotRankSlotRanking : MonoBehaviour
             }
             if (MyIcon != null)
             {
-                PlayerIcon pi = MyIcon.GetComponent<PlayerIcon>();
-                if (pi != null)
+                PlayerIcon icon = MyIcon.GetComponent<PlayerIcon>();
+                if (icon != null)
                 {
-                    pi.RefreshPlayerIcon(Singleton<Player>.Instance.playerInfo.sex, Singleton<Player>.Instance.playerInfo.userId, Singleton<Player>.Instance.playerInfo.userType, Singleton<Player>.Instance.FacebookId);
+                    icon.RefreshPlayerIcon(Singleton<Player>.Instance.playerInfo.sex, Singleton<Player>.Instance.playerInfo.userId, Singleton<Player>.Instance.playerInfo.userType, Singleton<Player>.Instance.FacebookId);
                 }
             }
         }

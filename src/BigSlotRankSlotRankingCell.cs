@@ -53,16 +53,16 @@ public class BigSlotRankSlotRankingCell : ReusingScrollViewCell
                 rankImg.gameObject.SetActive(false);
             }
         }
-        LoadPhoto lp = playerIcon.GetComponent<LoadPhoto>();
+        LoadPhoto photo = playerIcon.GetComponent<LoadPhoto>();
         if (!string.IsNullOrEmpty(item.utype) && !string.IsNullOrEmpty(item.uid))
         {
             if (uint.Parse(item.uid) == Singleton<Player>.Instance.UserId)
             {
-                lp.RefreshPlayerPhoto(byte.Parse(item.utype), uint.Parse(item.uid), item.username, Singleton<Player>.Instance.playerInfo.sex);
+                photo.RefreshPlayerPhoto(byte.Parse(item.utype), uint.Parse(item.uid), item.username, Singleton<Player>.Instance.playerInfo.sex);
             }
             else
             {
-                lp.GetIconFromWWW(byte.Parse(item.utype), uint.Parse(item.uid), item.username);
+                photo.GetIconFromWWW(byte.Parse(item.utype), uint.Parse(item.uid), item.username);
             }
         }
     }

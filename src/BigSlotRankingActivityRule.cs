@@ -89,11 +89,11 @@ public class BigSlotRankingActivityRule : MonoBehaviour
                   }
                   if (requester != null)
                   {
-                      Object obj = requester.GetObject("BigSlotRankingPointTable");
-                      if (obj != null)
+                      Object prefabObject = requester.GetObject("BigSlotRankingPointTable");
+                      if (prefabObject != null)
                       {
-                          GameObject member = Instantiate(obj) as GameObject;
-                          Singleton<PopupsManager>.Instance.Add(member, info);
+                          GameObject view = Instantiate(prefabObject) as GameObject;
+                          Singleton<PopupsManager>.Instance.Add(view, info);
                       }
                   }
               });
@@ -125,14 +125,13 @@ public class BigSlotRankingActivityRule : MonoBehaviour
 
         for (int i = 0; i < length; i++)
         {
-            GameObject val = Instantiate(ItemObj) as GameObject;
-            val.transform.localScale = PointContentObj.transform.localScale;
-            val.transform.SetParent(PointContentObj.transform, false);
-            ItemList.Add(val);
+            GameObject item = Instantiate(ItemObj) as GameObject;
+            item.transform.localScale = PointContentObj.transform.localScale;
+            item.transform.SetParent(PointContentObj.transform, false);
+            ItemList.Add(item);
 
-            BigSlotRankActivityPointsCell cell = val.GetComponent<BigSlotRankActivityPointsCell>();
-            BigSlotRankItemModel.PointsModel p = pointsList[i];
-            cell.RefreshItem(p);
+            BigSlotRankActivityPointsCell cell = item.GetComponent<BigSlotRankActivityPointsCell>();
+            cell.RefreshItem(pointsList[i]);
         }
 
         StartCoroutine(RuleViewsHeiht());
@@ -152,7 +151,6 @@ public class BigSlotRankingActivityRule : MonoBehaviour
         while (ItemList.Count > 0)
         {
             GameObject cell = ItemList[0];
-            ChristmasActivityAwardCell itemCell = cell.GetComponent<ChristmasActivityAwardCell>();
             Destroy(cell);
             ItemList.Remove(cell);
         }

@@ -18,10 +18,10 @@ public class BigSlotRankingScrollView : ReusingScrollView
             {
                 if (requester != null)
                 {
-                    UnityEngine.Object pbCell = requester.GetObject("BigSlotRankingListItem");
+                    UnityEngine.Object prefabObject = requester.GetObject("BigSlotRankingListItem");
                     if (callback != null)
                     {
-                        callback(pbCell);
+                        callback(prefabObject);
                     }
                 }
             }

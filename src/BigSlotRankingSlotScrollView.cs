@@ -16,10 +16,10 @@ public class BigSlotRankingSlotScrollView : ReusingScrollView
             {
                 if (requester != null)
                 {
-                    UnityEngine.Object pbCell = requester.GetObject("BigSlotRankingToSlotViewCell");
+                    UnityEngine.Object prefabObject = requester.GetObject("BigSlotRankingToSlotViewCell");
                     if (callback != null)
                     {
-                        callback(pbCell);
+                        callback(prefabObject);
                     }
                 }
             }

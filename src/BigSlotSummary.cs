@@ -51,15 +51,15 @@ public class BigSlotSummary : BaseView {
 
     protected override void UpDate() {
         //矯正位置
-        float leftXImage = awardRectTransform.rect.width;
+        float awardWidth = awardRectTransform.rect.width;
         if (leftImage.anchoredPosition.x >= -171 && leftImage != null) {
-            leftImage.anchoredPosition = new Vector2(-(leftXImage / 2 + 31), leftImage.anchoredPosition.y);
+            leftImage.anchoredPosition = new Vector2(-(awardWidth / 2 + 31), leftImage.anchoredPosition.y);
             if (leftImage.anchoredPosition.x >= -171) {
                 leftImage.anchoredPosition = new Vector2(-172, leftImage.anchoredPosition.y);
             }
         }
         if (rightImage.anchoredPosition.x <= 171 && rightImage != null) {
-            rightImage.anchoredPosition = new Vector2(leftXImage / 2 + 31, rightImage.anchoredPosition.y);
+            rightImage.anchoredPosition = new Vector2(awardWidth / 2 + 31, rightImage.anchoredPosition.y);
             if (rightImage.anchoredPosition.x <= 171) {
                 rightImage.anchoredPosition = new Vector2(172, rightImage.anchoredPosition.y);
             }
@@ -93,18 +93,18 @@ public class BigSlotSummary : BaseView {
                 congratulationText.ThaiTextFont();
                 moneyText.ThaiTextFont();
                 moneyTypeTxt.ThaiTextFont();
-                string tr = LocalizeString.LocalizeStringKey("hall_slot_machine_win_chip01");
-                int flag = tr.IndexOf(" ");
-                congratulationText.text = tr.Substring(0, flag);
-                string currentTr = tr.Substring(flag + 1);
-                int flag1 = currentTr.IndexOf("{0}");
-                if (flag1 != 0) {
-                    moneyText.text = currentTr.Substring(0, flag1);
+                string winText = LocalizeString.LocalizeStringKey("hall_slot_machine_win_chip01");
+                int spaceIndex = winText.IndexOf(" ");
+                congratulationText.text = winText.Substring(0, spaceIndex);
+                string rest = winText.Substring(spaceIndex + 1);
+                int valueIndex = rest.IndexOf("{0}");
+                if (valueIndex != 0) {
+                    moneyText.text = rest.Substring(0, valueIndex);
                 }
                 aWardTxt.text = NumberFormatter.ValueToStringAddCommaMoney(value, true);
                 //消除雙語導致的最後的空格
-                if (currentTr.Length > flag1 + 3) {
-                    moneyTypeTxt.text = currentTr.Substring(flag1 + 3);
+                if (rest.Length > valueIndex + 3) {
+                    moneyTypeTxt.text = rest.Substring(valueIndex + 3);
                 }
             } catch {
                 Log.PrintLog("翻译文本错误");

@@ -58,13 +58,13 @@ public sealed class BigSlotTouchMove : TouchMoveBase {
                 //容错调整   有些手机会出现得不到downposition
                 if (yMoveDistance > 100) return;
                 startFingerPos = Input.touches[0].position;
-                float m_y = obj.GetComponent<RectTransform>().anchoredPosition3D.y + yMoveDistance;
+                float newY = obj.GetComponent<RectTransform>().anchoredPosition3D.y + yMoveDistance;
 
-                if (m_y >= maxValue) {
+                if (newY >= maxValue) {
                     obj.GetComponent<RectTransform>().anchoredPosition3D = new Vector3(xPos, maxValue, 0);
-                } else if (m_y < maxValue && m_y > minValue) {
+                } else if (newY < maxValue && newY > minValue) {
                     obj.GetComponent<RectTransform>().anchoredPosition3D += new Vector3(0, yMoveDistance, 0);
-                } else if (m_y <= minValue) {
+                } else if (newY <= minValue) {
                     obj.GetComponent<RectTransform>().anchoredPosition3D = new Vector3(xPos, minValue, 0);
                 }
             }
@@ -105,13 +105,13 @@ public sealed class BigSlotTouchMove : TouchMoveBase {
             bars[1].enabled = true;
             bars[3].fillAmount = 0;
             bars[3].enabled = false;
-            float filaAmount = (gameObject.GetComponent<RectTransform>().anchoredPosition3D.y - middleValue) / barsLength[0];
-            bars[1].fillAmount = filaAmount;
+            float fillAmount = (gameObject.GetComponent<RectTransform>().anchoredPosition3D.y - middleValue) / barsLength[0];
+            bars[1].fillAmount = fillAmount;
         } else if (sliderValue < middleValue && sliderValue >= minValue) {
             bars[1].enabled = false;
             bars[3].enabled = true;
-            float filaAmount = 1.0f - (gameObject.GetComponent<RectTransform>().anchoredPosition3D.y - minValue) / barsLength[1];
-            bars[3].fillAmount = filaAmount;
+            float fillAmount = 1.0f - (gameObject.GetComponent<RectTransform>().anchoredPosition3D.y - minValue) / barsLength[1];
+            bars[3].fillAmount = fillAmount;
         }
 
     }
