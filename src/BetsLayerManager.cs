@@ -87,9 +87,9 @@ public class BetsLayerManager : LayerController {
         {
             return;
         }
-        GameObject b = objects[bet.seatNo];
+        GameObject seatBet = objects[bet.seatNo];
 
-        b.GetComponent<Bet>().RecvFlyBet(bet);
+        seatBet.GetComponent<Bet>().RecvFlyBet(bet);
     }
 
     public List<GameObject> GetActiveBets() {
@@ -150,7 +150,6 @@ public class BetsLayerManager : LayerController {
     {
         foreach (var obj in objects)
         {
-            RectTransform rect = obj.GetComponent<RectTransform>();
             Bet component = obj.GetComponent<Bet>();
             if (obj.activeSelf && component.seatNo == seatNo)
             {

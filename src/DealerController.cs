@@ -10,7 +10,7 @@ public class DealerController : MonoBehaviour
     private SkeletonGraphic skeletonAni;
     private string currentAnimationName = "idle";
     private bool isLoop;
-    private int index;
+    private int dealsLeft;
     // Use this for initialization
     void Start()
     {
@@ -40,7 +40,7 @@ public class DealerController : MonoBehaviour
             case DealerAnimationType.Deal:
                 currentAnimationName = "licensing";
                 isLoop = true;
-                index = counts / 2;
+                dealsLeft = counts / 2;
                 break;
         }
         if (currentAnimationName == null)
@@ -58,10 +58,10 @@ public class DealerController : MonoBehaviour
     {
         if (e.ToString().Equals("licensing"))
         {
-            index--;
-            if (index >= 1) return;
+            dealsLeft--;
+            if (dealsLeft >= 1) return;
             SetAniName("idle", true);
-            index = 0;
+            dealsLeft = 0;
         }
         else if (e.ToString().Equals("kiss"))
         {

@@ -23,49 +23,49 @@ public class FlyPokerManager : LayerController {
     {
         // The bundle name comes from the inherited category field.
         MonoBehaviorSingleton<AssetManager>.Instance.GetAssetBundle<GameObject>(
-            flyPokerAssetName, category, delegate(AssetLoadRequest obj)
+            flyPokerAssetName, category, delegate(AssetLoadRequest requester)
             {
-                if (obj != null && this != null)
+                if (requester != null && this != null)
                 {
-                    var flyPokerPrefab = obj.GetObject(flyPokerAssetName);
+                    var flyPokerPrefab = requester.GetObject(flyPokerAssetName);
                     if (flyPokerPrefab != null)
                     {
                         // Maps seat number to user id; players in info with no entry here get no
                         // cards.
                         var players = Singleton<RoomDataCenter>.Instance.players.GetSitPlayerId(info.players);
-                        foreach (var align in info.players)
+                        foreach (var seat in info.players)
                         {
-                            if (players.ContainsKey(align.seatNo))
+                            if (players.ContainsKey(seat.seatNo))
                             {
-                                var userId = players[align.seatNo];
+                                var userId = players[seat.seatNo];
                                 // Only the local player's cards carry real values; everyone else's
                                 // cards get 0.
                                 if (Singleton<Player>.Instance.IsMe(userId))
                                 {//是我的話
                                     //第一張牌值是 info.card1
-                                    CreatFlyPoker(true, userId, align.seatNo, info.card1, flyPokerPrefab);
+                                    CreatFlyPoker(true, userId, seat.seatNo, info.card1, flyPokerPrefab);
                                 }
                                 else
                                 {//不是我的話
-                                    CreatFlyPoker(true, userId, align.seatNo, 0, flyPokerPrefab);
+                                    CreatFlyPoker(true, userId, seat.seatNo, 0, flyPokerPrefab);
                                 }
                             }
                         }
 
                         // A second full pass puts all first cards before all second cards, in
                         // info.players order.
-                        foreach (var align in info.players)
+                        foreach (var seat in info.players)
                         {
-                            if (players.ContainsKey(align.seatNo))
+                            if (players.ContainsKey(seat.seatNo))
                             {
-                                var userId = players[align.seatNo];
+                                var userId = players[seat.seatNo];
                                 if (Singleton<Player>.Instance.IsMe(userId))
                                 {//是我的話
-                                    CreatFlyPoker(false, userId, align.seatNo, info.card2, flyPokerPrefab);
+                                    CreatFlyPoker(false, userId, seat.seatNo, info.card2, flyPokerPrefab);
                                 }
                                 else
                                 {//不是我的話
-                                    CreatFlyPoker(false, userId, align.seatNo, 0, flyPokerPrefab);
+                                    CreatFlyPoker(false, userId, seat.seatNo, 0, flyPokerPrefab);
                                 }
                             }
                         }

@@ -29,7 +29,7 @@ public class HandPokersManager : LayerController {
                     GameObject handPoker = Instantiate(prefab) as GameObject;
                     objects.Add(handPoker);
                     handPoker.transform.SetParent(gameObject.transform, false);
-                    handPoker.GetComponent<RectTransform>().anchoredPosition = Singleton<RoomLayoutManager>.Instance.GetHandPokerPosition(i, Singleton<RoomDataCenter>.Instance.maxPlayers.Value); ; // 手牌布局
+                    handPoker.GetComponent<RectTransform>().anchoredPosition = Singleton<RoomLayoutManager>.Instance.GetHandPokerPosition(i, Singleton<RoomDataCenter>.Instance.maxPlayers.Value); // 手牌布局
                     handPoker.GetComponent<HandPokers>().ShowHandPoker(true, Singleton<RoomDataCenter>.Instance.maxPlayers.Value, i);
                     handPoker.GetComponent<HandPokers>().ShowHandPoker(false, Singleton<RoomDataCenter>.Instance.maxPlayers.Value, i);
                 }
@@ -73,7 +73,7 @@ public class HandPokersManager : LayerController {
             objects.Count > anim.flyPoker.seatNo)
         {
             GameObject handPoker = objects[anim.flyPoker.seatNo];
-            handPoker.GetComponent<HandPokers>().HideHandPoker(anim.flyPoker.IsFirst ? true : false, hide);
+            handPoker.GetComponent<HandPokers>().HideHandPoker(anim.flyPoker.IsFirst, hide);
             Destroy(flyPokerObj);
         }
         else if (anim.flyPoker.Suitv != Poker.Suit.Unknown && anim.flyPoker.Rankv != Poker.Rank.Unknown)
@@ -129,7 +129,7 @@ public class HandPokersManager : LayerController {
             RectTransform rect = obj.GetComponent<RectTransform>();
             HandPokers component = obj.GetComponent<HandPokers>();
             component.SelfSitdownResetQuaternion();
-            rect.anchoredPosition = Singleton<RoomLayoutManager>.Instance.GetHandPokerPosition(component.seatNo, Singleton<RoomDataCenter>.Instance.maxPlayers.Value); ; // 手牌布局
+            rect.anchoredPosition = Singleton<RoomLayoutManager>.Instance.GetHandPokerPosition(component.seatNo, Singleton<RoomDataCenter>.Instance.maxPlayers.Value); // 手牌布局
         }
     }
 

@@ -207,19 +207,19 @@ public class PlayersLayerManager : LayerController {
 
     public void PopPlayer(PopPlayersInfo info)
     {
-        foreach (PopPlayer n in info.players)
+        foreach (PopPlayer player in info.players)
         {
-            if (Player.Instance.IsMe(n.userId))
+            if (Player.Instance.IsMe(player.userId))
             {
-                Player.Instance.GameChips = n.gameChips;
+                Player.Instance.GameChips = player.gameChips;
             }
-            RemovePlayer(n.userId);
-            if (Player.Instance.IsMe(n.userId))
+            RemovePlayer(player.userId);
+            if (Player.Instance.IsMe(player.userId))
             {
-                if ((byte)RoomManager.Instance.roomType <= (byte)Config.RoomType.kGeneralRoom
+                if (RoomManager.Instance.roomType <= Config.RoomType.kGeneralRoom
                     && Player.Instance.GameChips >= RoomDataCenter.Instance.minBuyIn.Value)
                 {
-                    BuyInManager.Instance.ShowBuyInView(n.seatNo);
+                    BuyInManager.Instance.ShowBuyInView(player.seatNo);
                 }
             }
         }
@@ -243,8 +243,8 @@ public class PlayersLayerManager : LayerController {
             ChatManager.Instance.ShowGameMsg(GameMsgFormat.GameMsgType.kLeaveRoom, view.playerInfo.nickName, 0, 0, string.Empty, null);
             objects.Remove(playerViewObject);
             UnityEngine.Object.Destroy(playerViewObject);      
-            if ((byte)RoomManager.Instance.roomType >= (byte)Config.RoomType.kFastBeginner
-                && (byte)RoomManager.Instance.roomType <= (byte)Config.RoomType.kFastHighGrade
+            if (RoomManager.Instance.roomType >= Config.RoomType.kFastBeginner
+                && RoomManager.Instance.roomType <= Config.RoomType.kFastHighGrade
                 && RoomDataCenter.Instance.fastRoomFlag.Value == 1)
             {
                 RoomEventSystem.Instance.ShowSitAndGoEffect(view.playerInfo.seatNo);
@@ -539,9 +539,9 @@ public class PlayersLayerManager : LayerController {
     }
 
     #region COMMUNITY FINISH EFFECT
-    public void ShowPlayerWin(uint uId, byte cardType)
+    public void ShowPlayerWin(uint userId, byte cardType)
     {
-        EffectManager.ShowPlayerWin(FindPlayerView(uId),Player.Instance.IsMe(uId),false,cardType);
+        EffectManager.ShowPlayerWin(FindPlayerView(userId),Player.Instance.IsMe(userId),false,cardType);
     }
 
     public void ShowSelfWinFullScreen(byte cardType)

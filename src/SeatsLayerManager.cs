@@ -65,12 +65,12 @@ public class SeatsLayerManager : LayerController {
         {
             component.seatNo = seatNo;
         }
-        RectTransform component2 = (RectTransform)seat.GetComponent<RectTransform>();
-        component2.anchoredPosition = Singleton<RoomLayoutManager>.Instance.GetSeatPosition(seatNo, maxPlayers); // 座位布局
+        RectTransform rectTransform = seat.GetComponent<RectTransform>();
+        rectTransform.anchoredPosition = Singleton<RoomLayoutManager>.Instance.GetSeatPosition(seatNo, maxPlayers); // 座位布局
         CreatLayoutObject(seat); // 创建一个Layout
         seat.SetActive(Singleton<Player>.Instance.IsSitdown == false); // 已经坐下隐藏座位
         // 如果是竞技场或者SNG，则隐藏
-        if ((byte)Singleton<RoomManager>.Instance.roomType > 6)
+        if (Singleton<RoomManager>.Instance.roomType > Config.RoomType.kGeneralRoom)
         {
             seat.SetActive(false);
         }
@@ -79,7 +79,7 @@ public class SeatsLayerManager : LayerController {
     public void HideAllSeats(bool hide)
     {
         // 如果是竞技场或者SNG，则将座位强制隐藏
-        if ((byte)Singleton<RoomManager>.Instance.roomType > 6 && hide == false)
+        if (Singleton<RoomManager>.Instance.roomType > Config.RoomType.kGeneralRoom && hide == false)
         {
             foreach (var seat in objects)
             {
@@ -153,12 +153,12 @@ public class SeatsLayerManager : LayerController {
             Object prefab = requester.GetObject(name);
             if (prefab != null)
             {
-                GameObject son = Instantiate(prefab) as GameObject;
-                son.transform.SetParent(gameObject.transform, false);
-                AddSitAndGoFlag(son);
-                son.GetComponent<SitAndGoFlag>().seatNo = seatNo;
-                RectTransform component2 = (RectTransform)son.GetComponent<RectTransform>();
-                component2.anchoredPosition = Singleton<RoomLayoutManager>.Instance.GetSeatPosition(seatNo, Singleton<RoomDataCenter>.Instance.maxPlayers.Value); // 座位布局
+                GameObject flag = Instantiate(prefab) as GameObject;
+                flag.transform.SetParent(gameObject.transform, false);
+                AddSitAndGoFlag(flag);
+                flag.GetComponent<SitAndGoFlag>().seatNo = seatNo;
+                RectTransform rectTransform = flag.GetComponent<RectTransform>();
+                rectTransform.anchoredPosition = Singleton<RoomLayoutManager>.Instance.GetSeatPosition(seatNo, Singleton<RoomDataCenter>.Instance.maxPlayers.Value); // 座位布局
             }
         });
     }

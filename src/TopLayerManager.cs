@@ -26,7 +26,7 @@ public class TopLayerManager : LayerController {
     private void ResetBlinds()
     {
         // 比赛场下才获得盲注信息
-        if ((byte)Singleton<RoomManager>.Instance.roomType > 6
+        if (Singleton<RoomManager>.Instance.roomType > Config.RoomType.kGeneralRoom
             && Singleton<ChampionshipManager>.Instance.blindChangeInfo != null)
         {
             Singleton<RoomManager>.Instance.CompetitionChangeBlinds(Singleton<ChampionshipManager>.Instance.blindChangeInfo.smallBlind,
