@@ -38,7 +38,7 @@ public class SafeBox : MonoBehaviour
 
     private void Start()
     {
-        Singleton<AMFDataCache>.Instance.AMFDataCacheParsedComplatedDelegate += new AMFDataCache.AMFDataCacheParsedComplated(AMFDataComplatedDelegate);
+        Singleton<AMFDataCache>.Instance.AMFDataCacheParsedComplatedDelegate += AMFDataComplatedDelegate;
 
         GameObjectUtility.ReplaceTextContent("SafeBoxLoginTitle", LocalizeString.LocalizeStringKey("bank_box"));
         GameObjectUtility.ReplaceTextContent("SafeBoxLoginTv", LocalizeString.LocalizeStringKey("bank_login"));
@@ -182,16 +182,16 @@ public class SafeBox : MonoBehaviour
                         string carryChips = NumberFormatter.ValueToStringAddCommaMoney(Singleton<Player>.Instance.GameChips);
                         GameObjectUtility.ReplaceTextContent("CarryChips", carryChips);
 
-                        string bruanChips = NumberFormatter.ValueToStringAddCommaMoney(Singleton<BankStatus>.Instance.GameMoney);
+                        string bankChips = NumberFormatter.ValueToStringAddCommaMoney(Singleton<BankStatus>.Instance.GameMoney);
                         ChipsAmountInput = GameObject.Find("InputChipsAmount").GetComponent<InputField>();
-                        GameObjectUtility.ReplaceTextContent("BankChips", bruanChips);
+                        GameObjectUtility.ReplaceTextContent("BankChips", bankChips);
 
                         SaveChipsBtn = GameObjectUtility.GameObjectBindingButtonOnClick(SafeBoxSaveDlg.gameObject, SaveChipsBtnPath, SaveChipsBtnClick);
                         GetChipsBtn = GameObjectUtility.GameObjectBindingButtonOnClick(SafeBoxSaveDlg.gameObject, GetChipsBtnPath, GetChipsBtnClick);
                         SafeBoxSaveCloseBtn = GameObjectUtility.GameObjectBindingButtonOnClick(SafeBoxSaveDlg.gameObject, SafeBoxSaveCloseBtnPath, SafeBoxSaveCloseBtnClick);
                         ChipsAmountInput.onValueChanged.AddListener(delegate { AmountChipsInputChange(); });
 
-                        Singleton<PacketDataManager>.Instance.SocketDataDecodeCompleteMethod += new PacketDataManager.SocketDataDecodeCompleteDelegate(SocketDataDecodeCompleted);
+                        Singleton<PacketDataManager>.Instance.SocketDataDecodeCompleteMethod += SocketDataDecodeCompleted;
 
                         GameObjectUtility.ThaiTextFont(GameObject.Find("SafeBoxSaveTitle").GetComponent<Text>());
                         GameObjectUtility.ThaiTextFont(GameObject.Find("BankChipsTv").GetComponent<Text>());
@@ -215,18 +215,18 @@ public class SafeBox : MonoBehaviour
         {
             return;
         }
-        string InputChiisCount = ChipsAmountInput.text;
-        if (string.IsNullOrEmpty(InputChiisCount))
+        string InputChipsCount = ChipsAmountInput.text;
+        if (string.IsNullOrEmpty(InputChipsCount))
         {
             SafeBoxSaveDlg.transform.FindChild("SafeBoxSaveBg/InputStroke").gameObject.SetActive(true);
             ShowInputStroke = true;
             return;
         }
-        if (System.Convert.ToInt64(ResolveInput(InputChiisCount)) < 1)
+        if (System.Convert.ToInt64(ResolveInput(InputChipsCount)) < 1)
         {
             return;
         }
-        ulong Chip = System.Convert.ToUInt64(ResolveInput(InputChiisCount)) * 10000;
+        ulong Chip = System.Convert.ToUInt64(ResolveInput(InputChipsCount)) * 10000;
         if (Chip > Singleton<BankStatus>.Instance.GameMoney)
         {
             NormalTipMessage.ShowNormalTipMessage(gameObject, LocalizeString.LocalizeStringKey("bank_get_tips"));
@@ -249,18 +249,18 @@ public class SafeBox : MonoBehaviour
         {
             return;
         }
-        string InputChiisCount = ChipsAmountInput.text;
-        if (string.IsNullOrEmpty(InputChiisCount))
+        string InputChipsCount = ChipsAmountInput.text;
+        if (string.IsNullOrEmpty(InputChipsCount))
         {
             SafeBoxSaveDlg.transform.FindChild("SafeBoxSaveBg/InputStroke").gameObject.SetActive(true);
             ShowInputStroke = true;
             return;
         }
-        if (System.Convert.ToInt64(ResolveInput(InputChiisCount)) < 1)
+        if (System.Convert.ToInt64(ResolveInput(InputChipsCount)) < 1)
         {
             return;
         }
-        ulong Chip = System.Convert.ToUInt64(ResolveInput(InputChiisCount)) * 10000;
+        ulong Chip = System.Convert.ToUInt64(ResolveInput(InputChipsCount)) * 10000;
         if (Chip > Singleton<Player>.Instance.GameChips)
         {
             NormalTipMessage.ShowNormalTipMessage(gameObject, LocalizeString.LocalizeStringKey("bank_deposit_tips"));
@@ -277,7 +277,7 @@ public class SafeBox : MonoBehaviour
 
     public void SafeBoxSaveCloseBtnClick()
     {
-        Singleton<PacketDataManager>.Instance.SocketDataDecodeCompleteMethod -= new PacketDataManager.SocketDataDecodeCompleteDelegate(SocketDataDecodeCompleted);
+        Singleton<PacketDataManager>.Instance.SocketDataDecodeCompleteMethod -= SocketDataDecodeCompleted;
         Destroy(SafeBoxSaveDlg);
         SafeBoxSaveDlg = null;
         Destroy(gameObject);
@@ -375,11 +375,11 @@ public class SafeBox : MonoBehaviour
                     ChipsAmountInput.text = string.Empty;
                     GameObjectUtility.ReplaceTextContent("InputChipsAmountFixed", string.Empty);
 
-                    FinsiLoad();
+                    FinishLoad();
                 }
                 else
                 {
-                    FinsiLoad();
+                    FinishLoad();
                     NormalTipMessage.ShowNormalTipMessage(gameObject, LocalizeString.LocalizeStringKey(Singleton<BankStatus>.Instance.Flag == 1 ? "bank_deposit_tips" : "bank_get_tips"));
                 }
                 break;
@@ -414,7 +414,7 @@ public class SafeBox : MonoBehaviour
         return resultStr;
     }
 
-    private void FinsiLoad()
+    private void FinishLoad()
     {
         if (loadEffect != null)
         {
@@ -424,9 +424,9 @@ public class SafeBox : MonoBehaviour
 
     void OnDestroy()
     {
-        Singleton<AMFDataCache>.Instance.AMFDataCacheParsedComplatedDelegate -= new AMFDataCache.AMFDataCacheParsedComplated(AMFDataComplatedDelegate);
-        Singleton<PacketDataManager>.Instance.SocketDataDecodeCompleteMethod -= new PacketDataManager.SocketDataDecodeCompleteDelegate(SocketDataDecodeCompleted);
-        FinsiLoad();
+        Singleton<AMFDataCache>.Instance.AMFDataCacheParsedComplatedDelegate -= AMFDataComplatedDelegate;
+        Singleton<PacketDataManager>.Instance.SocketDataDecodeCompleteMethod -= SocketDataDecodeCompleted;
+        FinishLoad();
         loadEffect = null;
     }
 }

@@ -29,9 +29,9 @@ public class SaveAndGetChips : MonoBehaviour
         string carryChips = NumberFormatter.ValueToStringAddCommaMoney(Singleton<Player>.Instance.GameChips);
         GameObjectUtility.ReplaceTextContent("CarryChips", carryChips);
 
-        string bruanChips = NumberFormatter.ValueToStringAddCommaMoney(Singleton<BankStatus>.Instance.GameMoney);
+        string bankChips = NumberFormatter.ValueToStringAddCommaMoney(Singleton<BankStatus>.Instance.GameMoney);
         ChipsAmountInput = GameObject.Find("InputChipsAmount").GetComponent<InputField>();
-        GameObjectUtility.ReplaceTextContent("BankChips", bruanChips);
+        GameObjectUtility.ReplaceTextContent("BankChips", bankChips);
 
         string ChipsFixed = NumberFormatter.ValueToStringAddCommaMoney(10000, false);
         ChipsFixed = ChipsFixed.Substring(1,5);
@@ -41,7 +41,7 @@ public class SaveAndGetChips : MonoBehaviour
         GetChipsBtn = GameObjectUtility.GameObjectBindingButtonOnClick(gameObject, GetChipsBtnPath, GetChipsBtnClick);
         SafeBoxSaveCloseBtn = GameObjectUtility.GameObjectBindingButtonOnClick(gameObject, SafeBoxSaveCloseBtnPath, SafeBoxSaveCloseBtnClick);
 
-        Singleton<PacketDataManager>.Instance.SocketDataDecodeCompleteMethod += new PacketDataManager.SocketDataDecodeCompleteDelegate(SocketDataDecodeCompleted);
+        Singleton<PacketDataManager>.Instance.SocketDataDecodeCompleteMethod += SocketDataDecodeCompleted;
 
         GameObjectUtility.ThaiTextFont(GameObject.Find("SafeBoxSaveTitle").GetComponent<Text>());
         GameObjectUtility.ThaiTextFont(GameObject.Find("BankChipsTv").GetComponent<Text>());
@@ -56,7 +56,7 @@ public class SaveAndGetChips : MonoBehaviour
 
     void OnDestroy()
     {
-        Singleton<PacketDataManager>.Instance.SocketDataDecodeCompleteMethod -= new PacketDataManager.SocketDataDecodeCompleteDelegate(SocketDataDecodeCompleted);
+        Singleton<PacketDataManager>.Instance.SocketDataDecodeCompleteMethod -= SocketDataDecodeCompleted;
     }
 
     public void GetChipsBtnClick()
@@ -65,12 +65,12 @@ public class SaveAndGetChips : MonoBehaviour
         {
             return;
         }
-        string InputChiisCount = ChipsAmountInput.text;
-        if (string.IsNullOrEmpty(InputChiisCount))
+        string InputChipsCount = ChipsAmountInput.text;
+        if (string.IsNullOrEmpty(InputChipsCount))
         {
             return;
         }
-        ulong Chip = System.Convert.ToUInt64(InputChiisCount.Replace(",", "")) * 10000;
+        ulong Chip = System.Convert.ToUInt64(InputChipsCount.Replace(",", "")) * 10000;
         if (Chip > Singleton<BankStatus>.Instance.GameMoney)
         {
             return;
@@ -88,13 +88,13 @@ public class SaveAndGetChips : MonoBehaviour
         {
             return;
         }
-        string InputChiisCount = ChipsAmountInput.text;
+        string InputChipsCount = ChipsAmountInput.text;
 
-        if (string.IsNullOrEmpty(InputChiisCount))
+        if (string.IsNullOrEmpty(InputChipsCount))
         {
             return;
         }
-        ulong Chip = System.Convert.ToUInt64(InputChiisCount.Replace(",", "")) * 10000;
+        ulong Chip = System.Convert.ToUInt64(InputChipsCount.Replace(",", "")) * 10000;
         if (Chip > Singleton<Player>.Instance.GameChips)
         {
             return;
@@ -107,7 +107,7 @@ public class SaveAndGetChips : MonoBehaviour
 
     public void SafeBoxSaveCloseBtnClick()
     {
-        Singleton<PacketDataManager>.Instance.SocketDataDecodeCompleteMethod -= new PacketDataManager.SocketDataDecodeCompleteDelegate(SocketDataDecodeCompleted);
+        Singleton<PacketDataManager>.Instance.SocketDataDecodeCompleteMethod -= SocketDataDecodeCompleted;
         Destroy(gameObject);
     }
 
@@ -157,7 +157,7 @@ public class SaveAndGetChips : MonoBehaviour
                 if (obj != null)
                 {
                     GetChipsSuccessfulPrf = obj as GameObject;
-                    GetChipsSuccessfulDlg = Instantiate(GetChipsSuccessfulPrf) as GameObject;
+                    GetChipsSuccessfulDlg = Instantiate(GetChipsSuccessfulPrf);
                     Transform tf = GetChipsSuccessfulDlg.transform;
                     tf.SetParent(gameObject.transform, false);
                     tf.localScale = new Vector3(1f, 1f, 1f);
