@@ -91,8 +91,8 @@ public class ChatView : MonoBehaviour {
     void Start() {
         chatMsgPage = new ScrollRectPageLoad(perPageCount);
         gamemsgPage = new ScrollRectPageLoad(perPageCount);
-        Singleton<ChatManager>.Instance.ShowChatMsg += new ChatManager.ShowChatMsgDeleagte(ShowChatMsg);
-        Singleton<ChatManager>.Instance.showGameMsgDelegate += new ChatManager.ShowGameMsgDelegate(RefreshGameMsg);
+        Singleton<ChatManager>.Instance.ShowChatMsg += ShowChatMsg;
+        Singleton<ChatManager>.Instance.showGameMsgDelegate += RefreshGameMsg;
         Singleton<ChatManager>.Instance.showChatMsgViewDeleagte = ShowChatMsgView;
 
         //先加载预制物
@@ -147,8 +147,8 @@ public class ChatView : MonoBehaviour {
         if (Singleton<ChatManager>.Instance.isAutoClose) {
             Singleton<ChatManager>.Instance.inputWord = chatInputField.text;
         }
-        Singleton<ChatManager>.Instance.ShowChatMsg -= new ChatManager.ShowChatMsgDeleagte(ShowChatMsg);
-        Singleton<ChatManager>.Instance.showGameMsgDelegate -= new ChatManager.ShowGameMsgDelegate(RefreshGameMsg);
+        Singleton<ChatManager>.Instance.ShowChatMsg -= ShowChatMsg;
+        Singleton<ChatManager>.Instance.showGameMsgDelegate -= RefreshGameMsg;
         Singleton<ChatManager>.Instance.showChatMsgViewDeleagte -= ShowChatMsgView;
         if (MonoBehaviorSingleton<AssetManager>.Instance != null) {
             MonoBehaviorSingleton<AssetManager>.Instance.Unload("chat");
@@ -256,8 +256,8 @@ public class ChatView : MonoBehaviour {
     }
 
     //选择鼠标表情
-    public void SwitchMouseExpress(bool b) {
-        Log.PrintLog("-------------SwitchMouseExpress: " + b);
+    public void SwitchMouseExpress(bool isOn) {
+        Log.PrintLog("-------------SwitchMouseExpress: " + isOn);
         if (!isLoadMouseExpress) {
             isLoadMouseExpress = true;
             for (int i = 0, count = mouseIds.Length; i < count; i++) {
@@ -275,7 +275,7 @@ public class ChatView : MonoBehaviour {
     private void LoadQuickWords(ArrayList list) {
         for (int i = 0, count = list.Count; i < count; i++) {
             string quickWord = list[i] as string;
-            GameObject cell = (GameObject)GameObject.Instantiate(quickWordPrefs);
+            GameObject cell = GameObject.Instantiate(quickWordPrefs);
             GameObjectUtility.ReplaceTextContent(cell, "Button/Text", quickWord);
             cell.transform.localScale = quickWordContent.transform.localScale;
             cell.transform.SetParent(quickWordContent.transform, false);
@@ -313,7 +313,7 @@ public class ChatView : MonoBehaviour {
 
     //加载聊天记录
     public void LoadChatMsg(Model.ChatInfo chatInfo, bool isSetAsFirstSibling) {
-        GameObject cell = (GameObject)GameObject.Instantiate(chatMsgPrefs);
+        GameObject cell = GameObject.Instantiate(chatMsgPrefs);
         Text nameText = cell.GetComponent<Text>();
         GameObjectUtility.ThaiTextFont(nameText, null);
         nameText.text = Utility.SetKeywordColor(chatInfo.name, "<color=#f5af39ff>") + ":" + chatInfo.msg;
@@ -339,16 +339,16 @@ public class ChatView : MonoBehaviour {
     }
 
     //聊天记录ScrollView的变化
-    public void ChatMsgScrollValueChange(Vector2 p) {
-        if (p.y >= 1) {
+    public void ChatMsgScrollValueChange(Vector2 position) {
+        if (position.y >= 1) {
             Log.PrintLog("++++++++++++++++++++++++++++++ChatMsgScrollValueChange");
             //ScrollRect滑到顶部
             LoadChatMsg();
         }
     }
     //游戏消息ScrollView的变化
-    public void GameMsgScrollValueChange(Vector2 p) {
-        if (p.y >= 1) {
+    public void GameMsgScrollValueChange(Vector2 position) {
+        if (position.y >= 1) {
             Log.PrintLog("++++++++++++++++++++++++++++++GameMsgScrollValueChange");
             //ScrollRect滑到顶部
             LoadGameMsg();
@@ -374,7 +374,7 @@ public class ChatView : MonoBehaviour {
     }
 
     public void LoadGameMsg(string msg, bool isSetAsFirstSibling) {
-        GameObject cell = (GameObject)GameObject.Instantiate(chatMsgPrefs);
+        GameObject cell = GameObject.Instantiate(chatMsgPrefs);
         GameObjectUtility.ThaiTextFont(cell.GetComponent<Text>(), null);
         cell.GetComponent<Text>().text = msg;
         cell.transform.localScale = gameMsgContent.transform.localScale;
@@ -409,7 +409,7 @@ public class ChatView : MonoBehaviour {
         if (expressionPrefs == null) {
             return;
         }
-        GameObject cell = (GameObject)GameObject.Instantiate(expressionPrefs);
+        GameObject cell = GameObject.Instantiate(expressionPrefs);
         ExpressionController controller = cell.GetComponent<ExpressionController>();
         controller.expressionId = expressionId;
         GameObjectUtility.LoadImgTextures(cell.GetComponent<Image>(), spritePath, "expression", this);
@@ -455,12 +455,12 @@ public class ChatView : MonoBehaviour {
     }
 
     //切换视图
-    private void SwitchViewVisible(GameObject gameObject) {
+    private void SwitchViewVisible(GameObject view) {
         quickWord.SetActive(false);
         expression.SetActive(false);
         chatMsg.SetActive(false);
         gameMsg.SetActive(false);
-        gameObject.SetActive(true);
+        view.SetActive(true);
     }
 
     //设置被选择button图片

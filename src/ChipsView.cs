@@ -14,10 +14,10 @@ public class ChipsView : MonoBehaviour
             {
                 if (requester != null && this!=null)
                 {
-                    var assetBundle = requester.GetObject("StoreMoney");
-                    if (assetBundle != null)
+                    var prefab = requester.GetObject("StoreMoney");
+                    if (prefab != null)
                     {
-                        cellPrefs = assetBundle as GameObject;
+                        cellPrefs = prefab as GameObject;
                         RefreshViews();
                     }
                 }

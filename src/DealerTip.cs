@@ -33,7 +33,7 @@ public class DealerTip
 			playersDealerList = new List<long[]> ();
 		}
 
-		if (!Singleton<Player>.Instance.IsMe ((uint)info.userId)) {
+		if (!Singleton<Player>.Instance.IsMe (info.userId)) {
 			systemTime = ApplicationManager.GetTimeStamp ();
 
 			listCount = playersDealerList.Count;
@@ -46,7 +46,7 @@ public class DealerTip
 				Singleton<DealerTipManager>.Instance.DoKissAnimation (info);
 			}
 		} else {
-			if (Singleton<Player>.Instance.IsMe ((uint)info.userId)) {
+			if (Singleton<Player>.Instance.IsMe (info.userId)) {
 				Singleton<Player>.Instance.GameChips = info.gameMoney;
 			}
 			Singleton<DealerTipManager>.Instance.DoKissAnimation (info);

@@ -85,8 +85,8 @@ public class DealerTipManager : Singleton<DealerTipManager>
 		// the player declines; every later touch sends immediately.
 		if (GetTipPopupFlag () != "1") {
 			SaveTipPopupFlag ();
-			string wasAbsent = LocalizeString.LocalizeStringKey ("dealer_sure");
-			Singleton<BoxMangager>.Instance.CreateConfirmBox (wasAbsent, null, false, PopupType.TouchDealerTip, delegate(string tag, ButtonIndex index) {
+			string content = LocalizeString.LocalizeStringKey ("dealer_sure");
+			Singleton<BoxMangager>.Instance.CreateConfirmBox (content, null, false, PopupType.TouchDealerTip, delegate(string tag, ButtonIndex index) {
 				if (index == ButtonIndex.Right) {
 					GiveDealerTip ();
 				}

@@ -36,14 +36,14 @@ public class DeductChips : MonoBehaviour
     public void RefreshText(uint chips, bool isReduce, bool isMe)
     {
         this.isMe = isMe;
-        string changeMoeny = NumberFormatter.ValueToStringKMB(chips,2, true);
+        string changeMoney = NumberFormatter.ValueToStringKMB(chips,2, true);
         if (isReduce)
         {
-            gameObject.GetComponent<Text>().text = "-" + changeMoeny;
+            gameObject.GetComponent<Text>().text = "-" + changeMoney;
         }
         else
         {
-            gameObject.GetComponent<Text>().text = "+" + changeMoeny;
+            gameObject.GetComponent<Text>().text = "+" + changeMoney;
         }
         AddMoveEffect();
     }

@@ -88,14 +88,14 @@ public class DevolveChip : BaseView {
 				}
 			});
 		}else if(Singleton<Player>.Instance.PlayerLoginType == Config.LoginType.kLoginTypeFb){
-			LevolveChips();
+			DevolveChips();
 		}else{
 			NormalTipMessage.ShowNormalTipMessage (this.gameObject, LocalizeString.LocalizeStringKey ("devolve_no_account"));
 		}
 	
 	}
 
-	private void LevolveChips(){
+	private void DevolveChips(){
 		string uuid = string.Empty;
 #if UNITY_IPHONE
 		uuid = Singleton<iOSUUID>.Instance.GetUUID();

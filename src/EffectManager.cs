@@ -107,8 +107,8 @@ public class EffectManager : Singleton<EffectManager>
     /// 点击特效到具体值
     /// </summary>
     /// <param name="target"></param>
-    /// <param name="v"></param>
-    public static void ShowClickEffect(GameObject target, Vector2 v)
+    /// <param name="position"></param>
+    public static void ShowClickEffect(GameObject target, Vector2 position)
     {
         if (target == null)
         {
@@ -124,9 +124,9 @@ public class EffectManager : Singleton<EffectManager>
                 {
                     GameObject obj = Instantiate(effObj) as GameObject;
                     obj.transform.SetParent(target.transform, false);
-                    // Same as the one-argument overload, but the clone is then moved to v in the
-                    // target's anchor space; the prefab must have a RectTransform.
-                    obj.GetComponent<RectTransform>().anchoredPosition = v;
+                    // Same as the one-argument overload, but the clone is then moved to position in
+                    // the target's anchor space; the prefab must have a RectTransform.
+                    obj.GetComponent<RectTransform>().anchoredPosition = position;
                 }
             }
         }
@@ -187,7 +187,6 @@ public class EffectManager : Singleton<EffectManager>
                     // The prefab must carry PlayerAddExp, which receives the exp value and,
                     // through SetScale, whether this is the own seat.
                     obj.GetComponent<PlayerAddExp>().RefreshExpValue(exp);
-                    PlayerView pv = player.GetComponent<PlayerView>();
                     obj.GetComponent<PlayerAddExp>().SetScale(isMe);
                 }
             }
@@ -240,65 +239,65 @@ public class EffectManager : Singleton<EffectManager>
                     RemoveTouchEvents.RemoveRaycastTarget(obj);
                     obj.transform.SetParent(targetPlayer.transform, false);
 
-                    WinEffectResetText r = obj.GetComponent<WinEffectResetText>();
+                    WinEffectResetText resetText = obj.GetComponent<WinEffectResetText>();
                     // The winEffect child is shown only on devices not flagged as low-end.
                     if (ApplicationManager.isLowDevices())
                     {
-                        r.winEffect.SetActive(false);
+                        resetText.winEffect.SetActive(false);
                     }
                     else
                     {
-                        r.winEffect.SetActive(true);
+                        resetText.winEffect.SetActive(true);
                     }
 
                     // The hand-name badge shows only when a hand type is given (cardType above 0)
                     // and fullScreenEffect is false; otherwise it is hidden.
                     if (cardType > 0 && !fullScreenEffect)
                     {
-                        r.CardType.SetActive(true);
+                        resetText.CardType.SetActive(true);
                         // Alpha is forced to 0 instantly (duration 0), then faded to 1 over one
                         // second, so the badge and its Text child fade in together. The true
                         // argument makes the fade ignore Time.timeScale.
-                        r.CardType.GetComponent<Image>().CrossFadeAlpha(0, 0, true);
-                        r.CardType.transform.FindChild("Text").GetComponent<Text>().CrossFadeAlpha(0, 0, true);
-                        r.CardType.GetComponent<Image>().CrossFadeAlpha(1, 1f, true);
-                        r.CardType.transform.FindChild("Text").GetComponent<Text>().CrossFadeAlpha(1, 1f, true);
+                        resetText.CardType.GetComponent<Image>().CrossFadeAlpha(0, 0, true);
+                        resetText.CardType.transform.FindChild("Text").GetComponent<Text>().CrossFadeAlpha(0, 0, true);
+                        resetText.CardType.GetComponent<Image>().CrossFadeAlpha(1, 1f, true);
+                        resetText.CardType.transform.FindChild("Text").GetComponent<Text>().CrossFadeAlpha(1, 1f, true);
                         // cardType is cast to Config.PokerType and turned into a display name; the
                         // badge must have a direct child named Text.
-                        r.CardType.transform.FindChild("Text").GetComponent<Text>().text = Utility.CardTypeName((Config.PokerType)cardType);
+                        resetText.CardType.transform.FindChild("Text").GetComponent<Text>().text = Utility.CardTypeName((Config.PokerType)cardType);
                         
                         // Other seats put the badge 80 above the effect's origin. The own seat
                         // uses 100 and scales it to 0.8, which partly offsets the 1.5 scale Reset
                         // gives the own seat (1.5 × 0.8 = 1.2 overall).
                         if (!isMe)
                         {
-                            r.CardType.GetComponent<RectTransform>().anchoredPosition3D = new Vector3(0,80,0);
+                            resetText.CardType.GetComponent<RectTransform>().anchoredPosition3D = new Vector3(0,80,0);
                         }
                         else
                         {
-                            r.CardType.GetComponent<RectTransform>().anchoredPosition3D = new Vector3(0, 100, 0);
-                            r.CardType.GetComponent<RectTransform>().localScale = new Vector3(0.8f, 0.8f, 1f);
+                            resetText.CardType.GetComponent<RectTransform>().anchoredPosition3D = new Vector3(0, 100, 0);
+                            resetText.CardType.GetComponent<RectTransform>().localScale = new Vector3(0.8f, 0.8f, 1f);
                         }
                     }
                     else
                     {
-                        r.CardType.SetActive(false);
+                        resetText.CardType.SetActive(false);
                     }
 
                     // Timeline: the badge fades in over the first second, begins fading out at 4 s
                     // over one second, and the clone is destroyed at 5 s. The checks skip the fade
                     // if the clone or badge is already gone.
                     Singleton<ScheduledDispatcher>.Instance.Dispatch(Singleton<EffectManager>.Instance, 4f, () => {
-                        if (obj != null && r.gameObject != null && r.CardType != null)
+                        if (obj != null && resetText.gameObject != null && resetText.CardType != null)
                         {
-                            r.CardType.GetComponent<Image>().CrossFadeAlpha(0, 1f, true);
-                            r.CardType.transform.FindChild("Text").GetComponent<Text>().CrossFadeAlpha(0, 1f, true);
+                            resetText.CardType.GetComponent<Image>().CrossFadeAlpha(0, 1f, true);
+                            resetText.CardType.transform.FindChild("Text").GetComponent<Text>().CrossFadeAlpha(0, 1f, true);
                         }
                     });
 
                     // Scales the whole effect to 1.5 for the own seat and shows the chips object
                     // only when fullScreenEffect is true.
-                    r.Reset(isMe, fullScreenEffect);
+                    resetText.Reset(isMe, fullScreenEffect);
 
                     // Destroy at 5 s lands just as the one-second fade started at 4 s ends; obj is
                     // checked because the clone may have gone with its seat.

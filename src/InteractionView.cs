@@ -87,19 +87,19 @@ public class InteractionView : MonoBehaviour {
             // Each cell is cloned from the prefab loaded in Start. Its scale is copied before
             // SetParent with worldPositionStays false, so the clone keeps the parent's scale as
             // its local scale.
-            GameObject ride = GameObject.Instantiate<GameObject>(interactionPrefs);
+            GameObject cell = GameObject.Instantiate<GameObject>(interactionPrefs);
 
-            InteractionController iController = ride.GetComponent<InteractionController>();
+            InteractionController iController = cell.GetComponent<InteractionController>();
 
             iController.msg = sourceSeatNo + "|" + targetSeatNo + "|" + interactionId;
             iController.uid = uid;
 
-            ride.GetComponent<InteractionCell>().Refresh(spritePath);
+            cell.GetComponent<InteractionCell>().Refresh(spritePath);
 
             
-            ride.transform.localScale = parent.transform.localScale;
+            cell.transform.localScale = parent.transform.localScale;
 
-            ride.transform.SetParent(parent.transform, false);
+            cell.transform.SetParent(parent.transform, false);
 
         }
     }

@@ -1,5 +1,4 @@
 using Model;
-using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -16,7 +15,6 @@ public class QuickBet : MonoBehaviour
     [SerializeField] private Button bet_4;
     [SerializeField] private GameObject bgImage;
 
-    private static Dictionary<string, int> qc;
     // the big blind that the labels show, that the bets are made of
     private uint blind;
 
@@ -47,7 +45,7 @@ public class QuickBet : MonoBehaviour
         bet_4.onClick.AddListener(() => { TouchedBet(bet_4.gameObject.name); });
         GameObjectUtility.AddClickEffect(bet_4.gameObject);
 
-        blind = (Singleton<RoomDataCenter>.Instance).blind.bigBlind;
+        blind = Singleton<RoomDataCenter>.Instance.blind.bigBlind;
         GameObjectUtility.ReplaceButtonTextContent(bet_1.gameObject,
             NumberFormatter.ValueToStringKMB(blind * bet_1_Factor, 2));
         GameObjectUtility.ReplaceButtonTextContent(bet_2.gameObject,
@@ -57,22 +55,22 @@ public class QuickBet : MonoBehaviour
         GameObjectUtility.ReplaceButtonTextContent(bet_4.gameObject,
             NumberFormatter.ValueToStringKMB(blind * bet_4_Factor, 2));
 
-        (Singleton<ActionBoardManager>.Instance).quickBetStatusChangedHandler += QuickBetStatusChanged;
-        HideQuickBet(!(Singleton<ActionBoardManager>.Instance).ShowQuickBet);
-        (Singleton<RoomManager>.Instance).gameBeginHandler += GameBegin;
-        (Singleton<RoomEventSystem>.Instance).isQuickBetShowHandler += IsQuickBetShow;
+        Singleton<ActionBoardManager>.Instance.quickBetStatusChangedHandler += QuickBetStatusChanged;
+        HideQuickBet(!Singleton<ActionBoardManager>.Instance.ShowQuickBet);
+        Singleton<RoomManager>.Instance.gameBeginHandler += GameBegin;
+        Singleton<RoomEventSystem>.Instance.isQuickBetShowHandler += IsQuickBetShow;
     }
 
     public void GameBegin(GameBeginInfo info)
     {
         blind = 0;
-        if ((Singleton<ChampionshipManager>.Instance).blindChangeInfo != null)
+        if (Singleton<ChampionshipManager>.Instance.blindChangeInfo != null)
         {
-            blind = (Singleton<ChampionshipManager>.Instance).blindChangeInfo.bigBlind;
+            blind = Singleton<ChampionshipManager>.Instance.blindChangeInfo.bigBlind;
         }
         else
         {
-            blind = (Singleton<RoomDataCenter>.Instance).blind.bigBlind;
+            blind = Singleton<RoomDataCenter>.Instance.blind.bigBlind;
         }
 
         GameObjectUtility.ReplaceButtonTextContent(bet_1.gameObject,
@@ -93,7 +91,7 @@ public class QuickBet : MonoBehaviour
     public void HideQuickBet(bool hide)
     {
         bgImage.SetActive(!hide);
-        (Singleton<ChatManager>.Instance).ShowRoomChatInfo(hide);
+        Singleton<ChatManager>.Instance.ShowRoomChatInfo(hide);
     }
 
     #endregion
@@ -122,7 +120,7 @@ public class QuickBet : MonoBehaviour
         if (factor != 0)
         {
             ulong bet = blind * factor;
-            (Singleton<ActionBoardManager>.Instance).SelectQuickBet(bet);
+            Singleton<ActionBoardManager>.Instance.SelectQuickBet(bet);
         }
     }
 
@@ -135,9 +133,9 @@ public class QuickBet : MonoBehaviour
 
     private void OnDestroy()
     {
-        (Singleton<ActionBoardManager>.Instance).quickBetStatusChangedHandler -= QuickBetStatusChanged;
-        (Singleton<RoomManager>.Instance).gameBeginHandler -= GameBegin;
-        (Singleton<RoomEventSystem>.Instance).isQuickBetShowHandler -= IsQuickBetShow;
+        Singleton<ActionBoardManager>.Instance.quickBetStatusChangedHandler -= QuickBetStatusChanged;
+        Singleton<RoomManager>.Instance.gameBeginHandler -= GameBegin;
+        Singleton<RoomEventSystem>.Instance.isQuickBetShowHandler -= IsQuickBetShow;
     }
 
     public bool IsQuickBetShow()

@@ -27,7 +27,7 @@ public class WinEffectResetText : MonoBehaviour {
         }
         else
         {
-            gameObject.GetComponent<RectTransform>().localScale = new Vector3(1f, 1f, 1f); ;
+            gameObject.GetComponent<RectTransform>().localScale = new Vector3(1f, 1f, 1f);
         }
     }
 	
