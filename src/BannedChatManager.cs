@@ -13,7 +13,7 @@ public class BannedChatManager : Singleton<BannedChatManager>
     {
         switch (cmd)
         {
-            case (ushort)(SocketCMD.SC_CHAT_STOP):
+            case SocketCMD.SC_CHAT_STOP:
                 {
                     BannedChatModel model = (BannedChatModel)objectStruct;
                     byte type = model.type;

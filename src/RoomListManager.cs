@@ -27,8 +27,8 @@ public class RoomListManager : Singleton<RoomListManager>
         allTypeRoomList = new List<List<Model.Room>>();
         for (int i = 0; i < 6; i++)
         {
-            List<Model.Room> roomArry = new List<Model.Room>();
-            allTypeRoomList.Add(roomArry);
+            List<Model.Room> roomArray = new List<Model.Room>();
+            allTypeRoomList.Add(roomArray);
         }
 
         roomListSettings = new bool[10];
@@ -226,7 +226,7 @@ public class RoomListManager : Singleton<RoomListManager>
             rooms.AddRange(roomEmptyArray);
             rooms.AddRange(roomFullArray);
 
-            int k = 0;
+            int movedFullRooms = 0;
             for (int i = rooms.Count - 1; i > rooms.Count - 1 - roomFullArray.Count; i--)
             {
                 Model.Room room = rooms[i];
@@ -238,8 +238,8 @@ public class RoomListManager : Singleton<RoomListManager>
                     rooms.RemoveAt(i);
                     rooms.Insert(0, room);
                     i++;
-                    k++;
-                    if (k == 2)
+                    movedFullRooms++;
+                    if (movedFullRooms == 2)
                     {
                         break;
                     }

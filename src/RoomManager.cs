@@ -145,7 +145,7 @@ public class RoomManager : Singleton<RoomManager>
             }
             else if (Singleton<BannerManager>.Instance.isFromNormalRoomToCompetitionRoom)
             {
-                MonoBehaviorSingleton<TaskManager>.Instance.AddTask(new EnterRoomTask(Singleton<BannerManager>.Instance.willEnterRoomType, (uint)Singleton<BannerManager>.Instance.willEnterRoomId, 20, TaskName.CMD_Out_Room));
+                MonoBehaviorSingleton<TaskManager>.Instance.AddTask(new EnterRoomTask(Singleton<BannerManager>.Instance.willEnterRoomType, Singleton<BannerManager>.Instance.willEnterRoomId, 20, TaskName.CMD_Out_Room));
                 MonoBehaviorSingleton<TaskManager>.Instance.AddTask(new RoomPreloadTask(10, TaskName.CMD_Enter_Room));
                 MonoBehaviorSingleton<TaskManager>.Instance.AddTask(new LoadRoomSceneTask(30, TaskName.Room_Preload));
                 MonoBehaviorSingleton<TaskManager>.Instance.AddTask(new ChangeLoadingState(LoadingState.Null, TaskName.HideLoading, 0, TaskName.LoadScene_Room));
@@ -204,14 +204,14 @@ public class RoomManager : Singleton<RoomManager>
     /// <param name="info"></param>
     public void RemovePlayers(Model.PopPlayersInfo info)
     {
-        foreach (Model.PopPlayer p in info.players)
+        foreach (Model.PopPlayer player in info.players)
         {
-            if (Singleton<Player>.Instance.IsMe(p.userId))
+            if (Singleton<Player>.Instance.IsMe(player.userId))
             {
-                Singleton<Player>.Instance.GameChips = p.gameChips;
+                Singleton<Player>.Instance.GameChips = player.gameChips;
                 Singleton<ChampionshipManager>.Instance.RemoveTimeoutView();
             }
-            Singleton<RoomDataCenter>.Instance.players.RemovePlayer(p.userId);
+            Singleton<RoomDataCenter>.Instance.players.RemovePlayer(player.userId);
         }
     }
     /// <summary>
@@ -220,11 +220,11 @@ public class RoomManager : Singleton<RoomManager>
     /// <param name="info"></param>
     public void AutoBuyinSucesse(Model.AutoBuyInInfo info)
     {
-        foreach (Model.PlayerStatusInfo ps in Singleton<RoomDataCenter>.Instance.players.playersStatus)
+        foreach (Model.PlayerStatusInfo player in Singleton<RoomDataCenter>.Instance.players.playersStatus)
         {
-            if (info.userId == ps.userId)
+            if (info.userId == player.userId)
             {
-                ps.BankRoll = info.bankroll;
+                player.BankRoll = info.bankroll;
                 if (Singleton<Player>.Instance.IsMe(info.userId))
                 {
                     Singleton<Player>.Instance.GameChips = info.gameChips;
@@ -342,43 +342,43 @@ public class RoomManager : Singleton<RoomManager>
                 } break;
             case 16395:
                 {
-                    Model.TurnThreePoker trun = (Model.TurnThreePoker)objectStruct;
+                    Model.TurnThreePoker turn = (Model.TurnThreePoker)objectStruct;
                     Dictionary<byte, byte> cardDic = new Dictionary<byte, byte>();
-                    cardDic.Add(0, trun.card1);
-                    cardDic.Add(1, trun.card2);
-                    cardDic.Add(2, trun.card3);
+                    cardDic.Add(0, turn.card1);
+                    cardDic.Add(1, turn.card2);
+                    cardDic.Add(2, turn.card3);
                     Singleton<RoomDataCenter>.Instance.pokers.AddPublickPokers(cardDic);
                     if (Singleton<Player>.Instance.IsSitdown)
                     {
                         List<Poker> pokers = new List<Poker>();
-                        pokers.Add(new Poker(trun.card1));
-                        pokers.Add(new Poker(trun.card2));
-                        pokers.Add(new Poker(trun.card3));
+                        pokers.Add(new Poker(turn.card1));
+                        pokers.Add(new Poker(turn.card2));
+                        pokers.Add(new Poker(turn.card3));
                         Singleton<PokerTypeCalculate>.Instance.AddPokers(pokers);
                     }
                 } break;
             case 16396:
                 {
-                    Model.TurnOnePoker trun = (Model.TurnOnePoker)objectStruct;
+                    Model.TurnOnePoker turn = (Model.TurnOnePoker)objectStruct;
                     Dictionary<byte, byte> cardDic = new Dictionary<byte, byte>();
-                    cardDic.Add(3, trun.card);
+                    cardDic.Add(3, turn.card);
                     Singleton<RoomDataCenter>.Instance.pokers.AddPublickPokers(cardDic);
                     if (Singleton<Player>.Instance.IsSitdown)
                     {
-                        List<Poker> pokers = new List<Poker> { new Poker(trun.card) };
+                        List<Poker> pokers = new List<Poker> { new Poker(turn.card) };
                         Singleton<PokerTypeCalculate>.Instance.AddPokers(pokers);
                     }
                 }
                 break;
             case 16397:
                 {
-                    Model.TurnOnePoker trun = (Model.TurnOnePoker)objectStruct;
+                    Model.TurnOnePoker turn = (Model.TurnOnePoker)objectStruct;
                     Dictionary<byte, byte> cardDic = new Dictionary<byte, byte>();
-                    cardDic.Add(4, trun.card);
+                    cardDic.Add(4, turn.card);
                     Singleton<RoomDataCenter>.Instance.pokers.AddPublickPokers(cardDic);
                     if (Singleton<Player>.Instance.IsSitdown)
                     {
-                        List<Poker> pokers = new List<Poker> { new Poker(trun.card) };
+                        List<Poker> pokers = new List<Poker> { new Poker(turn.card) };
                         Singleton<PokerTypeCalculate>.Instance.AddPokers(pokers);
                     }
                 }
@@ -399,7 +399,7 @@ public class RoomManager : Singleton<RoomManager>
 
                     for (int i = 0; i < info.cards.Count; i++)
                     {
-                        byte card = (byte)info.cards[i];
+                        byte card = info.cards[i];
                         pokerList.Add(new Poker(card));
                         allPokers.Add((byte)i, card);
                         Singleton<RoomDataCenter>.Instance.pokers.AddPublickPokers(allPokers);

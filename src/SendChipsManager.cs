@@ -14,17 +14,17 @@ public class SendChipsManager : Singleton<SendChipsManager>
 	/// Gets the day limited.
 	/// </summary>
 	/// <value>The day limited.</value>
-	public uint dayLimited = (uint)50000;
+	public uint dayLimited = 50000;
 	/// <summary>
 	/// Gets the minimal send chips.
 	/// </summary>
 	/// <value>The minimal send chips.</value>
-	public uint minSendChips = (uint)1;
+	public uint minSendChips = 1;
 	/// <summary>
 	/// Gets the max send chips.
 	/// </summary>
 	/// <value>The max send chips.</value>
-	public uint maxSendChips = (uint)10000;
+	public uint maxSendChips = 10000;
 	
 	/// <summary>
 	/// Init instance

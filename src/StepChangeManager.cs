@@ -27,46 +27,46 @@ public class StepChangeManager : Singleton<StepChangeManager>
     // 當要送時就送，送過後就改變狀態變數
     public void SendStepChange(StepChange step)
     {
-        bool isGoto = true;
+        bool alreadySent = true;
         switch (step)
         {
             case StepChange.loadGameBegin:
-                isGoto = this.isLoadGameBegin;
+                alreadySent = this.isLoadGameBegin;
                 if (!this.isLoadGameBegin)
                 {
                     this.isLoadGameBegin = true;
                 }
                 break;
             case StepChange.loadGameSuccess:
-                isGoto = this.isLoadGameSuccess;
+                alreadySent = this.isLoadGameSuccess;
                 if (!this.isLoadGameSuccess)
                 {
                     this.isLoadGameSuccess = true;
                 }
                 break;
             case StepChange.enterHall:
-                isGoto = this.isEnterHall;
+                alreadySent = this.isEnterHall;
                 if (!this.isEnterHall)
                 {
                     this.isEnterHall = true;
                 }
                 break;
             case StepChange.enterRoom:
-                isGoto = this.isEnterRoom;
+                alreadySent = this.isEnterRoom;
                 if (!this.isEnterRoom)
                 {
                     this.isEnterRoom = true;
                 }
                 break;
             case StepChange.beginPlay:
-                isGoto = this.isBeginPlay;
+                alreadySent = this.isBeginPlay;
                 if (!this.isBeginPlay)
                 {
                     this.isBeginPlay = true;
                 }
                 break;
             case StepChange.endPlay:
-                isGoto = this.isEndPlay;
+                alreadySent = this.isEndPlay;
                 if (!this.isEndPlay)
                 {
                     this.isEndPlay = true;
@@ -76,7 +76,7 @@ public class StepChangeManager : Singleton<StepChangeManager>
                 break;
         }
         //如果不需送Server MTT為例，已送一次
-        if (!isGoto)
+        if (!alreadySent)
         {
             MonoBehaviorSingleton<AMFManager>.Instance.StepChange((byte)step + string.Empty);
         }

@@ -10,8 +10,7 @@ namespace Model
             ByteBuffer header = SocketCode.PacketHeader((int)Protocol.MCHIPIN);
             ByteBuffer content = new ByteBuffer();
 
-            byte chip_type = (byte)type;
-            content.WriteByte(chip_type);
+            content.WriteByte((byte)type);
             content.WriteUint(chipValue);
 
 			int packetSize = header.reciveSize;

@@ -128,7 +128,7 @@ namespace Model
         public static bool IsFacebookPlayer(PlayerStatusInfo info)
         {
             // uType 0 marks a Facebook login; any other value returns false.
-            return info.uType == 0 ? true : false;
+            return info.uType == 0;
         }
 
         /// <summary>
