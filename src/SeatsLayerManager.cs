@@ -32,14 +32,14 @@ public class SeatsLayerManager : LayerController {
             if (Singleton<RoomManager>.Instance.roomType >= Config.RoomType.kRoomTypeSitAndGo100 && Singleton<RoomManager>.Instance.roomType <= Config.RoomType.kRoomTypeSitAndGo5K &&
                 Singleton<RoomDataCenter>.Instance.fastRoomFlag.Value == 1) {
                 for (byte i = 0; i < seatCounts; ++i) {
-                    bool isExsit = false;
+                    bool isTaken = false;
                     foreach (Model.PlayerStatusInfo player in Singleton<RoomDataCenter>.Instance.players.playersStatus) {
                         if (player.seatNo == i) {
-                            isExsit = true;
+                            isTaken = true;
                             break;
                         }
                     }
-                    if (!isExsit) {
+                    if (!isTaken) {
                         ShowSitAndGoEffect(i);
                     }
                 }

@@ -7,12 +7,12 @@ namespace Model
 		{
 			BannedChatModel item = new BannedChatModel();
 			item.header = SocketDecode.DecodeHeader(buffer);
-			int tempPos = buffer.readIndex;
+			int bodyStart = buffer.readIndex;
 			item.endTime = buffer.ReadUlong();
 			item.type = buffer.ReadByte();
             item.systemTime = buffer.ReadUlong();
             item.localTime = DateTime.UtcNow.Ticks;
-			buffer.readIndex = tempPos + item.header.bodyLen;
+			buffer.readIndex = bodyStart + item.header.bodyLen;
 			return item;
 		}
 

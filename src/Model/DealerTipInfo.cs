@@ -18,7 +18,7 @@ namespace Model
 			DealerTipInfo info = new DealerTipInfo ();
 
 			info.header = SocketDecode.DecodeHeader (buffer);
-			int remainder = buffer.readIndex;
+			int bodyStart = buffer.readIndex;
 			info.tipAmount = buffer.ReadUint ();
 			info.userId = buffer.ReadUint ();
 			info.seatNo = buffer.ReadByte ();
@@ -27,7 +27,7 @@ namespace Model
 			info.nickName = buffer.ReadString (info.nickNameLen);
 			// Moving to the body start plus bodyLen skips any trailing bytes the fields did not
 			// read, so the next message starts in the right place.
-			buffer.readIndex = remainder + info.header.bodyLen;
+			buffer.readIndex = bodyStart + info.header.bodyLen;
 			return info;
 		}
 	}
