@@ -502,10 +502,8 @@ public class RoomListManager : Singleton<RoomListManager>
         public RoomFiveComparer()
         {
         }
-        public int Compare(Model.Room a, Model.Room b)
+        public int Compare(Model.Room info1, Model.Room info2)
         {
-            Model.Room info1 = a;
-            Model.Room info2 = b;
             int result = 0;
 
             byte fastRoomFlag1 = info1.fastRoomFlag;
@@ -545,10 +543,8 @@ public class RoomListManager : Singleton<RoomListManager>
         public RoomTwoComparer()
         {
         }
-        public int Compare(Model.Room a, Model.Room b)
+        public int Compare(Model.Room info1, Model.Room info2)
         {
-            Model.Room info1 = a;
-            Model.Room info2 = b;
             int result = 0;
 
             byte fastRoomFlag1 = info1.fastRoomFlag;
@@ -587,10 +583,8 @@ public class RoomListManager : Singleton<RoomListManager>
         {
             this.order = order;
         }
-        public int Compare(Model.Room a, Model.Room b)
+        public int Compare(Model.Room info1, Model.Room info2)
         {
-            Model.Room info1 = a;
-            Model.Room info2 = b;
             int result = 0;
 
             uint roomId1 = info1.roomId;
