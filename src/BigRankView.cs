@@ -139,7 +139,7 @@ public class BigRankView : BaseView{
     {
         if (info != null)
         {
-            FinsiLoad();
+            FinishLoad();
             loadEffect = null;
             cell_totalNum = info.rankDatas.Count;
             if (cell_totalNum > 10)
@@ -151,7 +151,7 @@ public class BigRankView : BaseView{
             sr.GetComponent<ScrollViewController>().InitScroll();
         }
     }
-    private void FinsiLoad()
+    private void FinishLoad()
     {
         if (loadEffect != null)
         {
