@@ -67,7 +67,7 @@ public class ActivityManager : Singleton<ActivityManager>
                 break;
             case 16494:
                 uint activityId = (uint)objectStruct;
-                if (activityId == 27 && commonActivitys != null)
+                if (activityId == (uint)ActivityType.kActivityTypeChristmasActivity && commonActivitys != null)
                 {
                     for(int i = 0;i < commonActivitys.Count; i++)
                     {

@@ -189,7 +189,7 @@ class ChallengeManager : Singleton<ChallengeManager>
 			{
 				ChallengeData.ChallengeInfo info = infos[i];
 				ActivityChallenge challenge = new ActivityChallenge();
-				challenge.id = 1000;
+				challenge.id = (int)ActivityType.kActivityChallengeFourKing;
 				challenge.startDate = (long)info.startTime;
 				challenge.endDate = (long)info.endTime;
 				challenge.info = info;

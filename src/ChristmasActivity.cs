@@ -143,7 +143,7 @@ public class ChristmasActivity: UnityEngine.MonoBehaviour {
 		{
 			for(int i = 0; i < activities.Count; i++)
 			{
-				if(activities[i].id == (uint)ActivityType.kActivitySPChristmas)
+				if(activities[i].id == (int)ActivityType.kActivitySPChristmas)
 				{
 					dataString = LocalizeTime.TimeFormatMD(activities[i].startDate) + "-" + LocalizeTime.TimeFormatMD(activities[i].endDate);
 

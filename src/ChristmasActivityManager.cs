@@ -56,7 +56,7 @@ public class ChristmasActivityManager : Singleton<ChristmasActivityManager>
                 {
                     for (int i = 0; i < activities.Count; i++)
                     {
-                        if (activities[i].id == (double)ActivityType.kActivityTypeChristmasActivity)
+                        if (activities[i].id == (int)ActivityType.kActivityTypeChristmasActivity)
                         {
                             if (this.awardInfo.type == 1)
                             {

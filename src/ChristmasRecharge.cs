@@ -57,7 +57,7 @@ public class ChristmasRecharge : MonoBehaviour
         {
             for (int i = 0; i < activities.Count; i++)
             {
-                if (activities[i].id == (double)ActivityType.kActivityTypeChristmasRecharge)
+                if (activities[i].id == (int)ActivityType.kActivityTypeChristmasRecharge)
                 {
                     showDateRange = LocalizeTime.TimeFormatMD(activities[i].startDate) + " ~ " + LocalizeTime.TimeFormatMD(activities[i].endDate);
                     if (DateTxt != null)

@@ -88,7 +88,7 @@ public class ChristmasRechargeManager : Singleton<ChristmasRechargeManager>
         {
             for (int i = 0; i < commonActivitys.Count; i++)
             {
-                if (commonActivitys[i].id == (double)ActivityType.kActivityTypeChristmasRecharge)
+                if (commonActivitys[i].id == (int)ActivityType.kActivityTypeChristmasRecharge)
                 {
                     if (orderOneFreeActive == 1)
                     {

@@ -43,7 +43,7 @@ public class RechargePromotion : MonoBehaviour
         {
             for(int i = 0; i < activities.Count; i ++)
             {
-                if(activities[i].id == 3)
+                if(activities[i].id == (int)ActivityType.kActivityTypeRecharge)
                 {
                     dateString   = LocalizeTime.TimeFormatYMD(activities[i].startDate) + "-" + LocalizeTime.TimeFormatYMD(activities[i].endDate);
 			        break;
