@@ -422,7 +422,7 @@ public class Activity : ActivitySwipe
 						slipObjs[i] = slotMachineRankingObj;
 						break;
 					case (int)ActivityType.kActivityTypeChallengeFourKing:
-						GameObject cgObj = GameObject.Instantiate(challengeFourKingObj) as GameObject;
+						GameObject cgObj = GameObject.Instantiate(challengeFourKingObj);
 						ChallengeFourKing cfkScript = cgObj.GetComponent<ChallengeFourKing>();
 						ActivityChallenge challengeItem =
 							(ActivityChallenge)(activities[i]);

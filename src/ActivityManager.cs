@@ -183,9 +183,9 @@ public class ActivityManager : Singleton<ActivityManager>
                         foreach (IDictionary award in awards)
                         {
                             BigSlotRankItemModel.PointsModel pointsModel = new BigSlotRankItemModel.PointsModel();
-                            pointsModel.high = (Int16)Convert.ToInt16(Convert.ToString(award["rank_high"]));
-                            pointsModel.low = (Int16)Convert.ToInt16(Convert.ToString(award["rank_low"]));
-                            pointsModel.point = (Int16)Convert.ToInt16(Convert.ToString(award["award"]));
+                            pointsModel.high = Convert.ToInt16(Convert.ToString(award["rank_high"]));
+                            pointsModel.low = Convert.ToInt16(Convert.ToString(award["rank_low"]));
+                            pointsModel.point = Convert.ToInt16(Convert.ToString(award["award"]));
                             Singleton<BigSlotRankActivityManager>.Instance.pointsList.Add(pointsModel);
                             Singleton<BigSlotRankActivityManager>.Instance.prizePlayerNum = pointsModel.high;
                         }

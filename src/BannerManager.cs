@@ -152,7 +152,7 @@ public class BannerManager : Singleton<BannerManager>
                     {
                         CountdownBanner countdownBanner = (CountdownBanner)currentBanner;
                         countdownBanner.Countdown();
-                        main.GetComponent<Bannerlayer>().timer.BannerInfo = (CountdownBanner)currentBanner;
+                        main.GetComponent<Bannerlayer>().timer.BannerInfo = countdownBanner;
                         main.GetComponent<Bannerlayer>().AddTouched();
                     }
 
@@ -287,7 +287,7 @@ public class BannerManager : Singleton<BannerManager>
     {
         Banner banner = new Banner(BannerType.kBannerTypeCompetition, BannerPriority.kBannerPriorityOther, BannerIconType.kBannerIconTypeCompetitionFirst);
 
-        string keyWorld = null; ;
+        string keyWorld = null;
 
         keyWorld = Utility.FormatKeywordColor(LocalizeString.LocalizeStringKey("broadcast_championship_winner"), bannerKeyWordColor);
         banner.message = string.Format(keyWorld, GameObjectUtility.cutNickName(prize.nickName), GetChampionshipName((ChampionshipType)prize.competitionType), NumberFormatter.ValueToStringAddCommaMoney(prize.bonus, true));
@@ -303,7 +303,7 @@ public class BannerManager : Singleton<BannerManager>
     {
         Banner banner = new Banner(BannerType.kBannerTypeBigSlot, BannerPriority.kBannerPriorityOther, BannerIconType.kBannerIconTypeBigSlot);
 
-        string keyWorld = null; ;
+        string keyWorld = null;
         keyWorld = Utility.FormatKeywordColor(LocalizeString.LocalizeStringKey("hall_slot_machine_win_chip02"), bannerKeyWordColor);
         banner.message = string.Format(keyWorld, GameObjectUtility.cutNickName(prize.nickName), NumberFormatter.ValueToStringAddCommaMoney(prize.gameMoney, false));
         banner.userData = prize;
@@ -342,7 +342,7 @@ public class BannerManager : Singleton<BannerManager>
         CountdownBanner banner = new CountdownBanner(BannerType.kBannerTypeTimeCountdown, BannerPriority.kBannerPriorityTimerCountdown, GetWillBeginBannerIconType((ChampionshipType)info.field_type) , 10f);
         banner.roomId = info.field_id;
         banner.roomType = info.field_type;
-        string keyWorld = null; ;
+        string keyWorld = null;
 
 		string msgKeyStr=string.Empty;
 		if(info.field_type==(byte)Config.RoomType.kRoomTypeMiniChampionShip || info.field_type==(byte)Config.RoomType.kRoomTypeTrainChampionShip)

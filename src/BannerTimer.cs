@@ -40,8 +40,8 @@ public class BannerTimer : MonoBehaviour {
         }
 
         int time = (int)bannerInfo.maxTime;
-        leftText.text = ((int)(time / 10)).ToString();
-        rightText.text = ((int)(time % 10)).ToString();
+        leftText.text = (time / 10).ToString();
+        rightText.text = (time % 10).ToString();
     }
 
 	// Update is called once per frame
@@ -52,8 +52,8 @@ public class BannerTimer : MonoBehaviour {
     public void CountdownBannerChangeValue(float time)
     {
         int timeint = (int)time;
-        leftText.text = ((int)(timeint / 10)).ToString();
-        rightText.text = ((int)(timeint % 10)).ToString();
+        leftText.text = (timeint / 10).ToString();
+        rightText.text = (timeint % 10).ToString();
     }
 
     void OnDestroy()

@@ -98,7 +98,7 @@ public class Bannerlayer : MonoBehaviour
 			Singleton<RoomManager>.Instance.OutRoom();
 		}else
 		{
-			Singleton<RoomManager>.Instance.EnterRoom(Singleton<BannerManager>.Instance.willEnterRoomType,(uint) countdownBanner.roomId);
+			Singleton<RoomManager>.Instance.EnterRoom(Singleton<BannerManager>.Instance.willEnterRoomType, countdownBanner.roomId);
 		}
 
 		if (null != gameObject && gameObject.activeInHierarchy)

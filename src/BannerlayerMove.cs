@@ -58,7 +58,7 @@ public class BannerlayerMove : MonoBehaviour {
 			CountdownBanner countdownGanner = (CountdownBanner)bannerInfo;
 			showTime = countdownGanner.maxTime;
 		}
-		Singleton<ScheduledDispatcher>.Instance.Dispatch(this as object, showTime, delegate()
+		Singleton<ScheduledDispatcher>.Instance.Dispatch(this, showTime, delegate()
 		                                                 {
 			if(this != null)
 			{
@@ -89,7 +89,7 @@ public class BannerlayerMove : MonoBehaviour {
 			totalTime =(int) (countdownGanner.maxTime + countdownGanner.moveInTime+ countdownGanner.moveOutTime);
 		}
 
-		Singleton<ScheduledDispatcher>.Instance.Dispatch(this as object, totalTime, delegate()
+		Singleton<ScheduledDispatcher>.Instance.Dispatch(this, totalTime, delegate()
 		                                                 {
 			if(this != null && null != gameObject && gameObject.activeInHierarchy)
 			{
@@ -103,6 +103,6 @@ public class BannerlayerMove : MonoBehaviour {
 	{
 		Singleton<BannerManager>.Instance.BannerShowOver();
 		//退出界面取消定时器
-		Singleton<ScheduledDispatcher>.Instance.Discard(this as object);
+		Singleton<ScheduledDispatcher>.Instance.Discard(this);
 	}
 }

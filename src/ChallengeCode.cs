@@ -9,7 +9,7 @@ public class ChallengeCode
         totalLength = totalLength + 2;
         Packet p = new Packet(totalLength);
         p.CopyBytes(data);
-        p.CopyBytes(BitConverter.GetBytes((int)0), 2);
+        p.CopyBytes(BitConverter.GetBytes(0), 2);
         return p;
     }
 }

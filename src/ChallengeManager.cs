@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using System;
-using System;
-using System.Collections.Generic;
 using Handlers;
 using Model;
 using Config;

@@ -41,7 +41,7 @@ public class ChristmasRechargeManager : Singleton<ChristmasRechargeManager>
         info.dimissType = PopupInfo.DimissType.kDimissTypeButton;
         info.type = PopupType.ChristmasRechargeAward;
         info.ResetApplyScenes_NoInLogin();
-        Singleton<PopupsManager>.Instance.Add(info); ;
+        Singleton<PopupsManager>.Instance.Add(info);
     }
     public void ShowChristmasRechargeAwardView(PopupInfo info)
     {

@@ -66,7 +66,7 @@ public class GuessCardsRankingCell : ReusingScrollViewCell
 		loadPhoto = playerPhotoImg.GetComponent<LoadPhoto>();
 		if(loadPhoto != null)
 		{
-			if(item.uid == (long)Singleton<Player>.Instance.UserId)
+			if(item.uid == Singleton<Player>.Instance.UserId)
 			{
 				loadPhoto.RefreshPlayerPhoto((byte)item.type, (uint)item.uid, item.fid, Singleton<Player>.Instance.playerInfo.sex);
 			}

@@ -78,7 +78,7 @@ public class JackpotPlayerView : MonoBehaviour {
 
     void LoadJackpot(JackpotData.JackpotPlayerData info)
     {
-        GameObject obj = GameObject.Instantiate(playerPrefs) as GameObject;
+        GameObject obj = GameObject.Instantiate(playerPrefs);
         JackpotPlayerCell cell = obj.GetComponent<JackpotPlayerCell>();
         cell.info = info;
         obj.transform.localScale = content.transform.localScale;

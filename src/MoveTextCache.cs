@@ -22,7 +22,7 @@ public class MoveTextCache : MonoBehaviour
     {
         if (!textTemplate || !parentNode)
         {
-            Debug.LogWarning(string.Concat("textTemplate -" + textTemplate + ",parentNode- " + parentNode));
+            Debug.LogWarning("textTemplate -" + textTemplate + ",parentNode- " + parentNode);
         }
     }
 
@@ -43,7 +43,7 @@ public class MoveTextCache : MonoBehaviour
             cacheList.Remove(obj);
             return obj;
         }
-        GameObject gameObj = GameObject.Instantiate(textTemplate.gameObject) as GameObject;
+        GameObject gameObj = GameObject.Instantiate(textTemplate.gameObject);
         gameObj.transform.SetParent(parentNode, false);
         return gameObj;
     }

@@ -69,7 +69,7 @@ public class SlipEvent : MonoBehaviour {
 
         if (Movehandle != null)
         {
-            Movehandle((float)(xDistance));
+            Movehandle(xDistance);
         }
 
     }

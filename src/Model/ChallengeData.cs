@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using System;
-using System;
-using System.Collections.Generic;
 using Config;
 
 namespace Model
