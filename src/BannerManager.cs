@@ -92,24 +92,24 @@ public class BannerManager : Singleton<BannerManager>
     private Banner FindNextBanner()
     {
         Banner banner = null;
-        List<Banner> banners1 = banners[(int)BannerPriority.kBannerPriorityTimerCountdown];
-        if (banners1.Count > 0)
+        List<Banner> countdownBanners = banners[(int)BannerPriority.kBannerPriorityTimerCountdown];
+        if (countdownBanners.Count > 0)
         {
-            banner = banners1[0];
+            banner = countdownBanners[0];
         }
         else
         {
-            List<Banner> banners2 = banners[(int)BannerPriority.kBannerPriorityNormal];
-            if (banners2.Count > 0)
+            List<Banner> normalBanners = banners[(int)BannerPriority.kBannerPriorityNormal];
+            if (normalBanners.Count > 0)
             {
-                banner = banners2[0];
+                banner = normalBanners[0];
             }
             else
             {
-                List<Banner> banners3 = banners[(int)BannerPriority.kBannerPriorityOther];
-                if (banners3.Count > 0)
+                List<Banner> otherBanners = banners[(int)BannerPriority.kBannerPriorityOther];
+                if (otherBanners.Count > 0)
                 {
-                    banner = banners3[0];
+                    banner = otherBanners[0];
                 }
             }
         }
@@ -136,27 +136,27 @@ public class BannerManager : Singleton<BannerManager>
                 UnityEngine.Object obj = requester.GetObject(assetName);
                 if (null != obj)
                 {
-                    GameObject main = UnityEngine.Object.Instantiate(obj) as GameObject;
+                    GameObject bannerLayer = UnityEngine.Object.Instantiate(obj) as GameObject;
                     
-                    main.transform.SetParent(bannerLayerParent.transform, false);
+                    bannerLayer.transform.SetParent(bannerLayerParent.transform, false);
                     if (assetName == bannerLayerAssetName)
                     {
-                        main.GetComponent<Bannerlayer>().BannerInfo = currentBanner;
+                        bannerLayer.GetComponent<Bannerlayer>().BannerInfo = currentBanner;
                     }
                     else{
-                        main.GetComponent<NormalBannerlayer>().BannerInfo = currentBanner;
+                        bannerLayer.GetComponent<NormalBannerlayer>().BannerInfo = currentBanner;
                     }
-                    main.GetComponent<BannerlayerMove>().BannerInfo = currentBanner;
+                    bannerLayer.GetComponent<BannerlayerMove>().BannerInfo = currentBanner;
 
                     if (currentBanner.type == BannerType.kBannerTypeTimeCountdown)
                     {
                         CountdownBanner countdownBanner = (CountdownBanner)currentBanner;
                         countdownBanner.Countdown();
-                        main.GetComponent<Bannerlayer>().timer.BannerInfo = countdownBanner;
-                        main.GetComponent<Bannerlayer>().AddTouched();
+                        bannerLayer.GetComponent<Bannerlayer>().timer.BannerInfo = countdownBanner;
+                        bannerLayer.GetComponent<Bannerlayer>().AddTouched();
                     }
 
-                    main.GetComponent<BannerlayerMove>().StartMove();
+                    bannerLayer.GetComponent<BannerlayerMove>().StartMove();
 
                 }
             }
@@ -217,12 +217,12 @@ public class BannerManager : Singleton<BannerManager>
     {
         Banner banner = new Banner(BannerType.kBannerTypeWillBegin, BannerPriority.kBannerPriorityOther, GetWillBeginBannerIconType(championshipType));
 
-        string keyWorld = Utility.FormatKeywordColor(LocalizeString.LocalizeStringKey("broadcast_championship_start"), bannerKeyWordColor);
+        string format = Utility.FormatKeywordColor(LocalizeString.LocalizeStringKey("broadcast_championship_start"), bannerKeyWordColor);
         if (championshipType == ChampionshipType.kWeekly5M || championshipType == ChampionshipType.kWeekly10M)
         {
-            keyWorld = Utility.FormatKeywordColor(LocalizeString.LocalizeStringKey("broadcast_championship_start1"), bannerKeyWordColor);
+            format = Utility.FormatKeywordColor(LocalizeString.LocalizeStringKey("broadcast_championship_start1"), bannerKeyWordColor);
         }
-        banner.message = string.Format(keyWorld, GetChampionshipName(championshipType));
+        banner.message = string.Format(format, GetChampionshipName(championshipType));
         if (banner.message != null)
         {
             ShowBanner(banner);
@@ -233,16 +233,16 @@ public class BannerManager : Singleton<BannerManager>
     {
         Banner banner = new Banner(BannerType.kBannerTypeJackpot, BannerPriority.kBannerPriorityOther, BannerIconType.kBannerIconTypeJackpot);
 
-        string keyWorld = null;
+        string format = null;
         if (Singleton<Player>.Instance.IsMe(prize.uid))
         {
-            keyWorld = Utility.FormatKeywordColor(LocalizeString.LocalizeStringKey("broadcast_jackpot_my"), bannerKeyWordColor);
-            banner.message = string.Format(keyWorld, NumberFormatter.ValueToStringAddCommaMoney(prize.prize, true),Utility.CardTypeName1((PokerType)prize.winType));
+            format = Utility.FormatKeywordColor(LocalizeString.LocalizeStringKey("broadcast_jackpot_my"), bannerKeyWordColor);
+            banner.message = string.Format(format, NumberFormatter.ValueToStringAddCommaMoney(prize.prize, true),Utility.CardTypeName1((PokerType)prize.winType));
         }
         else
         {
-            keyWorld = Utility.FormatKeywordColor(LocalizeString.LocalizeStringKey("broadcast_jackpot_others"), bannerKeyWordColor);
-            banner.message = string.Format(keyWorld, GameObjectUtility.cutNickName(prize.nickName), NumberFormatter.ValueToStringAddCommaMoney(prize.prize, true));
+            format = Utility.FormatKeywordColor(LocalizeString.LocalizeStringKey("broadcast_jackpot_others"), bannerKeyWordColor);
+            banner.message = string.Format(format, GameObjectUtility.cutNickName(prize.nickName), NumberFormatter.ValueToStringAddCommaMoney(prize.prize, true));
         }
 		banner.userData = prize;
         if (banner.message != null)
@@ -264,16 +264,16 @@ public class BannerManager : Singleton<BannerManager>
         }
 
         Banner banner = new Banner(BannerType.kBannerTypeSlot, BannerPriority.kBannerPriorityOther, bannerIconType);
-        string keyWorld = null;
+        string format = null;
         if (Singleton<Player>.Instance.IsMe(prize.uid))
         {
-            keyWorld = Utility.FormatKeywordColor(LocalizeString.LocalizeStringKey("broadcast_slot_my"), bannerKeyWordColor);
-            banner.message = string.Format(keyWorld, NumberFormatter.ValueToStringAddCommaMoney(prize.winMoney, true));
+            format = Utility.FormatKeywordColor(LocalizeString.LocalizeStringKey("broadcast_slot_my"), bannerKeyWordColor);
+            banner.message = string.Format(format, NumberFormatter.ValueToStringAddCommaMoney(prize.winMoney, true));
         }
         else
         {
-            keyWorld = Utility.FormatKeywordColor(LocalizeString.LocalizeStringKey("broadcast_slot"), bannerKeyWordColor);
-            banner.message = string.Format(keyWorld, GameObjectUtility.cutNickName(prize.nickName), NumberFormatter.ValueToStringAddCommaMoney(prize.winMoney, true));
+            format = Utility.FormatKeywordColor(LocalizeString.LocalizeStringKey("broadcast_slot"), bannerKeyWordColor);
+            banner.message = string.Format(format, GameObjectUtility.cutNickName(prize.nickName), NumberFormatter.ValueToStringAddCommaMoney(prize.winMoney, true));
         }
 
 		banner.userData = prize;
@@ -287,10 +287,10 @@ public class BannerManager : Singleton<BannerManager>
     {
         Banner banner = new Banner(BannerType.kBannerTypeCompetition, BannerPriority.kBannerPriorityOther, BannerIconType.kBannerIconTypeCompetitionFirst);
 
-        string keyWorld = null;
+        string format = null;
 
-        keyWorld = Utility.FormatKeywordColor(LocalizeString.LocalizeStringKey("broadcast_championship_winner"), bannerKeyWordColor);
-        banner.message = string.Format(keyWorld, GameObjectUtility.cutNickName(prize.nickName), GetChampionshipName((ChampionshipType)prize.competitionType), NumberFormatter.ValueToStringAddCommaMoney(prize.bonus, true));
+        format = Utility.FormatKeywordColor(LocalizeString.LocalizeStringKey("broadcast_championship_winner"), bannerKeyWordColor);
+        banner.message = string.Format(format, GameObjectUtility.cutNickName(prize.nickName), GetChampionshipName((ChampionshipType)prize.competitionType), NumberFormatter.ValueToStringAddCommaMoney(prize.bonus, true));
 
 		banner.userData = prize;
         if (banner.message != null)
@@ -303,9 +303,9 @@ public class BannerManager : Singleton<BannerManager>
     {
         Banner banner = new Banner(BannerType.kBannerTypeBigSlot, BannerPriority.kBannerPriorityOther, BannerIconType.kBannerIconTypeBigSlot);
 
-        string keyWorld = null;
-        keyWorld = Utility.FormatKeywordColor(LocalizeString.LocalizeStringKey("hall_slot_machine_win_chip02"), bannerKeyWordColor);
-        banner.message = string.Format(keyWorld, GameObjectUtility.cutNickName(prize.nickName), NumberFormatter.ValueToStringAddCommaMoney(prize.gameMoney, false));
+        string format = null;
+        format = Utility.FormatKeywordColor(LocalizeString.LocalizeStringKey("hall_slot_machine_win_chip02"), bannerKeyWordColor);
+        banner.message = string.Format(format, GameObjectUtility.cutNickName(prize.nickName), NumberFormatter.ValueToStringAddCommaMoney(prize.gameMoney, false));
         banner.userData = prize;
         if (banner.message != null)
         {
@@ -342,7 +342,7 @@ public class BannerManager : Singleton<BannerManager>
         CountdownBanner banner = new CountdownBanner(BannerType.kBannerTypeTimeCountdown, BannerPriority.kBannerPriorityTimerCountdown, GetWillBeginBannerIconType((ChampionshipType)info.field_type) , 10f);
         banner.roomId = info.field_id;
         banner.roomType = info.field_type;
-        string keyWorld = null;
+        string format = null;
 
 		string msgKeyStr=string.Empty;
 		if(info.field_type==(byte)Config.RoomType.kRoomTypeMiniChampionShip || info.field_type==(byte)Config.RoomType.kRoomTypeTrainChampionShip)
@@ -371,8 +371,8 @@ public class BannerManager : Singleton<BannerManager>
 				msgKeyStr="broadcast_championship_start_enter2";
 			}
 		}
-		keyWorld = Utility.FormatKeywordColor(LocalizeString.LocalizeStringKey(msgKeyStr), bannerKeyWordColor);
-        banner.message = string.Format(keyWorld, GetChampionshipName((ChampionshipType)info.field_type), info.left_minute);
+		format = Utility.FormatKeywordColor(LocalizeString.LocalizeStringKey(msgKeyStr), bannerKeyWordColor);
+        banner.message = string.Format(format, GetChampionshipName((ChampionshipType)info.field_type), info.left_minute);
         banner.userData = info;
         banner.maxTime = 10f;
         if (banner.message != null)
@@ -380,9 +380,9 @@ public class BannerManager : Singleton<BannerManager>
             ShowBanner(banner);
         }
     }
-    public void ShowBlindChange(uint smaleBlind, uint bigBlind)
+    public void ShowBlindChange(uint smallBlind, uint bigBlind)
     {
-        string blind = string.Format("{0}/{1}", NumberFormatter.ValueToStringIntKMB(smaleBlind, true), NumberFormatter.ValueToStringIntKMB(bigBlind, true));
+        string blind = string.Format("{0}/{1}", NumberFormatter.ValueToStringIntKMB(smallBlind, true), NumberFormatter.ValueToStringIntKMB(bigBlind, true));
         string msg = string.Format(LocalizeString.LocalizeStringKey("eliminiation_blind_change"),blind);
         if (Utility.IsChampionship(Singleton<RoomDataCenter>.Instance.roomType.Value))
         {

@@ -55,8 +55,8 @@ public class BannerlayerMove : MonoBehaviour {
 		float showTime = bannerInfo.showTime;
 		if(bannerInfo.type == BannerType.kBannerTypeTimeCountdown)
 		{
-			CountdownBanner countdownGanner = (CountdownBanner)bannerInfo;
-			showTime = countdownGanner.maxTime;
+			CountdownBanner countdownBanner = (CountdownBanner)bannerInfo;
+			showTime = countdownBanner.maxTime;
 		}
 		Singleton<ScheduledDispatcher>.Instance.Dispatch(this, showTime, delegate()
 		                                                 {
@@ -85,8 +85,8 @@ public class BannerlayerMove : MonoBehaviour {
 		int totalTime = (int)(bannerInfo.showTime + bannerInfo.moveInTime + bannerInfo.moveOutTime);
 		if(bannerInfo.type == BannerType.kBannerTypeTimeCountdown)
 		{
-			CountdownBanner countdownGanner = (CountdownBanner)bannerInfo;
-			totalTime =(int) (countdownGanner.maxTime + countdownGanner.moveInTime+ countdownGanner.moveOutTime);
+			CountdownBanner countdownBanner = (CountdownBanner)bannerInfo;
+			totalTime =(int) (countdownBanner.maxTime + countdownBanner.moveInTime+ countdownBanner.moveOutTime);
 		}
 
 		Singleton<ScheduledDispatcher>.Instance.Dispatch(this, totalTime, delegate()

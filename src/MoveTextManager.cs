@@ -13,8 +13,8 @@ public class MoveTextManager : MonoBehaviour
     [SerializeField]
     private bool isLoop = false;
     private bool isPlay;
-    private int isCreateNumber = 0;
-    private int isFinishNumber = 0;
+    private int createdCount = 0;
+    private int finishedCount = 0;
     private Queue<string> playPool = new Queue<string>();
     public List<string> cachePool = new List<string>();
     public float playSpeed = -110.0f;
@@ -65,7 +65,7 @@ public class MoveTextManager : MonoBehaviour
         if (this.playPool.Count > 0)
         {
             this.isPlay = true;
-            this.isCreateNumber += 1;
+            this.createdCount += 1;
             string str = this.playPool.Dequeue();
             GameObject obj = this.textCache.GetFromCache();
             if (obj)
@@ -96,15 +96,15 @@ public class MoveTextManager : MonoBehaviour
     {
         if (com != null)
         {
-            this.isFinishNumber += 1;
+            this.finishedCount += 1;
             com.FreshText(string.Empty);
             com.gameObject.SetActive(false);
             this.textCache.AddToCache(com.gameObject);
 
-            if (this.isFinishNumber == this.isCreateNumber)
+            if (this.finishedCount == this.createdCount)
             {
-                this.isFinishNumber = 0;
-                this.isCreateNumber = 0;
+                this.finishedCount = 0;
+                this.createdCount = 0;
                 this.isPlay = false;
                 this.IsLoop();
                 if (!this.isLoop)

@@ -18,14 +18,14 @@ public class SlipEvent : MonoBehaviour {
 
     public MoveDelegate ResetHandle;
 
-    private SwipeBase svc;
+    private SwipeBase swipe;
 
     void Start()
     {
-        svc = GetComponent<SwipeBase>();
-        SlipHandle = svc.MoveObj;
-        Movehandle = svc.MoveObj;
-        ResetHandle = svc.Reset;
+        swipe = GetComponent<SwipeBase>();
+        SlipHandle = swipe.MoveObj;
+        Movehandle = swipe.MoveObj;
+        ResetHandle = swipe.Reset;
     }
 
     void Awake()
@@ -42,7 +42,7 @@ public class SlipEvent : MonoBehaviour {
 
     void onDown(GameObject obj)
     {
-        svc.isPress = true;
+        swipe.isPress = true;
         if (Input.touchCount == 0)
         {
             return;
@@ -54,7 +54,7 @@ public class SlipEvent : MonoBehaviour {
 
     void onUp(GameObject obj)
     {
-        svc.isPress = false;
+        swipe.isPress = false;
     }
 
     public void MyOnDragStart(GameObject obj)
@@ -86,13 +86,13 @@ public class SlipEvent : MonoBehaviour {
 
         MoveDirection dir = MoveDirection.none;
 
-        if (svc.isSlip)
+        if (swipe.isSlip)
         {
             if (xDistance <= 0 && Mathf.Abs(xDistance) > Math.Abs(yDistance)  )
             {
-                if (svc.slipDir != MoveDirection.Left)
+                if (swipe.slipDir != MoveDirection.Left)
                 {
-                    svc.isSlip = false;
+                    swipe.isSlip = false;
 
                     dir = MoveDirection.Left;
 
@@ -106,9 +106,9 @@ public class SlipEvent : MonoBehaviour {
             }
             else if (xDistance > 0 && Mathf.Abs(xDistance) > Math.Abs(yDistance) )
             {
-                if (svc.slipDir != MoveDirection.Right)
+                if (swipe.slipDir != MoveDirection.Right)
                 {
-                    svc.isSlip = false;
+                    swipe.isSlip = false;
 
                     dir = MoveDirection.Right;
 
@@ -121,7 +121,7 @@ public class SlipEvent : MonoBehaviour {
             return;
         }
 
-        if (Mathf.Abs(xDistance) < svc.slipSize * svc.distanceRate)  
+        if (Mathf.Abs(xDistance) < swipe.slipSize * swipe.distanceRate)  
         {
             if (ResetHandle != null)
             {
@@ -130,7 +130,7 @@ public class SlipEvent : MonoBehaviour {
             return;
         }
 
-        if (xDistance < 0 && Mathf.Abs(xDistance) > svc.slipSize * svc.distanceRate && Mathf.Abs(xDistance) > Math.Abs(yDistance))
+        if (xDistance < 0 && Mathf.Abs(xDistance) > swipe.slipSize * swipe.distanceRate && Mathf.Abs(xDistance) > Math.Abs(yDistance))
         {
             dir = MoveDirection.Left;
 
@@ -140,7 +140,7 @@ public class SlipEvent : MonoBehaviour {
             }
 
         }
-        else if (xDistance > 0 && Mathf.Abs(xDistance) > svc.slipSize * svc.distanceRate && Mathf.Abs(xDistance) > Math.Abs(yDistance))
+        else if (xDistance > 0 && Mathf.Abs(xDistance) > swipe.slipSize * swipe.distanceRate && Mathf.Abs(xDistance) > Math.Abs(yDistance))
         {
             dir = MoveDirection.Right;
 

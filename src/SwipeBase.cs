@@ -30,25 +30,25 @@ public abstract class SwipeBase : BaseView
     {
         if (isSlip && !isPress)
         {
-            byte smallNum = 0;
+            byte arrivedCount = 0;
             for (int i = 0; i < targetPos.Length; i++)
             {
                 if (isCurrentBoundary)
                 {
-                    Vector3 tmp = slipObjs[i].GetComponent<RectTransform>().anchoredPosition3D + new Vector3(0.1f * slipSpeed * Time.deltaTime, 0, 0) * ((int)slipDir);
+                    Vector3 nextPos = slipObjs[i].GetComponent<RectTransform>().anchoredPosition3D + new Vector3(0.1f * slipSpeed * Time.deltaTime, 0, 0) * ((int)slipDir);
 
-                    if ((slipDir == MoveDirection.Left && targetPos[i].x >= tmp.x) || (slipDir == MoveDirection.Right && targetPos[i].x <= tmp.x))
+                    if ((slipDir == MoveDirection.Left && targetPos[i].x >= nextPos.x) || (slipDir == MoveDirection.Right && targetPos[i].x <= nextPos.x))
                     {
                         slipObjs[i].GetComponent<RectTransform>().anchoredPosition3D = targetPos[i];
                         if (isChangeTransparency)
                         {
                             slipObjs[i].GetComponent<Image>().color = new Color(1, 1, 1, 1);
                         }
-                        smallNum++;
+                        arrivedCount++;
                     }
                     else
                     {
-                        slipObjs[i].GetComponent<RectTransform>().anchoredPosition3D = tmp;
+                        slipObjs[i].GetComponent<RectTransform>().anchoredPosition3D = nextPos;
 
                         float distance = Vector3.Distance(slipObjs[i].GetComponent<RectTransform>().anchoredPosition3D, targetPos[i]);
                         if (isChangeTransparency)
@@ -59,20 +59,20 @@ public abstract class SwipeBase : BaseView
                 }
                 else
                 {
-                    Vector3 tmp = slipObjs[i].GetComponent<RectTransform>().anchoredPosition3D + new Vector3(slipSpeed * Time.deltaTime, 0, 0) * ((int)slipDir);
+                    Vector3 nextPos = slipObjs[i].GetComponent<RectTransform>().anchoredPosition3D + new Vector3(slipSpeed * Time.deltaTime, 0, 0) * ((int)slipDir);
 
-                    if ((slipDir == MoveDirection.Left && targetPos[i].x >= tmp.x) || (slipDir == MoveDirection.Right && targetPos[i].x <= tmp.x))
+                    if ((slipDir == MoveDirection.Left && targetPos[i].x >= nextPos.x) || (slipDir == MoveDirection.Right && targetPos[i].x <= nextPos.x))
                     {
                         slipObjs[i].GetComponent<RectTransform>().anchoredPosition3D = targetPos[i];
                         if (isChangeTransparency)
                         {
                             slipObjs[i].GetComponent<Image>().color = new Color(1, 1, 1, 1);
                         }
-                        smallNum++;
+                        arrivedCount++;
                     }
                     else
                     {
-                        slipObjs[i].GetComponent<RectTransform>().anchoredPosition3D = tmp;
+                        slipObjs[i].GetComponent<RectTransform>().anchoredPosition3D = nextPos;
 
                         float distance = Vector3.Distance(slipObjs[i].GetComponent<RectTransform>().anchoredPosition3D, targetPos[i]);
                         if (distance > (slipSize / 10f) && distance < slipSize)
@@ -92,7 +92,7 @@ public abstract class SwipeBase : BaseView
                     }
                 }
 
-                if (smallNum == slipObjs.Length)
+                if (arrivedCount == slipObjs.Length)
                 {
                     isSlip = false;
                     if (isHasBoundary)
