@@ -87,8 +87,8 @@ public class Activity : ActivitySwipe
 		if ((Singleton<ChallengeManager>.Instance).isClickChallengePush)
 		{
 			(Singleton<ChallengeManager>.Instance).isClickChallengePush = false;
-			bool b = (Singleton<ActivityManager>.Instance).HaveChallenge();
-			if (!b)
+			bool haveChallenge = (Singleton<ActivityManager>.Instance).HaveChallenge();
+			if (!haveChallenge)
 			{
 				(Singleton<ChallengeManager>.Instance).ShowChallengeFinish();
 			}
@@ -198,12 +198,12 @@ public class Activity : ActivitySwipe
 				(requester) => {
 					if (requester != null)
 					{
-						UnityEngine.Object tmpObj = requester.GetObject("ActivityPageTag");
-						if (tmpObj != null)
+						UnityEngine.Object prefab = requester.GetObject("ActivityPageTag");
+						if (prefab != null)
 						{
 							isActivityPageTagObjOK = true;
 
-							activityPageTagObj = tmpObj;
+							activityPageTagObj = prefab;
 
 							AddActivityType();
 						}
@@ -218,11 +218,11 @@ public class Activity : ActivitySwipe
 						MonoBehaviorSingleton<AssetManager>.Instance.GetAssetBundle<GameObject>("ChristmasRecharge", "christmasrecharge", delegate(AssetLoadRequest requester) {
 							if (requester != null)
 							{
-								var charge = requester.GetObject("ChristmasRecharge");
-								if (charge != null)
+								var prefab = requester.GetObject("ChristmasRecharge");
+								if (prefab != null)
 								{
 									isChristmasRechargeOK = true;
-									christmasRechargeObj = Instantiate(charge) as GameObject;
+									christmasRechargeObj = Instantiate(prefab) as GameObject;
 									AddActivityType();
 								}
 							}
@@ -232,11 +232,11 @@ public class Activity : ActivitySwipe
 						MonoBehaviorSingleton<AssetManager>.Instance.GetAssetBundle<GameObject>("ChristmasActivity", "christmasactivity", delegate(AssetLoadRequest requester) {
 							if (requester != null)
 							{
-								var act = requester.GetObject("ChristmasActivity");
-								if (act != null)
+								var prefab = requester.GetObject("ChristmasActivity");
+								if (prefab != null)
 								{
 									isChristmasActivityOK = true;
-									christmasActivityObj = Instantiate(act) as GameObject;
+									christmasActivityObj = Instantiate(prefab) as GameObject;
 									AddActivityType();
 								}
 							}
@@ -246,11 +246,11 @@ public class Activity : ActivitySwipe
 						MonoBehaviorSingleton<AssetManager>.Instance.GetAssetBundle<GameObject>("RechargePromotion", "rechargepromotion",delegate(AssetLoadRequest requester) {
 							if (requester != null)
 							{
-								var re = requester.GetObject("RechargePromotion");
-								if (re != null)
+								var prefab = requester.GetObject("RechargePromotion");
+								if (prefab != null)
 								{
 									isRechargePromotionOK = true;
-									rechargePromotionObj = Instantiate(re) as GameObject;
+									rechargePromotionObj = Instantiate(prefab) as GameObject;
 									AddActivityType();
 								}
 							}
@@ -260,11 +260,11 @@ public class Activity : ActivitySwipe
 						MonoBehaviorSingleton<AssetManager>.Instance.GetAssetBundle<GameObject>("BigSlotRanking", "bigslotranking",delegate(AssetLoadRequest requester) {
 							if (requester != null)
 							{
-								var big = requester.GetObject("BigSlotRanking");
-								if (big != null)
+								var prefab = requester.GetObject("BigSlotRanking");
+								if (prefab != null)
 								{
 									isbigSlotRankingOK = true;
-									bigSlotRankingObj = Instantiate(big) as GameObject;
+									bigSlotRankingObj = Instantiate(prefab) as GameObject;
 									AddActivityType();
 								}
 							}
@@ -274,11 +274,11 @@ public class Activity : ActivitySwipe
 						MonoBehaviorSingleton<AssetManager>.Instance.GetAssetBundle<GameObject>("SlotMachineRanking", "slotmachineranking",delegate(AssetLoadRequest requester) {
 							if (requester != null)
 							{
-								var slot = requester.GetObject("SlotMachineRanking");
-								if (slot != null)
+								var prefab = requester.GetObject("SlotMachineRanking");
+								if (prefab != null)
 								{
 									isSlotMachineRankingOK = true;
-									slotMachineRankingObj = Instantiate(slot) as GameObject;
+									slotMachineRankingObj = Instantiate(prefab) as GameObject;
 									AddActivityType();
 								}
 							}
@@ -288,11 +288,11 @@ public class Activity : ActivitySwipe
 						MonoBehaviorSingleton<AssetManager>.Instance.GetAssetBundle<GameObject>("ChallengeFourKing", "challenge",delegate(AssetLoadRequest requester) {
 							if (requester != null)
 							{
-								var g = requester.GetObject("ChallengeFourKing");
-								if (g != null)
+								var prefab = requester.GetObject("ChallengeFourKing");
+								if (prefab != null)
 								{
 									isChallengeFourKingOK = true;
-									challengeFourKingObj = g as GameObject;
+									challengeFourKingObj = prefab as GameObject;
 									AddActivityType();
 								}
 							}
@@ -312,32 +312,32 @@ public class Activity : ActivitySwipe
 	/// <summary>
   /// 设置返回按钮状态
   /// </summary>
-  /// <param name="b">If set to <c>true</c> b.</param>
-	private void BackBtnStatus(bool b)
+  /// <param name="isEnable">If set to <c>true</c> isEnable.</param>
+	private void BackBtnStatus(bool isEnable)
 	{
 		if (BackBtn != null)
 		{
-    		BackBtn.enabled = b;		
+    		BackBtn.enabled = isEnable;		
 		}
 
 		if (turnLeftPageBtn != null)
 		{
-			turnLeftPageBtn.enabled = b;
+			turnLeftPageBtn.enabled = isEnable;
 		}
 
 		if (turnRightPageBtn != null)
 		{
-			turnRightPageBtn.enabled = b;
+			turnRightPageBtn.enabled = isEnable;
 		}
 		
 		var slipEvent = GetComponent<SlipEvent>();
 		var activitySwipe = GetComponent<ActivitySwipe>();
-		if (!b && slipEvent != null)
+		if (!isEnable && slipEvent != null)
 		{
 			slipEvent.Movehandle = null;
 			slipEvent.SlipHandle = null;
 		}
-		else if (b && slipEvent != null && activitySwipe != null)
+		else if (isEnable && slipEvent != null && activitySwipe != null)
 		{
 			GetComponent<SlipEvent>().Movehandle = GetComponent<ActivitySwipe>().MoveObj;
 			GetComponent<SlipEvent>().SlipHandle = GetComponent<ActivitySwipe>().MoveObj;
@@ -399,8 +399,8 @@ public class Activity : ActivitySwipe
 			for (int i = 0; i < activityCount; i++)
 			{
 				// point slip object
-				GameObject g = Instantiate(activityPageTagObj) as GameObject;
-				pointNode[i] = g.transform;
+				GameObject pageTag = Instantiate(activityPageTagObj) as GameObject;
+				pointNode[i] = pageTag.transform;
 				pointNode[i].transform.SetParent(PointGroup.transform,false);
 				
 
@@ -422,13 +422,13 @@ public class Activity : ActivitySwipe
 						slipObjs[i] = slotMachineRankingObj;
 						break;
 					case (int)ActivityType.kActivityTypeChallengeFourKing:
-						GameObject cgObj = GameObject.Instantiate(challengeFourKingObj);
-						ChallengeFourKing cfkScript = cgObj.GetComponent<ChallengeFourKing>();
+						GameObject challengeObj = GameObject.Instantiate(challengeFourKingObj);
+						ChallengeFourKing challengeFourKing = challengeObj.GetComponent<ChallengeFourKing>();
 						ActivityChallenge challengeItem =
 							(ActivityChallenge)(activities[i]);
-						cfkScript.info = challengeItem.info;
-						cfkScript.index = challengeItem.index;
-						slipObjs[i] = cgObj;
+						challengeFourKing.info = challengeItem.info;
+						challengeFourKing.index = challengeItem.index;
+						slipObjs[i] = challengeObj;
 						break;
 					case (int)ActivityType.kActivityTypeDoubleCharge:
 						slipObjs[i] = doubleRechargeObj;
@@ -569,11 +569,11 @@ public class Activity : ActivitySwipe
 			{
 				if (requester != null)
 				{
-					var dr = requester.GetObject("DoubleRecharge");
-					if (dr != null)
+					var prefab = requester.GetObject("DoubleRecharge");
+					if (prefab != null)
 					{
 						isDoubleRechargeActivityOK = true;
-						doubleRechargeObj = Instantiate(dr) as GameObject;
+						doubleRechargeObj = Instantiate(prefab) as GameObject;
 						AddActivityType();
 					}
 				}
@@ -589,11 +589,11 @@ public class Activity : ActivitySwipe
 			{
 				if (requester != null)
 				{
-					var he = requester.GetObject("HappyEaster");
-					if (he != null)
+					var prefab = requester.GetObject("HappyEaster");
+					if (prefab != null)
 					{
 						isEasterActivityOK = true;
-						easterObj = Instantiate(he) as GameObject;
+						easterObj = Instantiate(prefab) as GameObject;
 						AddActivityType();
 					}
 				}

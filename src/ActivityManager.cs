@@ -48,8 +48,8 @@ public class ActivityManager : Singleton<ActivityManager>
         {
             case 16484:
                 {
-                    Model.ActivityAwardInfo awardInfomation = (Model.ActivityAwardInfo)objectStruct;
-                    IDictionary info = (IDictionary)LitJson.JsonMapper.ToObject(awardInfomation.jsonString);
+                    Model.ActivityAwardInfo awardInfo = (Model.ActivityAwardInfo)objectStruct;
+                    IDictionary info = (IDictionary)LitJson.JsonMapper.ToObject(awardInfo.jsonString);
                     foreach (string k in info.Keys)
                     {
                         if (k.Equals("data"))
@@ -131,21 +131,21 @@ public class ActivityManager : Singleton<ActivityManager>
         allVisibleActivitys.Clear();
         foreach (IDictionary data in dataList)
         {
-            ActivityBase m = new ActivityBase();
-            int ID = Convert.ToInt32((double)data["id"]);
-            if (IsVisibleActivity(ID))
+            ActivityBase activity = new ActivityBase();
+            int id = Convert.ToInt32((double)data["id"]);
+            if (IsVisibleActivity(id))
             {
-                m.id = ID;
-                m.startDate = long.Parse((string)data["start_time"]);
-                m.endDate = long.Parse((string)data["end_time"]);
-                if (ID == (int)ActivityType.kActivityTypeFirstRechargeChest && Singleton<Player>.Instance.UserEx.isPay == 0)
+                activity.id = id;
+                activity.startDate = long.Parse((string)data["start_time"]);
+                activity.endDate = long.Parse((string)data["end_time"]);
+                if (id == (int)ActivityType.kActivityTypeFirstRechargeChest && Singleton<Player>.Instance.UserEx.isPay == 0)
                 {
                     Singleton<FirstRechargeChestMananger>.Instance.chestId = int.Parse((string)data["chest_id"]);
                     Singleton<FirstRechargeChestMananger>.Instance.startChips = long.Parse((string)data["start_at"]);
-                    Singleton<FirstRechargeChestMananger>.Instance.activity = m;
-                    Singleton<FirstRechargeChestMananger>.Instance.LeftTime = m.endDate - ServerTime;
+                    Singleton<FirstRechargeChestMananger>.Instance.activity = activity;
+                    Singleton<FirstRechargeChestMananger>.Instance.LeftTime = activity.endDate - ServerTime;
                 }
-                else if (ID == (int)ActivityType.kActivityTypeRechargeLottery)
+                else if (id == (int)ActivityType.kActivityTypeRechargeLottery)
                 {
                     foreach (string key in data.Keys)
                     {
@@ -155,9 +155,9 @@ public class ActivityManager : Singleton<ActivityManager>
                         else if (key.Equals("start_at")) rechargePromotionManager.startRecharge = long.Parse(Convert.ToString(data["start_at"]));
                     }
                 }
-                else if (ID == (int)ActivityType.kActivityTypeChristmasRecharge)
+                else if (id == (int)ActivityType.kActivityTypeChristmasRecharge)
                 {
-                    Singleton<ChristmasRechargeManager>.Instance.abm.LeftTime = m.endDate - ServerTime;
+                    Singleton<ChristmasRechargeManager>.Instance.abm.LeftTime = activity.endDate - ServerTime;
                     Singleton<ChristmasRechargeManager>.Instance.abm.LeftTimeSynedDlegate = Singleton<ChristmasRechargeManager>.Instance.ChristmasRechargeLeftTime;
                     foreach (string key in data.Keys)
                     {
@@ -168,14 +168,14 @@ public class ActivityManager : Singleton<ActivityManager>
                     }
                     MonoBehaviorSingleton<AMFManager>.Instance.getOrderOneFreeActivityStatus();
 				}
-				else if (ID == (int)ActivityType.kActivityTypeBigSlotRanking)
+				else if (id == (int)ActivityType.kActivityTypeBigSlotRanking)
 				{
                     Singleton<ScheduledDispatcher>.Instance.Discard(Singleton<BigSlotRankActivityManager>.Instance.abm);
-                    Singleton<BigSlotRankActivityManager>.Instance.abm.LeftTime = m.endDate - ServerTime;
-                    Singleton<BigSlotRankActivityManager>.Instance.countDown = m.endDate - ServerTime;
+                    Singleton<BigSlotRankActivityManager>.Instance.abm.LeftTime = activity.endDate - ServerTime;
+                    Singleton<BigSlotRankActivityManager>.Instance.countDown = activity.endDate - ServerTime;
                     Singleton<BigSlotRankActivityManager>.Instance.abm.LeftTimeSynedDlegate = Singleton<BigSlotRankActivityManager>.Instance.CountDown;
                     Singleton<BigSlotRankActivityManager>.Instance.haveBigSlotRankingActivity = true;
-                    Singleton<BigSlotRankActivityManager>.Instance.activityEndDate = m.endDate;
+                    Singleton<BigSlotRankActivityManager>.Instance.activityEndDate = activity.endDate;
                     ArrayList awards = (ArrayList)data["awards"];
                     if (awards != null)
                     {
@@ -191,52 +191,52 @@ public class ActivityManager : Singleton<ActivityManager>
                         }
                     }
                 }
-                else if (ID == (int)ActivityType.kActivityTypeChristmasActivity)
+                else if (id == (int)ActivityType.kActivityTypeChristmasActivity)
                 {
                     MonoBehaviorSingleton<SocketManager>.Instance.SendPacket(ChristmasActivityData.ReqActivityData());
                 }
-                else if (ID == (int)ActivityType.kActivityTypeSlotMachineRanking)
+                else if (id == (int)ActivityType.kActivityTypeSlotMachineRanking)
                 {
                     MonoBehaviorSingleton<AMFManager>.Instance.SlotMachineRankingInfo();
-                    Singleton<SlotMachineRankingManager>.Instance.startTime = m.startDate;
+                    Singleton<SlotMachineRankingManager>.Instance.startTime = activity.startDate;
                 }
-                else if (ID == (int)ActivityType.kActivityTypeGuessCards)
+                else if (id == (int)ActivityType.kActivityTypeGuessCards)
                 {
                     Singleton<GuessCardsManager>.Instance.GuessCardsNewVersion = (int)double.Parse((string)data["version"]);
                     if (Singleton<GuessCardsManager>.Instance.abm.LeftTime <= 0L)
                     {
-                        Singleton<GuessCardsManager>.Instance.abm.LeftTime = m.endDate - ServerTime;
+                        Singleton<GuessCardsManager>.Instance.abm.LeftTime = activity.endDate - ServerTime;
                         Singleton<GuessCardsManager>.Instance.abm.countdownEndDlegate += Singleton<GuessCardsManager>.Instance.ActivityEnd;
                     }
                 }
-                else if (ID == (int)ActivityType.kActivityChallenge)
+                else if (id == (int)ActivityType.kActivityChallenge)
                 {
                     Singleton<ChallengeManager>.Instance.isChallengeOpen = true;
                     isRequestChallengeData = true;
                     Singleton<ChallengeManager>.Instance.RequestChallengeData();
                 }
                 //添加visibleActivity
-                if (IsCommonActivity(ID))
+                if (IsCommonActivity(id))
                 {
-                    if (ID != (int)ActivityType.kActivityChallenge)
+                    if (id != (int)ActivityType.kActivityChallenge)
                     {
-                        commonActivitys.Add(m);
+                        commonActivitys.Add(activity);
                     }
-                    if (ID == (int)ActivityType.kActivityTypeRechargeLottery)
+                    if (id == (int)ActivityType.kActivityTypeRechargeLottery)
                     {
                         MonoBehaviorSingleton<AssetManager>.Instance.GetAssetBundle<Texture2D>(rechargeLotteryAssetsName, rechargeLotteryBundleName, null, delegate (AssetLoadRequest requester) { });
                     }
                 }
-                else if (ID == (int)ActivityType.kActivityTypeFirstRechargeChest)
+                else if (id == (int)ActivityType.kActivityTypeFirstRechargeChest)
                 {
                     if (Singleton<Player>.Instance.UserEx.isPay == 0)
                     {
-                        specialActivitys.Add(m);
+                        specialActivitys.Add(activity);
                         MonoBehaviorSingleton<AssetManager>.Instance.GetAssetBundle<Texture2D>(firstRechargeAssetsName, firstRechargeBundleName, null, delegate (AssetLoadRequest requester) { });
                     }
                 }
-                else specialActivitys.Add(m);
-                if(ID != (int)ActivityType.kActivityChallenge)allVisibleActivitys.Add(m);
+                else specialActivitys.Add(activity);
+                if(id != (int)ActivityType.kActivityChallenge)allVisibleActivitys.Add(activity);
             }
         }
         if (isRequestChallengeData)
@@ -269,14 +269,14 @@ public class ActivityManager : Singleton<ActivityManager>
 
     public void RemoveActivity(int activityId)
     {
-        bool activityType = IsCommonActivity(activityId);
+        bool isCommon = IsCommonActivity(activityId);
         List<ActivityBase> activityList = commonActivitys;
-        if (!activityType) activityList = specialActivitys;
-        foreach (ActivityBase m in activityList)
+        if (!isCommon) activityList = specialActivitys;
+        foreach (ActivityBase activity in activityList)
         {
-            if (m.id == activityId)
+            if (activity.id == activityId)
             {
-                activityList.Remove(m);
+                activityList.Remove(activity);
                 break;
             }
         }
@@ -287,10 +287,10 @@ public class ActivityManager : Singleton<ActivityManager>
     {
         for (int i = 0; i < commonActivitys.Count; i++)
         {
-            ActivityBase m = commonActivitys[i];
-            if (m.id == (int)type)
+            ActivityBase activity = commonActivitys[i];
+            if (activity.id == (int)type)
             {
-                commonActivitys.Remove(m);
+                commonActivitys.Remove(activity);
                 i--;
             }
         }
@@ -366,9 +366,9 @@ public class ActivityManager : Singleton<ActivityManager>
 
     public bool HaveChallenge()
     {
-        foreach (ActivityBase m in commonActivitys)
+        foreach (ActivityBase activity in commonActivitys)
         {
-            if (m.id == (int)ActivityType.kActivityChallengeFourKing)
+            if (activity.id == (int)ActivityType.kActivityChallengeFourKing)
             {
                 return true;
             }

@@ -7,9 +7,9 @@ public class ChallengeCode
         ByteBuffer data = Model.SocketCode.PacketHeader(4221);
         int totalLength = data.reciveSize;
         totalLength = totalLength + 2;
-        Packet p = new Packet(totalLength);
-        p.CopyBytes(data);
-        p.CopyBytes(BitConverter.GetBytes(0), 2);
-        return p;
+        Packet packet = new Packet(totalLength);
+        packet.CopyBytes(data);
+        packet.CopyBytes(BitConverter.GetBytes(0), 2);
+        return packet;
     }
 }

@@ -67,16 +67,16 @@ public class ChallengeFourKing : MonoBehaviour
         uint amount = info.values[2];
 
 
-        string desc_str = string.Format(LocalizeString.LocalizeStringKey("challenge_rules"), cardType, times);
+        string description = string.Format(LocalizeString.LocalizeStringKey("challenge_rules"), cardType, times);
         if (amount > 1)
         {
-            desc_str += " " + string.Format(LocalizeString.LocalizeStringKey("challenge_rules_1"), NumberFormatter.ValueToStringAddCommaMoney(amount, true));
+            description += " " + string.Format(LocalizeString.LocalizeStringKey("challenge_rules_1"), NumberFormatter.ValueToStringAddCommaMoney(amount, true));
         }
         else
         {
-            desc_str += " " + LocalizeString.LocalizeStringKey("challenge_rules_2");
+            description += " " + LocalizeString.LocalizeStringKey("challenge_rules_2");
         }
-        desc.text = desc_str;
+        desc.text = description;
 
         if (info.values[3] > 0)
         {
@@ -114,9 +114,9 @@ public class ChallengeFourKing : MonoBehaviour
 
     void UpdatePokerType()
     {
-        Config.PokerType pt = (Config.PokerType)info.values[1];
+        Config.PokerType pokerType = (Config.PokerType)info.values[1];
 
-        switch (pt)
+        switch (pokerType)
         {
             case Config.PokerType.kPokerTypeRoyalFlush:
                 UpdatePoker(new byte[] { 1, 2, 3, 4, 5 }, new byte[] { 1, 1, 1, 1, 1 });

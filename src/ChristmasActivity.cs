@@ -11,7 +11,7 @@ public class ChristmasActivity: UnityEngine.MonoBehaviour {
 	public GameObject[] dishs;
 	public static Button rulesBtn;
 	private ChristmasActivityInfo activityInfo;
-	private GameObject TipMessagePrf; 
+	private GameObject tipMessagePrefab; 
 	private GameObject tipMessage;
 
 	private List<ActivityBase> activities;
@@ -137,7 +137,7 @@ public class ChristmasActivity: UnityEngine.MonoBehaviour {
 			GameObjectUtility.ThaiTextFont(RuleBtnTxt);
 		}
 
-		string dataString = string.Empty;
+		string dateString = string.Empty;
 		activities = ActivityManager.Instance.commonActivitys;
 		if(activities != null && activities.Count > 0)
 		{
@@ -145,11 +145,11 @@ public class ChristmasActivity: UnityEngine.MonoBehaviour {
 			{
 				if(activities[i].id == (int)ActivityType.kActivitySPChristmas)
 				{
-					dataString = LocalizeTime.TimeFormatMD(activities[i].startDate) + "-" + LocalizeTime.TimeFormatMD(activities[i].endDate);
+					dateString = LocalizeTime.TimeFormatMD(activities[i].startDate) + "-" + LocalizeTime.TimeFormatMD(activities[i].endDate);
 
 					if(this.ActivityDateTxt != null)
 					{
-						this.ActivityDateTxt.text = string.Format(LocalizeString.LocalizeStringKey("christmas_activity_date"),dataString);
+						this.ActivityDateTxt.text = string.Format(LocalizeString.LocalizeStringKey("christmas_activity_date"),dateString);
 					}
 					break;
 				}
@@ -277,7 +277,7 @@ public class ChristmasActivity: UnityEngine.MonoBehaviour {
 
 	public void ShowNormalTipMessage(string message)
 	{
-		if (TipMessagePrf == null)
+		if (tipMessagePrefab == null)
 		{
 			MonoBehaviorSingleton<AssetManager>.Instance.GetAssetBundle<GameObject>("ChristmasActivityShowTip", "christmasactivityshowtip", delegate(AssetLoadRequest requester) {
 				
@@ -288,12 +288,12 @@ public class ChristmasActivity: UnityEngine.MonoBehaviour {
 				{
 					tipMessage.GetComponent<ChristamsActivityTip>().Dismiss();
 				}
-				TipMessagePrf = requester.GetObject ("ChristmasActivityShowTip") as GameObject;
-				tipMessage = Instantiate<GameObject>(TipMessagePrf);
-				GameObject gmObject = GameObject.Find("BaseUI/TipLayer");
-				if(gmObject != null)
+				tipMessagePrefab = requester.GetObject ("ChristmasActivityShowTip") as GameObject;
+				tipMessage = Instantiate<GameObject>(tipMessagePrefab);
+				GameObject tipLayer = GameObject.Find("BaseUI/TipLayer");
+				if(tipLayer != null)
 				{
-					tipMessage.transform.SetParent(gmObject.transform, false);
+					tipMessage.transform.SetParent(tipLayer.transform, false);
 					tipMessage.transform.SetAsFirstSibling();
 					tipMessage.GetComponent<ChristamsActivityTip>().ShowTipMessage(message);
 					tipMessage.GetComponent<ChristamsActivityTip>().duration = 3.0f;
@@ -307,11 +307,11 @@ public class ChristmasActivity: UnityEngine.MonoBehaviour {
 			{
 				tipMessage.GetComponent<ChristamsActivityTip>().Dismiss();
 			}
-			this.tipMessage = Instantiate<GameObject>(this.TipMessagePrf);
-			GameObject gmObject = GameObject.Find("BaseUI/TipLayer");
-			if(gmObject != null)
+			this.tipMessage = Instantiate<GameObject>(this.tipMessagePrefab);
+			GameObject tipLayer = GameObject.Find("BaseUI/TipLayer");
+			if(tipLayer != null)
 			{
-				tipMessage.transform.SetParent(gmObject.transform, false);
+				tipMessage.transform.SetParent(tipLayer.transform, false);
 				tipMessage.transform.SetAsFirstSibling();
 				tipMessage.GetComponent<ChristamsActivityTip>().ShowTipMessage(message);
 				tipMessage.GetComponent<ChristamsActivityTip>().duration = 3.0f;

@@ -34,8 +34,8 @@ public class ChristmasActivityManager : Singleton<ChristmasActivityManager>
                 ActivityType activity = ActivityType.kActivityTypeChristmasActivity;
                 if (Singleton<ActivityManager>.Instance.IsVisibleActivity((int)activity))
                 {
-                    int count1 = Singleton<ActivityManager>.Instance.commonActivitys.Count;
-                    for (int i = count1 - 1; i >= 0; i--)
+                    int count = Singleton<ActivityManager>.Instance.commonActivitys.Count;
+                    for (int i = count - 1; i >= 0; i--)
                     {
                         if ((int)activity == Singleton<ActivityManager>.Instance.commonActivitys[i].id)
                         {

@@ -5,7 +5,7 @@ public class DishOnClick : MonoBehaviour
 {
     public int taskId;
 
-    public delegate void ClickDish(int rId);
+    public delegate void ClickDish(int taskId);
     public DishOnClick.ClickDish clickDishDelegate;
 
     public delegate void ClickFork();

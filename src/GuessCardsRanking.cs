@@ -29,7 +29,7 @@ public class GuessCardsRanking : MonoBehaviour {
 
 	public GameObject rankingContentObj;
 
-	private PlayerIcon loadPhoto;
+	private PlayerIcon playerIcon;
 
 	void Start()
 	{
@@ -77,10 +77,10 @@ public class GuessCardsRanking : MonoBehaviour {
 
 		if(myPhotoImg != null)
 		{
-			loadPhoto = myPhotoImg.GetComponent<PlayerIcon>();
-			if(loadPhoto != null)
+			playerIcon = myPhotoImg.GetComponent<PlayerIcon>();
+			if(playerIcon != null)
 			{
-				loadPhoto.RefreshPlayerIcon(Singleton<Player>.Instance.playerInfo.sex,
+				playerIcon.RefreshPlayerIcon(Singleton<Player>.Instance.playerInfo.sex,
 											Singleton<Player>.Instance.playerInfo.userId,
 											Singleton<Player>.Instance.playerInfo.userType,
 											Singleton<Player>.Instance.FacebookId);
@@ -137,12 +137,12 @@ public class GuessCardsRanking : MonoBehaviour {
 	{
 		while(rankingCellList != null && rankingCellList.Count > 0)
 		{
-			GameObject gameObject = rankingCellList[0] as GameObject;
+			GameObject cell = rankingCellList[0] as GameObject;
 			
-			if(gameObject == null) break;
-			GameObject.Destroy(gameObject);
+			if(cell == null) break;
+			GameObject.Destroy(cell);
 			
-			rankingCellList.Remove(gameObject);
+			rankingCellList.Remove(cell);
 		}
 	}
 

@@ -10,7 +10,7 @@ public class JackpotPlayerView : MonoBehaviour {
 
     public Text date;
 
-    private GameObject playerPrefs;
+    private GameObject playerCellPrefab;
 
     public GameObject content;
 
@@ -21,7 +21,7 @@ public class JackpotPlayerView : MonoBehaviour {
 
         SetLocalizationText();
 
-        if (playerPrefs == null)
+        if (playerCellPrefab == null)
         {
             MonoBehaviorSingleton<AssetManager>.Instance.GetAssetBundle<GameObject>(
                 JackpotManager.jackPotPlayerCellAssetName, JackpotManager.jackPotBundleName, this, (requester) =>
@@ -32,7 +32,7 @@ public class JackpotPlayerView : MonoBehaviour {
                         Object loadedObj = requester.GetObject(JackpotManager.jackPotPlayerCellAssetName);
                         if (loadedObj != null)
                         {
-                            playerPrefs = loadedObj as GameObject;
+                            playerCellPrefab = loadedObj as GameObject;
                             Singleton<JackpotManager>.Instance.QueryDaJiaLeCount();
                             Singleton<JackpotManager>.Instance.LoadJackpotCountDelegate = 
                                 new JackpotManager.LoadJackpotCount(LoadJackpotCount);
@@ -78,7 +78,7 @@ public class JackpotPlayerView : MonoBehaviour {
 
     void LoadJackpot(JackpotData.JackpotPlayerData info)
     {
-        GameObject obj = GameObject.Instantiate(playerPrefs);
+        GameObject obj = GameObject.Instantiate(playerCellPrefab);
         JackpotPlayerCell cell = obj.GetComponent<JackpotPlayerCell>();
         cell.info = info;
         obj.transform.localScale = content.transform.localScale;

@@ -37,11 +37,11 @@ namespace JackpotData
             get { return m_nickname; }
             set { m_nickname = value; }
         }
-        private string m_timistamp;
+        private string m_time;
         public string time
         {
-            get { return m_timistamp; }
-            set { m_timistamp = value; }
+            get { return m_time; }
+            set { m_time = value; }
         }
 
         private string m_uid;
