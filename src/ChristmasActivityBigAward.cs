@@ -94,7 +94,6 @@ public class ChristmasActivityBigAward : UnityEngine.MonoBehaviour {
 		while(ItemList.Count>0)
 		{
 			GameObject child = ItemList[0];
-			ChristmasActivityAwardCell cell = child.GetComponent<ChristmasActivityAwardCell>();
 			Destroy(child);
 			ItemList.Remove(child);
 		}

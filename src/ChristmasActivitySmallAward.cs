@@ -29,8 +29,7 @@ public class ChristmasActivitySmallAward : MonoBehaviour
 
         if (AwardIcon != null && awardList !=null && awardList.Count > 0)
         {
-            XMLConfig.ChestTreasure temp = awardList[0];
-            RefreshCell(temp);
+            RefreshCell(awardList[0]);
         }
 
         if (AwardDes != null)

@@ -183,7 +183,7 @@ public class JackpotManager : Singleton<JackpotManager> {
 
 
 
-        QueryDaJiaLe("" + 0+("" + string.Empty), "" + startIndex, "" + realLength);
+        QueryDaJiaLe("0", "" + startIndex, "" + realLength);
     }
 
     public void QueryDaJiaLe(string isFriend,string startIndex,string length)

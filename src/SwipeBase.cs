@@ -50,7 +50,6 @@ public abstract class SwipeBase : BaseView
                     {
                         slipObjs[i].GetComponent<RectTransform>().anchoredPosition3D = nextPos;
 
-                        float distance = Vector3.Distance(slipObjs[i].GetComponent<RectTransform>().anchoredPosition3D, targetPos[i]);
                         if (isChangeTransparency)
                         {
                             slipObjs[i].GetComponent<Image>().color = new Color(1, 1, 1, 0.5f);
