@@ -470,7 +470,7 @@ public class BannerManager : Singleton<BannerManager>
                     {
                         ShowWinJackpotPrize(prize);
                     }
-                    else if (prize.winType == 1 || prize.winType == 2)
+                    else if (prize.winType == (int)PokerType.kPokerTypeRoyalFlush || prize.winType == (int)PokerType.kPokerTypeStraightFlush)
                     {
                         ShowWinJackpotPrize(prize);
                     }

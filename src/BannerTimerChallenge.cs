@@ -35,7 +35,7 @@ public class BannerTimerChallenge : MonoBehaviour{
 
         float time = (float)(info.endTime - challengeData.sysTime);
         
-        long nowTick = (System.DateTime.Now.Ticks - Singleton<ChallengeManager>.Instance.deviceTime) / 10000000;
+        long nowTick = (System.DateTime.Now.Ticks - Singleton<ChallengeManager>.Instance.deviceTime) / TimeSpan.TicksPerSecond;
         time = time - nowTick;
 
         if (time < 0f)

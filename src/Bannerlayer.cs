@@ -78,7 +78,7 @@ public class Bannerlayer : MonoBehaviour
 	
 	private void OnTouched()
 	{
-		if (MonoBehaviorSingleton<SceneLoaderManager>.Instance.currentSceneName == "Room" && Singleton<RoomDataCenter>.Instance.roomType.Value > 6)
+		if (MonoBehaviorSingleton<SceneLoaderManager>.Instance.currentSceneName == "Room" && Singleton<RoomDataCenter>.Instance.roomType.Value > (byte)Config.RoomType.kGeneralRoom)
 		{
 			return ;
 		}

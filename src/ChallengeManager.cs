@@ -102,7 +102,7 @@ class ChallengeManager : Singleton<ChallengeManager>
 				continue;
 			}
 			long left = (long)(info.endTime - challengeData.sysTime);
-			long delta = (System.DateTime.Now.Ticks - ChallengeManager.Instance.deviceTime) / 10000000;
+			long delta = (System.DateTime.Now.Ticks - ChallengeManager.Instance.deviceTime) / TimeSpan.TicksPerSecond;
 			left -= delta;
 			if(left > 0)
 			{
