@@ -78,7 +78,7 @@ public class Bannerlayer : MonoBehaviour
 	
 	private void OnTouched()
 	{
-		if (MonoBehaviorSingleton<SceneLoaderManager>.Instance.currentSceneName == "Room" && Singleton<RoomDataCenter>.Instance.roomType.Value > 6)
+		if (MonoBehaviorSingleton<SceneLoaderManager>.Instance.currentSceneName == "Room" && Singleton<RoomDataCenter>.Instance.roomType.Value > (byte)Config.RoomType.kGeneralRoom)
 		{
 			return ;
 		}
@@ -98,7 +98,7 @@ public class Bannerlayer : MonoBehaviour
 			Singleton<RoomManager>.Instance.OutRoom();
 		}else
 		{
-			Singleton<RoomManager>.Instance.EnterRoom(Singleton<BannerManager>.Instance.willEnterRoomType,(uint) countdownBanner.roomId);
+			Singleton<RoomManager>.Instance.EnterRoom(Singleton<BannerManager>.Instance.willEnterRoomType, countdownBanner.roomId);
 		}
 
 		if (null != gameObject && gameObject.activeInHierarchy)

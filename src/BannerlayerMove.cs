@@ -55,10 +55,10 @@ public class BannerlayerMove : MonoBehaviour {
 		float showTime = bannerInfo.showTime;
 		if(bannerInfo.type == BannerType.kBannerTypeTimeCountdown)
 		{
-			CountdownBanner countdownGanner = (CountdownBanner)bannerInfo;
-			showTime = countdownGanner.maxTime;
+			CountdownBanner countdownBanner = (CountdownBanner)bannerInfo;
+			showTime = countdownBanner.maxTime;
 		}
-		Singleton<ScheduledDispatcher>.Instance.Dispatch(this as object, showTime, delegate()
+		Singleton<ScheduledDispatcher>.Instance.Dispatch(this, showTime, delegate()
 		                                                 {
 			if(this != null)
 			{
@@ -85,11 +85,11 @@ public class BannerlayerMove : MonoBehaviour {
 		int totalTime = (int)(bannerInfo.showTime + bannerInfo.moveInTime + bannerInfo.moveOutTime);
 		if(bannerInfo.type == BannerType.kBannerTypeTimeCountdown)
 		{
-			CountdownBanner countdownGanner = (CountdownBanner)bannerInfo;
-			totalTime =(int) (countdownGanner.maxTime + countdownGanner.moveInTime+ countdownGanner.moveOutTime);
+			CountdownBanner countdownBanner = (CountdownBanner)bannerInfo;
+			totalTime =(int) (countdownBanner.maxTime + countdownBanner.moveInTime+ countdownBanner.moveOutTime);
 		}
 
-		Singleton<ScheduledDispatcher>.Instance.Dispatch(this as object, totalTime, delegate()
+		Singleton<ScheduledDispatcher>.Instance.Dispatch(this, totalTime, delegate()
 		                                                 {
 			if(this != null && null != gameObject && gameObject.activeInHierarchy)
 			{
@@ -103,6 +103,6 @@ public class BannerlayerMove : MonoBehaviour {
 	{
 		Singleton<BannerManager>.Instance.BannerShowOver();
 		//退出界面取消定时器
-		Singleton<ScheduledDispatcher>.Instance.Discard(this as object);
+		Singleton<ScheduledDispatcher>.Instance.Discard(this);
 	}
 }

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using System;
-using System;
-using System.Collections.Generic;
 using Handlers;
 using Model;
 using Config;
@@ -104,7 +102,7 @@ class ChallengeManager : Singleton<ChallengeManager>
 				continue;
 			}
 			long left = (long)(info.endTime - challengeData.sysTime);
-			long delta = (System.DateTime.Now.Ticks - ChallengeManager.Instance.deviceTime) / 10000000;
+			long delta = (System.DateTime.Now.Ticks - ChallengeManager.Instance.deviceTime) / TimeSpan.TicksPerSecond;
 			left -= delta;
 			if(left > 0)
 			{
@@ -189,7 +187,7 @@ class ChallengeManager : Singleton<ChallengeManager>
 			{
 				ChallengeData.ChallengeInfo info = infos[i];
 				ActivityChallenge challenge = new ActivityChallenge();
-				challenge.id = 1000;
+				challenge.id = (int)ActivityType.kActivityChallengeFourKing;
 				challenge.startDate = (long)info.startTime;
 				challenge.endDate = (long)info.endTime;
 				challenge.info = info;

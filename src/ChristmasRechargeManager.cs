@@ -41,7 +41,7 @@ public class ChristmasRechargeManager : Singleton<ChristmasRechargeManager>
         info.dimissType = PopupInfo.DimissType.kDimissTypeButton;
         info.type = PopupType.ChristmasRechargeAward;
         info.ResetApplyScenes_NoInLogin();
-        Singleton<PopupsManager>.Instance.Add(info); ;
+        Singleton<PopupsManager>.Instance.Add(info);
     }
     public void ShowChristmasRechargeAwardView(PopupInfo info)
     {
@@ -88,7 +88,7 @@ public class ChristmasRechargeManager : Singleton<ChristmasRechargeManager>
         {
             for (int i = 0; i < commonActivitys.Count; i++)
             {
-                if (commonActivitys[i].id == (double)ActivityType.kActivityTypeChristmasRecharge)
+                if (commonActivitys[i].id == (int)ActivityType.kActivityTypeChristmasRecharge)
                 {
                     if (orderOneFreeActive == 1)
                     {
