@@ -52,12 +52,12 @@ public class Activity : ActivitySwipe
 
 	private void Awake()
 	{
-		loadEffect = (Singleton<LoadEffectManage>.Instance).LoadEffect(new Vector2(0, 0), gameObject.transform);
+		loadEffect = Singleton<LoadEffectManage>.Instance.LoadEffect(new Vector2(0, 0), gameObject.transform);
 		Timeout.AddTimeoutTo(loadEffect.gameObject, TimeoutCallback);
-		(Singleton<ActivityManager>.Instance).ActivityObj = this.gameObject;
-		(Singleton<ActivityManager>.Instance).ActivityRefreshDelegate += ActivityRefresh;
-		(Singleton<ActivityManager>.Instance).ReqActivities();
-		(Singleton<ActivityManager>.Instance).backBtnStatusDelegate = BackBtnStatus;
+		Singleton<ActivityManager>.Instance.ActivityObj = this.gameObject;
+		Singleton<ActivityManager>.Instance.ActivityRefreshDelegate += ActivityRefresh;
+		Singleton<ActivityManager>.Instance.ReqActivities();
+		Singleton<ActivityManager>.Instance.backBtnStatusDelegate = BackBtnStatus;
 	}
 
 	void TimeoutCallback() 
@@ -75,22 +75,22 @@ public class Activity : ActivitySwipe
 			return;
 		}
 
-		activities = (Singleton<ActivityManager>.Instance).commonActivitys;
+		activities = Singleton<ActivityManager>.Instance.commonActivitys;
 
 		if (activities == null || activities.Count == 0)
 		{
-			(Singleton<ActivityManager>.Instance).havntActivity();
+			Singleton<ActivityManager>.Instance.havntActivity();
 			BackBtnClick();
 		}
 
 
-		if ((Singleton<ChallengeManager>.Instance).isClickChallengePush)
+		if (Singleton<ChallengeManager>.Instance.isClickChallengePush)
 		{
-			(Singleton<ChallengeManager>.Instance).isClickChallengePush = false;
-			bool haveChallenge = (Singleton<ActivityManager>.Instance).HaveChallenge();
+			Singleton<ChallengeManager>.Instance.isClickChallengePush = false;
+			bool haveChallenge = Singleton<ActivityManager>.Instance.HaveChallenge();
 			if (!haveChallenge)
 			{
-				(Singleton<ChallengeManager>.Instance).ShowChallengeFinish();
+				Singleton<ChallengeManager>.Instance.ShowChallengeFinish();
 			}
 		}
 
@@ -439,7 +439,7 @@ public class Activity : ActivitySwipe
 				}
 
 
-				if ((int)(Singleton<ActivityManager>.Instance).firstDisplayActivity == activities[i].id)
+				if ((int)Singleton<ActivityManager>.Instance.firstDisplayActivity == activities[i].id)
 				{
 					index = i;
 				}
@@ -463,7 +463,7 @@ public class Activity : ActivitySwipe
 		callback = ShowPageBar;
 		PageGroup.SetActive(true);
 		ShowPageNum(true);
-		(Singleton<ActivityManager>.Instance).firstDisplayActivity = ActivityType.kActivityTypeNull;
+		Singleton<ActivityManager>.Instance.firstDisplayActivity = ActivityType.kActivityTypeNull;
 	}
 
 	void ShowPageNum(bool isShow)
@@ -523,7 +523,7 @@ public class Activity : ActivitySwipe
 
 	public void BackBtnClick()
 	{
-        (Singleton<PopupsManager>.Instance).Remove(gameObject);
+        Singleton<PopupsManager>.Instance.Remove(gameObject);
 	}
 
 	public void ClickUp()
@@ -543,8 +543,8 @@ public class Activity : ActivitySwipe
 
     private void OnDestroy()
 	{
-		(Singleton<ActivityManager>.Instance).backBtnStatusDelegate = null;
-		(Singleton<ActivityManager>.Instance).ActivityRefreshDelegate -= ActivityRefresh;
+		Singleton<ActivityManager>.Instance.backBtnStatusDelegate = null;
+		Singleton<ActivityManager>.Instance.ActivityRefreshDelegate -= ActivityRefresh;
 		if (MonoBehaviorSingleton<AssetManager>.Instance != null)
 		{
 			MonoBehaviorSingleton<AssetManager>.Instance.Unload("activitypagetag");

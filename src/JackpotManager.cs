@@ -74,7 +74,7 @@ public class JackpotManager : Singleton<JackpotManager> {
         Singleton<PacketDataManager>.Instance.SocketDataDecodeCompleteMethod += 
             new PacketDataManager.SocketDataDecodeCompleteDelegate(SocketDataDecodeCompleted);
 
-        Singleton<Player>.Instance.playerStandupHandler += new Player.PlayerStandup(PlayerStandup);
+        Singleton<Player>.Instance.playerStandupHandler += PlayerStandup;
     }
 
     public void PlayerStandup(bool standup) {
@@ -117,8 +117,8 @@ public class JackpotManager : Singleton<JackpotManager> {
         switch (cmd) {
             case 16437:
                 BuyJackPotInfo info = (BuyJackPotInfo)objectStruct;
-                IsBuyJackpot = info.type == 0 ? false : true;
-                IsCurrentBuyJackpot = info.currentType == 0 ? false : true;
+                IsBuyJackpot = info.type != 0;
+                IsCurrentBuyJackpot = info.currentType != 0;
                 break;
             case 16438:
                 break;
@@ -143,7 +143,7 @@ public class JackpotManager : Singleton<JackpotManager> {
                     Singleton<Player>.Instance.GameChips = beginInfo.happySyncMoney;
                 }
 
-                IsBuyJackpot = (beginInfo.happyIsBuy==0?false:true);
+                IsBuyJackpot = beginInfo.happyIsBuy != 0;
 
                 IsCurrentBuyJackpot = IsBuyJackpot;
                 break;

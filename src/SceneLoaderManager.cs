@@ -39,8 +39,8 @@ public class SceneLoaderManager : MonoBehaviorSingleton<SceneLoaderManager>
 
     private void Start()
     {
-        this.taskManager.loadProgressHandler += new TaskManager.LoadProgress(this.LoadProgress);
-        this.taskManager.loadProgressMaxValueChangeHandler +=new Action<float>(this.ResetLoadProgressMaxSliderValue);
+        this.taskManager.loadProgressHandler += this.LoadProgress;
+        this.taskManager.loadProgressMaxValueChangeHandler += this.ResetLoadProgressMaxSliderValue;
         this.initialized = true;
     }
 
@@ -109,8 +109,8 @@ public class SceneLoaderManager : MonoBehaviorSingleton<SceneLoaderManager>
         }
         base.gameObject.AddComponent<T>();
         t = base.gameObject.GetComponent<T>();
-        t.loadComplatedHandler += new SceneLoader.LoadComplated(this.LoadComplated);
-        t.unloadComplatedHandler += new SceneLoader.UnloadComplated(this.UnloadComplated);
+        t.loadComplatedHandler += this.LoadComplated;
+        t.unloadComplatedHandler += this.UnloadComplated;
         this.sceneLoaders.Add(t);
         this.currentSceneName = t.loadScene;
         this.willLoadSceneName = null;
@@ -138,8 +138,8 @@ public class SceneLoaderManager : MonoBehaviorSingleton<SceneLoaderManager>
             Debug.LogWarning("removed loader is null");
             return;
         }
-        sceneLoader.loadComplatedHandler -= new SceneLoader.LoadComplated(this.LoadComplated);
-        sceneLoader.unloadComplatedHandler -= new SceneLoader.UnloadComplated(this.UnloadComplated);
+        sceneLoader.loadComplatedHandler -= this.LoadComplated;
+        sceneLoader.unloadComplatedHandler -= this.UnloadComplated;
         this.sceneLoaders.Remove(sceneLoader);
         UnityEngine.Object.DestroyImmediate(sceneLoader);
     }
@@ -198,8 +198,8 @@ public class SceneLoaderManager : MonoBehaviorSingleton<SceneLoaderManager>
 
     private void OnDestroy()
     {
-        MonoBehaviorSingleton<TaskManager>.Instance.loadProgressHandler -= new TaskManager.LoadProgress(this.LoadProgress);
-        this.taskManager.loadProgressMaxValueChangeHandler -= new Action<float>(this.ResetLoadProgressMaxSliderValue);
+        MonoBehaviorSingleton<TaskManager>.Instance.loadProgressHandler -= this.LoadProgress;
+        this.taskManager.loadProgressMaxValueChangeHandler -= this.ResetLoadProgressMaxSliderValue;
     }
 
 

@@ -417,7 +417,7 @@ public class XMLResourceConfig : Singleton<XMLResourceConfig>
         }
         chestList.Clear();
         XElement e = XElement.Parse(resultXml);
-        IEnumerable<XElement> element = from el in e.Elements() select el; ;
+        IEnumerable<XElement> element = from el in e.Elements() select el;
         foreach (XElement row in element)
         {
             if (row.Name == "row")
@@ -468,7 +468,7 @@ public class XMLResourceConfig : Singleton<XMLResourceConfig>
         }
         chestTreasureList.Clear();
         XElement e = XElement.Parse(resultXml);
-        IEnumerable<XElement> element = from el in e.Elements() select el; ;
+        IEnumerable<XElement> element = from el in e.Elements() select el;
         foreach (XElement row in element)
         {
             if (row.Name == "row")
@@ -514,7 +514,7 @@ public class XMLResourceConfig : Singleton<XMLResourceConfig>
         }
         expressionList.Clear();
         XElement e = XElement.Parse(resultXml);
-        IEnumerable<XElement> element = from el in e.Elements() select el; ;
+        IEnumerable<XElement> element = from el in e.Elements() select el;
         foreach (XElement row in element)
         {
             if (row.Name == "row")
@@ -583,7 +583,7 @@ public class XMLResourceConfig : Singleton<XMLResourceConfig>
         }
         storeTipsList.Clear();
         XElement e = XElement.Parse(resultXml);
-        IEnumerable<XElement> element = from el in e.Elements() select el; ;
+        IEnumerable<XElement> element = from el in e.Elements() select el;
         foreach (XElement row in element)
         {
             if (row.Name == "row")
