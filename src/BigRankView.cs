@@ -127,7 +127,7 @@ public class BigRankView : BaseView{
                 {
                     objPrefab = prefabObject as GameObject;
 
-                    Singleton<BigSlotManage>.Instance.GetRankingHandle = new BigSlotManage.GetRanking(FreshData);
+                    Singleton<BigSlotManage>.Instance.GetRankingHandle = FreshData;
                     Singleton<BigSlotManage>.Instance.GetRankData();
                     loadEffect = Singleton<LoadEffectManage>.Instance.LoadEffect(new Vector2(0, 0), gameObject.transform.FindChild("RankingListView"));
                 }

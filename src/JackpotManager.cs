@@ -69,10 +69,8 @@ public class JackpotManager : Singleton<JackpotManager> {
 
     public JackpotManager()
     {
-        MonoBehaviorSingleton<AMFManager>.Instance.AmfCallbackDelegate +=
-            new AMFManager.AmfCallbackDelegateMethod(AmfCallbackMethod);
-        Singleton<PacketDataManager>.Instance.SocketDataDecodeCompleteMethod += 
-            new PacketDataManager.SocketDataDecodeCompleteDelegate(SocketDataDecodeCompleted);
+        MonoBehaviorSingleton<AMFManager>.Instance.AmfCallbackDelegate += AmfCallbackMethod;
+        Singleton<PacketDataManager>.Instance.SocketDataDecodeCompleteMethod += SocketDataDecodeCompleted;
 
         Singleton<Player>.Instance.playerStandupHandler += PlayerStandup;
     }

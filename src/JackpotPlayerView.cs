@@ -34,8 +34,7 @@ public class JackpotPlayerView : MonoBehaviour {
                         {
                             playerCellPrefab = loadedObj as GameObject;
                             Singleton<JackpotManager>.Instance.QueryDaJiaLeCount();
-                            Singleton<JackpotManager>.Instance.LoadJackpotCountDelegate = 
-                                new JackpotManager.LoadJackpotCount(LoadJackpotCount);
+                            Singleton<JackpotManager>.Instance.LoadJackpotCountDelegate = LoadJackpotCount;
                             loadEffect = Singleton<LoadEffectManage>.Instance.LoadEffect(new Vector2(200, 200),
                                 transform);
                         }

@@ -185,7 +185,7 @@ public class ObjectCell : ReusingScrollViewCell {
         XMLConfig.VIPCard vipCard = (XMLConfig.VIPCard)info;
         golden = vipCard.sellGold;
         RefreshCellPrice(vipCard.sellGold.ToString(),true);
-        finishDownHandle = new StoreManager.FinishDownLoadImg(SetTexture);
+        finishDownHandle = SetTexture;
         string url = Singleton<ServerAddressManager>.Instance.XmlResourcePath + "/" + vipCard.file460x544;
         Singleton<StoreObjectIconCache>.Instance.LoadIcon(this, (uint)vipCard.id, Config.ObjectType.kObjectTypeVIP, url, delegate (Texture2D texture)
         {
@@ -221,7 +221,7 @@ public class ObjectCell : ReusingScrollViewCell {
     {
         XMLConfig.ExpCard expCard = (XMLConfig.ExpCard)info;
         golden = expCard.sellGold;
-        finishDownHandle = new StoreManager.FinishDownLoadImg(SetTexture);
+        finishDownHandle = SetTexture;
         string url = Singleton<ServerAddressManager>.Instance.XmlResourcePath + "/" + expCard.file460x544;
         Singleton<StoreObjectIconCache>.Instance.LoadIcon(this, (uint)expCard.id, Config.ObjectType.kObjectTypeExpCard, url, delegate (Texture2D texture)
         {
@@ -242,7 +242,7 @@ public class ObjectCell : ReusingScrollViewCell {
     void ShowExpression(XMLConfig.Prop info)
     {
         XMLConfig.ExpressionCard expressionCard = (XMLConfig.ExpressionCard)info;
-        finishDownHandle = new StoreManager.FinishDownLoadImg(SetTexture);
+        finishDownHandle = SetTexture;
         golden = expressionCard.sellGold;
         string url = Singleton<ServerAddressManager>.Instance.XmlResourcePath + "/" + expressionCard.file460x544;
         Singleton<StoreObjectIconCache>.Instance.LoadIcon(this, (uint)expressionCard.id, Config.ObjectType.kObjectTypeInteractive, url, delegate (Texture2D texture)

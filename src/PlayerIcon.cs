@@ -15,7 +15,7 @@ public class PlayerIcon : MonoBehaviour {
 	private string defaultIconName = "icon_man";
 		
 	void Start () {
-		callback  = new AssetManager.AssetLoadComplated(AssetLoadCallback);
+		callback  = AssetLoadCallback;
 	}
 	
 	public void RefreshPlayerIcon(byte gender,uint uid,byte uType,string fbId)
